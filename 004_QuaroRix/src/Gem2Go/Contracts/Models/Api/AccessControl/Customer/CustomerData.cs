@@ -1,0 +1,6 @@
+namespace Gem2Go.Contracts.Models.Api.AccessControl.Customer;
+
+public sealed class CustomerData
+{
+    public Customer Customer { get; set; }
+}

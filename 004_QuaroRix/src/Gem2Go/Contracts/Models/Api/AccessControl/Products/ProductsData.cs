@@ -1,0 +1,6 @@
+namespace Gem2Go.Contracts.Models.Api.AccessControl.Products;
+
+public sealed class ProductsData
+{
+    public Product[] Products { get; set; }
+}

@@ -1,0 +1,8 @@
+namespace QuaroRix.Helpers;
+
+public enum ImgApect
+{
+	Portrait,
+	Landscape,
+	Square
+}

@@ -1,0 +1,52 @@
+using System.Dynamic;
+using System.Web;
+using QuaroRix.Files;
+using QuaroRix.Json;
+using Newtonsoft.Json;
+using SQLite;
+
+namespace QuaroRix.Sql
+{
+    /// <summary>
+    /// Link item whose title is the Url itself; it has no subtitle or image.
+    /// </summary>
+    public class htmlLinkItem : itemBase
+    {
+        private string _Url;
+        private bool _UseMauiWebview;
+        private bool _IsSocialMediaLogin;
+
+        public string Url { get { return _Url; } set { SetProperty(ref _Url, value); } }
+        public bool UseMauiWebview { get { return _UseMauiWebview; } set { SetProperty(ref _UseMauiWebview, value); } }
+        public bool IsSocialMediaLogin { get { return _IsSocialMediaLogin; } set { SetProperty(ref _IsSocialMediaLogin, value); } }
+
+        protected override string getTitle()
+        {
+            return Url;
+        }
+
+        protected override string getSubTitle()
+        {
+            return null;
+        }
+
+        protected override string getImage()
+        {
+            return null;
+        }
+
+        protected override bool loadJsonData(bool jsonIsList, jsonDataItem source)
+        {
+            // Only Url is read from the JSON; UseMauiWebview and IsSocialMediaLogin keep whatever
+            // was set elsewhere.
+            if(source is jsonHtmlLink)
+            {
+                var jsonItem = (source as jsonHtmlLink);
+                Url = jsonItem.url;
+                return true;
+            }
+
+            return false;
+        }
+    }
+}

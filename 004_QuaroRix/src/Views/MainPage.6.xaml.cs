@@ -1,0 +1,1014 @@
+using QuaroRix.Constants;
+using QuaroRix.Controls;
+using QuaroRix.Data;
+using QuaroRix.Device;
+using QuaroRix.Events;
+using QuaroRix.Exceptions;
+using QuaroRix.Extensions;
+using QuaroRix.Helpers;
+using QuaroRix.MasterDetail;
+using QuaroRix.BelraZo;
+using QuaroRix.ShowDataStructures;
+using QuaroRix.Sql;
+using QuaroRix.Texts;
+using QuaroRix.Utils;
+using QuaroRix.viewProvider;
+using QuaroRix.Wikitude;
+using Microsoft.Maui.Layouts;
+using static QuaroRix.ThemeColor;
+using ZXing.Common;
+using static QuaroRix.Save2Go;
+
+namespace QuaroRix.Views;
+
+
+public partial class MainPage : ContentPage
+{
+
+    /// <summary>
+    /// Starteinstieg, hier beginnt alle, hier wird der Kopfbereich, das Hauptmenu und die Startseite aufgebaut 
+    /// </summary>
+    #region Intro
+    private void Intro_SwitchContent(object sender, EventArgs e)
+    {
+        // Only LoadContentEventArgs itself is handled here. Any other event type, subclasses
+        // included because the check is an exact type match, goes to MainPage_SwitchContent
+        // unchanged.
+        if (e.GetType() != typeof(LoadContentEventArgs))
+        {
+            MainPage_SwitchContent(sender, e);
+            return;
+        }
+
+        if (introBusyIndicator == null)
+        {
+            introBusyIndicator = new busyIndicatorView();
+        }
+        introBusyIndicator.setLoading(true);
+
+        LoadContentEventArgs lcd = e as LoadContentEventArgs;
+        // This is captured before the new container is added, so it is the view being replaced. It
+        // is null for the first intro step.
+        MainPageViewContainer currentViewContainer = introViewContainers.Any() ? introViewContainers.Last() : null;
+        MainPageViewContainer nextViewContainer = null;
+
+        // The AutoResetEvent is signalled once from ContentLoaded. It releases the background task
+        // that attaches the new container to the intro grid. On a failed load it is still
+        // signalled before the error dialog, so the container is shown either way.
+        AutoResetEvent areContentLoaded = new AutoResetEvent(false);
+
+        MasterDetailView dv = new IntroStartView();
+        dv.SwitchContent += Intro_SwitchContent;
+
+        // A municipality was chosen. This handler tears the intro down and builds the start view
+        // and menu for the chosen gnr. The intro stack is cleared only after the switch completes,
+        // so the user cannot go back into the intro.
+        dv.GemeindeSwitch += (int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet) =>
+        {
+            if (introBusyIndicator != null)
+            {
+                introBusyIndicator.setLoading(true);
+            }
+            try
+            {
+                // A failure while releasing media must not stop the municipality switch, so it is
+                // deliberately swallowed.
+                DestroyMedia();
+            }
+            catch (Exception)
+            {
+            }
+
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                // Load new Start View and Load Menu for new GNR -> Do not navigate back to initial intro
+                LoadStartView();
+
+                MainPage_OnGemeindeSwitch(gnr, () =>
+                {
+                    // The root grid may have been shifted sideways during the intro. Reset it so
+                    // the main layout is in place once the intro overlay is removed.
+                    rootGrid.TranslationX = 0;
+
+                    // LoadMainMenu - Animation
+                    if (introGrid != null)
+                    {
+                        this.aMain.Children.Remove(introGrid); //elegantere Lösung gefunden! 
+                        introGrid = null;
+                    }
+                    if (introBusyIndicator != null)
+                    {
+                        this.aMain.Children.Remove(introBusyIndicator);
+                        introBusyIndicator = null;
+                    }
+
+                    // Kill Intro Navigation
+                    introViewContainers.Clear();
+                    // An info sheet handed over with the switch is shown before the push tag sync
+                    // is started.
+                    if (bottomInfoSheet != null)
+                    {
+                        MainPage_SwitchContent(this, bottomInfoSheet);
+                    }
+                    MainPage_SwitchContent(this, new ActionLoadEventArgs { TypeOfAction = ActionType.PushTagSync });
+
+                    // The intro hint is shown only while the showcase flag is off.
+                    if (!LayoutDimensions.Instance.showShowCase)
+                    {
+                        ShowIntro();
+                    }
+                });
+            });
+        };
+
+        dv.GoBack += (object s, EventArgs ef) =>
+        {
+            SendBackButton();
+        };
+
+        dv.ContentLoaded += (object s, EventArgs ef) =>
+        {
+            // master menü einträge müssen vom Titel der Ihm zugeornet ist speichern. Ansonsten wird bei Caption Übergabe z.B. der Kachelname gespeichert. 
+            if (string.IsNullOrEmpty(dv.getPageTitle()) && currentViewContainer != null && currentViewContainer.Content != null && currentViewContainer.Content is ViewContainer)
+            {
+                string strTitle = ((ViewContainer)currentViewContainer.Content).getPageTitle(); //wenn es einen dv.MasterViewTitle gibt wird das angezeigt
+                if (strTitle.IsNotNullOrEmpty())
+                {
+                    dv.SetPageTitle(strTitle);
+                }
+            }
+            else if (!string.IsNullOrEmpty(dv.getPageTitle()))
+            {
+                dv.SetPageTitle(dv.getPageTitle());
+            }
+
+            // Signal before the success or failure branch, so the waiting task shows the container
+            // even when loading failed.
+            areContentLoaded.Set();
+            if (ef is MasterDetailView.ContentLoadedEventArgs && !((MasterDetailView.ContentLoadedEventArgs)ef).loadSuccess)
+            {
+                //Retry and offline handling that was not performed in MasterDetailView already
+                try
+                {
+                    // The tap flag is reset here so the user can tap again, for example Retry,
+                    // while the error dialog is open.
+                    _userTapped = false;
+
+                    MainThread.BeginInvokeOnMainThread(() =>
+                    {
+                        // Retry is offered only when both the connection and the loading data came
+                        // back, because the retry passes them straight back into LoadDetailData.
+                        if (((MasterDetailView.ContentLoadedEventArgs)ef).connection != null && ((MasterDetailView.ContentLoadedEventArgs)ef).data != null)
+                        {
+                            App.GetMessageBoxDialog(AppResourceTexts.dlgTitleError,
+                                                             HttpRequest.EnableOfflineMode ? AppResourceTexts.lblOfflineModeEnabled : AppResourceTexts.dlgErrCouldNotLoadData,
+                                                             DeviceExtensions.OnPlatform<App.MessageBoxButtons>(App.MessageBoxButtons.Ok | App.MessageBoxButtons.Retry, App.MessageBoxButtons.Ok | App.MessageBoxButtons.Retry, App.MessageBoxButtons.Ok | App.MessageBoxButtons.Retry), (se, em) =>
+                                                             {
+                                                                 if (em.ButtonClicked == DeviceExtensions.OnPlatform<App.MessageBoxButtons>(App.MessageBoxButtons.Retry, App.MessageBoxButtons.Retry, App.MessageBoxButtons.Retry))
+                                                                 {
+                                                                     introBusyIndicator.setLoading(true);
+                                                                     // This reloads the same view with the original
+                                                                     // request. ContentLoaded fires again and reruns this
+                                                                     // handler.
+                                                                     dv.LoadDetailData(((MasterDetailView.ContentLoadedEventArgs)ef).connection, (MasterDetailView.DetailLoadingData)((MasterDetailView.ContentLoadedEventArgs)ef).data, true);
+                                                                 }
+                                                             });
+                        }
+                        else
+                        {
+                            App.GetMessageBoxDialog(AppResourceTexts.dlgTitleError,
+                                                         AppResourceTexts.dlgErrCouldNotLoadData,
+                                                         App.MessageBoxButtons.Ok, null);
+                        }
+                    });
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log($"Could not load data: {ex.Message}");
+                }
+            }
+
+            else
+            {
+                //Betonung des Tracking, weniger der MätrixPrameter
+                Tools.piwikTracker.trackAction(
+                    $"v1?view={lcd.TargetFunktion.ToString()}{(s is MasterDetailView ? ((MasterDetailView)s).getUrlParameter() : "")}",
+                    $"Detail / {(s != null ? s.GetType().Name.Substring(0, 1).ToUpper() + s.GetType().Name.Substring(1).Replace("Detail", "").Replace("View", "") + " / " : "")}{(s is MasterDetailView ? ((MasterDetailView)s).getTrackingTitle() : "-unknown(2)-")}".TrimEnd(new char[] { ' ', '/' })
+                );
+            }
+
+            introBusyIndicator.setLoading(false);
+            _userTapped = false;
+
+        };
+
+        nextViewContainer = new MainPageViewContainer
+        {
+            ViewStackClearParents = false,
+            Content = dv,
+            ContentType = MainPageViewContainer.ViewContentType.Content,
+            ParkPosition = MainPageViewContainer.ViewParking.Visible,
+            Opacity = 0
+        };
+
+        introViewContainers.Add(nextViewContainer);
+
+        // A fresh connection is made for each intro step, using gnr 0 and the current app
+        // language.
+        Gem2GoHttpConnection instance = new Gem2GoHttpConnection(0, (int)App.CurrentLanguage, Tools.instanceRootDomain);
+
+        dv.LoadDetailData(instance, new MasterDetailView.DetailLoadingData
+        {
+            DetailOnr = lcd.SourceItemData != null ? lcd.SourceItemData.onrAsInt : 0,
+            DetailOnrGnr = lcd.SourceItemData != null ? lcd.SourceItemData.onrGnrAsInt : 0,
+            Funktion = lcd.TargetFunktion,
+            SourceItem = lcd.SourceItemData,
+            KachelPosition = lcd.KachelPosition,
+            KachelGuid = (Guid?)lcd.KachelGid,
+            HnrId = lcd.HnrId,
+            ProviderId = lcd.ProviderId,
+            LebenslageTypId = lcd.LebenslageTypId,
+            LebenslagePageLk = lcd.LebenslagePageLk,
+            LebenslagePageContentId = lcd.LebenslagePageContentId,
+            SenderItem = lcd.SenderItem,
+            SenderItems = lcd.SenderItems,
+            Capiton = lcd.Header
+        });
+
+        // The view fills its container: proportional bounds of 0,0,1,1 with every flag set to
+        // proportional.
+        AbsoluteLayout.SetLayoutBounds(dv, new Rect(0, 0, 1, 1));
+        AbsoluteLayout.SetLayoutFlags(dv, AbsoluteLayoutFlags.All);
+
+        Task.Factory.StartNew(() =>
+        {
+            // The back button stays blocked from here until the new container has faded in, or has
+            // been made visible when animation is off. This keeps a back press from acting on a
+            // stack that is only half built.
+            backButtonBlocked = true;
+            // This background thread blocks until the view's ContentLoaded handler calls Set. If
+            // ContentLoaded never fires, the thread waits forever and backButtonBlocked stays
+            // true.
+            areContentLoaded.WaitOne();
+
+            MainThread.BeginInvokeOnMainThread(() =>
+                   {
+
+                       // The intro grid and its busy indicator are created lazily on the first
+                       // intro step, and reused for the following steps until a municipality
+                       // switch removes them.
+                       if (introGrid == null)
+                       {
+                           introGrid = new Grid
+                           {
+                               ColumnDefinitions =
+                           {
+                               new ColumnDefinition{Width = GridLength.Star},
+                           },
+                               RowDefinitions = {
+                               new RowDefinition{Height=GridLength.Star},
+                           },
+                               ColumnSpacing = 0,
+                           };
+
+                           if (LayoutDimensions.Instance.isLandscape)
+                           {
+                               introGrid.WidthRequest = LayoutDimensions.Instance.appContainerWidthFromOrientation;
+                               introGrid.HeightRequest = LayoutDimensions.Instance.appContainerHeightCurrent;
+                           }
+                           else
+                           {
+                               introGrid.WidthRequest = LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor;
+                               introGrid.HeightRequest = LayoutDimensions.Instance.appContainerHeightCurrentWithFaktor;
+                           }
+                           AbsoluteLayout.SetLayoutBounds(introBusyIndicator, new Rect(0, 0, 1, 1));
+                           AbsoluteLayout.SetLayoutFlags(introBusyIndicator, AbsoluteLayoutFlags.All);
+
+                           int childrenCounter = aMain.Children.Count;
+                           int mainLayoutIndex = aMain.Children.IndexOf(this.rootMainLayout);
+                           // The grid and busy indicator are placed directly above rootMainLayout.
+                           // Inserting the indicator first and then the grid at the same index
+                           // leaves the order grid, then indicator, so the indicator is drawn over
+                           // the grid. If rootMainLayout is already the last child, they are
+                           // appended in that same order.
+                           if (mainLayoutIndex < childrenCounter - 1)
+                           {
+                               aMain.Children.Insert(mainLayoutIndex + 1, introBusyIndicator);
+                               aMain.Children.Insert(mainLayoutIndex + 1, introGrid);
+                           }
+                           else
+                           {
+                               aMain.Children.Add(introGrid);
+                               aMain.Children.Add(introBusyIndicator);
+                           }
+
+
+                       }
+
+                       // Every intro step is added to the same single cell, so new steps stack on
+                       // top of earlier ones.
+                       introGrid.Add(nextViewContainer, 0, 0);
+
+                       if (App.IsAnimationEnabled())
+                       {
+                           nextViewContainer.FadeTo(1, App.IsAnimationEnabled() ? (uint)250 : 0).ContinueWith(t =>
+                           {
+                               // The previous view is parked to the left only when the new one is
+                               // still the top of the stack. A faster later step may already have
+                               // replaced it.
+                               if (nextViewContainer.ParkPosition == MainPageViewContainer.ViewParking.Visible && nextViewContainer == introViewContainers.Last() && currentViewContainer != null)
+                               {
+                                   currentViewContainer.viewMove(MainPageViewContainer.ViewParking.Left);
+                               }
+                               backButtonBlocked = false;
+
+                               tools.printViewContainerInfo("add/clean", introViewContainers);
+
+                           });
+
+                       }
+                       else
+                       {
+                           nextViewContainer.Opacity = 1;
+                           if (nextViewContainer.ParkPosition == MainPageViewContainer.ViewParking.Visible && nextViewContainer == introViewContainers.Last() && currentViewContainer != null)
+                           {
+                               currentViewContainer.viewMove(MainPageViewContainer.ViewParking.Left);
+                           }
+                           backButtonBlocked = false;
+
+                           tools.printViewContainerInfo("add/clean", introViewContainers);
+                       }
+
+                   });
+            // GC.Collect runs on the background thread as soon as the UI work has been queued. It
+            // does not wait for that work to finish.
+            GC.Collect();
+        });
+
+
+    }
+    #endregion // Intro
+
+
+
+    /// <summary>
+    /// Inhalte werden im BottomSheet, side by side angezeigt. Bsp: aktuelles im Kiosk mode Karte daneben die Kacheln 
+    /// </summary>
+    #region Bottom Sheet View
+    public void BottomSheet_SwitchContent(object sender, EventArgs e)
+    {
+        // This uses the same exact-type filter as the intro: anything other than
+        // LoadContentEventArgs is passed to MainPage_SwitchContent.
+        if (e.GetType() != typeof(LoadContentEventArgs))
+        {
+            MainPage_SwitchContent(sender, e);
+            return;
+        }
+
+        try
+        {
+            busyIndicator.setLoading(true);
+
+            LoadContentEventArgs lcd = e as LoadContentEventArgs;
+            // The bottom sheet keeps its own stack of containers. The last entry is the view the
+            // request came from.
+            ViewContainer currentViewContainer = bottomSheetExternal.externalViewContainers.Any() ? bottomSheetExternal.externalViewContainers.Last() : null;
+            View nextViewContainer = null;
+
+            AutoResetEvent areContentLoaded = new AutoResetEvent(false);
+
+            string piwikPageTrackingName = "";
+            MasterDetailView? masterDetailView = null;
+            MasterListView? masterListView = null;
+            ViewContainer? viewContainer = null;
+
+            if (lcd.Target == LoadContentEventArgs.SwitchTarget.ListMap)
+            {
+                // Hanlde MapView
+                if (currentViewContainer == null || !(currentViewContainer is MasterListView))
+                {
+                    _userTapped = false;
+                    return;
+                }
+
+                MasterListView list = (MasterListView)currentViewContainer;
+                MapView map = list.Map;
+                // The map is created once for each list and reused on later switches.
+                if (map == null)
+                {
+                    map = new MapView(instanceHttpConnection, busyIndicator, Tools.instanceConfig.HasWikitude, Tools.instanceConfig.HasBaseMap);
+                    map.SwitchContent += MainPage_SwitchContent;
+                    list.AddMap(map);
+                }
+                list.ShowMap();
+
+                map.ContentLoaded += delegate (object s, EventArgs ef) { };
+                // The first callback finishes a pin click by filling in the pin's index in the
+                // list and the tapped item before showing the pin info. The second handles taps
+                // that carry a LoadContentEventArgs.
+                map.LoadDetailData(lcd.MapData, (pinSender, clickActionData) =>
+                {
+                    // When short click is finished => Show Pin Info
+                    if (pinSender is MapViewRender.PinClickEndCallbackArgs && clickActionData is MapViewItem)
+                    {
+                        ((MapViewRender.PinClickEndCallbackArgs)pinSender).Position = list.getMapIndex((MapViewItem)clickActionData);
+                        ((MapViewRender.PinClickEndCallbackArgs)pinSender).UserTapped = (MapViewItem)clickActionData;
+
+                        list.ShowPinInfo((MapViewRender.PinClickEndCallbackArgs)pinSender);
+                    }
+                    return true;
+                }, (pinSender, clickActionData) =>
+                {
+                    // When tap is performed
+                    if (clickActionData is LoadContentEventArgs)
+                    {
+                        // When short click is finished => Show Pin Info
+                        list.ShowPinInfo((LoadContentEventArgs)clickActionData);
+                        return true;
+
+                    }
+                    return false;
+
+                }, true, false, false);
+
+                // Do not handle content change any further
+                _userTapped = false;
+
+                return;
+            }
+            else if (lcd.Target == LoadContentEventArgs.SwitchTarget.FullscreenFotoView)
+            {
+                busyIndicator.setLoading(false);
+                _userTapped = false;
+
+                MainPage_SwitchContent((object)sender, e);
+
+                return;
+            }
+
+            // Execute in Background
+            _ = Task.Factory.StartNew(async () =>
+            {
+                if (lcd != null && bottomSheetExternal != null)
+                {
+                    Gem2GoHttpConnection instance = new Gem2GoHttpConnection(0, (int)App.CurrentLanguage, Tools.instanceRootDomain);
+                    // Handle one piece of SLM Content (News, DAF Term, ...)
+                    if (lcd.TargetFunktion != FormMappings.form_none &&
+                        lcd.TargetFunktion != FormMappings.form_tabelle &&
+                        lcd.TargetFunktion != FormMappings.form_veranstaltung)
+                    {
+                        // viewContainer is never assigned in this method, so this branch is always
+                        // taken.
+                        if (viewContainer == null)
+                        {
+                            ShowDataItem showDataItem = new ShowDataItem
+                            {
+                                funktion = lcd.TargetFunktion,
+                                onr = lcd.SourceItemData == null ? 0 : lcd.SourceItemData.onrAsInt,
+                                onrGnr = lcd.SourceItemData == null ? 0 : lcd.SourceItemData.onrGnrAsInt
+                            };
+
+                            // This timeout of 30000 applies to this one-off connection for the
+                            // single detail load.
+                            instance.ConnectionTimeout = 30000;
+                            var (responseObject, _) = instance.LoadDetailData(new KachelItem(showDataItem), lcd.InApp);
+
+                            var (viewDetailContainer, _, _, _, _) = QuaroRix.viewDetail.ViewDetailProvider.GetDetailView(
+                                responseObject,
+                                busyIndicator,
+                                new KachelItem(showDataItem),
+                                Tools.instanceConfig.HasMaps,
+                                Tools.instanceConfig.HasVirtualTour,
+                                Tools.instanceConfig.HasWikitude,
+                                false
+                            );
+
+                            viewDetailContainer.SwitchContent += MainPage_SwitchContent;
+                            viewDetailContainer.ContentLoaded += delegate (object s, EventArgs ef) { };
+                            viewDetailContainer.ShowBackButton = true;
+
+                            if (viewDetailContainer is TickerDetailView)
+                            {
+                                ((TickerDetailView)viewDetailContainer).itemAppearing = true;
+                            }
+
+                            // The detail view is wrapped for pinch and pan. Zoom runs from 1 to
+                            // the configured maximum, and panning is limited to the app container
+                            // size.
+                            PinchNPanGestureView pinchStackLayout = new PinchNPanGestureView
+                            {
+                                Content = new StackLayout
+                                {
+                                    BackgroundColor = Color.FromRgb(0, 0, 0),
+                                    Children = { viewDetailContainer },
+                                    HorizontalOptions = LayoutOptions.FillAndExpand,
+                                    VerticalOptions = LayoutOptions.FillAndExpand
+                                },
+                                UseTemplate = new VisibilityControl
+                                {
+                                    MinScale = 1,
+                                    MaxScale = Tools.instanceConfig.ZoomScaleFactorMaximum,
+                                    ScaleMax = 1.1,
+                                    ScaleMin = 1,
+                                    TranslateYMax = LayoutDimensions.Instance.appContainerHeightCurrent,
+                                    TranslateYMin = 0,
+                                    TranslateXMin = 0,
+                                    TranslateXMax = LayoutDimensions.Instance.appContainerWidthCurrent
+                                }
+                            };
+
+                            // this page was called from masterlistview
+                            if (currentViewContainer != null && currentViewContainer.Content != null && currentViewContainer.Content is MasterListView)
+                            {
+                                ((MasterListView)currentViewContainer.Content).ContentLoaded += ((MasterListView)currentViewContainer.Content).OnContentLoaded;
+
+                                ((MasterListView)currentViewContainer.Content).LoadDetailData(lcd.ListData as MasterListView.NestedListLoadingData, (int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet) =>
+                                {
+                                    if (introBusyIndicator != null)
+                                    {
+                                        introBusyIndicator.setLoading(true);
+                                    }
+                                    try
+                                    {
+                                        DestroyMedia();
+                                    }
+                                    catch (Exception)
+                                    {
+                                    }
+
+                                    // Set GNR and reload with parameters
+                                    MainThread.BeginInvokeOnMainThread(() =>
+                                    {
+                                        ClearBottomSheetExternalViewContainers();
+
+                                        // The sender is a BottomSheetMenu only in some cases, so
+                                        // its busy flag is cleared only when the cast succeeds.
+                                        if (sender as BottomSheetMenu != null)
+                                        {
+                                            ((BottomSheetMenu)sender).IsBusy = false;
+                                        }
+
+                                        // This switch is to a municipality without loading the
+                                        // menu, after the bottom-sheet stack has been cleared.
+                                        GemeindeSwitchNoMenu(gnr, redirectToStartPage);
+                                    });
+
+                                }, pinchStackLayout, ((MasterListView)currentViewContainer.Content).selectedDetailMvo);
+
+                                pinchStackLayout.Content.Margin = new Thickness(0);
+
+                                return;
+
+                            }
+
+                            // The width is the app container width minus the left and right
+                            // content spacing. For example, 400 − (16 + 16) = 368.
+                            StackLayout externalBottomSheet = new StackLayout
+                            {
+                                WidthRequest = LayoutDimensions.Instance.appContainerWidthCurrent - (LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft) + LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight)),
+                                Children = {
+                                pinchStackLayout
+                            }
+                            };
+                            externalBottomSheet.Margin = new Thickness(0);
+
+                            nextViewContainer = externalBottomSheet;
+                        }
+
+                    }
+                    else
+                    {
+                        // An empty tracking name is filled as "<function> / <item name>". Without
+                        // a source item, "unknown(3)" is used.
+                        if (piwikPageTrackingName.Count() <= 0)
+                        {
+                            piwikPageTrackingName = lcd.TargetFunktion.ToString() + " / " + (lcd.SourceItemData != null ? lcd.SourceItemData.name : "unknown(3)");
+                        }
+
+                        switch (lcd.TargetFunktion)
+                        {
+                            case FormMappings.form_none:
+
+                                masterListView = new MasterListView(instanceHttpConnection, busyIndicator, Tools.instanceConfig.HasWikitude, lcd.Filter, lcd.ListData as IntroLebenslagenListItemData);
+                                masterListView.SwitchContent += MainPage_SwitchContent;
+                                masterListView.ContentLoaded += delegate (object s, EventArgs ef) { };
+                                masterListView.HasFavMenu = true;
+                                masterListView.LoadDetailData(lcd.ListData as MasterListView.ListLoadingData, (int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet) =>
+                                {
+                                    if (introBusyIndicator != null)
+                                    {
+                                        introBusyIndicator.setLoading(true);
+                                    }
+                                    try
+                                    {
+                                        DestroyMedia();
+                                    }
+                                    catch (Exception)
+                                    {
+                                    }
+
+                                    // Set GNR and reload with parameters
+                                    MainThread.BeginInvokeOnMainThread(() =>
+                                    {
+                                        ClearBottomSheetExternalViewContainers();
+
+                                        if (sender as BottomSheetMenu != null)
+                                        {
+                                            ((BottomSheetMenu)sender).IsBusy = false;
+                                        }
+                                        GemeindeSwitchNoMenu(gnr, redirectToStartPage);
+                                    });
+
+                                }, null);
+
+                                nextViewContainer = masterListView;
+
+                                break;
+
+                            case FormMappings.form_karte:
+                                // Without a base map nothing is created. nextViewContainer stays
+                                // null, but the sheet is still shown with map mode 3.
+                                if (Tools.instanceConfig.HasBaseMap)
+                                {
+                                    //Detailview 
+                                    MapView mapView = new MapView(instanceHttpConnection, busyIndicator, Tools.instanceConfig.HasWikitude, Tools.instanceConfig.HasBaseMap, lcd.DestoryWebView, hideMapObjectTitleLabel: LayoutDimensions.Instance.isUserLandscape, setMapViewHeight: 200);
+
+                                    mapView.ContentLoaded += delegate (object s, EventArgs ef) { };
+
+                                    mapView.LoadDetailData(lcd.MapData, (pinSender, clickActionData) =>
+                                    {
+
+                                        // When short click is finished => Show Pin Info
+                                        if (pinSender is MapViewRender.PinClickEndCallbackArgs && clickActionData is MapViewItem)
+                                        {
+
+                                            string mapObjectDescription = Tools.CleanupString(((MapViewItem)clickActionData).Caption);
+
+                                            // A pin click opens an info sheet that leads to the
+                                            // object's detail page. It carries the map data and
+                                            // the pin position so the map can be restored from the
+                                            // sheet.
+                                            LoadBottomInfoSheetEventArgs infoSheet = LoadBottomInfoSheet(FontAwesome.FAMapMarkerSquare, mapObjectDescription, mapObjectDescription, "ColorWhite");
+                                            infoSheet.KachelPosition = lcd.KachelPosition;
+                                            infoSheet.Redirect = true;
+
+                                            LoadBottomInfoSheetEventArgs.ContentData contents = new LoadBottomInfoSheetEventArgs.ContentData();
+                                            contents.contentItems = new List<InfoSheetDataContent>();
+                                            contents.contentItems.Add(
+                                                new InfoSheetDataContent
+                                                {
+                                                    ContentHeader = "",
+                                                    ContentKachelGid = Guid.Empty,
+                                                    ContentLabel = mapObjectDescription,
+                                                    ContentSource = ((MapViewItem)clickActionData).Onr,
+                                                    ContentSourceType = InfoSheetDataContent.SourceType.MapView
+                                                });
+                                            contents.contentFunction = (int)Functions.KachelTyp.show_detailview;
+                                            infoSheet.Content = contents;
+
+                                            infoSheet.Footer = FontAwesome.FAArrowRight + "  " + AppResourceTexts.lblOpenDetailSite + "  " + FontAwesome.FAArrowRight;
+                                            infoSheet.RelatedMapDataFirst = mapView.mapViewDetailData;
+                                            infoSheet.RelatedMapDataSecond = mapView.mapViewMapData;
+                                            infoSheet.RelatedMapPinPointer = ((MapViewRender.PinClickEndCallbackArgs)pinSender).Position;
+
+                                            LoadContentEventArgs lcea = new LoadContentEventArgs();
+                                            lcea.Content = infoSheet;
+                                            MainPage_SwitchContent(this, lcea);
+
+                                        }
+                                        return true;
+                                    }, (pinSender, clickActionData) =>
+                                    {
+                                        // When tap is performed
+                                        if (clickActionData is LoadContentEventArgs)
+                                        {
+
+                                            // The pin is reselected only for requests that ask for
+                                            // it and that carry a valid index of 0 or more. The
+                                            // widget must also exist.
+                                            if (clickActionData != null && ((LoadContentEventArgs)clickActionData).SwitchPinHandler && ((LoadContentEventArgs)clickActionData).setPinPosition >= 0 && mapView.MvObjWidget != null)
+                                            {
+                                                var curItem = mapView.MvObjWidget.SelectedItem;
+                                                if (curItem is MapViewItem)
+                                                {
+                                                    Logger.Log($"{((MapViewItem)curItem).Onr.ToString()} ({((MapViewItem)curItem).Caption})");
+                                                }
+                                                // Target Index
+                                                mapView.MvObjWidget.SelectPin(((LoadContentEventArgs)clickActionData).setPinPosition);
+                                            }
+
+                                            // When short click is finished => Show Pin Info
+                                            MainPage_SwitchContent(pinSender, clickActionData);
+
+                                            return true;
+                                        }
+                                        return false;
+
+                                    }, false, false, false);
+
+                                    nextViewContainer = mapView;
+                                }
+                                break;
+
+
+                            case FormMappings.form_mediathek:
+                                MediathekView mediathekView = new MediathekView(instanceHttpConnection, busyIndicator, Tools.instanceConfig.HasWikitude, lcd.Filter, lcd.ListData as IntroLebenslagenListItemData);
+                                mediathekView.ContentLoaded += delegate (object s, EventArgs ef) { };
+                                // When sensorData changes => Trigger SwitchContent and Load GNR
+                                mediathekView.LoadDetailData(lcd.ListData as MediathekView.MediathekItemLoadingData, (int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet) =>
+                                {
+                                    if (introBusyIndicator != null)
+                                    {
+                                        introBusyIndicator.setLoading(true);
+                                    }
+                                    try
+                                    {
+                                        DestroyMedia();
+                                    }
+                                    catch (Exception)
+                                    {
+                                    }
+
+                                    // Set GNR and reload with parameters
+                                    MainThread.BeginInvokeOnMainThread(() =>
+                                       {
+                                           ClearBottomSheetExternalViewContainers();
+                                           // Set GNR and reload with parameters
+                                           if (sender as BottomSheetMenu != null)
+                                           {
+                                               ((BottomSheetMenu)sender).IsBusy = false;
+                                           }
+                                           GemeindeSwitchNoMenu(gnr, redirectToStartPage);
+                                       });
+
+                                }, null);
+
+                                nextViewContainer = mediathekView;
+                                break;
+
+                            case FormMappings.form_terminliste:
+                                TerminListView terminListView = new TerminListView(instanceHttpConnection, busyIndicator, Tools.instanceConfig.HasWikitude, lcd.Filter, lcd.ListData as IntroLebenslagenListItemData);
+                                terminListView.ContentLoaded += delegate (object s, EventArgs ef) { };
+                                terminListView.LoadDetailData(lcd.ListData as TerminListView.TerminItemLoadingData, (int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet) =>
+                                {
+                                    if (introBusyIndicator != null)
+                                    {
+                                        introBusyIndicator.setLoading(true);
+                                    }
+                                    try
+                                    {
+                                        DestroyMedia();
+                                    }
+                                    catch (Exception)
+                                    {
+                                    }
+
+                                    // Set GNR and reload with parameters
+                                    MainThread.BeginInvokeOnMainThread(() =>
+                                       {
+                                           ClearBottomSheetExternalViewContainers();
+                                           if (sender as BottomSheetMenu != null)
+                                           {
+                                               ((BottomSheetMenu)sender).IsBusy = false;
+                                           }
+                                           GemeindeSwitchNoMenu(gnr, redirectToStartPage);
+                                       });
+
+                                }, null);
+
+                                nextViewContainer = terminListView;
+                                break;
+
+                        }
+                    }
+                }
+
+                _userTapped = false;
+
+                // No container is added when nothing was built, for example a map without a base
+                // map, or a function not covered by the switch.
+                if(nextViewContainer != null){
+                    MainPageViewContainer mainContainer = new MainPageViewContainer
+                    {
+                        ViewStackClearParents = false,
+                        Content = nextViewContainer,
+                        ContentType = MainPageViewContainer.ViewContentType.Content,
+                        ParkPosition = MainPageViewContainer.ViewParking.Visible,
+                        Opacity = 0
+                    };
+
+                    bottomSheetExternal.externalViewContainers.Add(mainContainer);
+
+                }
+
+                // Mode 3 is used for maps and 0 for everything else. The content is force-reloaded
+                // only when DestoryWebView is true; null counts as false.
+                bottomSheetExternal.showExternalViewContent(mode:lcd.TargetFunktion == FormMappings.form_karte ? 3: 0 , forceReload: lcd.DestoryWebView == true);
+
+                InfoSheetBackgroundTap(false);
+
+                // Track Tapping for Piwik Everywhere, only in NON MasterDetailViews. All MasterDetailViews do this Tracking in there ContentLoaded methode.
+                tools.Piwik_TrackPageView(
+                    "v1?app=Gem2Go&form=" + lcd.TargetFunktion.ToString() + Tools.instanceConfig.OnrListPiwikUrl(),
+                    "Pop-Up Content / " + piwikPageTrackingName
+                );
+
+                _userTapped = false;
+                busyIndicator.setLoading(false);
+            });
+        }
+        catch (Exception ex)
+        {
+            Logger.Log(ex.ToString());
+            busyIndicator.setLoading(false);
+            _userTapped = false;
+        }
+        finally
+        {
+            _userTapped = false;
+        }
+    }
+
+    #endregion // Bottom Sheet View
+
+    #region Rating and in App Dialogs
+    public void InitRating()
+    {
+        // Rating is tracked only outside kiosk mode (KioskGnr 0) and while the user has not turned
+        // it off. Each launch adds one to the launch counter and resets the menu counter to 0.
+        if (App.KioskGnr == 0 && SqlDatabase.getSetting(0, userSetting.SettingType.ShowRating, true))
+        {
+            Tools.ShowRating = true;
+            int launch = SqlDatabase.getSetting(0, userSetting.SettingType.RatingLaunchTimes, 0);
+            SqlDatabase.setSetting(0, userSetting.SettingType.RatingLaunchTimes, ++launch);
+
+            SqlDatabase.setSetting(0, userSetting.SettingType.RatingMenuCount, 0);
+        }
+        else if (App.KioskGnr > 0)
+        {
+            Tools.ShowRating = false;
+            SqlDatabase.setSetting(0, userSetting.SettingType.ShowRating, false);
+        }
+    }
+
+    private void ClearBottomSheetExternalViewContainers()
+    {
+        bottomSheetExternal.externalViewContainers.Clear();
+        App.SetFixedScreenOrientation(LayoutDimensions.Instance.isUserLandscape);
+    }
+    private bool ShouldShowRating()
+    {
+        bool showRating = false;
+        if (App.KioskGnr == 0 && Tools.ShowRating)
+        {
+            int count = SqlDatabase.getSetting(0, userSetting.SettingType.RatingMenuCount, 0);
+            int launch = SqlDatabase.getSetting(0, userSetting.SettingType.RatingLaunchTimes, 0);
+
+            DateTime nextRemind = SqlDatabase.getSetting(0, userSetting.SettingType.RatingNextRemindDate, DateTime.MinValue);
+            // The prompt shows only when the menu has been opened at least once since launch,
+            // there have been more than 4 launches on iOS or more than 3 elsewhere, and any remind
+            // date has passed. The default DateTime.MinValue always counts as passed.
+            showRating = (count > 0 && launch > (DeviceInfo.Platform == DevicePlatform.iOS ? 4 : 3) && nextRemind < DateTime.Now);
+
+            if (LayoutDimensions.Instance.appContainerWidthCurrent > LayoutDimensions.Instance.appContainerHeightCurrent)
+            {
+                //Do not Rate on Landscape
+                showRating = false;
+            }
+
+            if (!showRating)
+            {
+                // Each call that does not show the prompt adds one to the menu counter, so the
+                // first call after a launch (count 0) never shows it.
+                SqlDatabase.setSetting(0, userSetting.SettingType.RatingMenuCount, ++count);
+            }
+        }
+        return showRating;
+    }
+    private void ShowRatingOverlay()
+    {
+        Tools.piwikTracker.trackAction(null, "Bewertung Overlay");
+
+        var theme = "ColorWhite";
+
+        LoadBottomInfoSheetEventArgs infoSheet = new LoadBottomInfoSheetEventArgs
+        {
+            Meldung = Title,
+            FAMeldungIcon = FontAwesome.FACheckCircle,
+            AutoHide = false,
+            EStatus = LoadBottomInfoSheetEventArgs.Status.Green
+        };
+        StackLayout content = new StackLayout
+        {
+            Spacing = LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.DetailSpacingTop),
+            VerticalOptions = LayoutOptions.FillAndExpand,
+            HorizontalOptions = LayoutOptions.FillAndExpand,
+        };
+
+        TaggedImage icon = new TaggedImage
+        {
+            Source = ImageSource.FromFile("rating.png"),
+            AltText = $"{(DeviceInfo.Platform == DevicePlatform.iOS ? "" : AppResourceTexts.sprbildfor + " ")}{string.Format(AppResourceTexts.lblRatingText, AppResourceTexts.appTitle)}",
+            HorizontalOptions = LayoutOptions.Center
+        };
+
+        // Size settings for rating icon images
+        double desiredHeight = LayoutDimensions.Instance.appContainerHeightCurrent / 2.5;
+        // The icon height is 40% of the container height, but no more than the usable content
+        // width. For example, a height of 800 gives 320. If the usable width is 300, 300 is used.
+        // The icon is then 300 wide and 240 high.
+        if (desiredHeight > LayoutDimensions.Instance.appContainerWidthCurrent - LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft) - LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight))
+        {
+            desiredHeight = LayoutDimensions.Instance.appContainerWidthCurrent - LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft) - LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight);
+        }
+        icon.WidthRequest = desiredHeight;
+        icon.HeightRequest = icon.WidthRequest * 0.8;
+
+        content.Children.Add(icon);
+
+        TextLabel lblMeldung = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelActionInfoSheetMeldung, isDynamicColor: false);
+        lblMeldung.Text = $"{string.Format(AppResourceTexts.lblRatingText, AppResourceTexts.appTitle)}";
+        lblMeldung.VerticalTextAlignment = TextAlignment.Center;
+        lblMeldung.HorizontalTextAlignment = TextAlignment.Center;
+        content.Children.Add(lblMeldung);
+
+        TextLabel lblStars = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelRatingSolidStar, isDynamicColor: false);
+        // The star colour depends on the theme: a brighter yellow in dark mode and a darker olive
+        // in light mode.
+        if (ThemeColor.Instance.eThemeMode == ThemeColor.ThemeMode.Dark)
+        {
+            lblStars.TextColor = Color.FromRgb(255, 195, 0);
+        }
+        else
+        {
+            lblStars.TextColor = Color.FromRgb(120, 120, 0);
+        }
+        lblStars.Text = FontAwesome.FAStar + FontAwesome.FAStar + FontAwesome.FAStar + FontAwesome.FAStar + FontAwesome.FAStar;
+        lblStars.HorizontalOptions = LayoutOptions.Center;
+        lblStars.HorizontalTextAlignment = TextAlignment.Center;
+        content.Children.Add(lblStars);
+
+        Grid layout = new Grid()
+        {
+            VerticalOptions = LayoutOptions.CenterAndExpand,
+            HorizontalOptions = LayoutOptions.FillAndExpand,
+            ColumnSpacing = LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing12) / 2
+        };
+        layout.ColumnDefinitions = new ColumnDefinitionCollection();
+        layout.RowDefinitions = new RowDefinitionCollection();
+
+        layout.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+
+        layout.ColumnDefinitions.Add(new ColumnDefinition
+        {
+            Width = new GridLength(0.5, GridUnitType.Star)
+        });
+        layout.ColumnDefinitions.Add(new ColumnDefinition
+        {
+            Width = new GridLength(0.5, GridUnitType.Star)
+        });
+
+        BottomInfoSheetButton btn1 = new BottomInfoSheetButton(AppResourceTexts.lblRatingBewerten, FontAwesome.FAChevronRight, theme, fullSize: true);
+        btn1.Tapped += (object s, EventArgs e) =>
+        {
+            Tools.piwikTracker.trackAction(null, "Bewertung Weiterleitung zum Store");
+            // After the user chooses to rate, the prompt is switched off for good, both in storage
+            // and for this session.
+            SqlDatabase.setSetting(0, userSetting.SettingType.ShowRating, false);
+            Tools.ShowRating = false;
+
+            Dictionary<string, string> eventParams = new Dictionary<string, string>();
+            eventParams.Add("redirectToStore", "1");
+            App.LogEvent("rateApp", eventParams);
+
+            App.RateApp?.Invoke();
+            // An empty LoadBottomInfoSheetEventArgs closes the sheet.
+            MainPage_SwitchContent(this, new LoadBottomInfoSheetEventArgs());
+        };
+
+        BottomInfoSheetButton btn2 = new BottomInfoSheetButton(AppResourceTexts.lblRatingLater, FontAwesome.FAChevronRight, theme, fullSize: true);
+        btn2.Tapped += (object s, EventArgs e) =>
+        {
+            // "Later" holds the prompt back for five days. ShowRating stays on, so it can appear
+            // again after that.
+            SqlDatabase.setSetting(0, userSetting.SettingType.RatingNextRemindDate, DateTime.Now.AddDays(5));
+
+            Dictionary<string, string> eventParams = new Dictionary<string, string>();
+            eventParams.Add("closeDialog", "1");
+            App.LogEvent("rateApp", eventParams);
+            MainPage_SwitchContent(this, new LoadBottomInfoSheetEventArgs());
+        };
+
+
+        layout.Add(btn1, 0, 0);
+        layout.Add(btn2, 1, 0);
+
+        content.Children.Add(layout);
+
+        infoSheet.Content = content;
+
+        MainPage_SwitchContent(this, infoSheet);
+    }
+    #endregion
+
+}
