@@ -5,19 +5,16 @@ using Android;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
-using Android.Graphics.Drawables;
 using Android.Runtime;
 using Android.Util;
-using Android.Animation;
 using Android.Views;
-using Android.Views.Animations;
 using Android.Views.InputMethods;
 using Android.Widget;
 namespace DevExpress.Android.Charts
 {
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.devexpress.dxcharts']/interface[@name='NumericSeriesData']"
 	[global::Android.Runtime.Register ("com/devexpress/dxcharts/NumericSeriesData", DoNotGenerateAcw=true)]
-	internal partial interface INumericSeriesData : global::Java.Lang.IObject, global::DevExpress.Android.Charts.IXYSeriesData {
+	public partial interface INumericSeriesData : global::Java.Lang.IObject, global::DevExpress.Android.Charts.IXYSeriesData {
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.devexpress.dxcharts']/interface[@name='NumericSeriesData']/method[@name='getDataCount' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("getDataCount", "()I", "GetGetDataCountHandler")]
 		int DataCount { get; }
@@ -457,7 +454,7 @@ namespace DevExpress.Android.Charts
 
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.devexpress.dxcharts']/interface[@name='QualitativeSeriesData']"
 	[global::Android.Runtime.Register ("com/devexpress/dxcharts/QualitativeSeriesData", DoNotGenerateAcw=true)]
-	internal partial interface IQualitativeSeriesData : global::Java.Lang.IObject, global::DevExpress.Android.Charts.IXYSeriesData {
+	public partial interface IQualitativeSeriesData : global::Java.Lang.IObject, global::DevExpress.Android.Charts.IXYSeriesData {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.devexpress.dxcharts']/interface[@name='QualitativeSeriesData']/method[@name='getDataCount' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("getDataCount", "()I", "GetGetDataCountHandler")]

@@ -270,43 +270,43 @@ namespace Gem2Go
                 {
                     // A re-render is needed only when the orientation actually flips. A change
                     // that keeps landscape only recomputes the values.
-                    reRenderPage = !LayoutSettings.isLandscape;
+                    reRenderPage = !LayoutDimensions.Instance.isLandscape;
 
-                    LayoutSettings.isLandscape = true;
+                    LayoutDimensions.Instance.isLandscape = true;
                     // Landscape splits the width 60/40. Example: 1200 dp gives 720 dp main
                     // container and 480 dp minus the side padding for the side container.
-                    LayoutSettings.appContainerWidthFromOrientation = (Resources.DisplayMetrics.WidthPixels / LayoutSettings.appDisplayDensity);
-                    LayoutSettings.appContainerWidthCurrent = (LayoutSettings.appContainerWidthFromOrientation * 0.6);
-                    LayoutSettings.appSideContainerWidthCurrent = (LayoutSettings.appContainerWidthFromOrientation - LayoutSettings.appContainerWidthCurrent) - LayoutSettings.kioskLandscapeSidePaddingWithoutFaktor;
-                    LayoutSettings.appSideContainerNavWidthCurrent = 0;
+                    LayoutDimensions.Instance.appContainerWidthFromOrientation = (Resources.DisplayMetrics.WidthPixels / LayoutDimensions.Instance.appDisplayDensity);
+                    LayoutDimensions.Instance.appContainerWidthCurrent = (LayoutDimensions.Instance.appContainerWidthFromOrientation * 0.6);
+                    LayoutDimensions.Instance.appSideContainerWidthCurrent = (LayoutDimensions.Instance.appContainerWidthFromOrientation - LayoutDimensions.Instance.appContainerWidthCurrent) - LayoutDimensions.Instance.kioskLandscapeSidePaddingWithoutFaktor;
+                    LayoutDimensions.Instance.appSideContainerNavWidthCurrent = 0;
                 }
                 else
                 {
-                    reRenderPage = LayoutSettings.isLandscape;
+                    reRenderPage = LayoutDimensions.Instance.isLandscape;
 
-                    LayoutSettings.isLandscape = false;
-                    double width = (Resources.DisplayMetrics.WidthPixels / LayoutSettings.appDisplayDensity);
-                    LayoutSettings.appContainerWidthFromOrientation = width;
-                    LayoutSettings.appContainerWidthCurrent = width;
-                    LayoutSettings.appSideContainerWidthCurrent = 0;
-                    LayoutSettings.appSideContainerNavWidthCurrent = 0;
+                    LayoutDimensions.Instance.isLandscape = false;
+                    double width = (Resources.DisplayMetrics.WidthPixels / LayoutDimensions.Instance.appDisplayDensity);
+                    LayoutDimensions.Instance.appContainerWidthFromOrientation = width;
+                    LayoutDimensions.Instance.appContainerWidthCurrent = width;
+                    LayoutDimensions.Instance.appSideContainerWidthCurrent = 0;
+                    LayoutDimensions.Instance.appSideContainerNavWidthCurrent = 0;
                 }
 
                 // ScreenHeightDp is already in dp, while the widths above are converted from
                 // pixels using the stored density.
-                LayoutSettings.appContainerHeightCurrent = newConfig.ScreenHeightDp;
+                LayoutDimensions.Instance.appContainerHeightCurrent = newConfig.ScreenHeightDp;
 
                 double skale = SqlDatabase.getSetting(0, userSetting.SettingType.setting_skale_faktor, 1.0d);
-                if (LayoutSettings.isLandscape)
+                if (LayoutDimensions.Instance.isLandscape)
                     skale -= 0.1;
 
-                LayoutSettings.fontSkaleFaktor = skale;
+                LayoutDimensions.Instance.fontSkaleFaktor = skale;
             }
 
             if (reRenderPage && mainApp != null && mainApp.AppMainPage != null)
             {
                 mainApp.AppMainPage.SetTopPadding();
-                mainApp.AppMainPage.ForceReloadCompleteLayout(LayoutSettings.loadStartView);
+                mainApp.AppMainPage.ForceReloadCompleteLayout(LayoutDimensions.Instance.loadStartView);
             }
         }
 
@@ -622,56 +622,56 @@ namespace Gem2Go
             System.Globalization.CultureInfo ci = new System.Globalization.CultureInfo("de-DE");
             System.Threading.Thread.CurrentThread.CurrentCulture = ci;
 
-            LayoutSettings.appDisplayDensity = Resources.DisplayMetrics.Density;
-            double fullWidth = (Resources.DisplayMetrics.WidthPixels / LayoutSettings.appDisplayDensity);
-            LayoutSettings.appContainerWidthFromOrientation = fullWidth;
-            LayoutSettings.appContainerWidth = fullWidth;
-            LayoutSettings.appSideContainerWidthCurrent = 0;
-            LayoutSettings.isLandscape = false;
-            LayoutSettings.appContainerHeight = (Resources.DisplayMetrics.HeightPixels / LayoutSettings.appDisplayDensity);
+            LayoutDimensions.Instance.appDisplayDensity = Resources.DisplayMetrics.Density;
+            double fullWidth = (Resources.DisplayMetrics.WidthPixels / LayoutDimensions.Instance.appDisplayDensity);
+            LayoutDimensions.Instance.appContainerWidthFromOrientation = fullWidth;
+            LayoutDimensions.Instance.appContainerWidth = fullWidth;
+            LayoutDimensions.Instance.appSideContainerWidthCurrent = 0;
+            LayoutDimensions.Instance.isLandscape = false;
+            LayoutDimensions.Instance.appContainerHeight = (Resources.DisplayMetrics.HeightPixels / LayoutDimensions.Instance.appDisplayDensity);
 
             // check landscape mode
-            if (LayoutSettings.appContainerWidth > LayoutSettings.appContainerHeight)
+            if (LayoutDimensions.Instance.appContainerWidth > LayoutDimensions.Instance.appContainerHeight)
             {
-                double shortWidth = (Resources.DisplayMetrics.HeightPixels / LayoutSettings.appDisplayDensity);
-                LayoutSettings.appContainerWidthFromOrientation = shortWidth;
-                LayoutSettings.appContainerWidth = shortWidth;
-                LayoutSettings.appContainerHeight = (Resources.DisplayMetrics.WidthPixels / LayoutSettings.appDisplayDensity);
+                double shortWidth = (Resources.DisplayMetrics.HeightPixels / LayoutDimensions.Instance.appDisplayDensity);
+                LayoutDimensions.Instance.appContainerWidthFromOrientation = shortWidth;
+                LayoutDimensions.Instance.appContainerWidth = shortWidth;
+                LayoutDimensions.Instance.appContainerHeight = (Resources.DisplayMetrics.WidthPixels / LayoutDimensions.Instance.appDisplayDensity);
 
                 if (Resources.Configuration != null)
                 {
                     if (Resources.Configuration.Orientation == Android.Content.Res.Orientation.Landscape)
                     {
-                        LayoutSettings.isLandscape = true;
-                        LayoutSettings.appContainerWidthFromOrientation = (Resources.DisplayMetrics.WidthPixels / LayoutSettings.appDisplayDensity);
-                        LayoutSettings.appContainerWidthCurrent = 0.6 * LayoutSettings.appContainerWidthFromOrientation;
+                        LayoutDimensions.Instance.isLandscape = true;
+                        LayoutDimensions.Instance.appContainerWidthFromOrientation = (Resources.DisplayMetrics.WidthPixels / LayoutDimensions.Instance.appDisplayDensity);
+                        LayoutDimensions.Instance.appContainerWidthCurrent = 0.6 * LayoutDimensions.Instance.appContainerWidthFromOrientation;
                         // Startup subtracts kioskLandscapeSidePadding, while
                         // OnConfigurationChanged subtracts kioskLandscapeSidePaddingWithoutFaktor.
                         // The two paths therefore give different side widths.
-                        LayoutSettings.appSideContainerWidthCurrent = (LayoutSettings.appContainerWidthFromOrientation - LayoutSettings.appContainerWidthCurrent) - LayoutSettings.kioskLandscapeSidePadding;
-                        LayoutSettings.appSideContainerNavWidthCurrent = 0;
+                        LayoutDimensions.Instance.appSideContainerWidthCurrent = (LayoutDimensions.Instance.appContainerWidthFromOrientation - LayoutDimensions.Instance.appContainerWidthCurrent) - LayoutDimensions.Instance.kioskLandscapeSidePadding;
+                        LayoutDimensions.Instance.appSideContainerNavWidthCurrent = 0;
 
-                        LayoutSettings.appContainerHeightCurrent = (Resources.DisplayMetrics.HeightPixels / LayoutSettings.appDisplayDensity);
+                        LayoutDimensions.Instance.appContainerHeightCurrent = (Resources.DisplayMetrics.HeightPixels / LayoutDimensions.Instance.appDisplayDensity);
                     }
                 }
             }
 
             SetLanguage(1);
 
-            LayoutSettings.showShowCase = SqlDatabase.getSetting(0, userSetting.SettingType.appShowShowcase, false);
+            LayoutDimensions.Instance.showShowCase = SqlDatabase.getSetting(0, userSetting.SettingType.appShowShowcase, false);
             double skaleFaktor = SqlDatabase.getSetting(0, userSetting.SettingType.setting_skale_faktor, 1.0d);
-            if (LayoutSettings.isLandscape)
+            if (LayoutDimensions.Instance.isLandscape)
                 skaleFaktor -= 0.1;
-            LayoutSettings.fontSkaleFaktor = skaleFaktor;
+            LayoutDimensions.Instance.fontSkaleFaktor = skaleFaktor;
 
             //nur bei Nicht-Kiosk-Mode
             if (App.KioskGnr == 0 && DeviceInfo.Idiom != DeviceIdiom.Phone)
             {
-                LayoutSettings.isUserLandscape = SqlDatabase.getSetting(0, userSetting.SettingType.LayoutSettings_isUserLandscape, false) || LayoutSettings.isLandscape;
+                LayoutDimensions.Instance.isUserLandscape = SqlDatabase.getSetting(0, userSetting.SettingType.LayoutSettings_isUserLandscape, false) || LayoutDimensions.Instance.isLandscape;
 
-                if (LayoutSettings.isUserLandscape)
+                if (LayoutDimensions.Instance.isUserLandscape)
                 {
-                    LayoutSettings.loadStartView = true;
+                    LayoutDimensions.Instance.loadStartView = true;
                 }
             }
 

@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using CommunityToolkit.Maui;
+using QuaroRix;
 using QuaroRix.Data;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;

@@ -1,5 +1,3 @@
-using DevExpress.Maui.Core.Internal;
-using QuaroRix.Controller.Circles;
 using QuaroRix.Events;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
@@ -8,10 +6,7 @@ using QuaroRix.Views;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Layouts;
 using Plugin.NFC;
-using Syncfusion.Maui.ImageEditor.Primitives;
 using System;
-using QuaroRix.Settings;
-using APP_Settings = QuaroRix.Settings.Settings;
 
 namespace QuaroRix
 {

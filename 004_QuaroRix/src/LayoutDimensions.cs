@@ -1,5 +1,4 @@
 using QuaroRix.Data;
-using QuaroRix.Runtime;
 
 namespace QuaroRix
 {

@@ -44,7 +44,7 @@ namespace QuaroRix
      
         public readonly BindableProperty EnableFontPaddingProperty =
             BindableProperty.Create(nameof(EnableFontPadding), typeof(bool), typeof(TextLabel), false
-                , bindingMode: BindingMode.OneWay);
+                , defaultBindingMode: BindingMode.OneWay);
 
         public readonly BindableProperty SemanticHeaderProperty =
             BindableProperty.Create(nameof(SemanticHeader), typeof(SemanticHeadingLevel), typeof(TextLabel), SemanticHeadingLevel.None,

@@ -29,7 +29,8 @@ public class ThemeColor : BindableBase
     {
         Default,
         Light,
-        Dark
+        Dark,
+        Auto
     }
 
     /// <summary>
@@ -806,6 +807,8 @@ public class ThemeColor : BindableBase
     {
         return new Microsoft.Maui.Controls.Binding { Path = item, Source = Instance };
     }
+
+    public Microsoft.Maui.Controls.Binding GetBinding(string item) => GetBinding<ThemeColor>(item);
 
     /// <summary>
     /// Created lazily on the first read and kept until LogoStart is assigned.

@@ -1,4 +1,3 @@
-using DevExpress.Data.Extensions;
 using QuaroRix.Data;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
@@ -45,5 +44,7 @@ namespace QuaroRix
         {
             return new Binding { Path = item, Source = Instance };
         }
+
+        public Binding GetBinding(string item) => GetBinding<ThemeFont>(item);
     }
 }

@@ -1,4 +1,3 @@
-using DevExpress.Utils.Extensions;
 
 namespace QuaroRix
 {

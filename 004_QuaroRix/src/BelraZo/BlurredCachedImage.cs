@@ -1,4 +1,3 @@
-using Android.Graphics.Drawables;
 using QuaroRix.Data;
 using QuaroRix.Helpers;
 using Microsoft.Maui;
@@ -19,7 +18,7 @@ namespace QuaroRix.BelraZo
             imageContainer.Thickness = borderThickness;
             if (borderThickness > 0)
             {
-                imageContainer.SetBinding(Border.StrokeProperty, Data.ThemeColor.Instance.GetBinding<Data.ThemeColor>("ColorOutlineStroke"));
+                imageContainer.SetBinding(Border.StrokeProperty, ThemeColor.Instance.GetBinding<ThemeColor>("ColorOutlineStroke"));
             }
             imageContainer.Radius = radius;
             if (img.WidthRequest > 0 && img.HeightRequest > 0)
@@ -78,9 +77,9 @@ namespace QuaroRix.BelraZo
                 {
                     Content = lblFotoCopyRight,
                     Padding = (Thickness)LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.Spacing3),
-                    Radius = (CornerRadius)(8 * Data.LayoutDimensions.Instance.reduzeFaktor)
+                    Radius = (CornerRadius)(8 * LayoutDimensions.Instance.reduzeFaktor)
                 };
-                fotoCopyRight.SetBinding(VisualElement.BackgroundColorProperty, Data.ThemeColor.Instance.GetBinding<Data.ThemeColor>("ColorPrimary300"));
+                fotoCopyRight.SetBinding(VisualElement.BackgroundColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>("ColorPrimary300"));
                 // Proportional position (1,1) with auto size pins the badge to the bottom-right
                 // corner.
                 AbsoluteLayout.SetLayoutBounds(fotoCopyRight, new Rect(1, 1, -1, -1));

@@ -1,5 +1,5 @@
 using QuaroRix.Texts;
-using static QuaroRix.BelraZo.LayoutSettings;
+using static QuaroRix.LayoutSettings;
 
 namespace QuaroRix.BelraZo
 {

@@ -128,6 +128,14 @@ public partial class TorreviaGemeindeDropdown : ContentView
     }
 
     /// <summary>
+    /// Moves the screen reader's focus to the dropdown once its content is shown.
+    /// </summary>
+    public void SetFocus()
+    {
+        Dispatcher?.Dispatch(() => (Content as VisualElement)?.SetSemanticFocus());
+    }
+
+    /// <summary>
     /// Call this after Tools.instanceConfig is replaced, since the bindings keep the old instance.
     /// </summary>
     public void InitImageBindingContext()

@@ -20,7 +20,7 @@ public class TorreviaIconButton : ContentView
     /// backgroundColor and textColor are names of ThemeColor properties, not colour values; with no
     /// background given, ColorActionBar is used.
     /// </summary>
-    public TorreviaIconButton(string text, string faIcon, string backgroundColor = null, string textColor = null,
+    public TorreviaIconButton(string text, string faIcon = null, string backgroundColor = null, string textColor = null,
         TapGestureRecognizer userTgr = null)
     {
         buttonBorder = new SelveRo();

@@ -1,12 +1,8 @@
-using QuaroRix.Controls.Shapes;
 using QuaroRix.Data;
 using QuaroRix.Events;
-using QuaroRix.Handler.Interfaces;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
-using QuaroRix.ViewModel;
 using QuaroRix.Views;
-using QuaroRix.Views.Popups;
 using CommunityToolkit.Maui.Views;
 using QuaroRix.Helpers;
 

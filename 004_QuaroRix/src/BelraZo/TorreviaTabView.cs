@@ -1,13 +1,10 @@
-using CommunityToolkit.Maui.Markup;
 using DevExpress.Maui.CollectionView;
-using QuaroRix.Controls;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Sql;
 using QuaroRix.Templates;
 using QuaroRix.Texts;
-using QuaroRix.ViewModel;
 
 namespace QuaroRix.BelraZo
 {

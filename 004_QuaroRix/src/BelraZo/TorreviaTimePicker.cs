@@ -1,6 +1,4 @@
-using CommunityToolkit.Maui.Markup;
 using QuaroRix.Events;
-using QuaroRix.ViewModel;
 using QuaroRix.Views;
 
 namespace QuaroRix.BelraZo
@@ -52,7 +50,7 @@ namespace QuaroRix.BelraZo
             {
                 if (e.PropertyName == TimePicker.TimeProperty.PropertyName)
                 {
-                    SelectedTime = timeChoice.Time;
+                    SelectedTime = timeChoice.Time.GetValueOrDefault();
                     // SelectedObject carries the TimeSpan, so handlers have to cast it back.
                     OnSelectionChanged(new Events.ObjectEventArgs()
                     {

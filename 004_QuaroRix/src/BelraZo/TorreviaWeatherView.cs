@@ -357,7 +357,7 @@ public class TorreviaWeatherView : ContentView
             var gridWindLabelSub = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelWeatherCellBottom);
             gridWindLabelSub.Text = AppResourceTexts.txtWetterWind;
 
-            var colWind = new VerticalStackLayout
+            var colWindDay = new VerticalStackLayout
             {
                 Children =
                 {
@@ -366,7 +366,7 @@ public class TorreviaWeatherView : ContentView
                 }
             };
 
-            grid2.Add(colWind, 4, 0);
+            grid2.Add(colWindDay, 4, 0);
 
             var gridPrecLabel = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelWeatherCellTop);
             gridPrecLabel.Text = $"{precipitation}mm";

@@ -16,7 +16,7 @@ namespace QuaroRix.Data
         /// <summary>
         /// Stays _undefined unless a target function is assigned.
         /// </summary>
-        public ZenteRoHttpConnection.ZenteRoFunktion TargetFunktion { get; set; } = ZenteRoHttpConnection.ZenteRoFunktion._undefined;
+        public Gem2GoHttpConnection.Gem2GoFunktion TargetFunktion { get; set; } = Gem2GoHttpConnection.Gem2GoFunktion._undefined;
         public string ExplainFileId { get; set; }
         public itemBase SenderItem { get; set; }
     }

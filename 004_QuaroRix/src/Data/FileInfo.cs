@@ -1,4 +1,4 @@
-using QuaroRix.Sql.userSetting;
+using static QuaroRix.Sql.userSetting;
 
 namespace QuaroRix.Data;
 /// <summary>
@@ -42,7 +42,7 @@ public class FileInfo
             set;
         }
 
-    public enum StreamMode { WriteTime = 0, Read = 1, Write = 2, ClearCache=3}
+    public enum StreamMode { WriteTime = 0, Read = 1, Write = 2, ClearCache=3, READ = WriteTime, STREAM_READ = Read, STREAM_WRITE = Write }
 
     public static void ClearCache()
     {

@@ -1,4 +1,4 @@
-using QuaroRix.FileInfo;
+using static QuaroRix.Data.FileInfo;
 using QuaroRix.Json;
 using Microsoft.Maui.Networking;
 using Newtonsoft.Json;
@@ -129,9 +129,9 @@ namespace QuaroRix.Data
 
                 using (HttpRequestMessage hrm = new HttpRequestMessage(HttpMethod.Post, u))
                 {
-                    if (ZenteRoHttpConnection.IfCode != null)
+                    if (Gem2GoHttpConnection.IfCode != null)
                     {
-                        hrm.Headers.Add("X-API-KEY", ZenteRoHttpConnection.IfCode);
+                        hrm.Headers.Add("X-API-KEY", Gem2GoHttpConnection.IfCode);
                     }
 
                     hrm.Content = dataToPost;
@@ -194,9 +194,9 @@ namespace QuaroRix.Data
 
                 using (HttpRequestMessage hrm = new HttpRequestMessage(HttpMethod.Post, u))
                 {
-                    if (ZenteRoHttpConnection.IfCode != null)
+                    if (Gem2GoHttpConnection.IfCode != null)
                     {
-                        hrm.Headers.Add("X-API-KEY", ZenteRoHttpConnection.IfCode);
+                        hrm.Headers.Add("X-API-KEY", Gem2GoHttpConnection.IfCode);
                     }
 
                     hrm.Content = dataToPost;
@@ -287,9 +287,9 @@ namespace QuaroRix.Data
                             // even when the local cache is on.
                             if (!EnableCaching || queryParams.Any(a => a.Key == "sessionid")) { hrm.Headers.Add("Cache-Control", "no-cache"); }
 
-                            if (ZenteRoHttpConnection.IfCode != null)
+                            if (Gem2GoHttpConnection.IfCode != null)
                             {
-                                hrm.Headers.Add("X-API-KEY", ZenteRoHttpConnection.IfCode);
+                                hrm.Headers.Add("X-API-KEY", Gem2GoHttpConnection.IfCode);
                             }
 
                             response = await httpClient.SendAsync(hrm);
@@ -449,9 +449,9 @@ namespace QuaroRix.Data
                         {
                             if (!EnableCaching || queryParams.Any(a => a.Key == "sessionid")) { hrm.Headers.Add("Cache-Control", "no-cache"); }
 
-                            if (ZenteRoHttpConnection.IfCode != null)
+                            if (Gem2GoHttpConnection.IfCode != null)
                             {
-                                hrm.Headers.Add("X-API-KEY", ZenteRoHttpConnection.IfCode);
+                                hrm.Headers.Add("X-API-KEY", Gem2GoHttpConnection.IfCode);
                             }
 
                             response = await httpClient.SendAsync(hrm);
@@ -945,11 +945,11 @@ namespace QuaroRix.Data
                     {
                         if (!EnableCaching) { client.DefaultRequestHeaders.Add("Cache-Control", "no-cache"); }
 
-                        if (ZenteRoHttpConnection.IfCode != null)
+                        if (Gem2GoHttpConnection.IfCode != null)
                         {
                             // Here the key is escaped and set as a default header of the per-call
                             // client, whereas the other requests add it unescaped per message.
-                            client.DefaultRequestHeaders.Add("X-API-KEY", Uri.EscapeDataString(ZenteRoHttpConnection.IfCode));
+                            client.DefaultRequestHeaders.Add("X-API-KEY", Uri.EscapeDataString(Gem2GoHttpConnection.IfCode));
                         }
 
                         HttpResponseMessage response = await client.GetAsync(u);

@@ -27,7 +27,7 @@ public class NewsadooTracking
         SessionId = Tools.SessionId;
         // Built from push hub id, push platform and app version, then lowercased so the same
         // device always sends an identical referrer.
-        ReferrerId = ($"{ZenteRoHttpConnection.AppPushHubId}-{ZenteRoHttpConnection.AppPushPlatform}-{Microsoft.Maui.Devices.DeviceInfo.VersionString}").ToLower();
+        ReferrerId = ($"{Gem2GoHttpConnection.AppPushHubId}-{Gem2GoHttpConnection.AppPushPlatform}-{Microsoft.Maui.Devices.DeviceInfo.VersionString}").ToLower();
     }
 
     /// <summary>
@@ -45,7 +45,7 @@ public class NewsadooTracking
             var rbl = new List<NewsadooRequestBodyJson>();
             NewsadooRequestBodyJson nrbj = new NewsadooRequestBodyJson();
             nrbj.action = action.ToString();
-            nrbj.deviceId = ZenteRoHttpConnection.AppUniqueDeviceId;
+            nrbj.deviceId = Gem2GoHttpConnection.AppUniqueDeviceId;
             nrbj.objId = objId;
             nrbj.objType = objType.ToString();
             nrbj.referrer = ReferrerId;

@@ -173,9 +173,9 @@ public class PiwikTracking
             {
                 sb.AppendFormat("&ua={0}", Uri.EscapeDataString(_userAgent));
             }
-            else if (!String.IsNullOrEmpty(ZenteRoHttpConnection.UserAgent))
+            else if (!String.IsNullOrEmpty(Gem2GoHttpConnection.UserAgent))
             {
-                sb.AppendFormat("&ua={0}", Uri.EscapeDataString(ZenteRoHttpConnection.UserAgent));
+                sb.AppendFormat("&ua={0}", Uri.EscapeDataString(Gem2GoHttpConnection.UserAgent));
             }
 
             // The tick value makes each URL unique, so no cache answers in place of the server.
@@ -244,9 +244,9 @@ public class PiwikTracking
             {
                 sb.AppendFormat("&ua={0}", Uri.EscapeDataString(_userAgent));
             }
-            else if (!String.IsNullOrEmpty(ZenteRoHttpConnection.UserAgent))
+            else if (!String.IsNullOrEmpty(Gem2GoHttpConnection.UserAgent))
             {
-                sb.AppendFormat("&ua={0}", Uri.EscapeDataString(ZenteRoHttpConnection.UserAgent));
+                sb.AppendFormat("&ua={0}", Uri.EscapeDataString(Gem2GoHttpConnection.UserAgent));
             }
             sb.AppendFormat("&rand={0}", DateTime.Now.Ticks);
 
@@ -312,9 +312,9 @@ public class PiwikTracking
             {
                 sb.AppendFormat("&ua={0}", Uri.EscapeDataString(_userAgent));
             }
-            else if (!String.IsNullOrEmpty(ZenteRoHttpConnection.UserAgent))
+            else if (!String.IsNullOrEmpty(Gem2GoHttpConnection.UserAgent))
             {
-                sb.AppendFormat("&ua={0}", Uri.EscapeDataString(ZenteRoHttpConnection.UserAgent));
+                sb.AppendFormat("&ua={0}", Uri.EscapeDataString(Gem2GoHttpConnection.UserAgent));
             }
             sb.AppendFormat("&rand={0}", DateTime.Now.Ticks);
 

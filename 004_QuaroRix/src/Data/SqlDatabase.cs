@@ -315,6 +315,14 @@ public class SqlDatabase
     }
 
     /// <summary>
+    /// Every favourite town, newest first; gnr names the town asking and does not filter.
+    /// </summary>
+    public static List<Sql.gemeindeFavorite> favoritesGetAll(int gnr)
+    {
+        return gemeindeFavoriteGetList();
+    }
+
+    /// <summary>
     /// Favoritengemeinde speichern
     /// </summary>
     /// <param name="favorite"></param>
@@ -864,7 +872,7 @@ public class SqlDatabase
     /// Reads one setting per town and SettingType. A missing row or a value that cannot be
     /// converted to T yields defaultValue.
     /// </summary>
-    public static T getSetting<T>(int gnr, Sql.userSetting.SettingType type, T defaultValue)
+    public static T getSetting<T>(int gnr, Sql.userSetting.SettingType type, T defaultValue = default)
     {
         T value = defaultValue;
 

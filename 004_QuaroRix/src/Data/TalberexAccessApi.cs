@@ -6,7 +6,7 @@ using Gem2Go.Contracts.Models.Api.AccessControl.Capacity;
 using Gem2Go.Contracts.Models.Api.AccessControl.Customer;
 using Gem2Go.Contracts.Models.Api.AccessControl.Products;
 using Gem2Go.Contracts.Models.Api.AccessControl.Transactions;
-using QuaroRix.Sql.userSetting;
+using static QuaroRix.Sql.userSetting;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using System.Net.Http.Headers;

@@ -30,7 +30,7 @@ namespace QuaroRix.Data
         static System.Net.Http.HttpClient _httpClient = null;
         private const string APIKey = "YOUR_API_KEY";
         public bool InitBaseUrl = false;
-        public ZenteRoHttpConnection connection;
+        public Gem2GoHttpConnection connection;
         private string BaseUrl = "https://demov6.entrysystem.example/api";
 
         static HttpClientHandler ClientHandler()
@@ -74,7 +74,7 @@ namespace QuaroRix.Data
                 // once; the flag is cleared right after, so later calls reuse BaseUrl.
                 if (InitBaseUrl && connection != null)
                 {
-                    var dataList = await connection.getDataList<jsonGemeindeInfo>(ZenteRoHttpConnection.ZenteRoFunktion.gemeindeinfo.ToString(), new KeyValuePair<string, string>("onrgnr", connection.Gnr.ToString()));
+                    var dataList = await connection.getDataList<jsonGemeindeInfo>(Gem2GoHttpConnection.Gem2GoFunktion.gemeindeinfo.ToString(), new KeyValuePair<string, string>("onrgnr", connection.Gnr.ToString()));
                     // Gnr 3070 and 4, a missing lookup result, or anything other than exactly one
                     // entry fall back to the demo server.
                     if (connection.Gnr == 3070 || connection.Gnr == 4 ||

@@ -37,8 +37,8 @@ namespace QuaroRix.Helpers
                 useCentering = false;
 
             // Converts layout units to pixels and truncates, e.g. 100 at density 2.625 gives 262.
-            width = (int)(width * LayoutSettings.appDisplayDensity);
-            height = (int)(height * LayoutSettings.appDisplayDensity);
+            width = (int)(width * LayoutDimensions.Instance.appDisplayDensity);
+            height = (int)(height * LayoutDimensions.Instance.appDisplayDensity);
             useExaktSize = useExaktSize || UseExaktSize;
 
             // Each side snaps on its own to the smallest predefined size not below it, so the

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using DevExpress.Data;
 
 namespace QuaroRix.Json
 {

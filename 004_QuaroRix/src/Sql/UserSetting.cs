@@ -281,6 +281,22 @@ namespace QuaroRix.Sql
             JalravoRegids,
             /// <summary>Save Jalravo RegIds for Push notifications for icons</summary>
             JalravoRegidsIcons,
+            // Keys the Android head and the views read and write; new keys go last, as the numbers are stored.
+            push_regid,
+            push_must_register,
+            push_msg_opened_detail,
+            DeviceRegistrationId,
+            CustomerDataUpload,
+            EventCalendarId,
+            LastClearAppCacheAlleErtraegeOnos,
+            LayoutSettings_isUserLandscape,
+            SpracheID,
+            ThemeColorMode,
+            appIdKioskMode,
+            appShowShowcase,
+            setting_skale_faktor,
+            MenuFilter,
+            PDFViewerFilename,
 
         }
 

@@ -1,4 +1,3 @@
-using QuaroRix.Settings;
 using System;
 using System.Collections.Generic;
 

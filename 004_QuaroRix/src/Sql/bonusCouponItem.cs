@@ -1,6 +1,5 @@
 using QuaroRix.Json;
 using Microsoft.Maui.Graphics;
-using Syncfusion.Maui.Scheduler.Exchange;
 using System;
 using System.Collections.Generic;
 using System.Linq;

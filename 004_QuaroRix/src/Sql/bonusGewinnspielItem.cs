@@ -1,9 +1,7 @@
 using QuaroRix.Json;
 using Microsoft.Maui.Graphics;
-using Syncfusion.Maui.Scheduler.Exchange;
 using System;
 using System.Collections.Generic;
-using static Syncfusion.Maui.PdfViewer.PdfViewerPrintMode;
 
 namespace QuaroRix.Sql
 {

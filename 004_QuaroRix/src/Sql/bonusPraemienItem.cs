@@ -1,5 +1,4 @@
 using QuaroRix.Data;
-using QuaroRix.DataItem;
 using QuaroRix.Json;
 using SQLite;
 using System;

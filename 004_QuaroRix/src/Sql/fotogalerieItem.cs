@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;

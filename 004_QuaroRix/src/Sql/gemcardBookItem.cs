@@ -2,7 +2,6 @@ using System;
 using Microsoft.Maui;
 using System.Linq;
 using Microsoft.Maui.Graphics;
-using DevExpress.Data.Filtering;
 using SQLite;
 using Newtonsoft.Json;
 using QuaroRix.Json;

@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Maui;
 using Microsoft.Maui.Graphics;
-using DevExpress.Data.Filtering;
 using SQLite;
 using Newtonsoft.Json;
 using QuaroRix.Json;

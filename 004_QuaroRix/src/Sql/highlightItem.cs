@@ -1,7 +1,6 @@
 using System;
 using System.Dynamic;
 using System.Web;
-using QuaroRix.Files;
 using QuaroRix.Json;
 using Newtonsoft.Json;
 using SQLite;

@@ -1,6 +1,5 @@
 using System.Dynamic;
 using System.Web;
-using QuaroRix.Files;
 using QuaroRix.Json;
 using Newtonsoft.Json;
 using SQLite;

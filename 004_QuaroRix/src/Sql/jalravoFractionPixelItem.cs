@@ -1,6 +1,5 @@
 using SQLite;
 using System;
-using QuaroRix.MvvmHelpers;
 using QuaroRix.Json;
 using QuaroRix.Texts;
 using Microsoft.Maui.Graphics;

@@ -1,6 +1,6 @@
 using QuaroRix.Data;
 using QuaroRix.Json;
-using QuaroRix.Json.jsonGmdKonfig;
+using static QuaroRix.Json.jsonGmdKonfig;
 using SQLite;
 
 namespace QuaroRix.Sql;

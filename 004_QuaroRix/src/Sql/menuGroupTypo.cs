@@ -1,5 +1,5 @@
 using QuaroRix.Json;
-using QuaroRix.Json.jsonGmdKonfig;
+using static QuaroRix.Json.jsonGmdKonfig;
 using SQLite;
 
 namespace QuaroRix.Sql;

@@ -1,7 +1,7 @@
 using QuaroRix.Data;
-using QuaroRix.Data.Gem2GoHttpConnection;
+using static QuaroRix.Data.Gem2GoHttpConnection;
 using QuaroRix.Json;
-using QuaroRix.Json.jsonGmdKonfig;
+using static QuaroRix.Json.jsonGmdKonfig;
 using Microsoft.Maui.Graphics;
 using SQLite;
 

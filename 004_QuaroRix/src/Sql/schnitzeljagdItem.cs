@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using QuaroRix.Data;
-using QuaroRix.CloudClients;
 using QuaroRix.Texts;
 using System.Text.Json;
 

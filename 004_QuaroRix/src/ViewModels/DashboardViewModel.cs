@@ -10,7 +10,7 @@ using Gem2Go.Contracts.Models.Api.AccessControl.Capacity;
 using Gem2Go.Contracts.ViewModels.Base;
 using Gem2Go.Contracts.ViewModels.Talberex;
 using QuaroRix.Data;
-using QuaroRix.Data.Logger;
+using static QuaroRix.Data.Logger;
 using QuaroRix.Helpers;
 using QuaroRix.Sql;
 using QuaroRix.ViewModels.Base;
@@ -388,8 +388,8 @@ public sealed class DashboardViewModel : ViewModelBase, IDashboardViewModel
     /// Sizes are fixed once at construction from the container width, e.g. width 400 gives 100 for
     /// shortcut tiles and 132 for the QR code.
     /// </summary>
-    private int _shortcutSize = (int)(LayoutSettings.appContainerWidth /4);
-    private int _qrSize = (int)(LayoutSettings.appContainerWidth * 0.33);
+    private int _shortcutSize = (int)(LayoutDimensions.Instance.appContainerWidth /4);
+    private int _qrSize = (int)(LayoutDimensions.Instance.appContainerWidth * 0.33);
     private string _tagNumber;
     private string _cardHeader;
     private string _info;

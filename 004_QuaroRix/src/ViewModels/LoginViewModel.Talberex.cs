@@ -369,7 +369,7 @@ namespace QuaroRix.ViewModels
             }
         }
 
-        private int _scannerSize = (int)(LayoutSettings.appContainerHeight / 3);
+        private int _scannerSize = (int)(LayoutDimensions.Instance.appContainerHeight / 3);
         public int ScannerSize
         {
             get => _scannerSize;

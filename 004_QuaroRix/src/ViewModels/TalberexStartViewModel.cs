@@ -11,7 +11,7 @@ using QuaroRix.Sql;
 using QuaroRix.Texts;
 using QuaroRix.ViewModels.Base;
 using QuaroRix.Views;
-using QuaroRix.Views.ViewContainer;
+using static QuaroRix.Views.ViewContainer;
 using QuaroRix.Views.Xaml.Talberex;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;

@@ -18,7 +18,8 @@ using static QuaroRix.Data.Gem2GoHttpConnection;
 using static QuaroRix.Events.LoadContentEventArgs;
 using static QuaroRix.LayoutSettings;
 using QuaroRix.Converters;
-using static App;
+using static QuaroRix.App;
+using Microsoft.Maui.Layouts;
 
 namespace QuaroRix.Views
 {

@@ -15,6 +15,7 @@ using ListView = Microsoft.Maui.Controls.ListView;
 using ScrollToPosition = Microsoft.Maui.Controls.ScrollToPosition;
 using Microsoft.Maui.Platform;
 using Microsoft.Maui.Graphics.Text;
+using Microsoft.Maui.Layouts;
 
 namespace QuaroRix.Views
 {
@@ -293,83 +294,8 @@ namespace QuaroRix.Views
             bool isLight = !Tools.instanceConfig.HasApp;
             bool hasPoi = Tools.instanceMenuItems.Any(a => { return a.KachelFunktion == Gem2GoHttpConnection.Gem2GoFunktion.amtswegelist; });
             bool hasRoute = Tools.instanceMenuItems.Any(a => { return (a.KachelFunktion == Gem2GoHttpConnection.Gem2GoFunktion.poikat || a.KachelFunktion == Gem2GoHttpConnection.Gem2GoFunktion.poilist || a.KachelFunktion == Gem2GoHttpConnection.Gem2GoFunktion.routeskat || a.KachelFunktion == Gem2GoHttpConnection.Gem2GoFunktion.routeslist); });
-            Task.Factory.StartNew(async () =>
-            {
-                // Cache loads reuse the current data unless nothing has been fetched yet
-                // (lastRefreshed still default) or four hours have passed; any non-cache call
-                // always refetches. A cache load 3h59m after the last fetch therefore only
-                // re-binds the existing lists.
-                if (!fromCache || this.lastRefreshed.Equals(default) || DateTime.UtcNow - this.lastRefreshed >= TimeSpan.FromHours(4))
-                {
-                    try
-                    {
-                        // The timestamp is set before the network calls, so a failed fetch still
-                        // counts as a refresh and the next cache load within four hours will not
-                        // retry it.
-                        this.lastRefreshed = DateTime.UtcNow;
-                        await connection.DeleteCache();
-
-                        var result = await connection.GetStartseiteItems();
-
-                        // Only a result with exactly one group replaces the feed; a null, empty or
-                        // multi-group result keeps the previous startseitenItems, which are then
-                        // re-bound below.
-                        if (result != null && result.Count == 1)
-                        {
-                            startseitenItems = result[0].Items.Cast<itemBase>().ToList();
-                            // The list items are the feed entries that open news, event or
-                            // appointment pages; every other item type stays only in
-                            // startseitenItems.
-                            startseitenListItems = startseitenItems.OfType<feedItem>().Where(a => a.TargetPage == TorreviaReport.PageType.news || a.TargetPage == TorreviaReport.PageType.veranstaltung || a.TargetPage == TorreviaReport.PageType.terminliste || a.TargetPage == TorreviaReport.PageType.terminlist).ToList();
-                        }
-
-                        await GetStoredQuicklinks(connection);
-
-                        feedFilterItems = new RangeObservableCollection<groupTabItem>();
-                        feedFilterItems.AddRange(new Gem2GoHttpConnection().GetFlatLocationList());
-
-                        // The waiting caller is released only after a successful fetch. If the
-                        // fetch is skipped or throws, the handle is never set here.
-                        if (areWaitUIThread != null)
-                        {
-                            try
-                            {
-                                areWaitUIThread.Set();
-                            }
-                            catch (Exception)
-                            {
-                            }
-                        }
-                    }
-                    catch (Exception _)
-                    {
-
-                    }
-                }
-
-                {
-                    // This runs on every call, fetched or not, so a cache load still refreshes the
-                    // bound collection from the in-memory lists.
-                    StartseiteItems.ReplaceRange(startseitenItems);
-
-                    _ = ForeachItemPageList.CreateContentItemList(startseitenItems, this.collectionViewList, null, null, connection, this, this.imageSrcConverterLogo, this.imageSrcConverterList, new Type[0] { }, new Type[0], true, (s1, e1) => NewItemLoad(connection, s1, e1, 1, busyIndicator));
-
-                    // Cleared after the first pass whether or not data arrived.
-                    this.isCacheLoading = false;
-                    LayoutDimensions.Instance.carouselCalced = false;
-                }                
-
-                // Both pull indicators are stopped on the main thread after every load, including
-                // failed ones, so a pull never leaves a spinner running.
-                Device.BeginInvokeOnMainThread(new Action(() =>
-                {
-                    if (this.refreshView != null)
-                        this.refreshView.IsRefreshing = false;
-                    if (this.collectionViewList != null)
-                        this.collectionViewList.IsPullLayoutEnabled = false;
-                }));
-               
-            });
+            // The feed, quicklinks and tiles load off the UI thread.
+            Task.Factory.StartNew(() => LoadDataInBackground(connection, fromCache, reloadPageOnly, isLight, areWaitUIThread, busyIndicator, fireContentLoaded));
         }
 
         double curWidth = 0;

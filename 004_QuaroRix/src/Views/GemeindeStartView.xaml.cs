@@ -23,11 +23,19 @@ namespace QuaroRix.Views
         
 
         /// <summary>
+        /// Feed row of the quick links (false) or of the most important notices (true).
+        /// </summary>
+        private DataTemplate StartseiteHeaderTemplate(bool isKalender)
+        {
+            return new DataTemplate(() => startViewContainer(isKalender));
+        }
+
+        /// <summary>
         /// Builds the start section. The normal variant has a title row and a quick-link grid; the
         /// calendar variant instead fills the section with the most important notices. Returns an
         /// empty section when there are too few start items.
         /// </summary>
-        private ViewContainer startViewContainer(bool isKalender)
+        private View startViewContainer(bool isKalender)
         {
             VerticalStackLayout section = new();
 

@@ -2,6 +2,7 @@ using QuaroRix.Events;
 using QuaroRix.Sql;
 using Microsoft.Maui.Graphics;
 using System.Collections.Concurrent;
+using Microsoft.Maui.Layouts;
 
 namespace QuaroRix.Views
 {

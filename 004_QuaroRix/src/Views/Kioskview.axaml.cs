@@ -9,6 +9,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using QuaroRix.Sql;
+using Microsoft.Maui.Layouts;
 namespace QuaroRix.Views;
 
 

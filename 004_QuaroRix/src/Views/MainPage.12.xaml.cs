@@ -17,8 +17,6 @@ using static QuaroRix.Controls.BottomLine;
 using AndroidX.AppCompat.App;
 using QuaroRix.Controls.Footer;
 using AndroidX.CoordinatorLayout.Widget;
-using AndroidX.Core.View;
-using QuaroRix.Utils;
 
 namespace QuaroRix.Views
 {

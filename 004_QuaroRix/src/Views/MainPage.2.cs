@@ -19,7 +19,7 @@ using QuaroRix.Data;
 using QuaroRix.Sql;
 using QuaroRix.Events;
 using QuaroRix.Texts;
-using QuaroRix.Data.Logger;
+using static QuaroRix.Data.Logger;
 using QuaroRix.BelraZo;
 using QuaroRix.Helpers;
 using Microsoft.Maui.Devices;

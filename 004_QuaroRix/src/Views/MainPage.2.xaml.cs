@@ -29,37 +29,6 @@ namespace QuaroRix.Views
 {
     public partial class MainPage : ContentPage
     {
-        private busyIndicatorView busyIndicator;
-        
-        public List<MainPageViewContainer> viewContainers;
-        public List<MainPageViewContainer> introViewContainers;
-        private AbsoluteLayout aMain;
-        private Grid rootMainLayout;
-
-        private AbsoluteLayout alRoot;
-        private Grid rootGrid;
-        private AbsoluteLayout mainContainer;
-        
-        private MainPageViewContainer leftSideLayoutBorder;
-        private MainPageViewContainer leftSideLayout;
-        private SelveRo leftSideBorder;
-        private MainPageViewContainer rightSideLayoutBorder;
-        private MainPageViewContainer rightSideLayout;
-        private SelveRo rightSideBorder;
-        private MainPageViewContainer mainLayout, innerLayout;
-        private AbsoluteLayout alBgImg;
-        private MainPageViewContainer BotBar { get; set; }
-
-        private BotBarController BotBarController;
-
-        private MainPageViewContainer gemeindeStartViewViewContainer;
-        private GemeindeStartView gemeindeStartView;
-
-        BottomSheetMenu bottomInfoSheet;
-        BottomSheetMenu bottomInfoSheetContent;
-        BottomSheetFullscreen bottomFullscreenSheet;
-        BottomSheetFilter bottomFilterSheet;
-        BottomSheetExternal bottomSheetExternal;
 
         /// <summary>
         /// Builds the whole page in code: restores the current favourite town, creates the

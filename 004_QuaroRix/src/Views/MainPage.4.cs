@@ -31,6 +31,7 @@ using Dropdown = QuaroRix.BelraZo.TorreviaGemeindeDropdown;
 using FontAwesome = QuaroRix.Fonts.FontAwesome;
 using Image = Microsoft.Maui.Controls.Image;
 using QuaroRix.ViewCells;
+using Microsoft.Maui.Layouts;
 
 namespace QuaroRix.Views
 {

@@ -6,6 +6,7 @@ using QuaroRix.Events;
 using QuaroRix.Exceptions;
 using QuaroRix.Extensions;
 using QuaroRix.Helpers;
+using static QuaroRix.Json.jsonGmdKonfig;
 using QuaroRix.MasterDetail;
 using QuaroRix.BelraZo;
 using QuaroRix.ShowDataStructures;
@@ -373,7 +374,7 @@ public partial class MainPage : ContentPage
             // The bottom sheet keeps its own stack of containers. The last entry is the view the
             // request came from.
             ViewContainer currentViewContainer = bottomSheetExternal.externalViewContainers.Any() ? bottomSheetExternal.externalViewContainers.Last() : null;
-            View nextViewContainer = null;
+            ViewContainer nextViewContainer = null;
 
             AutoResetEvent areContentLoaded = new AutoResetEvent(false);
 
@@ -446,375 +447,218 @@ public partial class MainPage : ContentPage
                 return;
             }
 
-            // Execute in Background
-            _ = Task.Factory.StartNew(async () =>
+            // The access-control worlds open as a start view with their own tiles; their list and
+            // detail screens and the in-app web view open as list or detail views in the sheet.
+            ViewContainer.SwitchGemeinde gemeindeSwitch = (int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet) =>
             {
-                if (lcd != null && bottomSheetExternal != null)
+                CloseBottomExternalSheet(0);
+                ClearBottomSheetExternalViewContainers();
+                MainPage_OnGemeindeSwitch(gnr, () =>
                 {
-                    Gem2GoHttpConnection instance = new Gem2GoHttpConnection(0, (int)App.CurrentLanguage, Tools.instanceRootDomain);
-                    // Handle one piece of SLM Content (News, DAF Term, ...)
-                    if (lcd.TargetFunktion != FormMappings.form_none &&
-                        lcd.TargetFunktion != FormMappings.form_tabelle &&
-                        lcd.TargetFunktion != FormMappings.form_veranstaltung)
-                    {
-                        // viewContainer is never assigned in this method, so this branch is always
-                        // taken.
-                        if (viewContainer == null)
-                        {
-                            ShowDataItem showDataItem = new ShowDataItem
-                            {
-                                funktion = lcd.TargetFunktion,
-                                onr = lcd.SourceItemData == null ? 0 : lcd.SourceItemData.onrAsInt,
-                                onrGnr = lcd.SourceItemData == null ? 0 : lcd.SourceItemData.onrGnrAsInt
-                            };
-
-                            // This timeout of 30000 applies to this one-off connection for the
-                            // single detail load.
-                            instance.ConnectionTimeout = 30000;
-                            var (responseObject, _) = instance.LoadDetailData(new KachelItem(showDataItem), lcd.InApp);
-
-                            var (viewDetailContainer, _, _, _, _) = QuaroRix.viewDetail.ViewDetailProvider.GetDetailView(
-                                responseObject,
-                                busyIndicator,
-                                new KachelItem(showDataItem),
-                                Tools.instanceConfig.HasMaps,
-                                Tools.instanceConfig.HasVirtualTour,
-                                Tools.instanceConfig.HasWikitude,
-                                false
-                            );
-
-                            viewDetailContainer.SwitchContent += MainPage_SwitchContent;
-                            viewDetailContainer.ContentLoaded += delegate (object s, EventArgs ef) { };
-                            viewDetailContainer.ShowBackButton = true;
-
-                            if (viewDetailContainer is TickerDetailView)
-                            {
-                                ((TickerDetailView)viewDetailContainer).itemAppearing = true;
-                            }
-
-                            // The detail view is wrapped for pinch and pan. Zoom runs from 1 to
-                            // the configured maximum, and panning is limited to the app container
-                            // size.
-                            PinchNPanGestureView pinchStackLayout = new PinchNPanGestureView
-                            {
-                                Content = new StackLayout
-                                {
-                                    BackgroundColor = Color.FromRgb(0, 0, 0),
-                                    Children = { viewDetailContainer },
-                                    HorizontalOptions = LayoutOptions.FillAndExpand,
-                                    VerticalOptions = LayoutOptions.FillAndExpand
-                                },
-                                UseTemplate = new VisibilityControl
-                                {
-                                    MinScale = 1,
-                                    MaxScale = Tools.instanceConfig.ZoomScaleFactorMaximum,
-                                    ScaleMax = 1.1,
-                                    ScaleMin = 1,
-                                    TranslateYMax = LayoutDimensions.Instance.appContainerHeightCurrent,
-                                    TranslateYMin = 0,
-                                    TranslateXMin = 0,
-                                    TranslateXMax = LayoutDimensions.Instance.appContainerWidthCurrent
-                                }
-                            };
-
-                            // this page was called from masterlistview
-                            if (currentViewContainer != null && currentViewContainer.Content != null && currentViewContainer.Content is MasterListView)
-                            {
-                                ((MasterListView)currentViewContainer.Content).ContentLoaded += ((MasterListView)currentViewContainer.Content).OnContentLoaded;
-
-                                ((MasterListView)currentViewContainer.Content).LoadDetailData(lcd.ListData as MasterListView.NestedListLoadingData, (int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet) =>
-                                {
-                                    if (introBusyIndicator != null)
-                                    {
-                                        introBusyIndicator.setLoading(true);
-                                    }
-                                    try
-                                    {
-                                        DestroyMedia();
-                                    }
-                                    catch (Exception)
-                                    {
-                                    }
-
-                                    // Set GNR and reload with parameters
-                                    MainThread.BeginInvokeOnMainThread(() =>
-                                    {
-                                        ClearBottomSheetExternalViewContainers();
-
-                                        // The sender is a BottomSheetMenu only in some cases, so
-                                        // its busy flag is cleared only when the cast succeeds.
-                                        if (sender as BottomSheetMenu != null)
-                                        {
-                                            ((BottomSheetMenu)sender).IsBusy = false;
-                                        }
-
-                                        // This switch is to a municipality without loading the
-                                        // menu, after the bottom-sheet stack has been cleared.
-                                        GemeindeSwitchNoMenu(gnr, redirectToStartPage);
-                                    });
-
-                                }, pinchStackLayout, ((MasterListView)currentViewContainer.Content).selectedDetailMvo);
-
-                                pinchStackLayout.Content.Margin = new Thickness(0);
-
-                                return;
-
-                            }
-
-                            // The width is the app container width minus the left and right
-                            // content spacing. For example, 400 − (16 + 16) = 368.
-                            StackLayout externalBottomSheet = new StackLayout
-                            {
-                                WidthRequest = LayoutDimensions.Instance.appContainerWidthCurrent - (LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft) + LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight)),
-                                Children = {
-                                pinchStackLayout
-                            }
-                            };
-                            externalBottomSheet.Margin = new Thickness(0);
-
-                            nextViewContainer = externalBottomSheet;
-                        }
-
-                    }
-                    else
-                    {
-                        // An empty tracking name is filled as "<function> / <item name>". Without
-                        // a source item, "unknown(3)" is used.
-                        if (piwikPageTrackingName.Count() <= 0)
-                        {
-                            piwikPageTrackingName = lcd.TargetFunktion.ToString() + " / " + (lcd.SourceItemData != null ? lcd.SourceItemData.name : "unknown(3)");
-                        }
-
-                        switch (lcd.TargetFunktion)
-                        {
-                            case FormMappings.form_none:
-
-                                masterListView = new MasterListView(instanceHttpConnection, busyIndicator, Tools.instanceConfig.HasWikitude, lcd.Filter, lcd.ListData as IntroLebenslagenListItemData);
-                                masterListView.SwitchContent += MainPage_SwitchContent;
-                                masterListView.ContentLoaded += delegate (object s, EventArgs ef) { };
-                                masterListView.HasFavMenu = true;
-                                masterListView.LoadDetailData(lcd.ListData as MasterListView.ListLoadingData, (int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet) =>
-                                {
-                                    if (introBusyIndicator != null)
-                                    {
-                                        introBusyIndicator.setLoading(true);
-                                    }
-                                    try
-                                    {
-                                        DestroyMedia();
-                                    }
-                                    catch (Exception)
-                                    {
-                                    }
-
-                                    // Set GNR and reload with parameters
-                                    MainThread.BeginInvokeOnMainThread(() =>
-                                    {
-                                        ClearBottomSheetExternalViewContainers();
-
-                                        if (sender as BottomSheetMenu != null)
-                                        {
-                                            ((BottomSheetMenu)sender).IsBusy = false;
-                                        }
-                                        GemeindeSwitchNoMenu(gnr, redirectToStartPage);
-                                    });
-
-                                }, null);
-
-                                nextViewContainer = masterListView;
-
-                                break;
-
-                            case FormMappings.form_karte:
-                                // Without a base map nothing is created. nextViewContainer stays
-                                // null, but the sheet is still shown with map mode 3.
-                                if (Tools.instanceConfig.HasBaseMap)
-                                {
-                                    //Detailview 
-                                    MapView mapView = new MapView(instanceHttpConnection, busyIndicator, Tools.instanceConfig.HasWikitude, Tools.instanceConfig.HasBaseMap, lcd.DestoryWebView, hideMapObjectTitleLabel: LayoutDimensions.Instance.isUserLandscape, setMapViewHeight: 200);
-
-                                    mapView.ContentLoaded += delegate (object s, EventArgs ef) { };
-
-                                    mapView.LoadDetailData(lcd.MapData, (pinSender, clickActionData) =>
-                                    {
-
-                                        // When short click is finished => Show Pin Info
-                                        if (pinSender is MapViewRender.PinClickEndCallbackArgs && clickActionData is MapViewItem)
-                                        {
-
-                                            string mapObjectDescription = Tools.CleanupString(((MapViewItem)clickActionData).Caption);
-
-                                            // A pin click opens an info sheet that leads to the
-                                            // object's detail page. It carries the map data and
-                                            // the pin position so the map can be restored from the
-                                            // sheet.
-                                            LoadBottomInfoSheetEventArgs infoSheet = LoadBottomInfoSheet(FontAwesome.FAMapMarkerSquare, mapObjectDescription, mapObjectDescription, "ColorWhite");
-                                            infoSheet.KachelPosition = lcd.KachelPosition;
-                                            infoSheet.Redirect = true;
-
-                                            LoadBottomInfoSheetEventArgs.ContentData contents = new LoadBottomInfoSheetEventArgs.ContentData();
-                                            contents.contentItems = new List<InfoSheetDataContent>();
-                                            contents.contentItems.Add(
-                                                new InfoSheetDataContent
-                                                {
-                                                    ContentHeader = "",
-                                                    ContentKachelGid = Guid.Empty,
-                                                    ContentLabel = mapObjectDescription,
-                                                    ContentSource = ((MapViewItem)clickActionData).Onr,
-                                                    ContentSourceType = InfoSheetDataContent.SourceType.MapView
-                                                });
-                                            contents.contentFunction = (int)Functions.KachelTyp.show_detailview;
-                                            infoSheet.Content = contents;
-
-                                            infoSheet.Footer = FontAwesome.FAArrowRight + "  " + AppResourceTexts.lblOpenDetailSite + "  " + FontAwesome.FAArrowRight;
-                                            infoSheet.RelatedMapDataFirst = mapView.mapViewDetailData;
-                                            infoSheet.RelatedMapDataSecond = mapView.mapViewMapData;
-                                            infoSheet.RelatedMapPinPointer = ((MapViewRender.PinClickEndCallbackArgs)pinSender).Position;
-
-                                            LoadContentEventArgs lcea = new LoadContentEventArgs();
-                                            lcea.Content = infoSheet;
-                                            MainPage_SwitchContent(this, lcea);
-
-                                        }
-                                        return true;
-                                    }, (pinSender, clickActionData) =>
-                                    {
-                                        // When tap is performed
-                                        if (clickActionData is LoadContentEventArgs)
-                                        {
-
-                                            // The pin is reselected only for requests that ask for
-                                            // it and that carry a valid index of 0 or more. The
-                                            // widget must also exist.
-                                            if (clickActionData != null && ((LoadContentEventArgs)clickActionData).SwitchPinHandler && ((LoadContentEventArgs)clickActionData).setPinPosition >= 0 && mapView.MvObjWidget != null)
-                                            {
-                                                var curItem = mapView.MvObjWidget.SelectedItem;
-                                                if (curItem is MapViewItem)
-                                                {
-                                                    Logger.Log($"{((MapViewItem)curItem).Onr.ToString()} ({((MapViewItem)curItem).Caption})");
-                                                }
-                                                // Target Index
-                                                mapView.MvObjWidget.SelectPin(((LoadContentEventArgs)clickActionData).setPinPosition);
-                                            }
-
-                                            // When short click is finished => Show Pin Info
-                                            MainPage_SwitchContent(pinSender, clickActionData);
-
-                                            return true;
-                                        }
-                                        return false;
-
-                                    }, false, false, false);
-
-                                    nextViewContainer = mapView;
-                                }
-                                break;
-
-
-                            case FormMappings.form_mediathek:
-                                MediathekView mediathekView = new MediathekView(instanceHttpConnection, busyIndicator, Tools.instanceConfig.HasWikitude, lcd.Filter, lcd.ListData as IntroLebenslagenListItemData);
-                                mediathekView.ContentLoaded += delegate (object s, EventArgs ef) { };
-                                // When sensorData changes => Trigger SwitchContent and Load GNR
-                                mediathekView.LoadDetailData(lcd.ListData as MediathekView.MediathekItemLoadingData, (int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet) =>
-                                {
-                                    if (introBusyIndicator != null)
-                                    {
-                                        introBusyIndicator.setLoading(true);
-                                    }
-                                    try
-                                    {
-                                        DestroyMedia();
-                                    }
-                                    catch (Exception)
-                                    {
-                                    }
-
-                                    // Set GNR and reload with parameters
-                                    MainThread.BeginInvokeOnMainThread(() =>
-                                       {
-                                           ClearBottomSheetExternalViewContainers();
-                                           // Set GNR and reload with parameters
-                                           if (sender as BottomSheetMenu != null)
-                                           {
-                                               ((BottomSheetMenu)sender).IsBusy = false;
-                                           }
-                                           GemeindeSwitchNoMenu(gnr, redirectToStartPage);
-                                       });
-
-                                }, null);
-
-                                nextViewContainer = mediathekView;
-                                break;
-
-                            case FormMappings.form_terminliste:
-                                TerminListView terminListView = new TerminListView(instanceHttpConnection, busyIndicator, Tools.instanceConfig.HasWikitude, lcd.Filter, lcd.ListData as IntroLebenslagenListItemData);
-                                terminListView.ContentLoaded += delegate (object s, EventArgs ef) { };
-                                terminListView.LoadDetailData(lcd.ListData as TerminListView.TerminItemLoadingData, (int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet) =>
-                                {
-                                    if (introBusyIndicator != null)
-                                    {
-                                        introBusyIndicator.setLoading(true);
-                                    }
-                                    try
-                                    {
-                                        DestroyMedia();
-                                    }
-                                    catch (Exception)
-                                    {
-                                    }
-
-                                    // Set GNR and reload with parameters
-                                    MainThread.BeginInvokeOnMainThread(() =>
-                                       {
-                                           ClearBottomSheetExternalViewContainers();
-                                           if (sender as BottomSheetMenu != null)
-                                           {
-                                               ((BottomSheetMenu)sender).IsBusy = false;
-                                           }
-                                           GemeindeSwitchNoMenu(gnr, redirectToStartPage);
-                                       });
-
-                                }, null);
-
-                                nextViewContainer = terminListView;
-                                break;
-
-                        }
-                    }
+                    if (bottomInfoSheet != null)
+                        MainPage_SwitchContent(this, bottomInfoSheet);
+                });
+            };
+            switch (lcd.TargetFunktion)
+            {
+                case Gem2GoHttpConnection.Gem2GoFunktion.htmlView:
+                    masterDetailView = new htmlDetailView();
+                    masterDetailView.ShowBotNavigationBar = currentViewContainer is null || currentViewContainer.ShowBotNavigationBar;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.talberexwelt:
+                {
+                    talberexStartView talberexView = new talberexStartView();
+                    talberexView.MenuItemClicked += BottomSheet_SwitchContent;
+                    piwikPageTrackingName = "Talberex";
+                    talberexView.SetPageTitle(lcd.Header);
+                    talberexView.ShowBotNavigationBar = true;
+                    List<menuItem> talberexMenuItems = GetWorldMenuItems(() => Tools.jsonConfig.worlds[0].talberexwelt[0].gruppen, true);
+                    talberexView.MenuItemClicked += CreateTalberexMenuItemClickedHandler(talberexMenuItems);
+                    talberexView.LoadData(instanceHttpConnection, Tools.instanceConfig, talberexMenuItems, null, App.ApplicationRunAs == App.AppRunAs.Gem2GoSOLNOREN || App.ApplicationRunAs == App.AppRunAs.Gem2GoSOLNORENShell || SqlDatabase.getSetting<DateTime>(Tools.instanceConfig.Gnr, userSetting.SettingType.LastAskedPush, DateTime.MinValue) == DateTime.MinValue);
+                    viewContainer = talberexView;
+                    break;
                 }
-
-                _userTapped = false;
-
-                // No container is added when nothing was built, for example a map without a base
-                // map, or a function not covered by the switch.
-                if(nextViewContainer != null){
-                    MainPageViewContainer mainContainer = new MainPageViewContainer
-                    {
-                        ViewStackClearParents = false,
-                        Content = nextViewContainer,
-                        ContentType = MainPageViewContainer.ViewContentType.Content,
-                        ParkPosition = MainPageViewContainer.ViewParking.Visible,
-                        Opacity = 0
-                    };
-
-                    bottomSheetExternal.externalViewContainers.Add(mainContainer);
-
+                case Gem2GoHttpConnection.Gem2GoFunktion.talberexweltprofil:
+                    masterDetailView = new talberexProfileDetailView();
+                    masterDetailView.GemeindeSwitch += gemeindeSwitch;
+                    masterDetailView.ShowBotNavigationBar = true;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.talberexweltbuchungen:
+                    masterListView = new talberexTransactionsListView();
+                    masterListView.GemeindeSwitch += gemeindeSwitch;
+                    masterListView.ShowBotNavigationBar = true;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.talberexwelttarife:
+                    masterListView = new talberexProductListView();
+                    masterListView.GemeindeSwitch += gemeindeSwitch;
+                    masterListView.ShowBotNavigationBar = true;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.asutwelt:
+                {
+                    TelsarixStartView telsarixView = new TelsarixStartView();
+                    telsarixView.SwitchContent += BottomSheet_SwitchContent;
+                    piwikPageTrackingName = "Zutritt-Telsarix";
+                    telsarixView.SetPageTitle(lcd.Header);
+                    telsarixView.ShowBotNavigationBar = true;
+                    List<menuItem> telsarixMenuItems = GetWorldMenuItems(() => Tools.jsonConfig.worlds[0].telsarix[0].gruppen, false);
+                    telsarixView.MenuItemClicked += CreateTelsarixMenuItemClickedHandler(sender, telsarixMenuItems);
+                    Tools.TelsarixApiInstance.InitBaseUrl = true;
+                    Tools.TelsarixApiInstance.connection = instanceHttpConnection;
+                    telsarixView.LoadData(instanceHttpConnection, Tools.instanceConfig, telsarixMenuItems);
+                    viewContainer = telsarixView;
+                    break;
                 }
+                case Gem2GoHttpConnection.Gem2GoFunktion.asutpermissions:
+                    masterListView = new telsarixPermissionListView();
+                    masterListView.ShowBotNavigationBar = true;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.asuthistory:
+                    masterListView = new telsarixHistoryListView();
+                    masterListView.ShowBotNavigationBar = true;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.gemcardwelt:
+                {
+                    GemCardStartView gemCardView = new GemCardStartView();
+                    piwikPageTrackingName = "GemCard";
+                    gemCardView.SetPageTitle(lcd.Header);
+                    gemCardView.ShowBotNavigationBar = true;
+                    List<menuItem> gemCardMenuItems = GetWorldMenuItems(() => Tools.jsonConfig.worlds[0].gemcard[0].gruppen, false);
+                    gemCardView.MenuItemClicked += CreateGemCardMenuItemClickedHandler(sender, gemCardMenuItems);
+                    Tools.GemCardApiInstance.InitBaseUrl = true;
+                    Tools.GemCardApiInstance.connection = instanceHttpConnection;
+                    gemCardView.LoadData(instanceHttpConnection, Tools.instanceConfig, gemCardMenuItems);
+                    viewContainer = gemCardView;
+                    break;
+                }
+                case Gem2GoHttpConnection.Gem2GoFunktion.gemcardtransactionen:
+                    masterListView = new gemCardHistoryListView();
+                    masterListView.ShowBotNavigationBar = true;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.gemcardbookings:
+                    masterListView = new gemCardBookingsListView();
+                    masterListView.ShowBotNavigationBar = true;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.jalravowelt:
+                {
+                    JalravoStartView jalravoView = new JalravoStartView(busyIndicator);
+                    jalravoView.SwitchContent += BottomSheet_SwitchContent;
+                    piwikPageTrackingName = "Jalravo";
+                    jalravoView.SetPageTitle(lcd.Header);
+                    jalravoView.ShowBotNavigationBar = true;
+                    jalravoView.LoadData(instanceHttpConnection, Tools.instanceConfig, false, e);
+                    viewContainer = jalravoView;
+                    break;
+                }
+                case Gem2GoHttpConnection.Gem2GoFunktion.jalravoscanlist:
+                    masterListView = new jalravoScansListView();
+                    masterListView.ShowBotNavigationBar = true;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.jalravoscandetail:
+                    masterDetailView = new jalravoScansDetailView();
+                    masterDetailView.ShowBotNavigationBar = true;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.bonusweltstempelpass:
+                case Gem2GoHttpConnection.Gem2GoFunktion.bonusweltstempelpasscollect:
+                    masterDetailView = new bonusweltStempelpassDetailView(busyIndicator, Gem2GoHttpConnection.UserAgent);
+                    _userTapped = false;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.zusatzseite:
+                    masterDetailView = new zusatzseiteDetailView(true);
+                    _userTapped = false;
+                    masterDetailView.ShowBotNavigationBar = true;
+                    break;
+                case Gem2GoHttpConnection.Gem2GoFunktion.undefined:
+                    _userTapped = false;
+                    busyIndicator.setLoading(false);
+                    return;
+                default:
+                    busyIndicator.setLoading(false);
+                    return;
+            }
 
-                // Mode 3 is used for maps and 0 for everything else. The content is force-reloaded
-                // only when DestoryWebView is true; null counts as false.
-                bottomSheetExternal.showExternalViewContent(mode:lcd.TargetFunktion == FormMappings.form_karte ? 3: 0 , forceReload: lcd.DestoryWebView == true);
-
-                InfoSheetBackgroundTap(false);
-
-                // Track Tapping for Piwik Everywhere, only in NON MasterDetailViews. All MasterDetailViews do this Tracking in there ContentLoaded methode.
-                tools.Piwik_TrackPageView(
-                    "v1?app=Gem2Go&form=" + lcd.TargetFunktion.ToString() + Tools.instanceConfig.OnrListPiwikUrl(),
-                    "Pop-Up Content / " + piwikPageTrackingName
-                );
-
-                _userTapped = false;
+            // The new view is stacked on the sheet's containers; the sheet is shown once it has
+            // loaded (a start view counts as loaded at once).
+            if (masterListView is not null)
+            {
+                masterListView.SwitchContent += BottomSheet_SwitchContent;
+                masterListView.GoBack += MainPage_OnGoBack;
+                masterListView.ContentLoaded += (s, ce) => SheetContentLoaded(s, ce, masterListView, lcd, currentViewContainer, areContentLoaded,
+                    () => masterListView.LoadListData(((ViewContainer.ContentLoadedEventArgs)ce).connection, (MasterListView.ListLoadingData)((ViewContainer.ContentLoadedEventArgs)ce).data, true));
+                nextViewContainer = masterListView;
+                bottomSheetExternal.externalViewContainers.Add(masterListView);
+                masterListView.LoadListData(instanceHttpConnection, new MasterListView.ListLoadingData
+                {
+                    Funktion = lcd.TargetFunktion,
+                    KachelId = lcd.KachelId,
+                    KachelGuid = lcd.KachelGid,
+                    Capiton = lcd.SourceItemData != null ? lcd.SourceItemData.Title : null,
+                    TypoId = lcd.TypId > 0 ? lcd.TypId : 0,
+                    ShowAdditionalFilter = lcd.ShowAdditionalFilter,
+                    ListItems = lcd.SourceItemData,
+                    SenderItem = lcd.SenderItem,
+                    SenderItems = lcd.SenderItems
+                }, false);
+            }
+            else if (masterDetailView is not null)
+            {
+                masterDetailView.SwitchContent += BottomSheet_SwitchContent;
+                masterDetailView.GoBack += MainPage_OnGoBack;
+                masterDetailView.ContentLoaded += (s, ce) => SheetContentLoaded(s, ce, masterDetailView, lcd, currentViewContainer, areContentLoaded,
+                    () => masterDetailView.LoadDetailData(((ViewContainer.ContentLoadedEventArgs)ce).connection, (MasterDetailView.DetailLoadingData)((ViewContainer.ContentLoadedEventArgs)ce).data, true));
+                nextViewContainer = masterDetailView;
+                bottomSheetExternal.externalViewContainers.Add(masterDetailView);
+                masterDetailView.LoadDetailData(instanceHttpConnection, new MasterDetailView.DetailLoadingData
+                {
+                    DetailOnr = lcd.SourceItemData != null ? lcd.SourceItemData.onrAsInt : 0,
+                    DetailOnrGnr = lcd.SourceItemData != null ? lcd.SourceItemData.onrGnrAsInt : 0,
+                    Funktion = lcd.TargetFunktion,
+                    SourceItem = lcd.SourceItemData,
+                    KachelPosition = lcd.KachelPosition,
+                    LebenslageTypId = lcd.LebenslageTypId,
+                    LebenslagePageLk = lcd.LebenslagePageLk,
+                    LebenslagePageContentId = lcd.LebenslagePageContentId,
+                    KachelGuid = lcd.KachelGid,
+                    HnrId = lcd.HnrId,
+                    ProviderId = lcd.ProviderId,
+                    SenderItem = lcd.SenderItem,
+                    SenderItems = lcd.SenderItems,
+                    Capiton = lcd.Header
+                }, false);
+            }
+            else if (viewContainer is not null)
+            {
+                if (!viewContainer.HasSwitchContentEvent)
+                {
+                    viewContainer.SwitchContent += BottomSheet_SwitchContent;
+                }
+                viewContainer.GemeindeSwitch += gemeindeSwitch;
+                viewContainer.GoBack += MainPage_OnGoBack;
+                areContentLoaded.Set();
+                SetSheetPageTitle(viewContainer, currentViewContainer);
+                if (!string.IsNullOrEmpty(piwikPageTrackingName))
+                {
+                    Tools.piwikTracker.trackAction(null, piwikPageTrackingName, null, null, int.MinValue);
+                }
                 busyIndicator.setLoading(false);
+                _userTapped = false;
+                nextViewContainer = viewContainer;
+                bottomSheetExternal.externalViewContainers.Add(viewContainer);
+            }
+            Task.Factory.StartNew(() =>
+            {
+                backButtonBlocked = true;
+                areContentLoaded.WaitOne();
+                MainThread.BeginInvokeOnMainThread(() =>
+                {
+                    ShowBottomExternalscreenSheet(this, new LoadBottomExternalSheetEventArgs
+                    {
+                        Content = nextViewContainer,
+                        Meldung = nextViewContainer.getPageTitle(),
+                        DisableScrollView = true
+                    });
+                    backButtonBlocked = false;
+                });
+                GC.Collect();
             });
         }
         catch (Exception ex)
@@ -827,6 +671,117 @@ public partial class MainPage : ContentPage
         {
             _userTapped = false;
         }
+    }
+
+    /// <summary>
+    /// The tiles of an access-control world from the municipality's configuration, in the order of
+    /// their groups, only tiles with a function; the Talberex world takes each tile once.
+    /// </summary>
+    private List<menuItem> GetWorldMenuItems(Func<List<KachelItemGruppe>> gruppen, bool talberexGroups)
+    {
+        List<menuItem> menuItems = new List<menuItem>();
+        try
+        {
+            int groupOrder = 1;
+            HashSet<int> addedTileIds = new HashSet<int>();
+            if (gruppen() != null)
+            {
+                foreach (KachelItemGruppe groupConfig in gruppen().OrderBy(g => g.reihung))
+                {
+                    menuGroup group = talberexGroups ? new menuGroupTalberex() : new menuGroup();
+                    group.loadFromJson(instanceHttpConnection.Gnr, true, groupConfig);
+                    if (group.Reihung > 0)
+                    {
+                        group.GruppeReihung = groupOrder++;
+                    }
+                    foreach (KachelGruppeItem tile in groupConfig.funktionen)
+                    {
+                        if ((!talberexGroups || addedTileIds.Add(tile.kachelId)) && tile.getFunktion != default)
+                        {
+                            menuItem item = new menuItem();
+                            item.loadFromJson(instanceHttpConnection.Gnr, true, tile);
+                            item.GruppeReihung = group.Reihung;
+                            item.GroupId = group.onrAsInt;
+                            menuItems.Add(item);
+                        }
+                    }
+                }
+            }
+        }
+        catch (Exception ex)
+        {
+            Logger.Log($"Error building world menu: {ex}");
+        }
+        return menuItems;
+    }
+
+    /// <summary>
+    /// A sheet view without a title of its own takes the title of the view it was opened from.
+    /// </summary>
+    private static void SetSheetPageTitle(ViewContainer view, ViewContainer currentViewContainer)
+    {
+        if (string.IsNullOrEmpty(view.getPageTitle()) && currentViewContainer is not null)
+        {
+            string title = currentViewContainer.getPageTitle();
+            if (!string.IsNullOrEmpty(title))
+            {
+                view.SetPageTitle(title);
+            }
+        }
+        else if (!string.IsNullOrEmpty(view.getPageTitle()))
+        {
+            view.SetPageTitle(view.getPageTitle());
+        }
+    }
+
+    /// <summary>
+    /// A list or detail view in the sheet has loaded: lets the sheet show, offers a retry when
+    /// loading failed, and otherwise tracks the page.
+    /// </summary>
+    private void SheetContentLoaded(object sender, EventArgs e, ViewContainer view, LoadContentEventArgs lcd, ViewContainer currentViewContainer, AutoResetEvent areContentLoaded, Action retry)
+    {
+        SetSheetPageTitle(view, currentViewContainer);
+        areContentLoaded.Set();
+        if (e is ViewContainer.ContentLoadedEventArgs loadedArgs && !loadedArgs.loadSuccess)
+        {
+            _userTapped = false;
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                if (loadedArgs.connection != null && loadedArgs.data != null)
+                {
+                    App.GetMessageBoxDialog(AppResourceTexts.dlgTitleError, HttpRequest.EnableOfflineMode ? AppResourceTexts.lblOfflineModeEnabled : AppResourceTexts.dlgErrCouldNotLoadData, App.MessageBoxButtons.Ok | App.MessageBoxButtons.Retry, new App.MessageBoxButtonCallback((object dialogSender, App.MessageBoxResult result) =>
+                    {
+                        if (result.ButtonClicked == App.MessageBoxButtons.Retry)
+                        {
+                            busyIndicator.setLoading(true);
+                            retry();
+                        }
+                    }));
+                    return;
+                }
+                App.GetMessageBoxDialog(AppResourceTexts.dlgTitleError, AppResourceTexts.dlgErrCouldNotLoadData, App.MessageBoxButtons.Ok, null);
+            });
+        }
+        else if (view is MasterListView listView)
+        {
+            Tools.piwikTracker.trackAction("v1?view=" + lcd.TargetFunktion.ToString() + listView.getUrlParameter(), (lcd.DeepLinkFromAppLinker ? "Direkt" : "Liste") + " / " + (listView.getTrackingTitle() ?? "-unknown-"), null, null, int.MinValue);
+        }
+        else if (view is MasterDetailView detailView)
+        {
+            string typeName = detailView.GetType().Name;
+            string viewPart = typeName.Substring(0, 1).ToUpper() + typeName.Substring(1).Replace("Detail", "").Replace("View", "") + " / ";
+            Tools.piwikTracker.trackAction("v1?view=" + lcd.TargetFunktion.ToString() + detailView.getUrlParameter(), ("Detail / " + viewPart + detailView.getTrackingTitle()).TrimEnd(' ', '/'), null, null, int.MinValue);
+        }
+        busyIndicator.setLoading(false);
+        _userTapped = false;
+    }
+
+    /// <summary>
+    /// A view's own back button goes back like the device's back key.
+    /// </summary>
+    private void MainPage_OnGoBack(object sender, EventArgs e)
+    {
+        SendBackButton();
     }
 
     #endregion // Bottom Sheet View

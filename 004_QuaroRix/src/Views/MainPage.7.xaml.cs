@@ -10,7 +10,7 @@ using QuaroRix.Json;
 using QuaroRix.PushNotification;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
-using QuaroRix.Sql.userSetting;
+using static QuaroRix.Sql.userSetting;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +20,7 @@ using static QuaroRix.Data.SqlDatabase;
 using static QuaroRix.Json.jsonGmdKonfig;
 using static QuaroRix.BelraZo.IconImage;
 using static QuaroRix.Texts.AppResourceTexts;
+using Microsoft.Maui.Layouts;
 
 namespace QuaroRix.Views
 {

@@ -18,7 +18,7 @@ using System;
 using System.Collections.Generic;
 using System.Formats.Asn1;
 using System.Linq;
-using static App;
+using static QuaroRix.App;
 using static QuaroRix.BelraZo.ViewContainer;
 using static QuaroRix.BelraZo.gemeindeFilterView;
 using static QuaroRix.BelraZo.gemeindeStartView;

@@ -38,31 +38,8 @@ using Microsoft.Maui.Controls;
 
 using System.Collections.Concurrent;
 
-public class MainPage : ContentPage
+public partial class MainPage : ContentPage
 {
-    private MainPageViewContainer BotBar { get; set; }
-    private Grid rootMainLayout;
-    private Grid rootGrid;
-    private Grid introGrid;
-    private MainPageViewContainer leftSideLayoutBorder;
-    private MainPageViewContainer leftSideLayout;
-    private SelveRo leftSideBorder;
-    private MainPageViewContainer rightSideLayoutBorder;
-    private SelveRo rightSideBorder;
-    private MainPageViewContainer mainLayout;
-    private BotBarController BotBarController;
-    bool isUrlLoading = false;
-    bool isGemeindeLoading = false;
-    GemeindeStartView gemeindeStartView;
-    BottomSheetMenu bottomInfoSheet;
-    BottomSheetMenu bottomInfoSheetContent;
-    BottomSheetFullscreen bottomFullscreenSheet;
-    BottomSheetFilter bottomFilterSheet;
-    BottomSheetExternal bottomSheetExternal;
-    KioskLandscapeStartView kioskStartView;
-    KioskLandscapeNavView kioskNavView;
-    LandscapeStartView landscapeStartView;
-    int retryLoadGemeinde = 0;
 
 
     /// <summary>

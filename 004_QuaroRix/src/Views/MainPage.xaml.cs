@@ -44,9 +44,6 @@ namespace QuaroRix.Views
         Grid introGrid;
         busyIndicatorView introBusyIndicator;
 
-        public static readonly BindableProperty RemovePanGestureRecognizerProperty =
-        BindableProperty.Create(nameof(RemovePanGestureRecognizer), typeof(bool), typeof(MainPage), false);
-
         public bool RemovePanGestureRecognizer
         {
             get => (bool)GetValue(RemovePanGestureRecognizerProperty);

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using QuaroRix.BelraZo;
+using QuaroRix.Sql;
+using QuaroRix.Events;
 using Vereine.Service;
 using System.Drawing;
 using DevExpress.Data.Extensions;
@@ -18,7 +20,7 @@ using QuaroRix.Service.WebService;
 
 namespace QuaroRix.Views
 {
-    public abstract class MasterDetailView : ViewContainer
+    public abstract partial class MasterDetailView : ViewContainer
     {
         private List<ActionBarItem> actionItemsData;
         private int actionBarItems = 0;

@@ -183,9 +183,9 @@ namespace QuaroRix.Views
                 // Any matching row serves, because every row was filtered on the same OnrGnr and
                 // Onr.
                 int referencedGnr = referencedBonusMemberTags.FirstOrDefault().Gnr; // adding referenced defaults
-                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = referencedGnr, FunktionTypId = (int)PushTagType.Bonus, OnrGnr = gsItemData.onrGnrAsInt, Bez = AppResourceTexts.lblPushCoupons });
-                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = referencedGnr, FunktionTypId = (int)PushTagType.News, OnrGnr = gsItemData.onrGnrAsInt, Bez = AppResourceTexts.lblPushNews });
-                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = referencedGnr, FunktionTypId = (int)PushTagType.Vera, OnrGnr = gsItemData.onrGnrAsInt, Bez = AppResourceTexts.lblPushVeranstaltungen });
+                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = referencedGnr, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.Feed_Gutscheine, OnrGnr = gsItemData.onrGnrAsInt, Bez = AppResourceTexts.lblPushCoupons });
+                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = referencedGnr, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.NEWS_LATEST, OnrGnr = gsItemData.onrGnrAsInt, Bez = AppResourceTexts.lblPushNews });
+                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = referencedGnr, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.VERANSTALTUNGEN, OnrGnr = gsItemData.onrGnrAsInt, Bez = AppResourceTexts.lblPushVeranstaltungen });
 
                 // If none of the referenced municipality's tags is stored (DataRecordId > 0) for
                 // this entry with one of the three types, the referenced defaults are dropped and
@@ -195,9 +195,9 @@ namespace QuaroRix.Views
                 {
                     localPushTagsToTemplate = localPushTags;
                     pushTagsToAdd.Clear();
-                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)PushTagType.Bonus, Bez = AppResourceTexts.lblPushCoupons });
-                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)PushTagType.News, Bez = AppResourceTexts.lblPushNews });
-                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)PushTagType.Vera, Bez = AppResourceTexts.lblPushVeranstaltungen });
+                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.Feed_Gutscheine, Bez = AppResourceTexts.lblPushCoupons });
+                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.NEWS_LATEST, Bez = AppResourceTexts.lblPushNews });
+                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.VERANSTALTUNGEN, Bez = AppResourceTexts.lblPushVeranstaltungen });
                 }
                 else if (!gnrsToSync.Contains(referencedGnr))
                 {
@@ -210,9 +210,9 @@ namespace QuaroRix.Views
             else
             {
                 localPushTagsToTemplate = Data.SqlDatabase.gemeindePushList(gxo.Gnr);
-                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)PushTagType.Bonus, Bez = AppResourceTexts.lblPushCoupons });
-                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)PushTagType.News, Bez = AppResourceTexts.lblPushNews });
-                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)PushTagType.Vera, Bez = AppResourceTexts.lblPushVeranstaltungen });
+                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.Feed_Gutscheine, Bez = AppResourceTexts.lblPushCoupons });
+                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.NEWS_LATEST, Bez = AppResourceTexts.lblPushNews });
+                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.VERANSTALTUNGEN, Bez = AppResourceTexts.lblPushVeranstaltungen });
             }
 
             List<pushTags> pushTagsToUi = new List<pushTags>();

@@ -12,10 +12,10 @@ using QuaroRix.Sql;
 using QuaroRix.Texts;
 using QuaroRix.Services;
 using Microsoft.Maui.Controls;
-using static App;
+using static QuaroRix.App;
 using static QuaroRix.Data.Gem2GoHttpConnection;
 using static QuaroRix.Data.SqlDatabase;
-using static Tools;
+using static QuaroRix.Data.Tools;
 
 namespace QuaroRix.Views
 {

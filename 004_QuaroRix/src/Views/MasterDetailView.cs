@@ -1,3 +1,4 @@
+using System.Text;
 using System.Text.RegularExpressions;
 using CommunityToolkit.Maui.Core;
 using QuaroRix.Converters;
@@ -17,6 +18,142 @@ namespace QuaroRix.Views;
 
 public abstract partial class MasterDetailView : ViewContainer
 {
+    protected AbsoluteLayout alRootLayout;
+    protected StackLayout slMain;
+    protected VerticalStackLayout slTopBar;
+    protected IconImage imgBack;
+    protected Grid gHeader;
+    protected TextLabel header;
+    protected FontAwesomeIconTextLabel imgTopRightAction;
+    protected ScrollView scrollView;
+    protected StackLayout stackView;
+    /// <summary>
+    /// The blocks loadDetailData adds through addContainer; LoadDetailData puts them into
+    /// stackView once loading is done.
+    /// </summary>
+    protected List<View> containers = new List<View>();
+    protected int containerCount;
+    protected DetailLoadingData _loaderData;
+    public DetailLoadingData LoaderData { get { return _loaderData; } }
+    protected string additionalTitle;
+    private string _trackingTitle;
+    private VerticalStackLayout slContacts;
+    private ImageSourceValueConverter gxn = new ImageSourceValueConverter();
+
+    /// <summary>
+    /// Builds the page: the top bar (back button, title, right action) unless useNavigationBar is
+    /// false, and below it slMain, which holds the scroll view with the containers unless
+    /// useLayoutScroll is false. hasOnlyTitle hides the back button.
+    /// </summary>
+    protected MasterDetailView(bool headerview = false, string useToolbar = null, bool useNavigationBar = true, bool hasOnlyTitle = false,
+        bool useLayoutScroll = true, bool isFilterFixed = false, bool buildActionBar = false, bool allowNotification = true)
+    {
+        double topHeigth = LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.TopBar);
+        IsClippedToBounds = true;
+
+        alRootLayout = new AbsoluteLayout();
+        slMain = new StackLayout() { Spacing = 0, VerticalOptions = LayoutOptions.FillAndExpand };
+        slTopBar = new VerticalStackLayout() { Spacing = 0, IsVisible = useNavigationBar };
+
+        Grid gTopHeader = new Grid()
+        {
+            HeightRequest = topHeigth,
+            ColumnDefinitions = {
+                new ColumnDefinition{ Width = LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor * 0.2 },
+                new ColumnDefinition{ Width = LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor * 0.6 },
+                new ColumnDefinition{ Width = LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor * 0.2 }
+            },
+            RowDefinitions = { new RowDefinition{ Height = GridLength.Star } },
+        };
+        gTopHeader.SetBinding(BackgroundColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorWhite)));
+
+        imgBack = new IconImage(FontAwesome.FAChevronLeft, LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeRegularBackButton, IconImage.TapImageType.BackButton)
+        {
+            VerticalOptions = LayoutOptions.Center,
+            HorizontalOptions = LayoutOptions.Start,
+            IsVisible = !hasOnlyTitle,
+        };
+        imgBack.Padding = new Thickness(LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft), 0, LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight), 0);
+        TapGestureRecognizer tapGestureBack = new TapGestureRecognizer();
+        tapGestureBack.Tapped += (s, e) => OnGoBack(null);
+        imgBack.GestureRecognizers.Add(tapGestureBack);
+        SemanticProperties.SetDescription(imgBack, AppResourceTexts.lblZurueck + AppResourceTexts.lblSchaltfläche);
+        gTopHeader.Add(imgBack, 0, 0);
+
+        gHeader = new Grid()
+        {
+            ColumnDefinitions = { new ColumnDefinition{ Width = GridLength.Star } },
+            RowDefinitions = { new RowDefinition{ Height = GridLength.Star } },
+            VerticalOptions = LayoutOptions.Center,
+            HorizontalOptions = LayoutOptions.Center
+        };
+        header = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelInstanceHeader);
+        header.SetBinding(Label.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorHeadingsDark)));
+        SemanticProperties.SetHeadingLevel(header, SemanticHeadingLevel.Level1);
+        header.MaxLines = 1;
+        header.LineBreakMode = LineBreakMode.TailTruncation;
+        header.HorizontalTextAlignment = TextAlignment.Center;
+        header.VerticalTextAlignment = TextAlignment.Center;
+        header.Text = useToolbar;
+        gHeader.Add(header);
+        gTopHeader.Add(gHeader, 1, 0);
+
+        // The right action stays hidden until a view gives it an icon and a tap.
+        imgTopRightAction = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeRegularTopBar, null);
+        imgTopRightAction.Padding = new Thickness(0, 0, LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight), 0);
+        imgTopRightAction.HorizontalOptions = LayoutOptions.End;
+        imgTopRightAction.VerticalOptions = LayoutOptions.Center;
+        imgTopRightAction.IsVisible = false;
+        gTopHeader.Add(imgTopRightAction, 2, 0);
+
+        slTopBar.Children.Add(gTopHeader);
+        slMain.Children.Add(slTopBar);
+
+        stackView = new StackLayout() { Spacing = 0 };
+        scrollView = new ScrollView() { VerticalOptions = LayoutOptions.FillAndExpand, Content = stackView };
+        if (useLayoutScroll)
+        {
+            AddScrollView();
+        }
+
+        AbsoluteLayout.SetLayoutBounds(slMain, new Rect(0, 0, 1, 1));
+        AbsoluteLayout.SetLayoutFlags(slMain, AbsoluteLayoutFlags.All);
+        alRootLayout.Children.Add(slMain);
+        Content = alRootLayout;
+        Content.SetBinding(VisualElement.BackgroundColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorWhite)));
+    }
+
+    /// <summary>
+    /// Each detail screen loads its item here and adds its blocks with addContainer; it runs on
+    /// the loading task of LoadDetailData.
+    /// </summary>
+    protected abstract void loadDetailData(Gem2GoHttpConnection connection, DetailLoadingData data);
+
+    public override string getTrackingTitle() { return _trackingTitle + additionalTitle; }
+
+    public override void SetPageTitle(string title)
+    {
+        header.Text = title;
+        base.SetPageTitle(title);
+    }
+
+    /// <summary>
+    /// The tracking parameters of this page, each starting with "&amp;"; empty without loader data.
+    /// </summary>
+    public virtual string getUrlParameter()
+    {
+        if (_loaderData == null)
+            return "";
+        StringBuilder addUrlParameter = new StringBuilder();
+        if (_loaderData.DetailOnr > 0)
+            addUrlParameter.AppendFormat("&onr={0}", _loaderData.DetailOnr);
+        if (_loaderData.GelbeSeiteTypId > 0)
+            addUrlParameter.AppendFormat("&tid={0}", _loaderData.GelbeSeiteTypId);
+        if (!String.IsNullOrEmpty(_loaderData.KatId))
+            addUrlParameter.AppendFormat("&cid={0}", _loaderData.KatId);
+        return addUrlParameter.ToString();
+    }
+
     /// <summary>
     /// Loads the header image and title text into the detail page
     /// </summary>
@@ -270,6 +407,23 @@ public abstract partial class MasterDetailView : ViewContainer
             };
         });
     }
+
+    /// <summary>
+    /// Whether MainPage offers sharing for this page; detail views that can be shared override it.
+    /// </summary>
+    public virtual bool CanShare() { return false; }
+
+    /// <summary>
+    /// Handles taps on the tiles and lists a detail view adds; views whose entries open another
+    /// page override it.
+    /// </summary>
+    protected virtual void DoSwitchContent(object sender, EventArgs e) { }
+
+    /// <summary>
+    /// The connection the last LoadDetailData was given; the push, share, map and login helpers
+    /// of this base use it.
+    /// </summary>
+    private Gem2GoHttpConnection gxo;
 
     /// <summary>
     /// Called every time to load the all details

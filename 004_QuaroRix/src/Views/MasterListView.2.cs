@@ -15,6 +15,7 @@ using Location = Microsoft.Maui.Devices.Sensors.Location;
 using Microsoft.Maui.Controls.Shapes;
 using QuaroRix.Views.AktuelleTermine;
 using static QuaroRix.BelraZo.TorreviaFilterCombo;
+using Microsoft.Maui.Layouts;
 
 namespace QuaroRix.Views
 {

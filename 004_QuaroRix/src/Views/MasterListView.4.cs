@@ -1,7 +1,7 @@
 using QuaroRix.CustomControls;
 using QuaroRix.Data;
 using QuaroRix.Data.ExtensionClasses;
-using QuaroRix.Data.Logger;
+using static QuaroRix.Data.Logger;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.BelraZo;
@@ -155,7 +155,7 @@ namespace QuaroRix.Views
 
                         // linkes Image
                         imgBackPinInfo = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeSolidArrow, null);
-                        imgBackPinInfo.SetBinding(IconTextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>("White"));
+                        imgBackPinInfo.SetBinding(FontAwesomeIconTextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>("White"));
                         imgBackPinInfo.VerticalTextAlignment = TextAlignment.Center;
                         imgBackPinInfo.Padding = new Thickness(0, 0, LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight), 0);
                         imgBackPinInfo.Text = pinCount > 1 ? FontAwesome.FAChevronLeft : "";
@@ -165,7 +165,7 @@ namespace QuaroRix.Views
 
                         // Anzeige title
                         var lblPinInfoHeader = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailStatus, null);
-                        lblPinInfoHeader.SetBinding(IconTextLabel.TextProperty, "Title");
+                        lblPinInfoHeader.SetBinding(FontAwesomeIconTextLabel.TextProperty, "Title");
                         lblPinInfoHeader.VerticalTextAlignment = TextAlignment.Center;
                         lblPinInfoHeader.HorizontalTextAlignment = TextAlignment.Center;
                         lblPinInfoHeader.MaxLines = 1;
@@ -191,7 +191,7 @@ namespace QuaroRix.Views
                            }
                         };
 
-                        imgNextPinInfo.SetBinding(IconTextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>("White"));
+                        imgNextPinInfo.SetBinding(FontAwesomeIconTextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>("White"));
                         imgNextPinInfo.VerticalTextAlignment = TextAlignment.Center;
                         imgNextPinInfo.Text = pinCount > 1 ? FontAwesome.FAChevronRight : "";
                         AutomationProperties.SetIsInAccessibleTree(imgNextPinInfo, pinCount > 1);
@@ -302,166 +302,8 @@ namespace QuaroRix.Views
                 filters.Clear();
             }
 
-            // The whole load runs off the UI thread. Every UI change inside must be marshalled
-            // through MainThread.
-            new Task(() => {
-                ZenteRoData gd = new ZenteRoData();
-                if (data.Preview)
-                {
-                    // Preview loads the tile's apps directly, from index 0 up to Int16.MaxValue
-                    // (32767) entries, instead of the normal list selection.
-                    gd.GetKachelApps(connection, data.KachelId, 0, Int16.MaxValue, data.KachelGuid);
-                }
-                else
-                {
-                    gd.GetListApps(connection, data.GetSelektion(), data.Parameter);
-                }
-
-                ObservableCollection<itemBase> lItems = new ObservableCollection<itemBase>();
-
-                if (gd != null && gd.itemList != null)
-                {
-                    // Pages with an additional filter or SkipDistanceSearch always get the
-                    // unfiltered server list.
-                    if (!data.ShowAdditionalFilter && !data.SkipDistanceSearch)
-                    {
-                        // Distance filtering applies only when a position is stored and the
-                        // distance search is active. If gd.itemList is empty, lItems stays empty.
-                        if (Preferences.isPositionSet() && Preferences.isSearchDistanceActive())
-                        {
-                            if (gd.itemList != null && gd.itemList.Count > 0)
-                            {
-                                lItems = DistanceCalculation.SortItemBaseListByDistanceFromPosition(gd.itemList, Preferences.getLatitude(), Preferences.getLongitude());
-                                // getRadiusToShow is taken as kilometres and turned into metres,
-                                // e.g. 2.5 km gives 2500. Sorting by distance first means the
-                                // filtered list stays nearest-first.
-                                lItems = DistanceCalculation.FilterItemListByDistanceFromPosition(lItems, (int)(Preferences.getRadiusToShow() * 1000));
-                            }
-                        }
-                        else
-                        {
-                            lItems = new ObservableCollection<itemBase>(gd.itemList);
-                        }
-                    }
-                    else
-                    {
-                        lItems = new ObservableCollection<itemBase>(gd.itemList);
-                    }
-
-                    Task t = new Task(() => {
-                        if (gd != null)
-                        {
-                            var itmNameSortTemp = gd.GetKachelSortList();
-                            // If the server flags no entry and the caller sets no name sort, every
-                            // entry is flagged true so the lookup below finds one. With
-                            // UseSortName, the caller's SortNameDesc overrides every server flag,
-                            // and false is possible.
-                            if (!itmNameSortTemp.Any(w => w.sort.Equals(true)) && !data.UseSortName)
-                                itmNameSortTemp.ForEach(w => w.sort = true);
-                            else if (data.UseSortName)
-                            {
-                                itmNameSortTemp.ForEach(w => w.sort = data.SortNameDesc);
-                            }
-
-                            var itmDateSortTemp = gd.GetKachelDateSortList();
-                            // Same rule as the name sort, driven by UseSortDate and SortDateDesc.
-                            if (!itmDateSortTemp.Any(w => w.sort.Equals(true)) && !data.UseSortDate)
-                                itmDateSortTemp.ForEach(w => w.sort = true);
-                            else if (data.UseSortDate)
-                            {
-                                itmDateSortTemp.ForEach(w => w.sort = data.SortDateDesc);
-                            }
-
-                            var itemNameSort = new RangeObservableCollection<itemBase>();
-                            if (itmNameSortTemp.Any(w => w.status.Equals("53646900-FD3F-49DE-B94F-8EFCCAB86778")))
-                            {
-                                // Only one item can pass this filter: the entry whose lower-cased
-                                // ItemGuid equals the ids of the first sort entry with non-empty
-                                // ids. Name then CreationDate only break ties among equal guids.
-                                itemNameSort = new RangeObservableCollection<itemBase>(lItems.Where(w => w.ItemGuid.ToLower().Equals(itmNameSortTemp.FirstOrDefault(q => !string.IsNullOrEmpty(q.ids)).ids)).OrderBy(o => o.Name).ThenBy(o => o.CreationDate));
-                            }
-                            else
-                            {
-                                // Takes the ids of the first sort entry flagged true. If none is
-                                // flagged, FirstOrDefault yields null and reading .ids throws. The
-                                // steps above flag every entry only when UseSortName is off.
-                                itemNameSort = new RangeObservableCollection<itemBase>(lItems.Where(w => w.ItemGuid.ToLower().Equals(itmNameSortTemp.FirstOrDefault(q => q.sort.Equals(true)).ids)).OrderBy(o => o.Name).ThenBy(o => o.CreationDate));
-                            }
-
-                            var itemDateSort = new RangeObservableCollection<itemBase>();
-                            if (itmDateSortTemp.Any(w => w.status.Equals("53646900-FD3F-49DE-B94F-8EFCCAB86778")))
-                            {
-                                // Date order is EventDate, then EventTime. Entries with no
-                                // EventDate sort first.
-                                itemDateSort = new RangeObservableCollection<itemBase>(lItems.Where(w => w.ItemGuid.ToLower().Equals(itmDateSortTemp.FirstOrDefault(q => !string.IsNullOrEmpty(q.ids)).ids)).OrderBy(o => o.EventDate).ThenBy(o => o.EventTime));
-                            }
-                            else
-                            {
-                                itemDateSort = new RangeObservableCollection<itemBase>(lItems.Where(w => w.ItemGuid.ToLower().Equals(itmDateSortTemp.FirstOrDefault(q => q.sort.Equals(true)).ids)).OrderBy(o => o.EventDate).ThenBy(o => o.EventTime));
-                            }
-
-                            // Items and CalenderAppointments are replaced below by new instances,
-                            // so a freshly built collection never matches by reference. In
-                            // practice this branch always runs.
-                            if (itemNameSort != Items || CalenderAppointments != itemDateSort || isReload)
-                            {
-                                Items = new RangeObservableCollection<itemBase>(itemNameSort);
-                                CalenderAppointments = new RangeObservableCollection<itemBase>(itemDateSort);
-
-                                // Appointments holds only calendar entries that have an EventDate.
-                                // It is taken from lItems, the distance-filtered list, not from
-                                // the sorted subsets.
-                                var itemKalender = lItems.Where(w => w.Calendar && w.EventDate.HasValue);
-
-                                Appointments = new RangeObservableCollection<itemBase>(itemKalender.Select(s => s as itemBase));
-
-                                // ItemsSource must be set on the UI thread. This runs on a
-                                // background task.
-                                MainThread.BeginInvokeOnMainThread(() => {
-                                    collectionViewList.ItemsSource = Items;
-                                    collectionViewList.Header();
-                                    collectionViewList.Footer();
-                                });
-
-                                // Without an active search text the list is grouped. With one,
-                                // FilterList builds the view from the new Items instead.
-                                if (filteredText == null)
-                                {
-                                    // .Result blocks this background task until the grouping is
-                                    // loaded. It is not the UI thread, so blocking here does not
-                                    // freeze the page.
-                                    IList<id_lng_group> _kachelSort = gd.GetLngSortingForKachelTask().Result;
-                                    MainThread.BeginInvokeOnMainThread(() => {
-                                        collectionViewList.GroupBy(_kachelSort);
-                                    });
-                                }
-                                else if (filteredText != null)
-                                {
-                                    FilterList();
-                                }
-
-                                // Group info is computed on a separate worker, so it may finish
-                                // after the list has been shown.
-                                MasterThread.DoWork(new Task(() =>
-                                {
-                                    GetGroupInfo();
-                                }));
-                            }
-                        }
-                    });
-                    t.Start();
-                }
-                // List gefüllt
-                MainThread.BeginInvokeOnMainThread(() =>
-                {
-                    // Grouped pages skip RunAfterLoading.
-                    if (!usedForGrouping && data.RunAfterLoading != null)
-                    {
-                        data.RunAfterLoading();
-                    }
-                    showVersion();
-                });
-            }).Start();
+            // The screen loads its items off the UI thread, then the list is shown.
+            DoLoad(connection, isReload, data);
         }
 
         /// <summary>
@@ -503,7 +345,7 @@ namespace QuaroRix.Views
             return new DataTemplate(() =>
             {
                 var label = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelListItem, null);
-                label.SetBinding(IconTextLabel.TextProperty, new Binding("Name"));
+                label.SetBinding(FontAwesomeIconTextLabel.TextProperty, new Binding("Name"));
                 label.SetBinding(VisualElement.BackgroundColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>("ColorWhite"));
 
                 var header = new Grid

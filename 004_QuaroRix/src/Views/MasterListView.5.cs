@@ -4,7 +4,7 @@ using System.Linq;
 using System.Net.Http;
 using QuaroRix.Controls;
 using QuaroRix.Data;
-using QuaroRix.Data.Logger;
+using static QuaroRix.Data.Logger;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;

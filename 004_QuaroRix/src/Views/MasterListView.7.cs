@@ -21,7 +21,7 @@ public abstract partial class MasterListView : ViewContainer
     /// layout; a reload only refreshes list visibility and raises the loaded event. Any exception
     /// still raises the loaded event, so listeners are never left waiting.
     /// </summary>
-    private void OnContentLoaded(bool loaded = true, bool isReLoad = false)
+    private void OnContentLoaded(Gem2GoHttpConnection connection, ListLoadingData data, bool loaded = true, bool isReLoad = false)
     {
         try
         {

@@ -37,12 +37,12 @@ namespace QuaroRix.Views
         /// The current sort starts as Date and tempSortFilter mirrors it, so a screen opened before
         /// any user choice shows entries in date order.
         /// </summary>
-        protected FilterSortType currentSortFilter = FilterSortType.Date;
+        protected FilterSortType currentSortFilter = FilterSortType.Datum;
         /// <summary>
         /// This holds the choice being edited in the sort panel, kept apart from currentSortFilter
         /// until the results button applies it.
         /// </summary>
-        protected FilterSortType tempSortFilter = FilterSortType.Date;
+        protected FilterSortType tempSortFilter = FilterSortType.Datum;
         public TorreviaDXCollectionView collectionViewList;
         public VerticalStackLayout slTopBar;
         public AbsoluteLayout alTopBar;
@@ -83,43 +83,6 @@ namespace QuaroRix.Views
         public RangeObservableCollection<itemBase> CalenderAppointments { get; set; }
         public RangeObservableCollection<itemBase> ItemsKalender { get; set; }
         public event SwitchListDelegate SwitchList;
-        public class ListLoadingData
-        {
-            public string parameters;
-            public string viewName
-            {
-                get;
-                set;
-            }
-            public string viewProc
-            {
-                get;
-                set;
-            }
-            public string appointmentProc
-            {
-                get;
-                set;
-            }
-            public ListProcType type
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            /// When set, taps on entries of this list are ignored.
-            /// </summary>
-            public bool omitTap
-            {
-                get;
-                set;
-            }
-            public bool sortable
-            {
-                get;
-                set;
-            }
-        }
         /// <summary>
         /// Only this class sets the loader data, so subclasses read the view, procedure and tap
         /// settings but cannot swap them after loading starts.

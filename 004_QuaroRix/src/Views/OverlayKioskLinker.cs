@@ -35,8 +35,8 @@ public class OverlayKioskLinker : AbsoluteLayout
         : base()
     {
         // Overlay Layout
-        SetLayoutBounds(this, new Rect(0, 0, 1, 1));
-        SetLayoutFlags(this, AbsoluteLayoutFlags.All);
+        AbsoluteLayout.SetLayoutBounds(this, new Rect(0, 0, 1, 1));
+        AbsoluteLayout.SetLayoutFlags(this, AbsoluteLayoutFlags.All);
         // One recognizer is shared by the dimmed background and the close icon, so a tap on either
         // closes the overlay.
         var tapRecognizer = new TapGestureRecognizer();
@@ -52,8 +52,8 @@ public class OverlayKioskLinker : AbsoluteLayout
         // Background für Overlay
         var mainView = new AbsoluteLayout();
         mainView.BackgroundColor = Colors.Black;
-        SetLayoutBounds(mainView, new Rect(0, 0, 1, 1));
-        SetLayoutFlags(mainView, AbsoluteLayoutFlags.All);
+        AbsoluteLayout.SetLayoutBounds(mainView, new Rect(0, 0, 1, 1));
+        AbsoluteLayout.SetLayoutFlags(mainView, AbsoluteLayoutFlags.All);
         // Half-transparent black over the whole area dims the page behind the overlay.
         mainView.Opacity = 0.5;
 
@@ -64,10 +64,10 @@ public class OverlayKioskLinker : AbsoluteLayout
             ThemeColor.Instance.GetBinding<ThemeColor>("ColorWhite"));
         // Centred horizontally and vertically with a width of 90% of the app width; -1 lets the
         // height follow the content.
-        SetLayoutBounds(innerLayout, new Rect(0.5, 0.5, LayoutDimensions.Instance.appContainerWidthWithoutFaktor * 0.9,
+        AbsoluteLayout.SetLayoutBounds(innerLayout, new Rect(0.5, 0.5, LayoutDimensions.Instance.appContainerWidthWithoutFaktor * 0.9,
             -1));
         // Only the position is proportional, so the width stays an absolute size.
-        SetLayoutFlags(innerLayout, AbsoluteLayoutFlags.PositionProportional);
+        AbsoluteLayout.SetLayoutFlags(innerLayout, AbsoluteLayoutFlags.PositionProportional);
 
         // Header im Overlay
         var actionBar = new Grid
@@ -100,8 +100,8 @@ public class OverlayKioskLinker : AbsoluteLayout
         fontAwesomeIconCloseWindow.AltText = AppResourceTexts.sprclosewindow;
         // These bounds only take effect inside an AbsoluteLayout; in the action bar grid the
         // column placement decides the position.
-        SetLayoutBounds(fontAwesomeIconCloseWindow, new Rect(1, 0, AutoSize, AutoSize));
-        SetLayoutFlags(fontAwesomeIconCloseWindow, AbsoluteLayoutFlags.PositionProportional);
+        AbsoluteLayout.SetLayoutBounds(fontAwesomeIconCloseWindow, new Rect(1, 0, AutoSize, AutoSize));
+        AbsoluteLayout.SetLayoutFlags(fontAwesomeIconCloseWindow, AbsoluteLayoutFlags.PositionProportional);
         fontAwesomeIconCloseWindow.VerticalOptions = LayoutOptions.Center;
         fontAwesomeIconCloseWindow.VerticalTextAlignment = TextAlignment.Center;
         fontAwesomeIconCloseWindow.HorizontalOptions = LayoutOptions.End;
@@ -250,10 +250,10 @@ public class OverlayKioskLinker : AbsoluteLayout
         Children.Add(innerLayout);
 
         // Overlay Layout
-        SetLayoutBounds(this, new Rect(0, 0, 1, 1));
+        AbsoluteLayout.SetLayoutBounds(this, new Rect(0, 0, 1, 1));
         // Sets the bounds again with proportional width and height only, which overrides the flags
         // set at the start.
-        SetLayoutFlags(this, AbsoluteLayoutFlags.HeightProportional | AbsoluteLayoutFlags.WidthProportional);
+        AbsoluteLayout.SetLayoutFlags(this, AbsoluteLayoutFlags.HeightProportional | AbsoluteLayoutFlags.WidthProportional);
     }
 
     #endregion

@@ -11,7 +11,7 @@ using QuaroRix.Helpers;
 using QuaroRix.Json;
 using QuaroRix.Json.Helpers;
 using QuaroRix.Json.jsonDTO;
-using QuaroRix.Json.jsonGmdKonfig;
+using static QuaroRix.Json.jsonGmdKonfig;
 using QuaroRix.Json.Mapper;
 using QuaroRix.Models;
 using QuaroRix.Services;

@@ -1,6 +1,7 @@
 using CommunityToolkit.Maui.Views;
 using QuaroRix.Configuration;
 using QuaroRix.Data;
+using FileInfo = QuaroRix.Data.FileInfo;
 using QuaroRix.Events;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;
@@ -14,6 +15,7 @@ using Microsoft.Maui.ApplicationModel;
 using System;
 using System.Collections.Generic;
 using Plugin.NFC;
+using Microsoft.Maui.Layouts;
 
 namespace QuaroRix.Views
 {
@@ -86,7 +88,7 @@ namespace QuaroRix.Views
         public bool ShowBotNavigationBar;
         public bool GotSize;
         public bool InTreeView;
-        private string _pageTitle;
+        protected string _pageTitle;
 
         bool _didAppear;
 
@@ -376,7 +378,7 @@ namespace QuaroRix.Views
 
             // Offline mode and the kiosk app always use the base map when one exists, and
             // otherwise fall back to Street. Any other stored value must parse as a MapType.
-            if (curMapType == "Basemap" || offline || (App.KioskGnr > 0 && App.ApplicationRunAs == AppType.Kiosk))
+            if (curMapType == "Basemap" || offline || (App.KioskGnr > 0 && App.ApplicationRunAs == App.AppRunAs.Kiosk))
             {
                 if (hasBaseMap)
                     mapView.ShowBaseMap = true;

@@ -37,7 +37,7 @@ public class appsettingsDetailView : MasterDetailView
     private TorreviaFilterCombo _comboThemeFilter;
 
     private double _curWidth = 0;
-    public appsettingsDetailView(busyIndicatorView busyLoader) : base(headerview: false, null, gridScrollable: true)
+    public appsettingsDetailView(busyIndicatorView busyLoader) : base(headerview: false, null, useNavigationBar: true)
     { _busyLoader = busyLoader; }
 
     public event RefreshDelegate? Refresh;

@@ -5,7 +5,7 @@ using Microsoft.Maui.Layouts;
 using QuaroRix.Data;
 using QuaroRix.BelraZo;
 using QuaroRix.Texts;
-using App = QuaroRix.ApplicationCore.App;
+using App = QuaroRix.App;
 
 
 namespace QuaroRix.Views

@@ -13,7 +13,7 @@ namespace QuaroRix.Views;
 public class copitotDisclaimerDetailView : MasterDetailView
 {
 	public copitotDisclaimerDetailView()
-		: base(toolbar1Visible: false, null, navigationBarVisible: true, hasOnlyTitle: false)
+		: base(headerview: false, null, useNavigationBar: true, hasOnlyTitle: false)
 	{
 	}
 

@@ -1,4 +1,4 @@
-using static App;
+using static QuaroRix.App;
 using QuaroRix.Events;
 using QuaroRix.Data;
 using QuaroRix.Json;

@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 
 using QuaroRix.Data;
 using static QuaroRix.Data.Gem2GoHttpConnection;
-using QuaroRix.Data.Logger;
+using static QuaroRix.Data.Logger;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;

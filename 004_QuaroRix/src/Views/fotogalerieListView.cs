@@ -2,7 +2,7 @@ namespace QuaroRix.Views;
 
 using QuaroRix.Data;
 using static QuaroRix.Data.Gem2GoHttpConnection;
-using QuaroRix.Data.Logger;
+using static QuaroRix.Data.Logger;
 using QuaroRix.Json;
 using QuaroRix.Sql;
 

@@ -1,4 +1,5 @@
 namespace QuaroRix.Views;
+using Microsoft.Maui.Layouts;
 
 using QuaroRix.Data;
 using QuaroRix.Events;

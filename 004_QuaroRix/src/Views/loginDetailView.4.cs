@@ -16,21 +16,8 @@ namespace QuaroRix.Views
     /// Screen for changing the stored login of the current community (httpConnection.Gnr) and for
     /// leaving the bonus programme; both flows report back through bottom info sheets.
     /// </summary>
-    public class loginDetailView : MasterDetailView
+    public partial class loginDetailView : MasterDetailView
     {
-        Gem2GoHttpConnection httpConnection = null;
-        busyIndicatorView busyLoader = null;
-        string userAgent = null;
-
-        TorreviaMaterialTextField entryUserName = null;
-        TorreviaMaterialTextField entryPasswort = null;
-
-        TextLabel lblLoggedInUser = null;
-
-        TorreviaMaterialTextField entryPasswortBestaetigen = null;
-
-        private bool rememberUserData = false;
-        private TorreviaPushSwitch rememberDataCheckbox = null;
 
         /// <summary>
         /// Builds the red confirmation sheet for leaving the bonus programme, with Yes and No

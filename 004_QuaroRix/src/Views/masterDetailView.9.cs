@@ -9,8 +9,8 @@ using Plugin.NFC;
 using QuaroRix.Business;
 using QuaroRix.Controls;
 using QuaroRix.Data;
-using QuaroRix.Data.Gem2GoHttpConnection;
-using QuaroRix.Data.Logger;
+using static QuaroRix.Data.Gem2GoHttpConnection;
+using static QuaroRix.Data.Logger;
 using QuaroRix.Events;
 using QuaroRix.Extensions;
 using QuaroRix.Helpers;
@@ -50,7 +50,7 @@ public abstract partial class MasterDetailView : ViewContainer
     /// data.Tgr.CommandParameter to OnSwitchContent; the cast to EventArgs throws if Tgr or its
     /// parameter is missing, so only the typed branches check for null first.
     /// </summary>
-    private async void OnTORREVIAActionClick(ActionBarItem data, EventArgs e)
+    private async void ExecuteActionItem(ActionBarItem data, EventArgs e)
 	{
 		switch (data.actionType)
 		{
@@ -140,7 +140,7 @@ public abstract partial class MasterDetailView : ViewContainer
 			                    else
 				                    lblInfo.Text = "Gutscheine können nur in der mobilen GEM2GO App eingelöst werden!\r\nJetzt kostenlos downloaden: ";
 			                    
-			                    string strPackenName = App.ApplicationRunAs == AppVersions.Gem2Go ? "APP_PACKAGE_ID_PLACEHOLDER" : "APP_PACKAGE_ID_DE_PLACEHOLDER";
+			                    string strPackenName = App.ApplicationRunAs == App.AppRunAs.Gem2Go ? "APP_PACKAGE_ID_PLACEHOLDER" : "APP_PACKAGE_ID_DE_PLACEHOLDER";
 			                    string strGooglePlayUrl = "http://play.google.com/store/apps/details?id=" + strPackenName;
 			                    // The QR side is a quarter of the current container width, e.g.
 			                    // 1080 gives a 270 x 270 code.
@@ -378,5 +378,32 @@ public abstract partial class MasterDetailView : ViewContainer
 				OnSwitchContent(this, (EventArgs)data.Tgr.CommandParameter);
 				break;
 		}
+	}
+
+	/// <summary>
+	/// The scavenger hunt needs a player: opens the sign-in for the hunt item of this page's
+	/// StartSchnitzeljagd action.
+	/// </summary>
+	private void SNUserErfassen()
+	{
+		OnSwitchContent(this, new LoadContentEventArgs() { Target = LoadContentEventArgs.SwitchTarget.GenericView, TargetFunktion = Gem2GoFunktion.snlogin, SourceItemData = actionItemsData?.FirstOrDefault(a => a.actionType == ActionType.StartSchnitzeljagd)?.actionData as itemBase });
+	}
+
+	/// <summary>
+	/// Restarts the scavenger hunt: forgets the stored player, so the next start asks again.
+	/// </summary>
+	private void SNUserReloschen()
+	{
+		SqlDatabase.setSetting(0, userSetting.SettingType.SNUser, "");
+		SqlDatabase.setSetting(0, userSetting.SettingType.SNEmail, "");
+	}
+
+	/// <summary>
+	/// Opens the registration page of the event of this page's VAAnmeldung action in the app.
+	/// </summary>
+	private void LoadBuchungsEntry()
+	{
+		if (actionItemsData?.FirstOrDefault(a => a.actionType == ActionType.VAAnmeldung)?.actionData is veranstaltungItem vaItem)
+			OnSwitchContent(this, new LoadContentEventArgs() { Target = LoadContentEventArgs.SwitchTarget.GenericView, TargetFunktion = Gem2GoFunktion.htmlView, SourceItemData = new htmlLinkItem() { Url = vaItem.AnmeldeUrl } });
 	}
 }

@@ -13,7 +13,7 @@ using QuaroRix.Sql;
 using QuaroRix.Data;
 using QuaroRix.Helpers;
 using QuaroRix.BelraZo;
-using QuaroRix.Data.Logger;
+using static QuaroRix.Data.Logger;
 namespace QuaroRix.Views
 {
     /// <summary>

@@ -6,7 +6,7 @@ using Gem2Go.Contracts.Models.Api.AccessControl;
 using Gem2Go.Contracts.ViewModels.Base;
 using QuaroRix.Data;
 using QuaroRix.Sql;
-using QuaroRix.Sql.userSetting;
+using static QuaroRix.Sql.userSetting;
 using QuaroRix.ViewModels.Navigation;
 using QuaroRix.Views;
 using static QuaroRix.App;

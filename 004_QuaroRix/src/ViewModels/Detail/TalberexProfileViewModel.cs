@@ -10,7 +10,7 @@ using Gem2Go.Contracts.ViewModels.Talberex.Detail;
 using QuaroRix;
 using QuaroRix.Data;
 using QuaroRix.Sql;
-using QuaroRix.Sql.userSetting;
+using static QuaroRix.Sql.userSetting;
 using QuaroRix.Texts;
 using QuaroRix.ViewModels.Base;
 using QuaroRix.Views;

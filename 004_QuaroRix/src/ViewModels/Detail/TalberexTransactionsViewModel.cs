@@ -10,7 +10,7 @@ using QuaroRix;
 using QuaroRix.Data;
 using QuaroRix.Helpers;
 using QuaroRix.Sql;
-using QuaroRix.Sql.userSetting;
+using static QuaroRix.Sql.userSetting;
 using QuaroRix.Texts;
 using QuaroRix.ViewModels.Base;
 using QuaroRix.Views;

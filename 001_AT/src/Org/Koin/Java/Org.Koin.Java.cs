@@ -71,7 +71,7 @@ namespace Org.Koin.Java {
 		/// Each read calls the static getKoin method again; the result is not cached on the managed
 		/// side.
 		/// </summary>
-		public static global::Org.Koin.Core.Koin Koin {
+		public static unsafe global::Org.Koin.Core.Koin Koin {
 			[global::Android.Runtime.Register ("getKoin", "()Lorg/koin/core/Koin;", "")]
 			get {
 				const string __id = "getKoin.()Lorg/koin/core/Koin;";

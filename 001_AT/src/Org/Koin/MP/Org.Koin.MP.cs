@@ -128,7 +128,7 @@ namespace Org.Koin.MP {
 			const string __id = "getStackTrace.(Ljava/lang/Exception;)Ljava/lang/String;";
 			try {
 				var __a = stackalloc JniArgumentValue [1];
-				__a [0] = new JniArgumentValue ((e == null) ? global::System.IntPtr.Zero : ((global::Java.Lang.Object) e).Handle);
+				__a [0] = new JniArgumentValue ((e == null) ? global::System.IntPtr.Zero : ((global::Java.Lang.Throwable) e).Handle);
 				var __rm = _members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, __a);
 				// The return type is non-nullable, but a null Java result would still come back as
 				// null here.

@@ -37,7 +37,7 @@ public partial class TalberexLoginView : ViewContainer
         {
             // Scanner height is the app container minus the top and bottom bars, e.g. 800 - 2 * 60
             // = 680; on iOS a bottom safe-area inset of 34 leaves 646.
-            double screenHeight = LayoutSettings.appContainerHeight - (2 * LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.TopBottomBar));
+            double screenHeight = LayoutDimensions.Instance.appContainerHeight - (2 * LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.TopBottomBar));
             if (DeviceInfo.Platform == DevicePlatform.iOS)
             {
                 if (Tools.safeArea.Bottom > 0)

@@ -12,7 +12,7 @@ namespace Org.Koin.Androidx.Scope {
 	public abstract class ScopeViewModel : global::AndroidX.Lifecycle.ViewModel, global::Org.Koin.Core.Component.IKoinScopeComponent {
 
 		[global::Android.Runtime.Register (".ctor", "()V", "")]
-		public ScopeViewModel () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe ScopeViewModel () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			const string __id = "()V";
 			// When Java creates the object and activates this managed peer, the handle is already
@@ -67,7 +67,7 @@ namespace Org.Koin.Androidx.Scope {
 		}
 #pragma warning restore 0169
 
-		public virtual global::Org.Koin.Core.Koin Koin {
+		public virtual unsafe global::Org.Koin.Core.Koin Koin {
 			[global::Android.Runtime.Register ("getKoin", "()Lorg/koin/core/Koin;", "GetGetKoinHandler")]
 			get {
 				const string __id = "getKoin.()Lorg/koin/core/Koin;";
@@ -78,7 +78,7 @@ namespace Org.Koin.Androidx.Scope {
 			}
 		}
 
-		public virtual global::Org.Koin.Core.Scope.Scope Scope {
+		public virtual unsafe global::Org.Koin.Core.Scope.Scope Scope {
 			[global::Android.Runtime.Register ("getScope", "()Lorg/koin/core/scope/Scope;", "GetGetScopeHandler")]
 			get {
 				const string __id = "getScope.()Lorg/koin/core/scope/Scope;";
@@ -107,7 +107,7 @@ namespace Org.Koin.Androidx.Scope {
 #pragma warning restore 0169
 
 		[global::Android.Runtime.Register ("onCloseScope", "()V", "GetOnCloseScopeHandler")]
-		public virtual void OnCloseScope ()
+		public virtual unsafe void OnCloseScope ()
 		{
 			const string __id = "onCloseScope.()V";
 			_members.InstanceMethods.InvokeVirtualVoidMethod (__id, this, null);

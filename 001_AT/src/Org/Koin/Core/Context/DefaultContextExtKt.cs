@@ -7,6 +7,7 @@ using Java.Interop;
 using Kotlin.Jvm.Functions;
 
 namespace Org.Koin.Core.Context;
+using Java = global::Java; // Org.Koin.Java would shadow the Java namespace here
 
 /// <summary>
 /// Static wrappers for the Kotlin top-level functions that act on the default global container; the

@@ -7,6 +7,7 @@ using Java.Interop;
 using Kotlin.Jvm.Functions;
 
 namespace Org.Koin.Core.Context;
+using Java = global::Java; // Org.Koin.Java would shadow the Java namespace here
 
 /// <summary>
 /// Managed peer for the Kotlin singleton object; obtain it through Instance, never by constructing

@@ -6,6 +6,7 @@ using Java.Interop;
 using Org.Koin.Core.Instance;
 
 namespace Org.Koin.Core.Definition;
+using Java = global::Java; // Org.Koin.Java would shadow the Java namespace here
 
 /// <summary>
 /// Managed peer for the Kotlin data class pairing a module with its instance factory.

@@ -7,6 +7,7 @@ using Gem2Go.Contracts.Models.Api.AccessControl.Customer;
 using Gem2Go.Contracts.Models.Api.AccessControl.Products;
 using Gem2Go.Contracts.Models.Api.AccessControl.Transactions;
 using System.Threading.Tasks; 
+using QuaroRix.Data;
 
 namespace Gem2Go.Contracts.Api.AccessControl;
 

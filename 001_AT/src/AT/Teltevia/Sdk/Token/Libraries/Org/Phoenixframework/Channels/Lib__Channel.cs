@@ -169,7 +169,7 @@ public class Lib__Channel : global::Java.Lang.Object {
 		var e = JNIEnv.GetString (native_e, JniHandleOwnership.DoNotTransfer)!;
 		// The payload stays owned by Java; the managed wrapper only borrows its handle for the
 		// duration of the call.
-		var payload = global::Java.Lang.Object.GetObject<Org.Json.JSONObject> (native_payload, JniHandleOwnership.DoNotTransfer)!;
+		var payload = global::Java.Lang.Object.GetObject<global::Org.Json.JSONObject> (native_payload, JniHandleOwnership.DoNotTransfer)!;
 		return JNIEnv.ToLocalJniHandle (__this.Push (e, payload));
 	}
 #pragma warning restore 0169

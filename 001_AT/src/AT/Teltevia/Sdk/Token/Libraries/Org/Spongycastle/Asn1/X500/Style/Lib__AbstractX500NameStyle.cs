@@ -11,7 +11,7 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Asn1.X500.Style
 {
 	// Metadata.xml XPath class reference: path="/api/package[@name='at.teltevia.sdk.token.libraries.org.spongycastle.asn1.x500.style']/class[@name='Lib__AbstractX500NameStyle']"
 	[global::Android.Runtime.Register ("at/teltevia/sdk/token/libraries/org/spongycastle/asn1/x500/style/Lib__AbstractX500NameStyle", DoNotGenerateAcw=true)]
-	public abstract class Lib__AbstractX500NameStyle : global::Java.Lang.Object, global::AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Asn1.X500.Style.ILib__X500NameStyle {
+	public abstract class Lib__AbstractX500NameStyle : global::Java.Lang.Object, global::AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Asn1.X500.ILib__X500NameStyle {
 		/// <summary>
 		/// Every method lookup is keyed to this Java class name. It must stay identical to the name
 		/// in the Register attribute on the class.

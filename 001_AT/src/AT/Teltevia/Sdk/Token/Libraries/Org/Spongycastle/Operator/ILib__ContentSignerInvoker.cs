@@ -1,0 +1,149 @@
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Operator {
+
+	/// <summary>
+	/// Wraps a Java object that implements ILib__ContentSigner, and carries the handlers Java calls when a .NET
+	/// object implements it (the connector strings of ILib__ContentSigner name this class).
+	/// </summary>
+	[global::Android.Runtime.Register ("at/teltevia/sdk/token/libraries/org/spongycastle/operator/Lib__ContentSigner", DoNotGenerateAcw=true)]
+	internal partial class ILib__ContentSignerInvoker : global::Java.Lang.Object, ILib__ContentSigner {
+
+		static readonly JniPeerMembers _members = new XAPeerMembers ("at/teltevia/sdk/token/libraries/org/spongycastle/operator/Lib__ContentSigner", typeof (ILib__ContentSignerInvoker));
+
+		static IntPtr java_class_ref {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
+		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		IntPtr class_ref;
+
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
+		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
+		protected override IntPtr ThresholdClass {
+			get { return class_ref; }
+		}
+
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
+		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		public static ILib__ContentSigner? GetObject (IntPtr handle, JniHandleOwnership transfer)
+		{
+			return global::Java.Lang.Object.GetObject<ILib__ContentSigner> (handle, transfer);
+		}
+
+		static IntPtr Validate (IntPtr handle)
+		{
+			if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
+				throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.",
+						JNIEnv.GetClassNameFromInstance (handle), "at.teltevia.sdk.token.libraries.org.spongycastle.operator.Lib__ContentSigner"));
+			return handle;
+		}
+
+		protected override void Dispose (bool disposing)
+		{
+			if (this.class_ref != IntPtr.Zero)
+				JNIEnv.DeleteGlobalRef (this.class_ref);
+			this.class_ref = IntPtr.Zero;
+			base.Dispose (disposing);
+		}
+
+		public ILib__ContentSignerInvoker (IntPtr handle, JniHandleOwnership transfer) : base (Validate (handle), transfer)
+		{
+			IntPtr local_ref = JNIEnv.GetObjectClass (((global::Java.Lang.Object) this).Handle);
+			this.class_ref = JNIEnv.NewGlobalRef (local_ref);
+			JNIEnv.DeleteLocalRef (local_ref);
+		}
+
+		static Delegate? cb_GetAlgorithmIdentifier;
+#pragma warning disable 0169
+		static Delegate GetGetAlgorithmIdentifierHandler ()
+		{
+			if (cb_GetAlgorithmIdentifier == null)
+				cb_GetAlgorithmIdentifier = JNINativeWrapper.CreateDelegate ((_JniMarshal_PP_L) n_GetAlgorithmIdentifier);
+			return cb_GetAlgorithmIdentifier;
+		}
+
+		static IntPtr n_GetAlgorithmIdentifier (IntPtr jnienv, IntPtr native__this)
+		{
+			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Operator.ILib__ContentSigner> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			var __ret = __this.AlgorithmIdentifier;
+			return __ret == null ? IntPtr.Zero : ((global::Android.Runtime.IJavaObject) __ret).Handle;
+		}
+#pragma warning restore 0169
+
+		IntPtr id_GetAlgorithmIdentifier;
+		static Delegate? cb_GetOutputStream;
+#pragma warning disable 0169
+		static Delegate GetGetOutputStreamHandler ()
+		{
+			if (cb_GetOutputStream == null)
+				cb_GetOutputStream = JNINativeWrapper.CreateDelegate ((_JniMarshal_PP_L) n_GetOutputStream);
+			return cb_GetOutputStream;
+		}
+
+		static IntPtr n_GetOutputStream (IntPtr jnienv, IntPtr native__this)
+		{
+			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Operator.ILib__ContentSigner> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			var __ret = __this.OutputStream;
+			return __ret == null ? IntPtr.Zero : ((global::Android.Runtime.IJavaObject) __ret).Handle;
+		}
+#pragma warning restore 0169
+
+		IntPtr id_GetOutputStream;
+		static Delegate? cb_GetSignature;
+#pragma warning disable 0169
+		static Delegate GetGetSignatureHandler ()
+		{
+			if (cb_GetSignature == null)
+				cb_GetSignature = JNINativeWrapper.CreateDelegate ((_JniMarshal_PP_L) n_GetSignature);
+			return cb_GetSignature;
+		}
+
+		static IntPtr n_GetSignature (IntPtr jnienv, IntPtr native__this)
+		{
+			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Operator.ILib__ContentSigner> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			var __ret = __this.GetSignature ();
+			return JNIEnv.NewArray (__ret);
+		}
+#pragma warning restore 0169
+
+		IntPtr id_GetSignature;
+		public unsafe byte[]? GetSignature ()
+		{
+			if (id_GetSignature == IntPtr.Zero)
+				id_GetSignature = JNIEnv.GetMethodID (class_ref, "getSignature", "()[B");
+			var __r = (byte[]) JNIEnv.GetArray (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_GetSignature), JniHandleOwnership.TransferLocalRef, typeof (byte));
+			return __r;
+		}
+
+		public unsafe Asn1.X509.Lib__AlgorithmIdentifier? AlgorithmIdentifier {
+			get {
+				if (id_GetAlgorithmIdentifier == IntPtr.Zero)
+					id_GetAlgorithmIdentifier = JNIEnv.GetMethodID (class_ref, "getAlgorithmIdentifier", "()Lat/teltevia/sdk/token/libraries/org/spongycastle/asn1/x509/Lib__AlgorithmIdentifier;");
+				var __r = global::Java.Lang.Object.GetObject<Asn1.X509.Lib__AlgorithmIdentifier> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_GetAlgorithmIdentifier), JniHandleOwnership.TransferLocalRef);
+				return __r;
+			}
+		}
+
+		public unsafe Stream? OutputStream {
+			get {
+				if (id_GetOutputStream == IntPtr.Zero)
+					id_GetOutputStream = JNIEnv.GetMethodID (class_ref, "getOutputStream", "()Ljava/io/OutputStream;");
+				var __r = global::Java.Lang.Object.GetObject<Stream> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_GetOutputStream), JniHandleOwnership.TransferLocalRef);
+				return __r;
+			}
+		}
+
+	}
+}

@@ -1,0 +1,95 @@
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.IO.Pem {
+
+	/// <summary>
+	/// Wraps a Java object that implements ILib__PemObjectGenerator, and carries the handlers Java calls when a .NET
+	/// object implements it (the connector strings of ILib__PemObjectGenerator name this class).
+	/// </summary>
+	[global::Android.Runtime.Register ("at/teltevia/sdk/token/libraries/org/spongycastle/util/io/pem/Lib__PemObjectGenerator", DoNotGenerateAcw=true)]
+	internal partial class ILib__PemObjectGeneratorInvoker : global::Java.Lang.Object, ILib__PemObjectGenerator {
+
+		static readonly JniPeerMembers _members = new XAPeerMembers ("at/teltevia/sdk/token/libraries/org/spongycastle/util/io/pem/Lib__PemObjectGenerator", typeof (ILib__PemObjectGeneratorInvoker));
+
+		static IntPtr java_class_ref {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
+		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		IntPtr class_ref;
+
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
+		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
+		protected override IntPtr ThresholdClass {
+			get { return class_ref; }
+		}
+
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
+		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		public static ILib__PemObjectGenerator? GetObject (IntPtr handle, JniHandleOwnership transfer)
+		{
+			return global::Java.Lang.Object.GetObject<ILib__PemObjectGenerator> (handle, transfer);
+		}
+
+		static IntPtr Validate (IntPtr handle)
+		{
+			if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
+				throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.",
+						JNIEnv.GetClassNameFromInstance (handle), "at.teltevia.sdk.token.libraries.org.spongycastle.util.io.pem.Lib__PemObjectGenerator"));
+			return handle;
+		}
+
+		protected override void Dispose (bool disposing)
+		{
+			if (this.class_ref != IntPtr.Zero)
+				JNIEnv.DeleteGlobalRef (this.class_ref);
+			this.class_ref = IntPtr.Zero;
+			base.Dispose (disposing);
+		}
+
+		public ILib__PemObjectGeneratorInvoker (IntPtr handle, JniHandleOwnership transfer) : base (Validate (handle), transfer)
+		{
+			IntPtr local_ref = JNIEnv.GetObjectClass (((global::Java.Lang.Object) this).Handle);
+			this.class_ref = JNIEnv.NewGlobalRef (local_ref);
+			JNIEnv.DeleteLocalRef (local_ref);
+		}
+
+		static Delegate? cb_Generate;
+#pragma warning disable 0169
+		static Delegate GetGenerateHandler ()
+		{
+			if (cb_Generate == null)
+				cb_Generate = JNINativeWrapper.CreateDelegate ((_JniMarshal_PP_L) n_Generate);
+			return cb_Generate;
+		}
+
+		static IntPtr n_Generate (IntPtr jnienv, IntPtr native__this)
+		{
+			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.IO.Pem.ILib__PemObjectGenerator> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			var __ret = __this.Generate ();
+			return __ret == null ? IntPtr.Zero : ((global::Android.Runtime.IJavaObject) __ret).Handle;
+		}
+#pragma warning restore 0169
+
+		IntPtr id_Generate;
+		public unsafe Lib__PemObject? Generate ()
+		{
+			if (id_Generate == IntPtr.Zero)
+				id_Generate = JNIEnv.GetMethodID (class_ref, "generate", "()Lat/teltevia/sdk/token/libraries/org/spongycastle/util/io/pem/Lib__PemObject;");
+			var __r = global::Java.Lang.Object.GetObject<Lib__PemObject> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_Generate), JniHandleOwnership.TransferLocalRef);
+			return __r;
+		}
+
+	}
+}

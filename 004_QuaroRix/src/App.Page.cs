@@ -1,0 +1,36 @@
+using QuaroRix.Data;
+using QuaroRix.Views;
+
+namespace QuaroRix
+{
+    public partial class App
+    {
+        /// <summary>The one main page; the window shows it and the platform head talks to it.</summary>
+        public MainPage AppMainPage { get; private set; }
+
+        public App()
+        {
+            AppMainPage = new MainPage();
+        }
+
+        /// <summary>Called by the platform head once the app exists: chooses kiosk or regular start.</summary>
+        public void Init()
+        {
+            AppMainPage.Init();
+        }
+
+        protected override Window CreateWindow(IActivationState activationState)
+        {
+            return new Window(AppMainPage);
+        }
+
+        /// <summary>
+        /// Opens the content a link names (a gem2go:// deep link, a push link); no link loads the
+        /// start content.
+        /// </summary>
+        public void loadContentFromUrl(string url)
+        {
+            AppMainPage.loadContentFromUrl(Tools.GetStartParameter(url));
+        }
+    }
+}

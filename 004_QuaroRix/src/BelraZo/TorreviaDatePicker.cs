@@ -1,0 +1,11 @@
+using Syncfusion.Maui.Picker;
+
+namespace QuaroRix.BelraZo
+{
+    /// <summary>
+    /// The app's date picker; everything it does comes from SfDatePicker.
+    /// </summary>
+    public class TorreviaDatePicker : SfDatePicker
+    {
+    }
+}

@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Markdig;
+
+namespace QuaroRix.Data
+{
+    /// <summary>
+    /// App-wide helpers and the state the screens share (the open municipality, its menu, the
+    /// world the user is in). The parts that need the data layer are in Tools.Data.cs.
+    /// </summary>
+    public partial class Tools
+    {
+        /// <summary>The "worlds" the app can switch into; each has its own action colours.</summary>
+        public enum Worlds { Default, Bonuswelt, Talberex }
+
+        public static Worlds eWorlds = Worlds.Default;
+
+        /// <summary>Colours of the open municipality: primary and action colour for each mode.</summary>
+        public static Color PrimaryLight = Color.FromArgb("CB0037");
+        public static Color PrimaryDark = Color.FromArgb("CB0037");
+        public static Color LightAction = Color.FromArgb("CB0037");
+        public static Color DarkAction = Color.FromArgb("FF0046");
+
+        /// <summary>Insets of the screen the content must keep clear of (notch, home bar).</summary>
+        public static Thickness safeArea;
+
+        /// <summary>One id per app run, created on first use by the trackers.</summary>
+        public static Guid SessionId = Guid.Empty;
+
+        public static int idleTimeout;
+        public static AutoResetEvent areIdleTimer;
+        public static bool KioskEndTask;
+        public static bool KioskFullScreenFaktor;
+        public static bool MediaElementPlaying;
+        public static bool IsBonusWorld => eWorlds == Worlds.Bonuswelt;
+
+        static readonly MarkdownPipeline markdownPipeline = new MarkdownPipelineBuilder().UseAdvancedExtensions().Build();
+
+        /// <summary>Markdown (as the chat answers come) to HTML, e.g. "**a**" gives "&lt;p&gt;&lt;strong&gt;a&lt;/strong&gt;&lt;/p&gt;\n".</summary>
+        public static string ConvertMarkdownToHtml(string markdown)
+        {
+            return string.IsNullOrEmpty(markdown) ? string.Empty : Markdown.ToHtml(markdown, markdownPipeline);
+        }
+
+        /// <summary>Replaces only the last occurrence of find; the text is returned unchanged without one.</summary>
+        public static string ReplaceLastOccurrence(string source, string find, string replace)
+        {
+            int place = source.LastIndexOf(find, StringComparison.Ordinal);
+            return place < 0 ? source : source.Remove(place, find.Length).Insert(place, replace);
+        }
+
+        /// <summary>
+        /// Decodes quoted-printable text (as vCard fields come): "=C3=BC" in UTF-8 gives "ü", a
+        /// soft line break "=" at a line end is dropped.
+        /// </summary>
+        public static string DecodeQuotedPrintable(string input, string charSet)
+        {
+            if (string.IsNullOrEmpty(input))
+                return input;
+            Encoding encoding = Encoding.GetEncoding(charSet);
+            input = Regex.Replace(input, "=\r?\n", "");
+            List<byte> bytes = new List<byte>();
+            for (int i = 0; i < input.Length; i++)
+            {
+                if (input[i] == '=' && i + 2 < input.Length && Uri.IsHexDigit(input[i + 1]) && Uri.IsHexDigit(input[i + 2]))
+                {
+                    bytes.Add(Convert.ToByte(input.Substring(i + 1, 2), 16));
+                    i += 2;
+                }
+                else
+                    bytes.AddRange(encoding.GetBytes(input[i].ToString()));
+            }
+            return encoding.GetString(bytes.ToArray());
+        }
+
+        /// <summary>Text of a caption without markup and surplus white space.</summary>
+        public static string CleanupString(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                return text;
+            return Regex.Replace(Regex.Replace(text, "<[^>]+>", " "), @"\s+", " ").Trim();
+        }
+
+        /// <summary>
+        /// The icon of a chat reference marker: "[R1]" ... "[R9]" give the numbers 1 to 9 in a
+        /// circle; any other text is returned as it is.
+        /// </summary>
+        public static string GetReferenceIcon(string reference)
+        {
+            Match match = Regex.Match(reference ?? "", @"^\[R([1-9])\]$");
+            return match.Success ? char.ConvertFromUtf32(0xE0EE + int.Parse(match.Groups[1].Value) - 1) : reference;
+        }
+
+        /// <summary>
+        /// FontAwesome glyphs sit lower than their box on some platforms: the label's height is
+        /// fixed to its font size so it lines up with the text beside it.
+        /// </summary>
+        public static void FixFontawesomeHeight(Label label)
+        {
+            if (label != null && label.FontSize > 0)
+                label.HeightRequest = label.FontSize * 1.2;
+        }
+
+        /// <summary>Writes the stack of view containers to the log (debugging of navigation).</summary>
+        public void printViewContainerInfo<T>(string action, IList<T> viewContainers)
+        {
+            Logger.Log($"ViewContainers {action}: {viewContainers?.Count.ToString() ?? "null"}");
+        }
+
+        public void LogViewContainerStatus<T>(IList<T> viewContainers, string caller)
+        {
+            Logger.Log($"ViewContainers at {caller}: {viewContainers?.Count.ToString() ?? "null"}");
+        }
+    }
+}
