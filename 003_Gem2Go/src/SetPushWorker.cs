@@ -1,7 +1,6 @@
 using System;
 using Android.Content;
 using AndroidX.Work;
-using QuaroRix.Data.Gem2GoCore;
 
 namespace Gem2Go
 {

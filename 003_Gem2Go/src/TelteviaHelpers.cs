@@ -1,10 +1,8 @@
 using System;
 using AT.Teltevia.Sdk.Telteviasdk.Public;
 using AT.Teltevia.Sdk.Telteviasdk.Public.Views.Teltevia;
-using AT.Teltevia.Sdk.Telteviasdk.Public.Views.Teltevia.Config;
 using Android.Runtime;
 using Java.Interop;
-using AT.Teltevia.Sdk.Telteviasdk.Public.Constants;
 
 namespace Gem2Go;
 

@@ -7,13 +7,10 @@ using AT.Teltevia.Sdk.Telteviasdk.Public.Models;
 using AT.Teltevia.Sdk.Telteviasdk.Public.Views.Teltevia;
 using AT.Teltevia.Sdk.Token;
 using Gem2Go.Platforms.Android;
-using Gem2Go.Properties;
 using QuaroRix;
-using QuaroRix.Data.Gem2GoCore;
-using QuaroRix.Data.Logger;
+using static QuaroRix.Data.Logger;
 using QuaroRix.BelraZo;
 using Kotlin;
-using Kotlin.Collections;
 using Kotlin.Jvm.Functions;
 using Kotlin.Jvm.Internal;
 using Java.Lang;
@@ -23,8 +20,7 @@ using static Android.Resource;
 using Microsoft.Maui.Controls.Handlers.Compatibility;
 using Microsoft.Maui.ApplicationModel;
 using AndroidX.Core.Graphics.Drawable;
-using QuaroRix.Platforms.Android.Renderer;
-using QuaroRix.Data.Interface;
+using View = Android.Views.View;
 
 namespace Gem2Go
 {

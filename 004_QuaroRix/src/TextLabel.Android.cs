@@ -48,8 +48,8 @@ namespace QuaroRix
                 // mode is in place when the limit applies.
                 SetLineBreakMode(handler, entry);
 
-                handler.PlatformView.SetSingleLine(entry.LineBreakMode == LineBreakMode.NoWrap);
-                handler.PlatformView.SetMaxLines(entry.MaxLines);
+                ((TextView)handler.PlatformView).SetSingleLine(entry.LineBreakMode == LineBreakMode.NoWrap);
+                ((TextView)handler.PlatformView).SetMaxLines(entry.MaxLines);
             }
         }
 
@@ -61,13 +61,13 @@ namespace QuaroRix
 
             SetLineBreakMode(handler, entry);
 
-            handler.PlatformView.SetSingleLine(entry.LineBreakMode == LineBreakMode.NoWrap);
+            ((TextView)handler.PlatformView).SetSingleLine(entry.LineBreakMode == LineBreakMode.NoWrap);
 
             // Only a positive value is applied again; zero or less keeps whatever SetSingleLine
             // left.
             if (currentMaxLines > 0)
             {
-                handler.PlatformView.SetMaxLines(currentMaxLines);
+                ((TextView)handler.PlatformView).SetMaxLines(currentMaxLines);
             }
         }
 
@@ -78,12 +78,12 @@ namespace QuaroRix
         {
             if (entry.Selectable == true)
             {
-                handler.PlatformView.Enabled = true;
-                handler.PlatformView.Focusable = true;
-                handler.PlatformView.LongClickable = true;
+                ((TextView)handler.PlatformView).Enabled = true;
+                ((TextView)handler.PlatformView).Focusable = true;
+                ((TextView)handler.PlatformView).LongClickable = true;
                 // Enabled, Focusable and LongClickable are set first so a long press can start a
                 // selection.
-                handler.PlatformView.SetTextIsSelectable(true);
+                ((TextView)handler.PlatformView).SetTextIsSelectable(true);
             }
         }
 
@@ -91,11 +91,11 @@ namespace QuaroRix
         {
             if (entry.EnableFontPadding == true)
             {
-                handler.PlatformView.SetIncludeFontPadding(true);
+                ((TextView)handler.PlatformView).SetIncludeFontPadding(true);
                 return;
             }
 
-            handler.PlatformView.SetIncludeFontPadding(false);
+            ((TextView)handler.PlatformView).SetIncludeFontPadding(false);
         }
 
         /// <summary>
@@ -107,22 +107,22 @@ namespace QuaroRix
             switch (entry.LineBreakMode)
             {
                 case LineBreakMode.NoWrap:
-                    handler.PlatformView.Ellipsize = null;
+                    ((TextView)handler.PlatformView).Ellipsize = null;
                     break;
                 case LineBreakMode.CharacterWrap:
-                    handler.PlatformView.Ellipsize = null;
+                    ((TextView)handler.PlatformView).Ellipsize = null;
                     break;
                 case LineBreakMode.WordWrap:
-                    handler.PlatformView.Ellipsize = null;
+                    ((TextView)handler.PlatformView).Ellipsize = null;
                     break;
                 case LineBreakMode.HeadTruncation:
-                    handler.PlatformView.Ellipsize = TextUtils.TruncateAt.Start;
+                    ((TextView)handler.PlatformView).Ellipsize = TextUtils.TruncateAt.Start;
                     break;
                 case LineBreakMode.TailTruncation:
-                    handler.PlatformView.Ellipsize = TextUtils.TruncateAt.End;
+                    ((TextView)handler.PlatformView).Ellipsize = TextUtils.TruncateAt.End;
                     break;
                 case LineBreakMode.MiddleTruncation:
-                    handler.PlatformView.Ellipsize = TextUtils.TruncateAt.Middle;
+                    ((TextView)handler.PlatformView).Ellipsize = TextUtils.TruncateAt.Middle;
                     break;
                 default:
                     break;
@@ -133,13 +133,13 @@ namespace QuaroRix
         {
             // Skipped when a movement method is already set, so a repeat mapping never adds a
             // second listener.
-            if (entry.EnableHtmlLinkClick == true && handler.PlatformView.MovementMethod == null)
+            if (entry.EnableHtmlLinkClick == true && ((TextView)handler.PlatformView).MovementMethod == null)
             {
                 TorreviaOnTextViewClickMovementListener listener = new TorreviaOnTextViewClickMovementListener();
                 // The cast expects the virtual view to be a TextLabel; any other ITextLabel throws
                 // here when a link is tapped.
                 listener.Navigate += (object sender, ActionLoadEventArgs e) => { ((TextLabel)entry).OnNavigate(sender, e); };
-                handler.PlatformView.MovementMethod = new TorreviaLinkMovementMethod(listener, Microsoft.Maui.ApplicationModel.Platform.CurrentActivity);
+                ((TextView)handler.PlatformView).MovementMethod = new TorreviaLinkMovementMethod(listener, Microsoft.Maui.ApplicationModel.Platform.CurrentActivity);
             }
         }
     }

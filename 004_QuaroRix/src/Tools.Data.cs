@@ -22,6 +22,7 @@ namespace QuaroRix.Data
         public static NewsadooTracking newsadooTracker;
         public static TalberexAccessApi TalberexApiInstance = new TalberexAccessApi();
         public static TelsarixAccessApi TelsarixApiInstance = new TelsarixAccessApi();
+        public static GemCardAccessApi GemCardApiInstance = new GemCardAccessApi();
 
         /// <summary>Web address the app's shared links and relative image paths start with: the content server.</summary>
         public static string instanceRootDomain = Gem2GoHttpConnection.ServerUrl;

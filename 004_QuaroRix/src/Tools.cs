@@ -1,3 +1,7 @@
+// Most of the shared code names Tools without importing QuaroRix.Data, some as QuaroRix.Data.Tools:
+// both reach the one class.
+global using Tools = QuaroRix.Data.Tools;
+
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;

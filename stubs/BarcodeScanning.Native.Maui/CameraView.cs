@@ -5,7 +5,7 @@ using ZXing.Common;
 namespace BarcodeScanning
 {
     [Flags]
-    public enum BarcodeFormats { None = 0, QRCode = 256 }
+    public enum BarcodeFormats { None = 0, QRCode = 1 }
 
     public class BarcodeResult
     {

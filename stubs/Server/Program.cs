@@ -15,7 +15,7 @@ namespace Gem2Go.StandIn;
 /// and keeps what the app sends in the store folder (one JSON line per request, per type).
 /// Start: dotnet run --project stubs/Server -- --port 5080 [--data DIR] [--store DIR] [--api-key KEY]
 /// </summary>
-public sealed class StandInServer : IDisposable
+public sealed partial class StandInServer : IDisposable
 {
     readonly HttpListener listener = new HttpListener();
     readonly string dataDir;
@@ -121,6 +121,10 @@ public sealed class StandInServer : IDisposable
                 string posted = new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd();
                 Store("tracking", new JsonObject { ["kind"] = "newsadoo", ["body"] = JsonNode.Parse(posted) });
                 body = "{\"ok\":true}";
+            }
+            else if (IsAccessControl(path))
+            {
+                (status, body) = AccessControl(req, path, query);
             }
             else
             {

@@ -1,8 +1,7 @@
 // Stand-in of ZXing.Net.Maui's barcode types: formats, results and the detection event, mapped onto ZXing.Net's.
 namespace ZXing.Net.Maui
 {
-    [Flags]
-    public enum BarcodeFormat { QrCode = 2048 }
+    public enum BarcodeFormat { QrCode }
 
     static class BarcodeFormatExtensions
     {

@@ -63,6 +63,6 @@ namespace QuaroRix.BelraZo
             set => grid.Padding = value;
         }
 
-        public TextLabel GetTextLabel() => lbl;
+        public string GetTextLabel() => lbl.Text;
     }
 }

@@ -7,7 +7,7 @@ namespace QuaroRix.BelraZo
     {
         public TextLabel lbl;
 
-        public TorreviaNoEntry(string text)
+        public TorreviaNoEntry(string text = null)
         {
             Spacing = LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing16);
             lbl = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailViewText);

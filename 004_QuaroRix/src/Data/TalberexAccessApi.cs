@@ -17,9 +17,10 @@ namespace QuaroRix.Data;
 #pragma warning disable CS8601 // Possible null reference assignment.
 #pragma warning disable CS8603 // Possible null reference return.
 
-public class TalberexAccessApi
+public class TalberexAccessApi : Gem2Go.Contracts.Api.AccessControl.ITalberexRestApiClient
 {
-    private const string BaseUrl = "https://app.talberex-webconnect.at";
+    /// <summary>Address of the access-control server, without a trailing "/"; read from TALBEREX_SERVER_URL.</summary>
+    public static string BaseUrl = Environment.GetEnvironmentVariable("TALBEREX_SERVER_URL");
 
     private readonly JsonSerializerSettings _settings;
     /// <summary>

@@ -31,7 +31,13 @@ namespace QuaroRix.Data
         private const string APIKey = "YOUR_API_KEY";
         public bool InitBaseUrl = false;
         public Gem2GoHttpConnection connection;
-        private string BaseUrl = "https://demov6.entrysystem.example/api";
+        /// <summary>
+        /// Address pattern of the entry systems, read from TELSARIX_SERVER_URL; {0} is the system
+        /// (demov6, or gde and the postal code), e.g. http://127.0.0.1:5080/telsarix/{0}/api.
+        /// </summary>
+        public static string ServerUrl = Environment.GetEnvironmentVariable("TELSARIX_SERVER_URL");
+        static string SystemUrl(string system) => string.Format(ServerUrl ?? "", system);
+        private string BaseUrl = SystemUrl("demov6");
 
         static HttpClientHandler ClientHandler()
         {
@@ -80,19 +86,19 @@ namespace QuaroRix.Data
                     if (connection.Gnr == 3070 || connection.Gnr == 4 ||
                         dataList == null || dataList.Count != 1)
                     {
-                        BaseUrl = "https://demov6.entrysystem.example/api";
+                        BaseUrl = SystemUrl("demov6");
                     }
                     else
                     {
                         if (!String.IsNullOrEmpty(dataList[0].plz))
                         {
-                            // The trimmed postal code becomes part of the host name, e.g. plz "
-                            // 1234" gives gde1234 as the subdomain.
-                            BaseUrl = "https://gde" + dataList[0].plz.Trim() + ".entrysystem.example/api";
+                            // The trimmed postal code names the system, e.g. plz " 1234" gives
+                            // gde1234.
+                            BaseUrl = SystemUrl("gde" + dataList[0].plz.Trim());
                         }
                         else
                         {
-                            BaseUrl = "https://demov6.entrysystem.example/api";
+                            BaseUrl = SystemUrl("demov6");
                         }
                     }
                 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using QuaroRix.Data;
 using QuaroRix.Helpers;
+using QuaroRix.Sql;
 
 namespace QuaroRix.Events
 {

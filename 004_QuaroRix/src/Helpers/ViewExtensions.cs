@@ -12,6 +12,13 @@ namespace QuaroRix
             return obj;
         }
 
+        /// <summary>Binds the property to the theme colour binding and returns the view, for chained set-up.</summary>
+        public static T ThemeColorExtension<T>(this T view, Binding binding, BindableProperty property) where T : BindableObject
+        {
+            view.SetBinding(property, binding);
+            return view;
+        }
+
         public static void SetIsInAccessibleTree(this BindableObject view, bool value)
         {
             AutomationProperties.SetIsInAccessibleTree(view, value);

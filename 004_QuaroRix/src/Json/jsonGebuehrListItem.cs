@@ -21,10 +21,10 @@ namespace QuaroRix.Json
         private string _zustaendigkeitBez;
         private string _zusatzBez;
         private string _euroinklusivetext;
-        private double _euroinklusive;
+        private string _euroinklusive;
         private string _zusatzeuroinkl;
         private string _euroexklusivetext;
-        private double _euroexklusive;
+        private string _euroexklusive;
         private string _zusatzeuroexkl;
         private bool _shownachkomma;
         private List<jsonFuehrungsPersonListItem> _personen;
@@ -41,10 +41,10 @@ namespace QuaroRix.Json
         [DataMember] public string zustaendigkeitBez { get => _zustaendigkeitBez; set => SetProperty(ref _zustaendigkeitBez, value); }
         [DataMember] public string zusatzBez { get => _zusatzBez; set => SetProperty(ref _zusatzBez, value); }
         [DataMember] public string euroinklusivetext { get => _euroinklusivetext; set => SetProperty(ref _euroinklusivetext, value); }
-        [DataMember] public double euroinklusive { get => _euroinklusive; set => SetProperty(ref _euroinklusive, value); }
+        [DataMember] public string euroinklusive { get => _euroinklusive; set => SetProperty(ref _euroinklusive, value); }
         [DataMember] public string zusatzeuroinkl { get => _zusatzeuroinkl; set => SetProperty(ref _zusatzeuroinkl, value); }
         [DataMember] public string euroexklusivetext { get => _euroexklusivetext; set => SetProperty(ref _euroexklusivetext, value); }
-        [DataMember] public double euroexklusive { get => _euroexklusive; set => SetProperty(ref _euroexklusive, value); }
+        [DataMember] public string euroexklusive { get => _euroexklusive; set => SetProperty(ref _euroexklusive, value); }
         [DataMember] public string zusatzeuroexkl { get => _zusatzeuroexkl; set => SetProperty(ref _zusatzeuroexkl, value); }
         [DataMember] public bool shownachkomma { get => _shownachkomma; set => SetProperty(ref _shownachkomma, value); }
         [DataMember] public List<jsonFuehrungsPersonListItem> personen { get => _personen; set => SetProperty(ref _personen, value); }

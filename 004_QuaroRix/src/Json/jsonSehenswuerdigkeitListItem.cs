@@ -41,7 +41,7 @@ namespace QuaroRix.Json
         private string _mapicondesc;
         private string _anfahrt;
         private string _produkte;
-        private int _typid;
+        private string _typid;
         private string _branchen;
         private string _branchenue;
         private string _zeiten;
@@ -123,7 +123,7 @@ namespace QuaroRix.Json
         [DataMember] public string mapicondesc { get => _mapicondesc; set => SetProperty(ref _mapicondesc, value); }
         [DataMember] public string anfahrt { get => _anfahrt; set => SetProperty(ref _anfahrt, value); }
         [DataMember] public string produkte { get => _produkte; set => SetProperty(ref _produkte, value); }
-        [DataMember] public int typid { get => _typid; set => SetProperty(ref _typid, value); }
+        [DataMember] public string typid { get => _typid; set => SetProperty(ref _typid, value); }
         [DataMember] public string branchen { get => _branchen; set => SetProperty(ref _branchen, value); }
         [DataMember] public string branchenue { get => _branchenue; set => SetProperty(ref _branchenue, value); }
         [DataMember] public string zeiten { get => _zeiten; set => SetProperty(ref _zeiten, value); }

@@ -11,7 +11,7 @@ namespace QuaroRix.Json
         private string _bez;
         private string _text;
         private DateTime _datum;
-        private int _jahr;
+        private DateTime _jahr;
         private string _datei;
         private string _dateibez;
         private string _dateisize;
@@ -20,7 +20,7 @@ namespace QuaroRix.Json
         [DataMember] public string bez { get => _bez; set => SetProperty(ref _bez, value); }
         [DataMember] public string text { get => _text; set => SetProperty(ref _text, value); }
         [DataMember] public DateTime datum { get => _datum; set => SetProperty(ref _datum, value); }
-        [DataMember] public int jahr { get => _jahr; set => SetProperty(ref _jahr, value); }
+        [DataMember] public DateTime jahr { get => _jahr; set => SetProperty(ref _jahr, value); }
         [DataMember] public string datei { get => _datei; set => SetProperty(ref _datei, value); }
         [DataMember] public string dateibez { get => _dateibez; set => SetProperty(ref _dateibez, value); }
         [DataMember] public string dateisize { get => _dateisize; set => SetProperty(ref _dateisize, value); }

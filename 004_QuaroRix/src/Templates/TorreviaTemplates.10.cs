@@ -1,6 +1,5 @@
 using QuaroRix.Converters;
 using QuaroRix.Events;
-using QuaroRix.TorreviaActions;
 using QuaroRix.BelraZo;
 using QuaroRix.Texts;
 using Microsoft.Maui.Controls;

@@ -1,16 +1,8 @@
-using CommunityToolkit.Maui.Core.Extensions;
 using CommunityToolkit.Maui.Views;
-using DevExpress.Data;
-using DevExpress.Data.Helpers;
 using DevExpress.Maui.CollectionView;
-using DevExpress.Maui.Controls;
 using QuaroRix.Converters;
-using QuaroRix.DataHelper;
 using QuaroRix.Events;
-using QuaroRix.Exceptions;
 using QuaroRix.Helpers;
-using QuaroRix.PageExtensions;
-using QuaroRix.PageExtensions.LoginExtensions;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
@@ -18,15 +10,12 @@ using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Storage;
-using Mopups.Notifications.AlertDialog;
 using System;
 using System.Runtime.CompilerServices;
 using static Microsoft.Maui.ApplicationModel.Permissions;
-using static Microsoft.Maui.Controls.Xaml.Diagnostics.VisualTreeDiagnostics;
 using Microsoft.Maui.Graphics;
 using Syncfusion.Maui.Picker;
 using Syncfusion.Maui.ImageEditor;
-using Syncfusion.Maui.Core.Carousel;
 
 namespace QuaroRix.Templates {
     public partial class TorreviaTemplates {

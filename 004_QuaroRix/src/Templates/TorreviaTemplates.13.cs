@@ -5,10 +5,6 @@ using QuaroRix.BelraZo;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui;
 using Microsoft.Maui.Layouts;
-using QuaroRix.Cache;
-using QuaroRix.MarkupExtensions;
-using Syncfusion.Licensing;
-using QuaroRix.Databinding;
 namespace QuaroRix.Templates;
 
 public partial class TorreviaTemplates

@@ -1,10 +1,6 @@
 using System;
-using QuaroRix.Bookmark;
-using QuaroRix.Calendar;
 using QuaroRix.Data;
 using QuaroRix.Events;
-using QuaroRix.Localization;
-using QuaroRix.Managers;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;

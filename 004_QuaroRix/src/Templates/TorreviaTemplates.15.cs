@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Converters;
 using Syncfusion.Maui.Shimmer;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Layouts;

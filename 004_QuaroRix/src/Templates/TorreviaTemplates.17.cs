@@ -1,15 +1,13 @@
+using Microsoft.Maui.Layouts;
 using FFImageLoading.Maui;
-using QuaroRix.Animations;
 using QuaroRix.Data;
 using QuaroRix.Events;
-using QuaroRix.Helper;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics;
 using Newtonsoft.Json;
-using static QuaroRix.BelraZo.TorreviaMenuBar;
 
 namespace QuaroRix.Templates
 {

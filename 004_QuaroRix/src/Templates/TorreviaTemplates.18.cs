@@ -1,7 +1,5 @@
 using DevExpress.Maui.CollectionView;
-using QuaroRix.Codes;
 using QuaroRix.Data;
-using QuaroRix.DataConverters;
 using QuaroRix.Events;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
@@ -10,7 +8,6 @@ using QuaroRix.Texts;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Layouts;
 using Newtonsoft.Json;
-using Syncfusion.Maui.Core;
 using Syncfusion.Maui.ProgressBar;
 using Syncfusion.Maui.Shimmer;
 using System;

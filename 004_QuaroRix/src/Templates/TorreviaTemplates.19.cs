@@ -194,8 +194,8 @@ namespace QuaroRix.Templates
                     await Task.Delay(300);
                     MainThread.BeginInvokeOnMainThread(() =>
                     {
-                        torreviaWebView.url = "gem2go://login";
-                        torreviaWebView.disableLink = false;
+                        torreviaWebView.Source = "gem2go://login";
+                        torreviaWebView.AllowLinkKlick = true;
 
                     });
 
@@ -293,8 +293,8 @@ namespace QuaroRix.Templates
                     await Task.Delay(300);
                     MainThread.BeginInvokeOnMainThread(() =>
                     {
-                        torreviaWebView.url = "gem2go://noEntry";
-                        torreviaWebView.disableLink = false;
+                        torreviaWebView.Source = "gem2go://noEntry";
+                        torreviaWebView.AllowLinkKlick = true;
 
                     });
 

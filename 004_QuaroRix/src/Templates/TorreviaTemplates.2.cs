@@ -1,5 +1,4 @@
 using QuaroRix.Events;
-using QuaroRix.Model;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using Microsoft.Maui;

@@ -2,7 +2,6 @@ using DevExpress.Maui.Core;
 using QuaroRix.Converters;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
-using QuaroRix.Style;
 using QuaroRix.Texts;
 using CachedImageFF = QuaroRix.BelraZo.CachedImageFF;
 using StackLayout = Microsoft.Maui.Controls.StackLayout;

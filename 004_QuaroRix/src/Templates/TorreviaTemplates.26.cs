@@ -1,7 +1,5 @@
-using CommunityToolkit.Maui.Core.Extensions;
 using QuaroRix.Converters;
 using QuaroRix.BelraZo;
-using QuaroRix.Services;
 using QuaroRix.Texts;
 
 namespace QuaroRix.Templates;

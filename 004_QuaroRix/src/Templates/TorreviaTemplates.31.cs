@@ -1,8 +1,5 @@
-using QuaroRix.AppData;
-using QuaroRix.Const;
 using QuaroRix.Data;
 using QuaroRix.Events;
-using QuaroRix.Extensions;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;
@@ -67,7 +64,7 @@ namespace QuaroRix.Templates
                             data.SelectedDatum = new VeranstaltungDatum();
                             data.SelectedDatum.datumvon = actionItem.Start.ToUniversalTime();
                             data.Titel = actionItem.Title;
-                            int serieId = actionItem.onr;
+                            int serieId = actionItem.onrAsInt;
                             int gnr = 0;
                             // For event-market items, an Eid like "12-34" has at least two
                             // dash-separated parts and a numeric first part, so serieId becomes

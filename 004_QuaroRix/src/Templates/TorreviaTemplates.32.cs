@@ -2,7 +2,6 @@ using QuaroRix.Events;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
-using QuaroRix.Utils.Utilities;
 using Plugin.NFC;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Storage;

@@ -82,7 +82,7 @@ namespace QuaroRix.Templates
 				dt.Add(stackDate, 0, 0);
 				#endregion
 				#region Header
-				Label lblHeaderContent = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelListItemNews);
+				TextLabel lblHeaderContent = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelListItemNews);
 				lblHeaderContent.LineBreakMode = LineBreakMode.TailTruncation;
 				// The title is capped at six lines and truncated at the end. This keeps long
 				// titles from stretching the cell.

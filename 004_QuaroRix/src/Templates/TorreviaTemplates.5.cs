@@ -1,4 +1,3 @@
-using FFImageLoading.Helpers;
 using QuaroRix.Helpers;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;

@@ -1,12 +1,9 @@
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
 using FFImageLoading.Maui;
-using QuaroRix.Design.View;
 using QuaroRix.BelraZo;
-using QuaroRix.BelraZo.SelectableHtmlLabel;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
-using QuaroRix.ViewModel;
 using HtmlAgilityPack;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Layouts;

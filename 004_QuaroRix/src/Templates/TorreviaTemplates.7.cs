@@ -1,3 +1,4 @@
+using Microsoft.Maui.Layouts;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;

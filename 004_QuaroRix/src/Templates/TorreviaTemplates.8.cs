@@ -1,13 +1,8 @@
-using Android.Media.Session;
-using QuaroRix.ImageCalcHelper;
+using Microsoft.Maui.Layouts;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
-using QuaroRix.ViewServices;
-using Gem2GoServices;
 using Microsoft.Maui.Controls.Shapes;
-using static QuaroRix.Homescreen.HomescreenStyles;
-using static QuaroRix.HttpHelper.WeatherData;
 
 namespace QuaroRix.Templates;
 

@@ -1,8 +1,6 @@
-using QuaroRix.Controls;
 using QuaroRix.Converters;
 using QuaroRix.Data;
 using QuaroRix.BelraZo;
-using QuaroRix.Services;
 using QuaroRix.Sql;
 using System;
 

@@ -1,3 +1,4 @@
+using Microsoft.Maui.Layouts;
 using Android;
 using QuaroRix.BelraZo;
 using HorizontalStackLayout = Microsoft.Maui.Controls.HorizontalStackLayout;

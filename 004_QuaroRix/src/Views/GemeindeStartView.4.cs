@@ -1,8 +1,5 @@
-using DevExpress.Data.Linq;
-using DevExpress.Data.Linq.Helpers;
 using DevExpress.Maui.CollectionView;
 using QuaroRix.Data;
-using QuaroRix.Effects;
 using QuaroRix.Events;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;

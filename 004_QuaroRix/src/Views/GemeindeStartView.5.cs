@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Layouts;
 using QuaroRix.Helpers;
 using QuaroRix.Texts;
 using QuaroRix.Data;
@@ -10,20 +9,14 @@ using static QuaroRix.Data.SqlDatabase;
 using static QuaroRix.Data.Logger.Log;
 using HtmlAgilityPack;
 using System.Linq;
-using QuaroRix.Json.AlKi;
 using Microsoft.Maui.ApplicationModel;
 using System.Web;
 using DevExpress.Maui.CollectionView;
-using QuaroRix.Legacy;
 using QuaroRix.Views;
-using MauiControlsManager;
 using Microsoft.Maui.Graphics;
 using static QuaroRix.App;
-using static QuaroRix.Data.Gem2goDataFactory;
 using Microsoft.Maui.Layouts;
-using QuaroRix.Views.GemeindeStartseite.BarrierefreiheitViews;
 using Microsoft.Maui.Animations;
-using QuaroRix.CustomGraphics;
 using DevExpress.Maui.Charts;
 using System.Collections.Specialized;
 

@@ -11,10 +11,8 @@ using QuaroRix.Events;
 using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
 using Microsoft.Maui.Controls.Xaml;
-using static QuaroRix.Tools;
-using QuaroRix.Controls;
-using QuaroRix.Helper;
 using static QuaroRix.Texts.Texts;
+using static QuaroRix.Data.Tools;
 
 namespace QuaroRix.Views
 {

@@ -8,7 +8,6 @@ using QuaroRix.Templates;
 using QuaroRix.Texts;
 using Microsoft.Maui.Dispatching;
 using Plugin.NFC;
-using SkiaSharp.Extended.UI.Controls;
 
 namespace QuaroRix.Views;
 

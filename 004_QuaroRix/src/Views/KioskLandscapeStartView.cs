@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ZenteRo.Contracts.Extensions;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;

@@ -1,14 +1,8 @@
 using FFImageLoading.Maui;
-using QuaroRix.BaseClasses;
 using QuaroRix.Events;
 using QuaroRix.Json;
-using QuaroRix.Models;
 using QuaroRix.Sql;
 using QuaroRix.Views;
-using QuaroRix.Views.Style;
-using Gem2Go.Controls.EventModels;
-using ZXing.Implementation;
-using QuaroRix.Resx;
 
 using QuaroRix.BelraZo;
 using Plugin.NFC;

@@ -1,19 +1,11 @@
-using DevExpress.Data.Filtering.Helpers;
-using QuaroRix.BaseClasses;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using FFImageLoading.Maui;
 using QuaroRix.Json;
-using QuaroRix.Models;
 using QuaroRix.Sql;
 using QuaroRix.Views;
-using QuaroRix.Views.Style;
-using Gem2Go.Controls.EventModels;
-using ZXing.Implementation;
-using QuaroRix.Resx;
 using QuaroRix.BelraZo;
 using QuaroRix.Texts;
-using DevExpress.Maui.Core.Themes;
 using static QuaroRix.Views.kioskView;
 
 namespace QuaroRix.Views

@@ -1,5 +1,4 @@
 using CommunityToolkit.Maui.Views;
-using QuaroRix.Controller;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.BelraZo;

@@ -1,4 +1,3 @@
-using Gem2Go.Helper;
 using QuaroRix.Sql;
 using QuaroRix.BelraZo;
 using QuaroRix.Events;
@@ -6,7 +5,6 @@ using System.Text.RegularExpressions;
 using Microsoft.Maui.Controls;
 using QuaroRix.Data;
 using QuaroRix.Json;
-using QuaroRix.Controls;
 using QuaroRix.Helpers;
 
 namespace QuaroRix.Views

@@ -1,6 +1,5 @@
 using QuaroRix.Data;
 using QuaroRix.Sql;
-using QuaroRix.Controls;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
 using Microsoft.Maui.ApplicationModel;

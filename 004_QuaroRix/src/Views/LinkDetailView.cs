@@ -1,11 +1,9 @@
-using Gem2Go.Helper;
 using QuaroRix.Sql;
 using QuaroRix.Events;
 using QuaroRix.BelraZo;
 using QuaroRix.Json;
 using QuaroRix.Data;
 using QuaroRix.Texts;
-using QuaroRix.Controls;
 using Microsoft.Maui.Controls;
 using QuaroRix.Helpers;
 

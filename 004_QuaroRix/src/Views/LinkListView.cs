@@ -1,8 +1,6 @@
-using Gem2Go.Helper;
 using QuaroRix.Sql;
 using QuaroRix.Events;
 using QuaroRix.Data;
-using QuaroRix.Controls;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
 using Microsoft.Maui.ApplicationModel;

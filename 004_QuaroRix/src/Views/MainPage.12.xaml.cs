@@ -1,21 +1,12 @@
 using SkiaSharp;
-using SkiaSharp.Views.Maui.Controls.Hosting;
 using CommunityToolkit.Maui.Core;
 using QuaroRix.Events;
 using Microsoft.Maui.Platform;
-using Android.Webkit;
-using QuaroRix.Exceptions;
-using Android.Telephony;
-using QuaroRix.Controls;
-using static QuaroRix.Controls.ContextViewOverlay;
 using QuaroRix.Views;
 using QuaroRix.Data;
 using static QuaroRix.Views.MainPageViewContainer;
 using static QuaroRix.Events.LoadContentEventArgs;
-using static QuaroRix.Controls.TopLine;
-using static QuaroRix.Controls.BottomLine;
 using AndroidX.AppCompat.App;
-using QuaroRix.Controls.Footer;
 using AndroidX.CoordinatorLayout.Widget;
 
 namespace QuaroRix.Views

@@ -23,11 +23,10 @@ using static QuaroRix.Data.Logger;
 using QuaroRix.BelraZo;
 using QuaroRix.Helpers;
 using Microsoft.Maui.Devices;
-using QuaroRix.Tools;
 using QuaroRix.BelraZo.MapViewRender;
-using QuaroRix.BelraZo.BottomSheet;
 using System.Text.Json;
 using QuaroRix.Views;
+using static QuaroRix.Data.Tools;
 
 namespace QuaroRix.Views {
 	public partial class MainPage : ContentPage {
@@ -426,14 +425,14 @@ namespace QuaroRix.Views {
 						Tools.piwikTracker.trackAction(null, "Aktion, Kalendereintrag hinzufügen");
 						// The calendar entry is only created when both calendar permissions are
 						// granted. The check may prompt the user.
-						if (App.GetCalendarManager != null && ale.ActionValue is CalendarData && App.CheckPermission(new App.AppPermission[] { App.AppPermission.Calender, App.AppPermission.CalenderRead }, true, null)) {
+						if (App.GetCalendarManager != null && ale.ActionValue is CalendarData && App.CheckPermission(new App.AppPermission[] { App.AppPermission.CalendarWrite, App.AppPermission.CalendarRead }, true, null)) {
 							App.GetCalendarManager.Invoke((CalendarData)ale.ActionValue);
 						}
 					}
 					else if (ale.TypeOfAction == ActionType.Contact) {
 						// Kontakt hinzufügen
 						Tools.piwikTracker.trackAction(null, "Aktion, Kontakt hinzufügen");
-						if(App.GetContactManager != null && ale.ActionValue is ContactData && App.CheckPermission(new App.AppPermission[] { App.AppPermission.Contact }, true, null)) {
+						if(App.GetContactManager != null && ale.ActionValue is ContactData && App.CheckPermission(new App.AppPermission[] { App.AppPermission.ContactsWrite }, true, null)) {
 							// The name shown is "first last", or just the last name when there is
 							// no first name. If both are empty, a generic label is used.
 							string cName = (!string.IsNullOrEmpty(((ContactData)(ale.ActionValue)).Vorname) ? ((ContactData)(ale.ActionValue)).Vorname + " " : "") + ((ContactData)(ale.ActionValue)).Nachname;
@@ -2273,7 +2272,11 @@ namespace QuaroRix.Views {
 						if (masterListView != null) {
 							hasShownSheet = true;
 							masterListView.GoBack += MainPage_OnGoBack;
+							// The new screen is stacked (still transparent) and shown once it has loaded.
+							nextViewContainer = new MainPageViewContainer { Content = masterListView, ContentType = MainPageViewContainer.ViewContentType.Content, ParkPosition = MainPageViewContainer.ViewParking.Visible, Opacity = 0 };
+							addViewContainer(nextViewContainer);
 							masterListView.ContentLoaded += delegate (object sender2, EventArgs e2) {
+								areContentLoaded.Set();
 							};
 
 							if (lcd.SourceItemData is QuaroRix.Sql.menuItem) {
@@ -2382,7 +2385,11 @@ namespace QuaroRix.Views {
 						else if (masterDetailView != null) {
 							hasShownSheet = true;
 							masterDetailView.GoBack += MainPage_OnGoBack;
+							// The new screen is stacked (still transparent) and shown once it has loaded.
+							nextViewContainer = new MainPageViewContainer { Content = masterDetailView, ContentType = MainPageViewContainer.ViewContentType.Content, ParkPosition = MainPageViewContainer.ViewParking.Visible, Opacity = 0 };
+							addViewContainer(nextViewContainer);
 							masterDetailView.ContentLoaded += delegate (object sender2, EventArgs e2) {
+								areContentLoaded.Set();
 							};
 							if (lcd.TargetFunktion == Gem2GoHttpConnection.Gem2GoFunktion.anfrage || lcd.TargetFunktion == Gem2GoHttpConnection.Gem2GoFunktion.anfragekategorien) {
 								anfrageDetailView.AnfrageDetailLoadingData anfrageLoadingData = new anfrageDetailView.AnfrageDetailLoadingData();

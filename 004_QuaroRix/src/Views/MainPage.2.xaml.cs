@@ -1,11 +1,7 @@
 using QuaroRix.Data;
 using QuaroRix.Events;
-using QuaroRix.Messenger;
 using QuaroRix.BelraZo;
-using QuaroRix.BelraZo.ExternProvider.Interface;
-using QuaroRix.Server;
 using QuaroRix.Sql;
-using QuaroRix.Views.TorreviaIndicator;
 using Java.Interop;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
@@ -16,10 +12,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Web;
-using QuaroRix.Fkt;
 using Microsoft.Maui;
 using static QuaroRix.Events.LoadBottomInfoSheetEventArgs;
-using QuaroRix.BelraZo.Storage;
 using static QuaroRix.Sql.gemeindeListItem;
 using System.Security.Cryptography;
 using static QuaroRix.Events.LoadContentEventArgs;
@@ -418,7 +412,7 @@ namespace QuaroRix.Views
             // supplied one.
             gemeindeStartView.GemeindeSwitch += (int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet) =>
             {
-                MainPage_OnGemeindeSwitch(gnr, action: () =>
+                MainPage_OnGemeindeSwitch(gnr, afterPrepareOnUiThread: () =>
                 {
                     if (bottomInfoSheet != null)
                     {

@@ -6,16 +6,11 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Dispatching;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Hosting;
-using Microsoft.Maui.Controls.PlatformConfiguration.WindowsSpecific;
-using QuaroRix.Services;
 using Rectangle = Microsoft.Maui.Graphics.Rect;
 using QuaroRix.Texts;
-using CommunityToolkit.Maui.Storage;
 using CommunityToolkit.Maui.Alerts;
 using Microsoft.Maui.Layouts;
 using SkiaSharp;
-using CommunityToolkit.Maui.Core.Extensions;
-using CommunityToolkit.Maui.Core.Primitives;
 
 
 namespace QuaroRix.Views;

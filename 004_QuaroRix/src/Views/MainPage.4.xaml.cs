@@ -101,6 +101,29 @@ namespace QuaroRix.Views
 		}
 
 		/// <summary>
+		/// The top of the view stack.
+		/// </summary>
+		private MainPageViewContainer currentViewContainer => this.viewContainers?.LastOrDefault();
+
+		/// <summary>
+		/// Shows the newest container of the stack: the inner header comes in, the container fades in
+		/// and the one below it slides to the left.
+		/// </summary>
+		private void moveateActiveViewUpToRenderStack()
+		{
+			MainPageViewContainer next = this.viewContainers.Last();
+			MainPageViewContainer below = this.viewContainers.Count > 1 ? this.viewContainers[this.viewContainers.Count - 2] : null;
+			backButtonBlocked = true;
+			this.innerLayout.viewMove(MainPageViewContainer.ViewParking.Visible, false, true);
+			next.FadeTo(1, (uint)(App.IsAnimationEnabled() ? 250 : 0)).ContinueWith(t =>
+			{
+				if (below != null && next.ParkPosition == MainPageViewContainer.ViewParking.Visible && next == this.viewContainers.Last())
+					below.viewMove(MainPageViewContainer.ViewParking.Left, false, true);
+				backButtonBlocked = false;
+			});
+		}
+
+		/// <summary>
 		/// With no argument, the top of the stack is removed. The list must not be empty then,
 		/// because Last() throws on an empty list.
 		/// </summary>
@@ -764,6 +787,14 @@ namespace QuaroRix.Views
                     openFunktionPage(param); 
                 }, param, false);
             }
+        }
+
+        /// <summary>
+        /// Opens the screen of the function a start parameter (deep link, push) names.
+        /// </summary>
+        private void openFunktionPage(App.AppStartParameter param)
+        {
+            this.MainPage_SwitchContent(this, new LoadContentEventArgs(LoadContentEventArgs.SwitchTarget.GenericView, param));
         }
 
         /// <summary>

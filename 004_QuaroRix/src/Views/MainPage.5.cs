@@ -9,7 +9,6 @@ using Microsoft.Maui.Devices;
 using Microsoft.Maui.Dispatching;
 using ZXing.Net.Maui;
 using static QuaroRix.Data.Gem2GoHttpConnection;
-using static QuaroRix.Navigation.CMenuRessourcesNavigation;
 using Action = System.Action;
 
 namespace QuaroRix.Views;
@@ -73,7 +72,7 @@ public partial class MainPage : ContentPage
             Content.SetBinding(BackgroundColorProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.Instance.ColorWhite)));
         }
 
-        ReloadLayout(isOrientationChanged: true, loadStartView: loadStartView);
+        ReloadLayout(force: true, loadStartView: loadStartView);
 
         // The cached start views are dropped only after ReloadLayout has run, and their loaded
         // flags are reset so that each one is rebuilt on its next use.

@@ -1,24 +1,13 @@
-using QuaroRix.Constants;
-using QuaroRix.Controls;
 using QuaroRix.Data;
-using QuaroRix.Device;
 using QuaroRix.Events;
-using QuaroRix.Exceptions;
-using QuaroRix.Extensions;
 using QuaroRix.Helpers;
 using static QuaroRix.Json.jsonGmdKonfig;
-using QuaroRix.MasterDetail;
 using QuaroRix.BelraZo;
-using QuaroRix.ShowDataStructures;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
-using QuaroRix.Utils;
-using QuaroRix.viewProvider;
-using QuaroRix.Wikitude;
 using Microsoft.Maui.Layouts;
 using static QuaroRix.ThemeColor;
 using ZXing.Common;
-using static QuaroRix.Save2Go;
 
 namespace QuaroRix.Views;
 

@@ -1,13 +1,7 @@
-using CommunityToolkit.Maui.Behaviors;
-using QuaroRix.Extensions;
-using QuaroRix.Controls;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
-using QuaroRix.Interfaces;
-using QuaroRix.ItemTemplates;
 using QuaroRix.Json;
-using QuaroRix.PushNotification;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using static QuaroRix.Sql.userSetting;
@@ -40,7 +34,7 @@ namespace QuaroRix.Views
         public void MessageBoxDialogRedirect(App.MessageBoxButtonCallback callback, App.MessageBoxButtons ButtonClicked)
         {
             this.MainPage_SwitchContent(this, new LoadBottomInfoSheetEventArgs());
-            if (callback != null) { Task.Factory.StartNew(async delegate { callback(ButtonClicked); }); }
+            if (callback != null) { Task.Factory.StartNew(async delegate { callback(this, new App.MessageBoxResult() { ButtonClicked = ButtonClicked }); }); }
         }
 
         /// <summary>

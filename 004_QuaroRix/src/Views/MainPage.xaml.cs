@@ -1,16 +1,13 @@
 using DevExpress.Maui.Charts;
-using QuaroRix.Controls;
 using QuaroRix.Data;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;
-using QuaroRix.Services;
 using QuaroRix.Sql;
 using Markdig.Helpers;
 using Microsoft.Maui.Layouts;
 using Microsoft.Maui.Platform;
 using Newtonsoft.Json.Linq;
 using SkiaSharp;
-using Syncfusion.Maui.Core;
 using Syncfusion.Maui.Picker;
 
 namespace QuaroRix.Views
@@ -150,6 +147,16 @@ namespace QuaroRix.Views
             {
                 InitMainPage();
             }
+        }
+
+        /// <summary>
+        /// A kiosk terminal is built like the app's page (InitMainPage leaves out the intro and
+        /// scales for the kiosk), then the kiosk guard watches its idle time.
+        /// </summary>
+        private void InitKioskMainPage()
+        {
+            InitMainPage();
+            StartKioskGuard();
         }
 
         #endregion

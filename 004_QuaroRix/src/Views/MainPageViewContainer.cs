@@ -2,8 +2,6 @@ using AndroidX.AppCompat.App;
 using QuaroRix.Events;
 using Microsoft.Maui.Platform;
 using System.Runtime.CompilerServices;
-using static QuaroRix.Controls.BottomLine;
-using static QuaroRix.Controls.TopLine;
 using static QuaroRix.Events.LoadContentEventArgs;
 using static QuaroRix.Views.MainPageViewContainer;
 
@@ -227,7 +225,7 @@ namespace QuaroRix.Views
             {
                 // NoHideDescendants hides this view and all its children from the screen reader;
                 // Auto lets the platform decide again.
-                this.ToPlatform(Handler.MauiContext).ImportantForAccessibility = RemoveAccessibility
+                ((Android.Views.View)this.ToPlatform(Handler.MauiContext)).ImportantForAccessibility = RemoveAccessibility
                     ? Android.Views.ImportantForAccessibility.NoHideDescendants
                     : Android.Views.ImportantForAccessibility.Auto;
             }

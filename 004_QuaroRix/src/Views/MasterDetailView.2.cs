@@ -3,20 +3,16 @@ using System.Drawing;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Events;
-using Vereine.Service;
 using System.Drawing;
-using DevExpress.Data.Extensions;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Media;
 using Plugin.NFC;
 using QuaroRix.Helpers;
-using Gem2Go.Service;
 using Syncfusion.Maui.ImageEditor;
 using Color = Microsoft.Maui.Graphics.Color;
 using Newtonsoft.Json;
 using CommunityToolkit.Maui.Views;
 using Newtonsoft.Json.Linq;
-using QuaroRix.Service.WebService;
 
 namespace QuaroRix.Views
 {

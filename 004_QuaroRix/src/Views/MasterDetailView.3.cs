@@ -1,10 +1,8 @@
 using QuaroRix.Data;
 using QuaroRix.Events;
-using QuaroRix.LocalLib;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
-using QuaroRix.Social;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Graphics;
 using QuaroRix.Views;
@@ -12,7 +10,6 @@ using System;
 using Dt = QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion;
 using Microsoft.Maui;
 using Microsoft.Maui.Devices;
-using static QuaroRix.Sql.Timedata;
 
 namespace QuaroRix.Views
 {
@@ -134,7 +131,7 @@ namespace QuaroRix.Views
                                 top.Text = AppResourceTexts.actionCalender;
                             }
                         }
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -156,7 +153,7 @@ namespace QuaroRix.Views
                             // dates caption.
                             top.Text = AppResourceTexts.lblTermine;
                         }
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -183,7 +180,7 @@ namespace QuaroRix.Views
                         break;
                     case ActionType.Web:
                         top = new TextLabel { Text = data.actionText != null ? data.actionText : AppResourceTexts.actionWeb };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -196,7 +193,7 @@ namespace QuaroRix.Views
                         break;
                     case ActionType.ShopUrl:
                         top = new TextLabel { Text = data.actionText != null ? data.actionText : AppResourceTexts.actionTicket };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -209,7 +206,7 @@ namespace QuaroRix.Views
                         break;
                     case ActionType.VAAnmeldung:
                         top = new TextLabel { Text = data.actionText != null ? data.actionText : AppResourceTexts.lblAnmelden };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -233,7 +230,7 @@ namespace QuaroRix.Views
                         break;
                     case ActionType.Review:
                         top = new TextLabel { Text = data.actionText != null ? data.actionText : AppResourceTexts.lblBewerten };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -253,7 +250,7 @@ namespace QuaroRix.Views
                         // The caption stays lblProfil in both states. Only the icon shows the
                         // login state.
                         top = new TextLabel { Text = AppResourceTexts.lblProfil };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -265,7 +262,7 @@ namespace QuaroRix.Views
                         break;
                     case ActionType.Bestenliste:
                         top = new TextLabel { Text = data.actionText != null ? data.actionText : AppResourceTexts.lblBestenliste };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -279,7 +276,7 @@ namespace QuaroRix.Views
                         // NextSnPoi has no fallback caption, so a null actionText leaves the label
                         // without text.
                         top = new TextLabel { Text = data.actionText };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -295,7 +292,7 @@ namespace QuaroRix.Views
                         // NotAvaliableYes and NotAvaliableNo take their caption only from
                         // actionText.
                         top = new TextLabel { Text = data.actionText };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -307,7 +304,7 @@ namespace QuaroRix.Views
                         break;
                     case ActionType.NotAvaliableNo:
                         top = new TextLabel { Text = data.actionText };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -337,7 +334,7 @@ namespace QuaroRix.Views
                         TGR.CommandParameter = data.actionData;
                         top = new TextLabel { Text = data.actionText != null ? data.actionText : AppResourceTexts.lblDetails };
 
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -354,7 +351,7 @@ namespace QuaroRix.Views
                         TGR.CommandParameter = data.actionData;
                         // The caption is fixed, and actionText is ignored.
                         top = new TextLabel { Text = AppResourceTexts.lblWeitereInformationen };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -377,7 +374,7 @@ namespace QuaroRix.Views
                         break;
                     case ActionType.Firma:
                         top = new TextLabel { Text = data.actionText != null ? data.actionText : AppResourceTexts.lblFirma };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -390,7 +387,7 @@ namespace QuaroRix.Views
                         break;
                     case ActionType.GutscheinScannen:
                         top = new TextLabel { Text = data.actionText != null ? data.actionText : AppResourceTexts.lblScanQrCode };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }
@@ -431,7 +428,7 @@ namespace QuaroRix.Views
                         break;
                     case ActionType.BonusUnternehmen:
                         top = new TextLabel { Text = data.actionText != null ? data.actionText : AppResourceTexts.lblPushZumUnternehmen };
-                        if (QuaroRix.LocalLib.Tools.IsBonusWorld)
+                        if (QuaroRix.Data.Tools.IsBonusWorld)
                         {
                             lbl = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightAction, null);
                         }

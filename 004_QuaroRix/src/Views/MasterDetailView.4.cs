@@ -1,13 +1,9 @@
 using QuaroRix.Data;
-using QuaroRix.Enums;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
-using QuaroRix.Loader;
 using QuaroRix.Sql;
 using QuaroRix.BelraZo;
-using QuaroRix.TorreviaExtension;
-using QuaroRix.TorreviaPlatformTools;
 using QuaroRix.Texts;
 
 
@@ -16,7 +12,6 @@ using Microsoft.Maui.Storage;
 using Microsoft.Maui.Controls.Xaml;
 using Newtonsoft.Json;
 using System.Net.Http.Headers;
-using QuaroRix.Client;
 
 
 namespace QuaroRix.Views

@@ -10,7 +10,6 @@ using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;
-using QuaroRix.Services;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
 namespace QuaroRix.Views
@@ -24,7 +23,7 @@ namespace QuaroRix.Views
             calendarData.RemindTimeMinutes = -15;
             // The sheet is only built when calendar read permission is granted. Otherwise this
             // method shows nothing.
-            if (App.CheckPermission(new App.AppPermission[] { App.AppPermission.CalenderRead }, true, null))
+            if (App.CheckPermission(new App.AppPermission[] { App.AppPermission.CalendarRead }, true, null))
             {
                 var calendar = App.GetUserCalender.Invoke();
                 List<TorreviaFilterObj> calendars = null;
@@ -195,12 +194,12 @@ namespace QuaroRix.Views
                 OnSwitchContent(s, new ActionLoadEventArgs()
                 {
                     ActionValue = appPushes.PushTag,
-                    TypeOfAction = ((appPushes.PushEnabled && !appPushes.AddTerminSerie) ? ActionType.PushRegister : ActionType.PushUnregister)
+                    TypeOfAction = ((appPushes.PushEnabled && !appPushes.AddTerminSerie) ? ActionType.PushOn : ActionType.PushOff)
                 });
                 OnSwitchContent(s, new ActionLoadEventArgs()
                 {
                     ActionValue = appPushes.PushTagSerie,
-                    TypeOfAction = ((appPushes.PushEnabled && appPushes.AddTerminSerie) ? ActionType.PushRegister : ActionType.PushUnregister)
+                    TypeOfAction = ((appPushes.PushEnabled && appPushes.AddTerminSerie) ? ActionType.PushOn : ActionType.PushOff)
                 });
             };
             slTopButton.Add(torreviaIconButton, 0, 0);

@@ -1,5 +1,4 @@
 using CommunityToolkit.Maui;
-using DevExpress.Maui.Controls;
 using QuaroRix.Converters;
 using QuaroRix.Data;
 using QuaroRix.Events;

@@ -1,12 +1,10 @@
 // Photo gallery of another build (FotogalerieView, chord signal): called by nothing; left out of the build.
 using QuaroRix.Data;
-using QuaroRix.Dialog;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
-using Gem2GoServices;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Newtonsoft.Json;
@@ -17,14 +15,9 @@ using CommunityToolkit.Maui;
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
 using Microsoft.Maui.Controls.Shapes;
-using QuaroRix.Views.OrtsplanItems;
 using ZXing;
 using DevExpress.Maui.CollectionView;
 using QuaroRix.Converters;
-using static QuaroRix.Booking.Booking;
-using QuaroRix.Booking;
-using QuaroRix.Dialog.Kontakt;
-using QuaroRix.Dialog.Action;
 using Microsoft.Maui.Layouts;
 
 namespace QuaroRix.Views

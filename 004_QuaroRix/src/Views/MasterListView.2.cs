@@ -1,4 +1,5 @@
 using QuaroRix.Converters;
+using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.BelraZo;
@@ -13,7 +14,6 @@ using ItemTappedEventArgs = Microsoft.Maui.Controls.ItemTappedEventArgs;
 
 using Location = Microsoft.Maui.Devices.Sensors.Location;
 using Microsoft.Maui.Controls.Shapes;
-using QuaroRix.Views.AktuelleTermine;
 using static QuaroRix.BelraZo.TorreviaFilterCombo;
 using Microsoft.Maui.Layouts;
 

@@ -1,6 +1,4 @@
-using QuaroRix.CustomControls;
 using QuaroRix.Data;
-using QuaroRix.Data.ExtensionClasses;
 using static QuaroRix.Data.Logger;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
@@ -17,7 +15,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Threading.Tasks;
-using Syncfusion.Maui.Core;
 using Syncfusion.Maui.Scheduler;
 using System.Text;
 using Plugin.NFC;

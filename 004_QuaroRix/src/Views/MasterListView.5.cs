@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
-using QuaroRix.Controls;
 using QuaroRix.Data;
 using static QuaroRix.Data.Logger;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
 using QuaroRix.Sql;
-using QuaroRix.Sql.tablesMapping;
-using QuaroRix.Views.Feeds;
 using QuaroRix.BelraZo;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
@@ -18,7 +15,6 @@ using Microsoft.Maui.Graphics;
 
 using Color = Microsoft.Maui.Graphics.Color;
 using Grid = Microsoft.Maui.Controls.Grid;
-using handlerQuaroRix = QuaroRix.Handler;
 
 namespace QuaroRix.Views
 {
@@ -194,7 +190,7 @@ namespace QuaroRix.Views
             {
                 // Groups the items by municipality number. Only the group keys are used, to test
                 // which numbers occur in the list.
-                var filterList = list.GroupBy(x => new af<int>(x.onrGnrAsInt));
+                var filterList = list.GroupBy(x => new { x.onrGnrAsInt });
                 if (Tools.gemeinden != null && filterList != null && filterList.Count() > 1)
                 {
 
@@ -241,7 +237,7 @@ namespace QuaroRix.Views
             int targetfilter = 0;
             if (App.IsShell(connection.Gnr) && list != null && list.Count > 0)
             {
-                var filterList = list.GroupBy(x => new af<int>(x.onrGnrAsInt));
+                var filterList = list.GroupBy(x => new { x.onrGnrAsInt });
                 if (Tools.gemeinden != null && filterList != null && filterList.Count() > 1)
                 {
 

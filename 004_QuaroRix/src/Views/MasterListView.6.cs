@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using QuaroRix.Data;
-using QuaroRix.DocumentsAndRtf;
 using QuaroRix.Helpers;
-using QuaroRix.Identifier;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
@@ -13,7 +11,6 @@ using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
-using RtfSharp;
 
 namespace QuaroRix.Views;
 

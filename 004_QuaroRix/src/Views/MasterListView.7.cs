@@ -263,6 +263,14 @@ public abstract partial class MasterListView : ViewContainer
         }
     }
 
+    /// <summary>
+    /// The search button of the kiosk switch bar opens the list's search.
+    /// </summary>
+    private void OnSearch(object sender, TappedEventArgs e)
+    {
+        ShowSearch();
+    }
+
     public delegate void SwitchListDelegate(object sender, ListSwitchEventArgs e);
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Specialized;
-using Gem2GoAPI.Models;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
@@ -12,7 +11,6 @@ using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics;
-using FontAutoScaling;
 using Microsoft.Maui.Networking;
 using Microsoft.Maui.Layouts;
 using System.Linq;

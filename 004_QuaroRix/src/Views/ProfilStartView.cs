@@ -8,7 +8,6 @@ using QuaroRix.Sql;
 using QuaroRix.Templates;
 using QuaroRix.Texts;
 using Microsoft.Maui.ApplicationModel;
-using Microsoft.Maui.Controls.Primitives;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics.Platform;

@@ -1,5 +1,4 @@
 using CommunityToolkit.Maui.Views;
-using QuaroRix.Configuration;
 using QuaroRix.Data;
 using FileInfo = QuaroRix.Data.FileInfo;
 using QuaroRix.Events;

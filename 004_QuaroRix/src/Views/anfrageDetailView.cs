@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Behaviors;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;

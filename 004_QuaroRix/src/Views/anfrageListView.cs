@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Maui.ApplicationModel;
 using QuaroRix.Data;
-using static QuaroRix.Data.ZenteRoHttpConnection;
+using static QuaroRix.Data.Gem2GoHttpConnection;
 using QuaroRix.Json;
 using QuaroRix.Sql;
 
@@ -12,12 +12,12 @@ namespace QuaroRix.Views
     {
         public anfrageListView() : base(true, true, null, eListImageTyp.Standard) { }
 
-        protected override ZenteRoFunktion ItemTappedFunction()
+        protected override Gem2GoFunktion ItemTappedFunction()
         {
-            return ZenteRoHttpConnection.ZenteRoFunktion.anfrage;
+            return Gem2GoHttpConnection.Gem2GoFunktion.anfrage;
         }
 
-        protected override void loadListData(ZenteRoHttpConnection connection, ListLoadingData data)
+        protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
         {
             // Blocks on the request's Result, so this runs off the UI thread; the tick-count "ts"
             // parameter makes each request URL unique. Falls back to DeviceRegistrationId when

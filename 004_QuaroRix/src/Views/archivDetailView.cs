@@ -16,7 +16,7 @@ public class archivDetailView :MasterDetailView
         
     }
 
-    protected override void loadDetailData(ZenteRoHttpConnection connection, MasterDetailView.DetailLoadingData data)
+    protected override void loadDetailData(Gem2GoHttpConnection connection, MasterDetailView.DetailLoadingData data)
     {
         // Blocks on the request with Result, so this runs synchronously on whatever thread calls
         // loadDetailData.
@@ -28,7 +28,7 @@ public class archivDetailView :MasterDetailView
             itemData.loadFromJson(connection.Gnr, false, apiData[0]);
             if (!string.IsNullOrEmpty(itemData.datei))
             {
-                addActionBarItem(Events.ActionType.File, new FileData() { FileUrl = itemData.datei, FileSize = itemData.dateisize, FileBez = itemData.dateibez, FileExtension = itemData.dateiExtension, SenderItem = itemData, TargetFunktion = ZenteRoHttpConnection.ZenteRoFunktion.archiv }, Texts.AppResourceTexts.lblFile);
+                addActionBarItem(Events.ActionType.File, new FileData() { FileUrl = itemData.datei, FileSize = itemData.dateisize, FileBez = itemData.dateibez, FileExtension = itemData.dateiExtension, SenderItem = itemData, TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.archiv }, Texts.AppResourceTexts.lblFile);
             }
             // Action bar items must be added before this call, because its fourth argument depends
             // on whether any exist.

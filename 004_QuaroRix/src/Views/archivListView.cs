@@ -12,12 +12,12 @@ public class archivListView: MasterListView
     {
     }
 
-    protected override ZenteRoHttpConnection.ZenteRoFunktion ItemTappedFunction()
+    protected override Gem2GoHttpConnection.Gem2GoFunktion ItemTappedFunction()
     {
-        return ZenteRoHttpConnection.ZenteRoFunktion.archiv;
+        return Gem2GoHttpConnection.Gem2GoFunktion.archiv;
     }
 
-    protected override void loadListData(ZenteRoHttpConnection connection, ListLoadingData data)
+    protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
     {
         var apiData = connection.getDataList<Json.jsonArchivListItem>(data.Funktion.ToString(), new KeyValuePair<string, string>("kachelgid", data.KachelGuid.ToString()), new KeyValuePair<string, string>("typ", data.TypoId.ToString())).Result;
         if (apiData != null)

@@ -1,4 +1,3 @@
-using QuaroRix.Autorisierung;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;

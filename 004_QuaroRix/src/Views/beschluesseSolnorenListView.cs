@@ -1,5 +1,3 @@
-using QuaroRix.Autorisierung;
-using QuaroRix.Cards;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;

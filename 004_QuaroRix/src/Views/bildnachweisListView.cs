@@ -1,7 +1,5 @@
 using DevExpress.Maui.CollectionView;
 using DevExpress.Maui.Core;
-using QuaroRix.Autorisierung;
-using QuaroRix.Cards;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;

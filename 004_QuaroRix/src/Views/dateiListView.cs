@@ -12,12 +12,12 @@ public class dateiListView : MasterListView
 	{
 	}
 
-	protected override ZenteRoHttpConnection.ZenteRoFunktion ItemTappedFunction()
+	protected override Gem2GoHttpConnection.Gem2GoFunktion ItemTappedFunction()
 	{
-		return ZenteRoHttpConnection.ZenteRoFunktion.datei;
+		return Gem2GoHttpConnection.Gem2GoFunktion.datei;
 	}
 
-	protected override void loadListData(ZenteRoHttpConnection connection, ListLoadingData data)
+	protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
 	{
 		// Blocks on the request; the tile GUID and type select which documents the server returns.
 		List<jsonDateiListItem> dataList = connection.getDataList<jsonDateiListItem>(data.Funktion.ToString(), new KeyValuePair<string, string>("kachelgid", data.KachelGuid.ToString()), new KeyValuePair<string, string>("typ", data.TypoId.ToString())).Result;

@@ -18,9 +18,9 @@ public class datenschutzListView : MasterListView
 		return true;
 	}
 
-	protected override ZenteRoHttpConnection.ZenteRoFunktion ItemTappedFunction()
+	protected override Gem2GoHttpConnection.Gem2GoFunktion ItemTappedFunction()
 	{
-		return ZenteRoHttpConnection.ZenteRoFunktion.getText;
+		return Gem2GoHttpConnection.Gem2GoFunktion.getText;
 	}
 
 	protected override void DoSwitchContent(object sender, EventArgs e)
@@ -31,14 +31,14 @@ public class datenschutzListView : MasterListView
 			LoadContentEventArgs e2 = new LoadContentEventArgs
 			{
 				Target = (LoadContentEventArgs.SwitchTarget.GenericView),
-				TargetFunktion = ZenteRoHttpConnection.ZenteRoFunktion.getText,
+				TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.getText,
 				SourceItemData = (datenschutzItem)itemTappedEventArgs.Item
 			};
 			OnSwitchContent(sender, e2);
 		}
 	}
 
-	protected override void loadListData(ZenteRoHttpConnection connection, ListLoadingData data)
+	protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
 	{
 		List<gemeindeFavorite> list = new List<gemeindeFavorite>();
 		// A kiosk shows only its own municipality, ignoring saved favorites.

@@ -1,7 +1,5 @@
 using CommunityToolkit.Maui.Views;
-using QuaroRix.Actions.MapImageConfig;
 using QuaroRix.Data;
-using QuaroRix.Helper;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
@@ -13,7 +11,6 @@ using System.Linq;
 using System.Net.Http.Json;
 using System.Text;
 using static QuaroRix.Data.Gem2GoHttpConnection;
-using static QuaroRix.Json.Json_TouristArt;
 using static QuaroRix.Views.MasterDetailView;
 
 namespace QuaroRix.Views

@@ -3,7 +3,6 @@ using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;
-using QuaroRix.Service;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
 using System;

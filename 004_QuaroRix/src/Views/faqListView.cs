@@ -2,7 +2,6 @@ using QuaroRix.Data;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;
-using QuaroRix.Service;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
 using Microsoft.Maui.ApplicationModel;

@@ -15,7 +15,6 @@ using QuaroRix.Texts;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 
-using Syncfusion.Maui.Core;
 
 /// <summary>
 /// List of downloadable forms and links, with an optional category filter built from the typos of

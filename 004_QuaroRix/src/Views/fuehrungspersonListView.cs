@@ -1,6 +1,5 @@
 using System.Collections.Specialized;
 using QuaroRix.Data;
-using QuaroRix.Data.Http;
 using QuaroRix.Json;
 using QuaroRix.Sql;
 using static QuaroRix.Data.Gem2GoHttpConnection;

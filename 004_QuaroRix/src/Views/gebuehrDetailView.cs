@@ -1,5 +1,4 @@
 using QuaroRix.Data;
-using Gem2Go.Maui.Services.AccessControl.Hardware;
 using QuaroRix.Events;
 using System;
 using System.Collections.Generic;

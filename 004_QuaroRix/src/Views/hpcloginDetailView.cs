@@ -6,8 +6,8 @@ using QuaroRix.Texts;
 using System.Text.RegularExpressions;
 using Syncfusion.Maui.Picker;
 using Microsoft.Maui.Controls.Shapes;
-using static QuaroRix.Tools;
 using static QuaroRix.Views.MasterDetailView;
+using static QuaroRix.Data.Tools;
 
 namespace QuaroRix.Views
 {

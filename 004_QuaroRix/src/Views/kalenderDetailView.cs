@@ -1,4 +1,3 @@
-using QuaroRix.Base;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;

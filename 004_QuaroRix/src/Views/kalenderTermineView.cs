@@ -1,5 +1,4 @@
 using QuaroRix.Data;
-using QuaroRix.Factory;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Events;
@@ -10,7 +9,6 @@ using Syncfusion.Maui.Scheduler;
 #if ANDROID || IOS || MACCATALYST || WINDOWS
 using Syncfusion.Maui.ProgressBar;
 #else
-using QuaroRix.ControlExtensions;
 #endif
 
 

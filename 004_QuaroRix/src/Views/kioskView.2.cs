@@ -1,6 +1,5 @@
 using QuaroRix.Json;
 using QuaroRix.BelraZo;
-using CommunityToolkit.Maui.Converters;
 using Markdig;
 using Newtonsoft.Json;
 using System.Linq;

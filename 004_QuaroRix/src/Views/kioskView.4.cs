@@ -2,8 +2,6 @@ using CommunityToolkit.Maui;
 using CommunityToolkit.Maui.Views;
 using DevExpress.Maui.CollectionView;
 using QuaroRix.Data;
-using QuaroRix.DataService;
-using QuaroRix.DataService.Converters;
 using QuaroRix.Events;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;

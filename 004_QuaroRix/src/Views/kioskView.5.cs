@@ -4,7 +4,6 @@ using Microsoft.Maui.Layouts;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Json;
-using QuaroRix.Json.BookingCal;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;

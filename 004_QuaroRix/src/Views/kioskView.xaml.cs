@@ -1,7 +1,5 @@
-using QuaroRix.ContextIndicator;
 using QuaroRix.Helpers;
 using QuaroRix.BelraZo;
-using QuaroRix.Services;
 using FFImageLoading.Maui;
 using Microsoft.Maui.Layouts;
 using Plugin.NFC;
@@ -14,9 +12,7 @@ using System.Net.Http.Headers;
 using System.Linq;
 using Environment = System.Environment;
 using System.Text.Json;
-using SkiaSharp.Extended.UI.Controls;
 using Newtonsoft.Json;
-using CommunityToolkit.Maui.Core.Extensions;
 using Syncfusion.Maui.ProgressBar;
 
 namespace QuaroRix.Views;

@@ -1,18 +1,9 @@
-using QuaroRix.BaseClasses;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using FFImageLoading.Maui;
 using QuaroRix.Json;
-using QuaroRix.Models;
 using QuaroRix.Views;
-using QuaroRix.Views.Style;
-using QuaroRix.Views.Header;
-using static QuaroRix.Views.Header.kioskHeaderView;
-using Gem2Go.Controls.EventModels;
-using ZXing.Implementation;
-using QuaroRix.Resx;
 using QuaroRix.Texts;
-using QuaroRix.BelraZo.EventModels;
 
 
 namespace QuaroRix.Views

@@ -8,10 +8,7 @@ using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
-using QuaroRix.Models;
-using QuaroRix.Popups;
 using QuaroRix.BelraZo;
-using QuaroRix.Services;
 using QuaroRix.Sql;
 using QuaroRix.Templates;
 using QuaroRix.Texts;
@@ -31,7 +28,7 @@ using static QuaroRix.BelraZo.TorreviaButton;
 using static QuaroRix.BelraZo.TorreviaIconButton;
 using static QuaroRix.BelraZo.TorreviaMaterialTextField;
 using static QuaroRix.BelraZo.TorreviaWebView;
-using static QuaroRix.Tools;
+using static QuaroRix.Data.Tools;
 
 namespace QuaroRix.Views
 {

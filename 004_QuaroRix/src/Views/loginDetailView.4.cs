@@ -2,7 +2,6 @@ using CommunityToolkit.Maui.Views;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Json;
-using QuaroRix.Messages;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;

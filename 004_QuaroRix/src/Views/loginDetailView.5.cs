@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using QuaroRix.Data;
-using QuaroRix.Enums;
-using QuaroRix.Structs;
 using QuaroRix.BelraZo;
 using QuaroRix.Texts;
 using QuaroRix.Views;

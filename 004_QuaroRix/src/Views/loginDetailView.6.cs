@@ -1,7 +1,3 @@
-using CommunityToolkit.Maui.Core.Extensions;
-using CommunityToolkit.Maui.Extensions;
-using QuaroRix.Api;
-using QuaroRix.Controls;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.BelraZo;

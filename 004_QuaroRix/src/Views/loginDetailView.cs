@@ -1,19 +1,13 @@
 using QuaroRix;
-using QuaroRix.Controls;
 using QuaroRix.Data;
-using QuaroRix.Models;
 using QuaroRix.BelraZo;
 using QuaroRix.Texts;
 using System.Web;
 using Newtonsoft.Json.Linq;
-using QuaroRix.Data.Commands;
 using QuaroRix.Helpers;
 
-using static QuaroRix.Helpers.GlobalConstants;
 using ZXing.Aztec.Internal;
 using static SQLite.SQLite3;
-using QuaroRix.Data.Models.Commands;
-using static QuaroRix.Data.Models.Commands.LoginCmdResponse;
 
 namespace QuaroRix.Views
 {

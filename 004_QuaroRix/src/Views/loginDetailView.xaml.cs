@@ -1,32 +1,20 @@
 using DevExpress.Maui.Charts;
-using QuaroRix.Com.Compression;
-using QuaroRix.Com.Encoder;
 using QuaroRix.Data;
-using QuaroRix.DevexControls;
 using QuaroRix.Events;
-using QuaroRix.Events.GenericPage;
-using QuaroRix.Exceptions;
-using QuaroRix.ImageControls;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
-using QuaroRix.Sql.ApiObjects;
-using QuaroRix.Sql.EzPlus;
-using QuaroRix.Sql.GemPlus;
 using QuaroRix.Texts;
-using Gem2GoMaui.Controls;
 using Markdig;
 using Newtonsoft.Json;
 using SkiaSharp;
-using SkiaSharp.Extended.UI.Controls;
 using Syncfusion.Maui.Picker;
 using System.Net;
 using System.Net.Http.Json;
 using System.Web;
 using static QuaroRix.Data.Gem2GoHttpConnection;
-using static QuaroRix.Rpc.RpcContracts;
-using static QuaroRix.Tools;
 using Color = Microsoft.Maui.Graphics.Color;
 using Rectangle = Microsoft.Maui.Graphics.Rect;
+using static QuaroRix.Data.Tools;
 
 namespace QuaroRix.Views
 {

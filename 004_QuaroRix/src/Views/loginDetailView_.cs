@@ -1,25 +1,16 @@
 using CommunityToolkit.Maui.Alerts;
-using CommunityToolkit.Maui.Extensions;
-using CommunityToolkit.Maui.Listeners;
 using DevExpress.Maui.Core;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using DevExpress.Maui.Controls;
-using QuaroRix.Constants;
 using QuaroRix.Data;
 using QuaroRix.Events;
-using QuaroRix.Extensions;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
-using QuaroRix.Mailbox;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
 using QuaroRix.Views;
-using QuaroRix.WebF;
-using QuaroRix.ApplicationData;
-using QuaroRix.Pages;
 using System.Runtime.CompilerServices;
 using QuaroRix;
 

@@ -6,19 +6,15 @@ using System.Resources;
 using System.Runtime.CompilerServices;
 using Microsoft.Maui.Platform;
 using Plugin.NFC;
-using QuaroRix.Business;
-using QuaroRix.Controls;
 using QuaroRix.Data;
 using static QuaroRix.Data.Gem2GoHttpConnection;
 using static QuaroRix.Data.Logger;
 using QuaroRix.Events;
-using QuaroRix.Extensions;
 using QuaroRix.Helpers;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
 using Microsoft.Maui.Storage;
-using XamarinForms.FontAwesome;
 using Point = Microsoft.Maui.Graphics.Point;
 
 
@@ -100,9 +96,9 @@ public abstract partial class MasterDetailView : ViewContainer
 	                    {
 		                    App.GetMessageBoxDialog(AppResourceTexts.dlgTitleNote,
                             string.IsNullOrEmpty(gxo.SessionId) ? AppResourceTexts.txtLoginMeinNetzwerk : AppResourceTexts.txtAcceptTeilnahmeBedingung,
-                            DeviceExtensions.OnPlatform(App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Cancel | App.MessageBoxButtons.Ok), delegate (bool bYes)
+                            DeviceExtensions.OnPlatform(App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Cancel | App.MessageBoxButtons.Ok), delegate (object sb, App.MessageBoxResult eb)
                             {
-                                if (bYes)
+                                if (eb.ButtonClicked == DeviceExtensions.OnPlatform(App.MessageBoxButtons.Yes, App.MessageBoxButtons.Yes, App.MessageBoxButtons.Ok))
                                 {
 	                                // Inside the app the login view opens. Otherwise the dialog is
 	                                // closed first and the registration page loads in a
@@ -151,7 +147,7 @@ public abstract partial class MasterDetailView : ViewContainer
                                 // AutoHide is false, so this button is the only way the sheet
                                 // closes; clearing the children releases the label and QR view for
                                 // the next sheet.
-                                btn.Tapped += delegate() {
+                                btn.Tapped += delegate {
                                     _bottomInfoSheet.IsVisible = false;
                                     layoutForInfoSheet.Children.Clear();
                                 };

@@ -1,6 +1,5 @@
 using QuaroRix.Converters;
 using QuaroRix.Data;
-using QuaroRix.Embedded;
 using QuaroRix.Events;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;

@@ -5,22 +5,15 @@ using Microsoft.Maui.Controls.Shapes;
 using QuaroRix.Data;
 using QuaroRix.Json;
 using QuaroRix.Sql;
-using Gem2GoServices;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Linq;
 using QuaroRix.Texts;
 using QuaroRix.Events;
-using TextFormat;
-using Allgemein.LocationService;
 using QuaroRix.BelraZo;
 using Microsoft.Maui.Layouts;
 using static QuaroRix.Data.Gem2GoHttpConnection;
-using static QuaroRix.DialogView.CommuneMessageDialogView;
-using static QuaroRix.Controls.TorreviaShowTourenControl;
 using Microsoft.Maui.Media;
-using QuaroRix.Controls;
-using Syncfusion.Maui.ListView;
 
 namespace QuaroRix.Views
 {

@@ -1,5 +1,4 @@
 using Android.Content.PM;
-using CommunityToolkit.Maui.Converters;
 using DevExpress.Maui.CollectionView;
 using BarcodeScanning;
 using ZXing.Net.Maui;

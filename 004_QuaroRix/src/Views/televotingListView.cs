@@ -1,4 +1,3 @@
-using QuaroRix.Components;
 using QuaroRix.Data;
 using QuaroRix.Json;
 using QuaroRix.Sql;

@@ -1,4 +1,3 @@
-using QuaroRix.Components;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Json;

@@ -5,7 +5,6 @@ using QuaroRix.Events;
 using QuaroRix.Json;
 using QuaroRix.Sql;
 using QuaroRix.BelraZo;
-using QuaroRix.Services;
 using QuaroRix.Templates;
 using QuaroRix.Texts;
 using Syncfusion.Maui.PdfViewer;

@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.NetworkInformation;
-using Typography = Microsoft.Maui.Typography;
 
 namespace QuaroRix.Views
 {
@@ -75,9 +74,9 @@ namespace QuaroRix.Views
     /// Funktion für den Click auf ein Item
     /// </summary>
     /// <returns></returns>
-    protected override Data.ZenteRoHttpConnection.ZenteRoFunktion ItemTappedFunction()
+    protected override Data.Gem2GoHttpConnection.Gem2GoFunktion ItemTappedFunction()
     {
-      return Data.ZenteRoHttpConnection.ZenteRoFunktion.veranstaltung;
+      return Data.Gem2GoHttpConnection.Gem2GoFunktion.veranstaltung;
     }
 
     public override bool OnBackButtonPressed()
@@ -90,7 +89,7 @@ namespace QuaroRix.Views
     /// </summary>
     /// <param name="connection"></param>
     /// <param name="data"></param>
-    protected override void loadListData(Data.ZenteRoHttpConnection connection, ListLoadingData data)
+    protected override void loadListData(Data.Gem2GoHttpConnection connection, ListLoadingData data)
     {
       // GPS is only read outside kiosk mode and when location permission is already granted;
       // passing false means the permission check does not ask the user here.
@@ -441,7 +440,7 @@ namespace QuaroRix.Views
             ClickInfo = va.Text,
             ClickActionData = new Events.LoadContentEventArgs()
             {
-              TargetFunktion = Data.ZenteRoHttpConnection.ZenteRoFunktion.veranstaltung,
+              TargetFunktion = Data.Gem2GoHttpConnection.Gem2GoFunktion.veranstaltung,
               SourceItemData = va,
               Target = Events.LoadContentEventArgs.SwitchTarget.GenericView
             }

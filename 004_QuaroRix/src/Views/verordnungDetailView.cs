@@ -33,7 +33,7 @@ namespace QuaroRix.Views
     /// </summary>
     /// <param name="connection"></param>
     /// <param name="data"></param>
-    protected override void loadDetailData(Data.ZenteRoHttpConnection connection, DetailLoadingData data)
+    protected override void loadDetailData(Data.Gem2GoHttpConnection connection, DetailLoadingData data)
     {
       // Only the first returned record is shown; if the result is empty or null, the view stays
       // empty.
@@ -57,7 +57,7 @@ namespace QuaroRix.Views
             FileBez = itemData.dateibez,
             FileExtension = itemData.dateiExtension,
             SenderItem = itemData,
-            TargetFunktion = Data.ZenteRoHttpConnection.ZenteRoFunktion.verordnung
+            TargetFunktion = Data.Gem2GoHttpConnection.Gem2GoFunktion.verordnung
           }, AppResourceTexts.lblFile);
         }
 

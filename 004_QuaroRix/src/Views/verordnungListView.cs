@@ -5,7 +5,6 @@ using QuaroRix.Sql;
 using QuaroRix.Texts;
 using Microsoft.Maui.ApplicationModel;
 using System.Collections.Generic;
-using Typography = Microsoft.Maui.Typography;
 
 namespace QuaroRix.Views
 {
@@ -24,9 +23,9 @@ namespace QuaroRix.Views
     /// Funktion für den Click auf ein Item
     /// </summary>
     /// <returns></returns>
-    protected override Data.ZenteRoHttpConnection.ZenteRoFunktion ItemTappedFunction()
+    protected override Data.Gem2GoHttpConnection.Gem2GoFunktion ItemTappedFunction()
     {
-      return Data.ZenteRoHttpConnection.ZenteRoFunktion.verordnung;
+      return Data.Gem2GoHttpConnection.Gem2GoFunktion.verordnung;
     }
 
     /// <summary>
@@ -34,7 +33,7 @@ namespace QuaroRix.Views
     /// </summary>
     /// <param name="connection"></param>
     /// <param name="data"></param>
-    protected override void loadListData(Data.ZenteRoHttpConnection connection, ListLoadingData data)
+    protected override void loadListData(Data.Gem2GoHttpConnection connection, ListLoadingData data)
     {
       // Daten mit Schnittstelle laden
       List<jsonVerordnungListItem> result = connection.getDataList<jsonVerordnungListItem>(data.Funktion.ToString(),

@@ -44,7 +44,7 @@ namespace QuaroRix.Views
         /// Blocks on the request with .Result. Only the first returned item is shown, and an empty
         /// or null result adds no content at all.
         /// </summary>
-        protected override void loadDetailData(ZenteRoHttpConnection connection, DetailLoadingData data)
+        protected override void loadDetailData(Gem2GoHttpConnection connection, DetailLoadingData data)
         {
             var items = connection.getDataList<jsonVideoItem>(data.Funktion.ToString(), new KeyValuePair<string, string>("detailonr", data.DetailOnr.ToString()), new KeyValuePair<string, string>("onrgnr", data.DetailOnrGnr.ToString())).Result;
 

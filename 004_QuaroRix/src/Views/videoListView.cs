@@ -15,16 +15,16 @@ namespace QuaroRix.Views
         {
         }
 
-        protected override ZenteRoHttpConnection.ZenteRoFunktion ItemTappedFunction()
+        protected override Gem2GoHttpConnection.Gem2GoFunktion ItemTappedFunction()
         {
-            return ZenteRoHttpConnection.ZenteRoFunktion.video;
+            return Gem2GoHttpConnection.Gem2GoFunktion.video;
         }
 
         /// <summary>
         /// Blocks on the request. Items are collected in OriginalList off the UI thread, then added
         /// to the bound Items collection in one batch on the main thread.
         /// </summary>
-        protected override void loadListData(ZenteRoHttpConnection connection, ListLoadingData data)
+        protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
         {
             var items = connection.getDataList<Json.jsonVideoItem>(data.Funktion.ToString(), new KeyValuePair<string, string>("kachelgid", data.KachelGuid.ToString()), new KeyValuePair<string, string>("typ", data.TypoId.ToString())).Result;
             if(items != null)

@@ -95,7 +95,11 @@ namespace AndroidX.Fragment.App
 
 		internal FragmentTransaction (FragmentManager manager) { this.manager = manager; }
 
-		public FragmentTransaction Replace (int containerViewId, Fragment fragment) { steps.Add ((true, containerViewId, fragment)); return this; }
+		public FragmentTransaction Replace (int containerViewId, Fragment fragment)
+		{
+			steps.Add ((true, containerViewId, fragment ?? throw new ArgumentNullException (nameof (fragment))));
+			return this;
+		}
 		public FragmentTransaction Remove (Fragment fragment) { steps.Add ((false, 0, fragment)); return this; }
 
 		public int Commit ()

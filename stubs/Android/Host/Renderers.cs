@@ -7,9 +7,18 @@ using Microsoft.Maui.Controls.Platform;
 namespace Microsoft.Maui.Controls.Handlers.Compatibility
 {
 	/// <summary>A native view group that shows one element and follows its property changes.</summary>
-	public abstract partial class VisualElementRenderer<TElement> : global::Android.Views.ViewGroup, IVisualElementRenderer where TElement : VisualElement
+	public abstract partial class VisualElementRenderer<TElement> : global::Android.Views.ViewGroup, IVisualElementRenderer, IElementHandler where TElement : VisualElement
 	{
 		protected VisualElementRenderer (Context context) : base (context) { }
+
+		object IElementHandler.PlatformView => this;
+		IElement IElementHandler.VirtualView => Element;
+		public IMauiContext MauiContext { get; private set; }
+		void IElementHandler.SetMauiContext (IMauiContext mauiContext) => MauiContext = mauiContext;
+		void IElementHandler.SetVirtualView (IElement view) => SetElement ((VisualElement) view);
+		void IElementHandler.UpdateValue (string property) => OnElementPropertyChanged (Element, new PropertyChangedEventArgs (property));
+		void IElementHandler.Invoke (string command, object args) { }
+		void IElementHandler.DisconnectHandler () => SetElement (null);
 
 		public TElement Element { get; private set; }
 
@@ -85,6 +94,14 @@ namespace Microsoft.Maui.Controls.Compatibility.Platform.Android
 			self.ToRgba (out var r, out var g, out var b, out var a);
 			return global::Android.Graphics.Color.Argb32 (a, r, g, b);
 		}
+	}
+}
+
+namespace Android
+{
+	/// <summary>The framework's own resources (android.R); the payment view names it in a using static.</summary>
+	public sealed partial class Resource
+	{
 	}
 }
 

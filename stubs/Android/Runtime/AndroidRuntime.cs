@@ -206,3 +206,27 @@ namespace Android.Runtime
 				? d.ToDictionary (e => (K) JNIEnv.Element (e.Key, typeof (K)), e => (V) JNIEnv.Element (e.Value, typeof (V))) : null;
 	}
 }
+
+namespace Android.Runtime
+{
+	// java.io streams stand in the VM as the .NET streams they wrap.
+	public partial class InputStreamInvoker
+	{
+		public static System.IO.Stream FromJniHandle (IntPtr handle, JniHandleOwnership transfer) => StandInVm.ValueOf (handle) as System.IO.Stream;
+	}
+
+	public partial class InputStreamAdapter
+	{
+		public static IntPtr ToLocalJniHandle (System.IO.Stream stream) => stream == null ? IntPtr.Zero : StandInVm.NewObject ("java/io/InputStream", stream);
+	}
+
+	public partial class OutputStreamInvoker
+	{
+		public static System.IO.Stream FromJniHandle (IntPtr handle, JniHandleOwnership transfer) => StandInVm.ValueOf (handle) as System.IO.Stream;
+	}
+
+	public partial class OutputStreamAdapter
+	{
+		public static IntPtr ToLocalJniHandle (System.IO.Stream stream) => stream == null ? IntPtr.Zero : StandInVm.NewObject ("java/io/OutputStream", stream);
+	}
+}

@@ -1,6 +1,7 @@
-using System;
 using Android.Runtime;
 using Java.Interop;
+using System.Runtime.Serialization;
+using System;
 
 namespace AT.Teltevia.Sdk.Token {
 

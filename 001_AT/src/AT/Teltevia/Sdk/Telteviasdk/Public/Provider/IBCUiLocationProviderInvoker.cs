@@ -1,6 +1,8 @@
-using System;
 using Android.Runtime;
+using Java.IO;
 using Java.Interop;
+using Kotlin.Jvm.Functions;
+using System;
 
 namespace AT.Teltevia.Sdk.Telteviasdk.Public.Provider {
 
@@ -81,7 +83,7 @@ namespace AT.Teltevia.Sdk.Telteviasdk.Public.Provider {
 			var success = global::Java.Lang.Object.GetObject<global::Kotlin.Jvm.Functions.IFunction1> (native_success, JniHandleOwnership.DoNotTransfer);
 			var error = global::Java.Lang.Object.GetObject<global::Kotlin.Jvm.Functions.IFunction1> (native_error, JniHandleOwnership.DoNotTransfer);
 			var forceLocationRequest = native_forceLocationRequest;
-			__this.GetLocation (desiredAccuracy!, success!, error!, forceLocationRequest!);
+			__this.GetLocation (desiredAccuracy!, success!, error!, forceLocationRequest);
 		}
 #pragma warning restore 0169
 

@@ -1,6 +1,6 @@
-using System;
 using Android.Runtime;
 using Java.Interop;
+using System;
 
 namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Openssl {
 
@@ -95,14 +95,14 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Openssl {
 		static IntPtr n_Encrypt_arrayB (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
 			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Openssl.ILib__PEMEncryptor> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			var p0 = (byte) JNIEnv.GetArray (native_p0, JniHandleOwnership.DoNotTransfer, typeof (by));
+			var p0 = (byte[]) JNIEnv.GetArray (native_p0, JniHandleOwnership.DoNotTransfer, typeof (byte));
 			var __ret = __this.Encrypt (p0!);
 			return JNIEnv.NewArray (__ret);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_Encrypt_arrayB;
-		public unsafe byte[]? Encrypt (byte? p0)
+		public unsafe byte[]? Encrypt (byte[]? p0)
 		{
 			if (id_Encrypt_arrayB == IntPtr.Zero)
 				id_Encrypt_arrayB = JNIEnv.GetMethodID (class_ref, "encrypt", "([B)[B");

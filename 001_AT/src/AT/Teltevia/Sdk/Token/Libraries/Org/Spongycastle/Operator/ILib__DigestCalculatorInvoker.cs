@@ -1,6 +1,7 @@
-using System;
 using Android.Runtime;
 using Java.Interop;
+using System.IO;
+using System;
 
 namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Operator {
 
@@ -96,7 +97,7 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Operator {
 		{
 			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Operator.ILib__DigestCalculator> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			var __ret = __this.OutputStream;
-			return __ret == null ? IntPtr.Zero : ((global::Android.Runtime.IJavaObject) __ret).Handle;
+			return global::Android.Runtime.OutputStreamAdapter.ToLocalJniHandle (__ret);
 		}
 #pragma warning restore 0169
 
@@ -140,7 +141,7 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Operator {
 			get {
 				if (id_GetOutputStream == IntPtr.Zero)
 					id_GetOutputStream = JNIEnv.GetMethodID (class_ref, "getOutputStream", "()Ljava/io/OutputStream;");
-				var __r = global::Java.Lang.Object.GetObject<Stream> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_GetOutputStream), JniHandleOwnership.TransferLocalRef);
+				var __r = global::Android.Runtime.OutputStreamInvoker.FromJniHandle (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_GetOutputStream), JniHandleOwnership.TransferLocalRef);
 				return __r;
 			}
 		}

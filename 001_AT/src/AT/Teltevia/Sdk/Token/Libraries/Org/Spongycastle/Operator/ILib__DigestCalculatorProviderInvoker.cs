@@ -1,6 +1,7 @@
-using System;
 using Android.Runtime;
 using Java.Interop;
+using System.IO;
+using System;
 
 namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Operator {
 

@@ -1,6 +1,6 @@
-using System;
 using Android.Runtime;
 using Java.Interop;
+using System;
 
 namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util {
 
@@ -108,7 +108,7 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util {
 		{
 			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.ILib__StringList> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			var p0 = native_p0;
-			var __ret = __this.Get (p0!);
+			var __ret = __this.Get (p0);
 			return JNIEnv.NewString (__ret);
 		}
 #pragma warning restore 0169
@@ -189,7 +189,7 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util {
 			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.ILib__StringList> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			var p0 = native_p0;
 			var p1 = native_p1;
-			var __ret = __this.ToStringArray (p0!, p1!);
+			var __ret = __this.ToStringArray (p0, p1);
 			return JNIEnv.NewArray (__ret);
 		}
 #pragma warning restore 0169
@@ -203,6 +203,15 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util {
 			__args [0] = new JValue (p0);
 			__args [1] = new JValue (p1);
 			var __r = (string []) JNIEnv.GetArray (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_ToStringArray_II, __args), JniHandleOwnership.TransferLocalRef, typeof (string ));
+			return __r;
+		}
+
+		IntPtr id_Iterator;
+		public unsafe Java.Util.IIterator? Iterator ()
+		{
+			if (id_Iterator == IntPtr.Zero)
+				id_Iterator = JNIEnv.GetMethodID (class_ref, "iterator", "()Ljava/util/Iterator;");
+			var __r = global::Java.Lang.Object.GetObject<Java.Util.IIterator> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_Iterator), JniHandleOwnership.TransferLocalRef);
 			return __r;
 		}
 

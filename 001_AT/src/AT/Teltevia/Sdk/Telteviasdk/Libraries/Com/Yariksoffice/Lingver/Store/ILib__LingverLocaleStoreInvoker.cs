@@ -1,6 +1,6 @@
-using System;
 using Android.Runtime;
 using Java.Interop;
+using System;
 
 namespace AT.Teltevia.Sdk.Telteviasdk.Libraries.Com.Yariksoffice.Lingver.Store {
 
@@ -140,7 +140,7 @@ namespace AT.Teltevia.Sdk.Telteviasdk.Libraries.Com.Yariksoffice.Lingver.Store {
 		{
 			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Telteviasdk.Libraries.Com.Yariksoffice.Lingver.Store.ILib__LingverLocaleStore> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			var value = native_value;
-			__this.SetFollowSystemLocale (value!);
+			__this.SetFollowSystemLocale (value);
 		}
 #pragma warning restore 0169
 

@@ -1,6 +1,7 @@
-using System;
+using AT.Teltevia.Sdk.Token.Libraries.Com.Squareup.Okhttp3.Okhttp;
 using Android.Runtime;
 using Java.Interop;
+using System;
 
 namespace AT.Teltevia.Sdk.Token.Libraries.Com.Squareup.Okhttp3.Okhttp {
 

@@ -1,6 +1,6 @@
-using System;
 using Android.Runtime;
 using Java.Interop;
+using System;
 
 namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Jcajce.Util {
 

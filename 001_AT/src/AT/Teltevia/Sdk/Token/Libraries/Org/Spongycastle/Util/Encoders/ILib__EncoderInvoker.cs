@@ -1,6 +1,7 @@
-using System;
 using Android.Runtime;
 using Java.Interop;
+using System.IO;
+using System;
 
 namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.Encoders {
 
@@ -77,16 +78,16 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.Encoders {
 		static int n_Decode_arrayBIILjava_io_OutputStream_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, int native_p1, int native_p2, IntPtr native_p3)
 		{
 			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.Encoders.ILib__Encoder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			var p0 = (byte) JNIEnv.GetArray (native_p0, JniHandleOwnership.DoNotTransfer, typeof (by));
+			var p0 = (byte[]) JNIEnv.GetArray (native_p0, JniHandleOwnership.DoNotTransfer, typeof (byte));
 			var p1 = native_p1;
 			var p2 = native_p2;
-			var p3 = global::Java.Lang.Object.GetObject<Stream> (native_p3, JniHandleOwnership.DoNotTransfer);
-			return __this.Decode (p0!, p1!, p2!, p3!);
+			var p3 = global::Android.Runtime.OutputStreamInvoker.FromJniHandle (native_p3, JniHandleOwnership.DoNotTransfer);
+			return __this.Decode (p0!, p1, p2, p3!);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_Decode_arrayBIILjava_io_OutputStream_;
-		public unsafe int Decode (byte? p0, int p1, int p2, Stream? p3)
+		public unsafe int Decode (byte[]? p0, int p1, int p2, Stream? p3)
 		{
 			if (id_Decode_arrayBIILjava_io_OutputStream_ == IntPtr.Zero)
 				id_Decode_arrayBIILjava_io_OutputStream_ = JNIEnv.GetMethodID (class_ref, "decode", "([BIILjava/io/OutputStream;)I");
@@ -95,9 +96,11 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.Encoders {
 			__args [0] = new JValue (native_p0);
 			__args [1] = new JValue (p1);
 			__args [2] = new JValue (p2);
-			__args [3] = new JValue (p3 == null ? IntPtr.Zero : ((global::Android.Runtime.IJavaObject) p3).Handle);
+			IntPtr native_p3 = global::Android.Runtime.OutputStreamAdapter.ToLocalJniHandle (p3);
+			__args [3] = new JValue (native_p3);
 			var __r = JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_Decode_arrayBIILjava_io_OutputStream_, __args);
 			JNIEnv.DeleteLocalRef (native_p0);
+			JNIEnv.DeleteLocalRef (native_p3);
 			return __r;
 		}
 
@@ -114,7 +117,7 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.Encoders {
 		{
 			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.Encoders.ILib__Encoder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			var p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			var p1 = global::Java.Lang.Object.GetObject<Stream> (native_p1, JniHandleOwnership.DoNotTransfer);
+			var p1 = global::Android.Runtime.OutputStreamInvoker.FromJniHandle (native_p1, JniHandleOwnership.DoNotTransfer);
 			return __this.Decode (p0!, p1!);
 		}
 #pragma warning restore 0169
@@ -127,9 +130,11 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.Encoders {
 			JValue* __args = stackalloc JValue [2];
 			IntPtr native_p0 = JNIEnv.NewString (p0);
 			__args [0] = new JValue (native_p0);
-			__args [1] = new JValue (p1 == null ? IntPtr.Zero : ((global::Android.Runtime.IJavaObject) p1).Handle);
+			IntPtr native_p1 = global::Android.Runtime.OutputStreamAdapter.ToLocalJniHandle (p1);
+			__args [1] = new JValue (native_p1);
 			var __r = JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_Decode_Ljava_lang_String_Ljava_io_OutputStream_, __args);
 			JNIEnv.DeleteLocalRef (native_p0);
+			JNIEnv.DeleteLocalRef (native_p1);
 			return __r;
 		}
 
@@ -145,16 +150,16 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.Encoders {
 		static int n_Encode_arrayBIILjava_io_OutputStream_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, int native_p1, int native_p2, IntPtr native_p3)
 		{
 			var __this = global::Java.Lang.Object.GetObject<AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.Encoders.ILib__Encoder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			var p0 = (byte) JNIEnv.GetArray (native_p0, JniHandleOwnership.DoNotTransfer, typeof (by));
+			var p0 = (byte[]) JNIEnv.GetArray (native_p0, JniHandleOwnership.DoNotTransfer, typeof (byte));
 			var p1 = native_p1;
 			var p2 = native_p2;
-			var p3 = global::Java.Lang.Object.GetObject<Stream> (native_p3, JniHandleOwnership.DoNotTransfer);
-			return __this.Encode (p0!, p1!, p2!, p3!);
+			var p3 = global::Android.Runtime.OutputStreamInvoker.FromJniHandle (native_p3, JniHandleOwnership.DoNotTransfer);
+			return __this.Encode (p0!, p1, p2, p3!);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_Encode_arrayBIILjava_io_OutputStream_;
-		public unsafe int Encode (byte? p0, int p1, int p2, Stream? p3)
+		public unsafe int Encode (byte[]? p0, int p1, int p2, Stream? p3)
 		{
 			if (id_Encode_arrayBIILjava_io_OutputStream_ == IntPtr.Zero)
 				id_Encode_arrayBIILjava_io_OutputStream_ = JNIEnv.GetMethodID (class_ref, "encode", "([BIILjava/io/OutputStream;)I");
@@ -163,9 +168,11 @@ namespace AT.Teltevia.Sdk.Token.Libraries.Org.Spongycastle.Util.Encoders {
 			__args [0] = new JValue (native_p0);
 			__args [1] = new JValue (p1);
 			__args [2] = new JValue (p2);
-			__args [3] = new JValue (p3 == null ? IntPtr.Zero : ((global::Android.Runtime.IJavaObject) p3).Handle);
+			IntPtr native_p3 = global::Android.Runtime.OutputStreamAdapter.ToLocalJniHandle (p3);
+			__args [3] = new JValue (native_p3);
 			var __r = JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_Encode_arrayBIILjava_io_OutputStream_, __args);
 			JNIEnv.DeleteLocalRef (native_p0);
+			JNIEnv.DeleteLocalRef (native_p3);
 			return __r;
 		}
 
