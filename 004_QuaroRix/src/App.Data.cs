@@ -9,6 +9,13 @@ namespace QuaroRix
         // Filled by the platform head (MainActivity).
         public static Action<CalendarData> GetCalendarManager;
 
+        /// <summary>Whether the municipality is a region (a shell over several municipalities).</summary>
+        public static bool IsShell(int gnr)
+        {
+            return ApplicationRunAs == AppRunAs.Shell || ApplicationRunAs == AppRunAs.Gem2GoSOLNORENShell
+                || (Tools.instanceConfig != null && Tools.instanceConfig.Gnr == gnr && Tools.instanceConfig.IsShell);
+        }
+
         /// <summary>What a deep link or push asks the app to open (see Tools.GetStartParameter).</summary>
         public class AppStartParameter : itemBase
         {
@@ -22,8 +29,14 @@ namespace QuaroRix
             public string InstanceId { get; set; }
             public int SenderOnr { get; set; }
             public int VmIntersseOnr { get; set; }
-            public int MsgId { get; set; }
+            /// <summary>Id of the push message the link came with.</summary>
+            public Guid MsgId { get; set; }
             public int PushId { get; set; }
+            /// <summary>The link came with a push message.</summary>
+            public bool isPush { get; set; }
+            public bool IsListCampain { get; set; }
+            /// <summary>Entries the link names, comma separated.</summary>
+            public string Onrs { get; set; }
             public string Header { get; set; }
             public int GemeindeForced { get; set; }
 

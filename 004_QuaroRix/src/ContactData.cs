@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace QuaroRix
@@ -22,6 +23,12 @@ namespace QuaroRix
         public string Mobile { get; set; }
         public string EMail { get; set; }
         public string Web { get; set; }
+
+        /// <summary>The name to show for the contact: titles, first and last name, e.g. "Dr. Anna Berger MSc".</summary>
+        public string getCombinedName()
+        {
+            return string.Join(" ", new[] { TitelVorangestellt, Vorname, Nachname, TitelNachgestellt }.Where(p => !string.IsNullOrWhiteSpace(p)));
+        }
 
         public static bool isTelefonValid(string telefon) => !string.IsNullOrEmpty(telefon) && Regex.IsMatch(telefon.Trim(), telValidationRegex);
 

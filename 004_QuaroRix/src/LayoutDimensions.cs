@@ -205,6 +205,8 @@ namespace QuaroRix
 
         public bool loadStartView;
         public bool showShowCase;
+        /// <summary>Detail images fill their frame (cropped) instead of fitting into it.</summary>
+        public bool isDetailImgCover;
 
         private double _appDisplayDensity = 1;
         public double appDisplayDensity

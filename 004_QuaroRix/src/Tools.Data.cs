@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
+using System.Threading.Tasks;
 using System.Text.RegularExpressions;
 using QuaroRix.Json;
 using QuaroRix.Sql;
@@ -20,6 +22,42 @@ namespace QuaroRix.Data
         public static List<bookmarkItem> bookmarkItems;
         public static PiwikTracking piwikTracker;
         public static NewsadooTracking newsadooTracker;
+        public static jsonGmdKonfig jsonConfig;
+        /// <summary>The municipalities the app offers.</summary>
+        public static List<gemeindeListItem> gemeinden;
+        public static List<feedItem> feedItems;
+        public static List<stoererItem> savedStoererItems;
+        public static List<pushTags> pushTags;
+        public static List<pushTags> pushTagsGemeinde;
+        public static List<jsonInteressenItem> jsonVereinsInteressen;
+
+        /// <summary>Where the open municipality is; null while none is open or it has no position.</summary>
+        public static App.GpsLocation gemeindeLocation =>
+            instanceConfig == null || (instanceConfig.Latitude == 0 && instanceConfig.Longitude == 0) ? null : new App.GpsLocation { lat = instanceConfig.Latitude, lng = instanceConfig.Longitude };
+
+        public static bool HasBonusWorld => instanceConfig?.HasBonusWelt == true;
+        public static bool HasTalberexWorld => instanceConfig?.HasTalberexWelt == true;
+        public static bool HasGemCardWorld => instanceConfig?.HasGemCard == true;
+        public static bool HasTelsarixWorld => instanceConfig?.HasTelsarix == true;
+        public static bool HasJalravoWorld => instanceConfig?.HasJalravo == true;
+        public static bool HasHandyparkenWorld => instanceConfig?.HasHandyParken == true;
+        public static bool HasMeinAmtWorld => instanceConfig?.HasMeinAmt == true;
+        public static bool HasVereinsmanager => instanceConfig?.HasVereinsmanager == true;
+
+        /// <summary>A world is named as its tile in the municipality's menu, else by its standard name.</summary>
+        static string WorldName(Gem2GoHttpConnection.Gem2GoFunktion funktion, string standardName) =>
+            instanceMenuItems?.FirstOrDefault(m => m.KachelFunktion == funktion && !string.IsNullOrEmpty(m.Text))?.Text ?? standardName;
+
+        public static string BonusWorldName => WorldName(Gem2GoHttpConnection.Gem2GoFunktion.bonuswelt, "Bonuswelt");
+        public static string VereinWorldName => WorldName(Gem2GoHttpConnection.Gem2GoFunktion.vereinsmanager, "Vereinsmanager");
+        public static string TalberexWorldName => WorldName(Gem2GoHttpConnection.Gem2GoFunktion.talberexwelt, "Talberex");
+        public static string GemCardWorldName => WorldName(Gem2GoHttpConnection.Gem2GoFunktion.gemcardwelt, "GemCard");
+        public static string JalravoWorldName => WorldName(Gem2GoHttpConnection.Gem2GoFunktion.jalravowelt, "Jalravo");
+        public static string TelteviaWorldName => WorldName(Gem2GoHttpConnection.Gem2GoFunktion.teltevia, "Teltevia");
+        public static string HandyparkenWorldName => WorldName(Gem2GoHttpConnection.Gem2GoFunktion.telteviahandyparken, "Handyparken");
+        public static string MeinAmtWorldName => WorldName(Gem2GoHttpConnection.Gem2GoFunktion.meinamt, "Mein Amt");
+        public static string TelsarixWorldName => "Telsarix";
+
         public static TalberexAccessApi TalberexApiInstance = new TalberexAccessApi();
         public static TelsarixAccessApi TelsarixApiInstance = new TelsarixAccessApi();
         public static GemCardAccessApi GemCardApiInstance = new GemCardAccessApi();
@@ -91,12 +129,36 @@ namespace QuaroRix.Data
                 InstanceId = Value("instanceid"),
                 SenderOnr = IntValue("senderonr"),
                 VmIntersseOnr = IntValue("interesseonr"),
-                MsgId = IntValue("msgid"),
+                MsgId = Guid.TryParse(Value("msgid"), out Guid msgId) ? msgId : Guid.Empty,
                 PushId = IntValue("pushid"),
                 Header = Value("header"),
                 Link = Value("url"),
+                Onrs = Value("onrs"),
             };
+            param.isPush = param.Funktion == Gem2GoHttpConnection.Gem2GoFunktion.push || param.MsgId != Guid.Empty || param.PushId > 0;
             return param;
+        }
+
+        /// <summary>Texts of the chat assistant in the chosen chat language, by id; null until loaded.</summary>
+        public static Dictionary<string, string> copilotTexts;
+
+        /// <summary>Loads the assistant's texts for the chat language the user chose (German by default), once.</summary>
+        public static async Task<bool> LoadCopilotTexts(Gem2GoHttpConnection connection)
+        {
+            if (copilotTexts != null)
+                return true;
+            string language = SqlDatabase.getSetting(0, userSetting.SettingType.CopilotLanguage, "de");
+            List<jsonTextListItem> texts = await connection.getDataList<jsonTextListItem>("copilottexte", new KeyValuePair<string, string>("sprache", language));
+            if (texts == null)
+                return false;
+            copilotTexts = texts.Where(t => !string.IsNullOrEmpty(t.id)).GroupBy(t => t.id).ToDictionary(g => g.Key, g => g.First().text);
+            return true;
+        }
+
+        /// <summary>An assistant text by its id; empty while the texts are not loaded or the id is unknown.</summary>
+        public static string GetCopilotTextById(string id)
+        {
+            return copilotTexts != null && copilotTexts.TryGetValue(id, out string text) ? text : string.Empty;
         }
 
         /// <summary>Counts an action on a news entry (card shown, link clicked) with the news tracker.</summary>

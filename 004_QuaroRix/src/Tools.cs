@@ -3,6 +3,7 @@
 global using Tools = QuaroRix.Data.Tools;
 
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -36,9 +37,24 @@ namespace QuaroRix.Data
         public static int idleTimeout;
         public static AutoResetEvent areIdleTimer;
         public static bool KioskEndTask;
-        public static bool KioskFullScreenFaktor;
+        /// <summary>reduzeFaktor of a kiosk shown in full screen: 1, or less to shrink the app into the screen.</summary>
+        public static double KioskFullScreenFaktor = 1;
         public static bool MediaElementPlaying;
         public static bool IsBonusWorld => eWorlds == Worlds.Bonuswelt;
+        /// <summary>The reduced app (no login, no personal content).</summary>
+        public static bool IsLight;
+        public static bool ShowRating;
+        public static bool reloadProfilImage;
+        public static bool aliveTrigger;
+        public static bool preFillTrigger;
+        /// <summary>Names of the chat assistant in the open municipality, set with its configuration.</summary>
+        public static string CopilotText;
+        public static string Gem2GoCopilotText;
+        /// <summary>Set when the push tags have been synchronised with the server.</summary>
+        public static AutoResetEvent arePushTagSync;
+
+        /// <summary>Numbers in the server's data are written with a decimal point.</summary>
+        public static IFormatProvider numberFormatProvider = CultureInfo.InvariantCulture;
 
         static readonly MarkdownPipeline markdownPipeline = new MarkdownPipelineBuilder().UseAdvancedExtensions().Build();
 

@@ -110,6 +110,10 @@ public sealed partial class StandInServer : IDisposable
             {
                 body = SetData(query["type"] ?? "", query, ReadForm(req)).ToJsonString();
             }
+            else if (IsAccessControl(path))
+            {
+                (status, body) = AccessControl(req, path, query);
+            }
             else if (path.EndsWith("piwik.php"))
             {
                 Store("tracking", new JsonObject { ["kind"] = "piwik", ["path"] = path, ["query"] = ToJson(query) });

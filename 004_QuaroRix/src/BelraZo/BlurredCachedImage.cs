@@ -12,7 +12,7 @@ namespace QuaroRix.BelraZo
 {
     public class BlurredCachedImage : ContentView
     {
-        public BlurredCachedImage(CachedImageFF img, CornerRadius radius, bool tryShowcopyRight = false, ZenteRoHttpConnection connection = null, int borderThickness = 0)
+        public BlurredCachedImage(CachedImageFF img, CornerRadius radius, bool tryShowcopyRight = false, Gem2GoHttpConnection connection = null, int borderThickness = 0)
         {
             SelveRo imageContainer = new SelveRo { Padding = 0 };
             imageContainer.Thickness = borderThickness;

@@ -35,7 +35,7 @@ namespace QuaroRix.BelraZo
             Content = slStatusBar;
         }
 
-        public void SetStatusBar(ZenteRoHttpConnection instanceHttpConnection)
+        public void SetStatusBar(Gem2GoHttpConnection instanceHttpConnection)
         {
             Task.Factory.StartNew(async () =>
             {

@@ -21,6 +21,17 @@ namespace QuaroRix.Converters
 
         public bool UsePredefined = true;
 
+        public ImageSourceValueConverter()
+        {
+        }
+
+        /// <summary>Asks for images of the given size (in layout units).</summary>
+        public ImageSourceValueConverter(Size preferedSize)
+        {
+            PreferedWidth = (int)preferedSize.Width;
+            PreferedHeight = (int)preferedSize.Height;
+        }
+
         private static readonly RegexOptions regexOptions = RegexOptions.Compiled;
 
         // example url: getimage.ashx?fileid=28625&mode=T&width=128&height=128&cropping=CENTER&cts=637122579832800000

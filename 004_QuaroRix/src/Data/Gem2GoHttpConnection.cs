@@ -323,6 +323,9 @@ namespace QuaroRix.Data
         /// </summary>
         public static string ServerUrl = Environment.GetEnvironmentVariable("GEM2GO_SERVER_URL");
 
+        /// <summary>ServerUrl ending in "/"; the tracking paths (stats/, newsadoo/) hang below it too.</summary>
+        public static string ServerBaseUrl { get => string.IsNullOrEmpty(ServerUrl) || ServerUrl.EndsWith("/") ? ServerUrl ?? "" : ServerUrl + "/"; }
+
         /// <summary>Sent as X-API-KEY with every request; read from GEM2GO_API_KEY.</summary>
         public static string IfCode = Environment.GetEnvironmentVariable("GEM2GO_API_KEY");
 
@@ -371,8 +374,7 @@ namespace QuaroRix.Data
             SprachId = sprachId;
             RootDomain = rootDomain;
 
-            string url = ServerUrl ?? "";
-            BaseUrl = url.Length > 0 && !url.EndsWith("/") ? url + "/" : url;
+            BaseUrl = ServerBaseUrl;
             BaseUrlAppIo = BaseUrl + "appio/";
 
             if (loadUserLogin && SqlDatabase.IsInitialized())
@@ -550,14 +552,182 @@ namespace QuaroRix.Data
             return res != null && res.Count > 0 && res[0].success;
         }
 
-        public async Task<int> setAnfrage(string name, string email, string telefon, string anschrift, string betreff, string text, double latitude, double longitude, Stream[] files, string[] fileNames)
+        public async Task<int> setAnfrage(string name, string email, string telefon, string anschrift, string betreff, string text, double latitude, double longitude, Stream[] files, string[] fileNames, int antwortOnr = 0, int typoOnr = 0)
         {
-            return firstStatus(await send(Gem2GoFunktion.anfrage.ToString(), new[] { F("name", name), F("email", email), F("telefon", telefon), F("anschrift", anschrift), F("betreff", betreff), F("text", text), F("lat", latitude), F("lng", longitude) }, files, fileNames));
+            return firstStatus(await send(Gem2GoFunktion.anfrage.ToString(), new[] { F("name", name), F("email", email), F("telefon", telefon), F("anschrift", anschrift), F("betreff", betreff), F("text", text), F("lat", latitude), F("lng", longitude), F("antwortonr", antwortOnr), F("typoonr", typoOnr) }, files, fileNames));
         }
 
         public Task<List<jsonStatusResponse>> testPush()
         {
             return send(Gem2GoFunktion.push.ToString() + "test", new[] { F("deviceid", AppUniqueDeviceId), F("regid", DeviceRegistrationId) });
+        }
+        private async Task<jsonStatusResponse> sendEntry(string funktion, params KeyValuePair<string, string>[] fields)
+        {
+            List<jsonStatusResponse> res = await send(funktion, fields);
+            return res != null && res.Count > 0 ? res[0] : null;
+        }
+
+        private async Task<bool> sendOk(string funktion, params KeyValuePair<string, string>[] fields)
+        {
+            jsonStatusResponse res = await sendEntry(funktion, fields);
+            return res != null && res.success;
+        }
+
+        private KeyValuePair<string, string>[] person(string vname, string nname, string plz, string ort, string strasse, string hnr, string gebDatum, string sicherheitscode)
+        {
+            return new[] { F("vorname", vname), F("nachname", nname), F("plz", plz), F("ort", ort), F("strasse", strasse), F("hnr", hnr), F("gebdatum", gebDatum), F("sicherheitscode", sicherheitscode), F("deviceid", AppUniqueDeviceId) };
+        }
+
+        public Task<List<jsonStatusResponse>> setTelevotingAccessJson(int onr, string vorname, string nachname, string plz, string ort, string strasse, string hnr, string gebDatum, string sicherheitscode)
+        {
+            return send("televotingaccess", person(vorname, nachname, plz, ort, strasse, hnr, gebDatum, sicherheitscode).Append(F("onr", onr)));
+        }
+
+        /// <summary>keys are the chosen options; null only checks whether this person may vote.</summary>
+        public Task<List<jsonStatusResponse>> setTelevotingJson(int onr, List<int> keys, string vorname, string nachname, string plz, string ort, string strasse, string hnr, string gebDatum, string sicherheitscode)
+        {
+            return send(Gem2GoFunktion.televoting.ToString(), person(vorname, nachname, plz, ort, strasse, hnr, gebDatum, sicherheitscode).Append(F("onr", onr)).Append(F("keys", keys == null ? null : string.Join(",", keys))));
+        }
+
+        public Task<List<jsonStatusResponse>> registerUser(string username, string password, string email, int anrede, string titel, string vorname, string nachname, string htitel, string plz, string ort, string strasse, string hnr, string mobil, string web, int teilnahmebedingungOnr, string userAgent)
+        {
+            return send("registeruser", new[] { F("username", username), F("password", password), F("email", email), F("anrede", anrede), F("titel", titel), F("vorname", vorname), F("nachname", nachname), F("htitel", htitel), F("plz", plz), F("ort", ort), F("strasse", strasse), F("hnr", hnr), F("mobil", mobil), F("web", web), F("teilnahmebedingung", teilnahmebedingungOnr), F("useragent", userAgent), F("deviceid", AppUniqueDeviceId) });
+        }
+
+        public Task<List<jsonStatusResponse>> userForgotPwd(string userOrMail)
+        {
+            return send("userforgotpwd", new[] { F("user", userOrMail) });
+        }
+
+        public Task<List<jsonStatusResponse>> updateUserEmail(string email)
+        {
+            return send("updateuseremail", new[] { F("useronr", UserOnr), F("email", email) });
+        }
+
+        public Task<List<jsonStatusResponse>> updateUserPwd(string username, string password, bool changeUserName)
+        {
+            return send("updateuserpwd", new[] { F("useronr", UserOnr), F("username", username), F("password", password), F("changeusername", changeUserName) });
+        }
+
+        public Task<List<jsonStatusResponse>> updateUserData(string titel, string vorname, string nachname, string htitel, string strasse, string plz, string ort, string mobil, string web)
+        {
+            return send("updateuserdata", new[] { F("useronr", UserOnr), F("titel", titel), F("vorname", vorname), F("nachname", nachname), F("htitel", htitel), F("strasse", strasse), F("plz", plz), F("ort", ort), F("mobil", mobil), F("web", web) });
+        }
+
+        public Task<List<jsonStatusResponse>> updateUser(int anrede, string titel, string vorname, string nachname, string htitel, string plz, string ort, string strasse, string hnr, string mobil, string web)
+        {
+            return send("updateuser", new[] { F("useronr", UserOnr), F("anrede", anrede), F("titel", titel), F("vorname", vorname), F("nachname", nachname), F("htitel", htitel), F("plz", plz), F("ort", ort), F("strasse", strasse), F("hnr", hnr), F("mobil", mobil), F("web", web) });
+        }
+
+        public Task<List<jsonStatusResponse>> registerHPC(string email, string vorname, string nachname, string plz, string ort, string strasse, string hnr, string tel, string kundennummer, string gebDatum)
+        {
+            return send(Gem2GoFunktion.hpcregister.ToString(), new[] { F("email", email), F("vorname", vorname), F("nachname", nachname), F("plz", plz), F("ort", ort), F("strasse", strasse), F("hnr", hnr), F("tel", tel), F("kundennummer", kundennummer), F("gebdatum", gebDatum) });
+        }
+
+        public Task<List<jsonStatusResponse>> setFidToUser(string fid, Helpers.BenutzerFIdTyp typ)
+        {
+            return send("setfidtouser", new[] { F("useronr", UserOnr), F("fid", fid), F("typ", typ) });
+        }
+
+        public Task<List<jsonStatusResponse>> registerJalravoUser(string code)
+        {
+            return send("registerjalravouser", new[] { F("code", code), F("deviceid", AppUniqueDeviceId) });
+        }
+
+        public Task<List<jsonStatusResponse>> updateJalravoRfId(int regId, string bezeichnung, bool delete)
+        {
+            return send("updatejalravorfid", new[] { F("regid", regId), F("bez", bezeichnung), F("delete", delete), F("deviceid", AppUniqueDeviceId) });
+        }
+
+        public Task<jsonStatusResponse> setCashCoupon(int onr, int onrgnr, string userAgent)
+        {
+            return sendEntry("cashcoupon", F("onr", onr), F("onrgnr", onrgnr), F("useronr", UserOnr), F("useragent", userAgent));
+        }
+
+        public Task<jsonStatusResponse> setCashStempelpass(int onr, int onrgnr, string userAgent)
+        {
+            return sendEntry("cashstempelpass", F("onr", onr), F("onrgnr", onrgnr), F("useronr", UserOnr), F("useragent", userAgent));
+        }
+
+        public Task<jsonStatusResponse> setCollectStempelpass(int qrOnr, int onrgnr, string userAgent)
+        {
+            return sendEntry("collectstempelpass", F("qronr", qrOnr), F("onrgnr", onrgnr), F("useronr", UserOnr), F("useragent", userAgent));
+        }
+
+        public Task<jsonStatusResponse> setBonusPromotion(string promotionId, string userAgent)
+        {
+            return sendEntry("bonuspromotion", F("promotionid", promotionId), F("useronr", UserOnr), F("useragent", userAgent));
+        }
+
+        public Task<jsonStatusResponse> setBonusQrPromotion(int promotionOnr, string userAgent)
+        {
+            return sendEntry("bonusqrpromotion", F("promotiononr", promotionOnr), F("useronr", UserOnr), F("useragent", userAgent));
+        }
+
+        /// <summary>The user's new bonus status (3902 member), or 0 and less when refused.</summary>
+        public async Task<int> setJoinBonusProgram(int teilnahmebedingungOnr, string userAgent, bool rejoin)
+        {
+            jsonStatusResponse res = await sendEntry("joinbonusprogram", F("useronr", UserOnr), F("teilnahmebedingung", teilnahmebedingungOnr), F("useragent", userAgent), F("rejoin", rejoin));
+            return res != null ? res.status : -1;
+        }
+
+        public Task<bool> LeaveBonusProgram()
+        {
+            return sendOk("leavebonusprogram", F("useronr", UserOnr));
+        }
+
+        /// <summary>The number of the started transaction, null when refused.</summary>
+        public async Task<string> setStartTransaktion(int fahrgastOnr, int praemieOnr, float betrag)
+        {
+            jsonStatusResponse res = await sendEntry("starttransaktion", F("useronr", UserOnr), F("fahrgastonr", fahrgastOnr), F("praemieonr", praemieOnr), F("betrag", betrag));
+            return res != null && res.success ? res.response : null;
+        }
+
+        public async Task<int> setStopTransaktion(string transaktionsnummer, bool cancel)
+        {
+            jsonStatusResponse res = await sendEntry("stoptransaktion", F("transaktionsnummer", transaktionsnummer), F("cancel", cancel));
+            return res != null ? res.status : -1;
+        }
+
+        public Task<jsonStatusResponse> setVaAnmeldungVerein(int onr, string code, string anmerkung, int vaanmeldeOnr, string termin)
+        {
+            return sendEntry(Gem2GoFunktion.veranstaltunganmeldung.ToString(), F("onr", onr), F("code", code), F("anmerkung", anmerkung), F("vaanmeldeonr", vaanmeldeOnr), F("termin", termin), F("useronr", UserOnr));
+        }
+
+        public Task<bool> setSchnitzelJagdGeraetePoi(int poiOnr, string nickname, string email)
+        {
+            return sendOk("schnitzeljagdgeraetepoi", F("poionr", poiOnr), F("nickname", nickname), F("email", email), F("deviceid", AppUniqueDeviceId));
+        }
+
+        public Task<bool> setBeaconDiscovered(string instanceId, float distance, bool inRange)
+        {
+            return sendOk("beacondiscovered", F("instanceid", instanceId), F("distance", distance), F("inrange", inRange), F("deviceid", AppUniqueDeviceId));
+        }
+
+        public Task<bool> setPushGelesen(Guid msgId, int onr, int objektOnr, int pushId, string typ)
+        {
+            return sendOk("pushgelesen", F("msgid", msgId), F("onr", onr), F("objektonr", objektOnr), F("pushid", pushId), F("typ", typ), F("deviceid", AppUniqueDeviceId));
+        }
+
+        public Task<bool> setKioskLastSeen(int playerOnr, int kioskGnr)
+        {
+            return sendOk("kiosklastseen", F("playeronr", playerOnr), F("kioskgnr", kioskGnr));
+        }
+
+        public async Task<int> setSendLink(string link, string email)
+        {
+            jsonStatusResponse res = await sendEntry("sendlink", F("link", link), F("email", email));
+            return res != null ? res.status : -1;
+        }
+
+        public Task<bool> setUserToClub(string token)
+        {
+            return sendOk("usertoclub", F("token", token), F("useronr", UserOnr));
+        }
+
+        public Task<bool> setUserLoggedInForTalberex()
+        {
+            return sendOk("userloggedinfortalberex", F("useronr", UserOnr));
         }
         #endregion
     }

@@ -21,7 +21,7 @@ namespace QuaroRix.Data
     /// <summary>
     /// Class HttpRequest
     /// </summary>
-    public abstract class HttpRequest
+    public abstract class HttpRequest : IHttpRequestData
     {
         /// <summary>
         /// One handler is shared by the three static clients below, so they share its connection
@@ -1124,6 +1124,50 @@ namespace QuaroRix.Data
 
         #endregion
 
+        #region Api requests
+        public enum HttpMethodType { GET, POST }
+
+        /// <summary>Whether list answers are also kept in the app's JSON database; nothing turns it on.</summary>
+        public static bool UseJsonDatabaseCache = false;
+
+        public static bool HasInetAccess()
+        {
+            return Connectivity.NetworkAccess == NetworkAccess.Internet;
+        }
+
+        public string ReceivedString { get; private set; }
+        public HttpStatusCode StatusCode { get; private set; }
+        public System.Net.Http.Headers.HttpResponseHeaders ReceivedHeaders { get; private set; }
+        public string GetReceivedString() { return ReceivedString; }
+        public bool IsResponseCached() { return StatusCode == HttpStatusCode.NotModified; }
+
+        /// <summary>
+        /// Sends path (below BaseUrlAppIo) with getValues as query and postData as JSON body, keeps
+        /// status, headers and body, and calls done with this request, or with null on a failure.
+        /// </summary>
+        public async Task APIRequest(HttpMethodType method, string path, Dictionary<string, string> getValues, object postData, Action<IHttpRequestData[]> done)
+        {
+            try
+            {
+                string query = getValues != null && getValues.Count > 0 ? "?" + string.Join("&", getValues.Select(v => Uri.EscapeDataString(v.Key) + "=" + Uri.EscapeDataString(v.Value ?? ""))) : "";
+                using (HttpRequestMessage hrm = new HttpRequestMessage(method == HttpMethodType.POST ? HttpMethod.Post : HttpMethod.Get, new Uri(BaseUrlAppIo + path + query)))
+                {
+                    if (postData != null) { hrm.Content = new StringContent(JsonConvert.SerializeObject(postData), Encoding.UTF8, "application/json"); }
+                    HttpResponseMessage response = await httpClientAppIo.SendAsync(hrm);
+                    StatusCode = response.StatusCode;
+                    ReceivedHeaders = response.Headers;
+                    ReceivedString = await response.Content.ReadAsStringAsync();
+                    done?.Invoke(response.IsSuccessStatusCode || response.StatusCode == HttpStatusCode.NotModified ? new IHttpRequestData[] { this } : null);
+                }
+            }
+            catch (Exception ex)
+            {
+                LastError = "ex|" + ex.Message;
+                done?.Invoke(null);
+            }
+        }
+        #endregion
+
         #region Write and Read Json
 
         /// <summary>
@@ -1282,5 +1326,13 @@ namespace QuaroRix.Data
         }
 
         #endregion
+    }
+
+    /// <summary>What an API request received: body, status and headers.</summary>
+    public interface IHttpRequestData
+    {
+        string GetReceivedString();
+        bool IsResponseCached();
+        System.Net.Http.Headers.HttpResponseHeaders ReceivedHeaders { get; }
     }
 }

@@ -10,7 +10,7 @@ public class NewsadooTracking
     public enum NewsadooAction { click, viewEnter }
     public enum NewsadooObjType {article_card, fb_card }
 
-    readonly string BaseUrl = "https://a.newsadoo.com/";
+    readonly string BaseUrl = Gem2GoHttpConnection.ServerBaseUrl + "newsadoo/";
 
     string ReferrerId = null;
     Guid SessionId;

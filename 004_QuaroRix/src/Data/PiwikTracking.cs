@@ -123,7 +123,7 @@ public class PiwikTracking
         // A site id of zero or below skips the instance request.
         if (_piwikId > 0)
         {
-            sb = new StringBuilder("https://stats.portal.example/piwik.php");
+            sb = new StringBuilder(Gem2GoHttpConnection.ServerBaseUrl + "stats/piwik.php");
             sb.AppendFormat("?idsite={0}", _piwikId);
             sb.AppendFormat("&rec=1");
             if (url != null)
@@ -201,11 +201,11 @@ public class PiwikTracking
             // This site id goes to the extra endpoint instead of the main one.
             if (_globalPiwikId == 5)
             {
-                sb = new StringBuilder("https://stats.portal.example/extra/piwik.php");
+                sb = new StringBuilder(Gem2GoHttpConnection.ServerBaseUrl + "stats/extra/piwik.php");
             }
             else
             {
-                sb = new StringBuilder("https://stats.portal.example/piwik.php");
+                sb = new StringBuilder(Gem2GoHttpConnection.ServerBaseUrl + "stats/piwik.php");
             }
             sb.AppendFormat("?idsite={0}", _globalPiwikId);
             sb.AppendFormat("&rec=1");
@@ -280,7 +280,7 @@ public class PiwikTracking
         // No request is sent when Blnr is 11.
         if (_extraPiwikId > 0 && Tools.instanceConfig.Blnr != 11)
         {
-            StringBuilder sb = new StringBuilder("https://stats.portal.example/extra/piwik.php");
+            StringBuilder sb = new StringBuilder(Gem2GoHttpConnection.ServerBaseUrl + "stats/extra/piwik.php");
             sb.AppendFormat("?idsite={0}", _extraPiwikId);
             sb.AppendFormat("&rec=1");
             if (url != null)

@@ -64,5 +64,7 @@ namespace QuaroRix.Events
         public bool DeepLinkFromAppLinker { get; set; }
         public bool DestoryWebView { get; set; }
         public bool InApp { get; set; }
+        /// <summary>Extra input for the screen opened, e.g. a registration code.</summary>
+        public string AdditionalParameters { get; set; }
     }
 }

@@ -12,7 +12,7 @@ namespace QuaroRix.Events
     {
         public Guid MenuGuid { get; set; }
         public int MenuGroupReihung { get; set; }
-        public ZenteRoHttpConnection.ZenteRoFunktion KachelFunktion { get; set; } = ZenteRoHttpConnection.ZenteRoFunktion._undefined;
+        public Gem2GoHttpConnection.Gem2GoFunktion KachelFunktion { get; set; } = Gem2GoHttpConnection.Gem2GoFunktion._undefined;
 
         /// <summary>
         /// Only code in the same assembly can assign this view.

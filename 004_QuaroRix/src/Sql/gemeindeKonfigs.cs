@@ -633,8 +633,8 @@ public class gemeindeKonfig : itemBase
 			// This writes shared static texts in Tools, so loading any configuration changes the
 			// copilot name for the whole app.
 			var worldName = _source.copilotName;
-			QuaroRix.Tools.Gem2GoCopilotText = worldName;
-			QuaroRix.Tools.CopilotText = worldName;
+			QuaroRix.Data.Tools.Gem2GoCopilotText = worldName;
+			QuaroRix.Data.Tools.CopilotText = worldName;
 			if (_source.worlds != null && _source.worlds.Any())
 			{
 				// Only the first worlds entry is evaluated. Further entries are ignored.

@@ -163,7 +163,7 @@ namespace QuaroRix.Sql
                 if (jsonIsList)
                     Text = wahl.text;
                 else
-                    Text = wahl.text + QuaroRix.Tools.QuelleHtml(this);
+                    Text = wahl.text + QuaroRix.Data.Tools.QuelleHtml(this);
 
                 Berechtigt = wahl.berechtigt;
                 Abgegeben = wahl.abgegeben;

@@ -100,7 +100,7 @@ namespace QuaroRix.Sql
             get 
             {
                 if(string.IsNullOrEmpty(_P))
-                    return QuaroRix.Tools.instanceConfig.MobileName;
+                    return QuaroRix.Data.Tools.instanceConfig.MobileName;
 
                 return _P; 
             }

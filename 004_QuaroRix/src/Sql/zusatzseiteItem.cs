@@ -69,7 +69,7 @@ namespace QuaroRix.Sql
                 if (!jsonIsList)
                 {
                     // The detail text gets the source HTML appended, as in the other detail views.
-                    ZusatzseiteText = zusatzseite.text + QuaroRix.Tools.QuelleHtml(this);
+                    ZusatzseiteText = zusatzseite.text + QuaroRix.Data.Tools.QuelleHtml(this);
                 }
                 return true;
             }

@@ -155,7 +155,7 @@ namespace QuaroRix.Sql
                 if (jsonIsList)
                     Text = zustaendigeit.text;
                 else
-                    Text = zustaendigeit.text + QuaroRix.Tools.QuelleHtml(this);
+                    Text = zustaendigeit.text + QuaroRix.Data.Tools.QuelleHtml(this);
 
                 Datei = zustaendigeit.datei;
                 DateiBez = zustaendigeit.dateibez;

@@ -158,31 +158,27 @@ namespace QuaroRix.Templates
 					{
 						// Only links that start with "http" (checked case-insensitively) open as a
 						// web page. A null or other link opens the detail page instead.
-						if (jalravoItem.link != null && jalravoItem.link.ToLower().StartsWith("http")) {
+						if (jalravoItem.ObjektlinkUrl != null && jalravoItem.ObjektlinkUrl.ToLower().StartsWith("http")) {
 							// When this handler runs on the main thread it returns early, and
 							// nothing opens at all.
 							if (MainThread.IsMainThread)
 								return;
 
-							// The menu HTML file is written before the URL event is raised, so it
-							// is already on disk when the link is opened.
-							var htmlDoc = await HTMLDocumentAssembler.AssembleHtmlDocument("");
-							File.WriteAllText(HTMLDocumentAssembler.HtmlMenuDocument, htmlDoc);
-							OnTapped(this, new OpenHtmlURLEventArgs(jalravoItem.link));
+							OnTapped(this, new ActionLoadEventArgs { TypeOfAction = ActionType.Web, ActionValue = jalravoItem.ObjektlinkUrl });
 						}
 						else
-							OnTapped(this, new ShowTabBarEventArgs(ContentPageSpecial.TorreviaContentPageType.JalravoDetail, jalravoItem));
+							OnTapped(this, new ItemTappedEventArgs(jalravoItem, jalravoItem, 0));
 					};
 					infoCont.Children.Add(startJalravo);
 
 					// Bearbeiten
 					var editJalravo = new TorreviaIconListItem(FontAwesome.FAPen, AppResourceTexts.txtEdit, IconTextLabelLayout.None, false);
-					editJalravo.Tapped += (s, e) => OnTapped(this, new ShowTabBarEventArgs(ContentPageSpecial.TorreviaContentPageType.JalravoEdit, jalravoItem));
+					editJalravo.Tapped += (s, e) => OnTapped(this, new ActionLoadEventArgs { TypeOfAction = ActionType.ModifyJalravoItem, ActionValue = jalravoItem });
 					infoCont.Children.Add(editJalravo);
 
 					// Entfernen
 					var removeJalravo = new TorreviaIconListItem(FontAwesome.FATrashXmark, AppResourceTexts.lblJalravoLoeschen, IconTextLabelLayout.None, false, "ColorError");
-					removeJalravo.Tapped += (s, e) => OnTapped(this, new ShowTabBarEventArgs(ContentPageSpecial.TorreviaContentPageType.JalravoDelete, jalravoItem));
+					removeJalravo.Tapped += (s, e) => OnTapped(this, new ActionLoadEventArgs { TypeOfAction = ActionType.DelJalravoItem, ActionValue = jalravoItem });
 					infoCont.Children.Add(removeJalravo);
 
 					// The sheet content is built anew on every tap, so each action captures the

@@ -31,12 +31,18 @@ namespace QuaroRix.Templates
         public double feedDateHeight;
         public double feedDateHeightSmall;
 
-        /// <summary>
-        /// The converters are sized from the layout at creation: full width is the container width
-        /// without the content spacing; landscape pictures are 0.583 of it high, portrait ones 4/3
-        /// of it, square ones as high as wide.
-        /// </summary>
         public TorreviaTemplates()
+        {
+            ResetTemplate();
+        }
+
+        /// <summary>
+        /// Sizes the converters and date badges from the current layout (again after the screen
+        /// was turned; templates built afterwards use the new sizes). Full width is the container
+        /// width without the content spacing; landscape pictures are 0.583 of it high, portrait
+        /// ones 4/3 of it, square ones as high as wide.
+        /// </summary>
+        public void ResetTemplate()
         {
             int fullWidth = (int)(LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor
                 - LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft)

@@ -7,9 +7,7 @@ using QuaroRix.Texts;
 using QuaroRix.ViewModels.Detail;
 using QuaroRix.ViewModels.Navigation;
 using QuaroRix.Views;
-using QuaroRix.Views.Ausbildung;
 using QuaroRix.Views.Xaml.Talberex;
-using QuaroRix.Views.Xaml.Ticker;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
@@ -42,7 +40,7 @@ namespace QuaroRix.ViewModels
             _talberexStartViewModel = talberexStartViewModel;
             // Falls back to a fresh access API client when the start view model has none, so
             // _talberexApi is never null after construction.
-            _talberexApi = _talberexStartViewModel.TalberexAccessApi ?? new Gem2Go.Api.TalberexMobileApi.TalberexAccessApi();
+            _talberexApi = _talberexStartViewModel.TalberexAccessApi ?? new TalberexAccessApi();
 
             QrCodeScanCommand = new Helpers.AsyncCommand(QrCodeScanCommandAction);
             ScanResultCommand = new Helpers.AsyncCommand(ScanResultCommandAction);
@@ -351,7 +349,7 @@ namespace QuaroRix.ViewModels
                 IsRfIdCardIdVisible = false;
 
                 string rfId;
-                rfId = InstanceHttpConnection.UserOnr.ToString() + InstanceHttpConnection.Gnr + Gem2Go.Api.TalberexMobileApi.TalberexAccessApi.PCardCode;
+                rfId = InstanceHttpConnection.UserOnr.ToString() + InstanceHttpConnection.Gnr + TalberexAccessApi.PCardCode;
                 await RegisterUser(rfId);
             }
         }
@@ -420,15 +418,15 @@ namespace QuaroRix.ViewModels
             }
 
             // isValid is only logged; an invalid result is still assigned to RfIdCardId.
-            var isValid = !string.IsNullOrWhiteSpace(resultString) && ((int.TryParse(resultString, out var intVal) || resultString.EndsWith(Gem2Go.Api.TalberexMobileApi.TalberexAccessApi.MobileQrCode)));
+            var isValid = !string.IsNullOrWhiteSpace(resultString) && ((int.TryParse(resultString, out var intVal) || resultString.EndsWith(TalberexAccessApi.MobileQrCode)));
             Log.Invoke($"ScanResult: {resultString ?? "null"}, isValid: {isValid}");
             if (!string.IsNullOrWhiteSpace(resultString))
             {
                 // Set before RfIdCardId is assigned so that its setter hides the client id field
                 // for mobile codes. It is reset right after, so the flag only affects this one
                 // assignment.
-                _isMobile = resultString.EndsWith(Gem2Go.Api.TalberexMobileApi.TalberexAccessApi.MobileQrCode);
-                resultString = resultString.Replace(Gem2Go.Api.TalberexMobileApi.TalberexAccessApi.MobileQrCode, "");
+                _isMobile = resultString.EndsWith(TalberexAccessApi.MobileQrCode);
+                resultString = resultString.Replace(TalberexAccessApi.MobileQrCode, "");
             }
 
             RfIdCardId = resultString;
@@ -473,16 +471,16 @@ namespace QuaroRix.ViewModels
                 var isPCard = false;
                 // Mobile QR ids keep only the part before the first '-', and are sent without a
                 // client id.
-                if (rfId != null && rfId.EndsWith(Gem2Go.Api.TalberexMobileApi.TalberexAccessApi.MobileQrCode))
+                if (rfId != null && rfId.EndsWith(TalberexAccessApi.MobileQrCode))
                 {
                     rfId = rfId.Split('-').FirstOrDefault();
                     isMobile = true;
                     isclientIdNumeric = false;
                     clientIdInt = 0L;
                 }
-                else if (rfId != null && rfId.EndsWith(Gem2Go.Api.TalberexMobileApi.TalberexAccessApi.PCardCode))
+                else if (rfId != null && rfId.EndsWith(TalberexAccessApi.PCardCode))
                 {
-                    rfId = rfId.Replace(Gem2Go.Api.TalberexMobileApi.TalberexAccessApi.PCardCode, "");
+                    rfId = rfId.Replace(TalberexAccessApi.PCardCode, "");
                     isPCard = true;
                     isclientIdNumeric = false;
                     clientIdInt = 0L;

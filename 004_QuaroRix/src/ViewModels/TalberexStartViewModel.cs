@@ -1,5 +1,4 @@
 using System.Linq;
-using Gem2Go.Api.TalberexMobileApi;
 using Gem2Go.Contracts.Api.AccessControl;
 using Gem2Go.Contracts.Models.Api.AccessControl.Auth;
 using Gem2Go.Contracts.ViewModels.Base;
@@ -318,7 +317,7 @@ public sealed class TalberexStartViewModel : ViewModelBase, ITalberexStartViewMo
             // connection carry over to the new login model.
             var isPcardVisible = false;
 
-            InstanceHttpConnection existingInstanceHttpConnection = null;
+            Gem2GoHttpConnection existingInstanceHttpConnection = null;
 
             if (LoginViewModel != null)
             {

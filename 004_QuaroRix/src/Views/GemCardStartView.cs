@@ -16,7 +16,6 @@ using ZXing.Net.Maui.Controls;
 using System.Linq;
 using Microsoft.Maui.Layouts;
 using QuaroRix.Gem2GoCityCard;
-using QuaroRix.Layout;
 
 namespace QuaroRix.Views
 {

@@ -174,7 +174,7 @@ namespace QuaroRix.Views
                             Opacity = 0.2f,
                             Offset = new Point(0, 1)
                         };
-                        shadowInner.SetBinding(Shadow.BrushProperty, ThemeColor.Instance.GetBinding(nameof(ColorBlack)));
+                        shadowInner.SetBinding(Shadow.BrushProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorBlack)));
 
                         copilotBorder = new SelveRo
                         {
@@ -182,8 +182,8 @@ namespace QuaroRix.Views
                             ZIndex = 1000,
                         };
                         copilotBorder.Thickness = 1;
-                        copilotBorder.SetBinding(Border.StrokeProperty, ThemeColor.Instance.GetBinding(nameof(ColorOutlineStroke)));
-                        copilotBorder.SetBinding(VisualElement.BackgroundColorProperty, ThemeColor.Instance.GetBinding(nameof(ColorWhite)));
+                        copilotBorder.SetBinding(Border.StrokeProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorOutlineStroke)));
+                        copilotBorder.SetBinding(VisualElement.BackgroundColorProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorWhite)));
                         innerGridForBorder.Add(imgCopilot, 0, 0);
                         copilotBorder.Content = innerGridForBorder;
                         copilotBorder.HeightRequest = imgCopilot.fIcon.FontSize * 2;
@@ -200,7 +200,7 @@ namespace QuaroRix.Views
                             Opacity = 0.2f,
                             Offset = new Point(0, 1)
                         };
-                        shadowInner.SetBinding(Shadow.BrushProperty, ThemeColor.Instance.GetBinding(nameof(ColorBlack)));
+                        shadowInner.SetBinding(Shadow.BrushProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorBlack)));
 
                         copilotBorder = new SelveRo
                         {

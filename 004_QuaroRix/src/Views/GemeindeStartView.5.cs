@@ -6,7 +6,6 @@ using QuaroRix.Sql;
 using System.Runtime.CompilerServices;
 using static QuaroRix.Data.Gem2GoHttpConnection;
 using static QuaroRix.Data.SqlDatabase;
-using static QuaroRix.Data.Logger.Log;
 using HtmlAgilityPack;
 using System.Linq;
 using Microsoft.Maui.ApplicationModel;

@@ -16,6 +16,7 @@ using ScrollToPosition = Microsoft.Maui.Controls.ScrollToPosition;
 using Microsoft.Maui.Platform;
 using Microsoft.Maui.Graphics.Text;
 using Microsoft.Maui.Layouts;
+using ImageSourceValueConverter = QuaroRix.Converters.ImageSourceValueConverter;
 
 namespace QuaroRix.Views
 {

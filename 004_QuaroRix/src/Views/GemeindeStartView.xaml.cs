@@ -366,14 +366,12 @@ namespace QuaroRix.Views
 
             gemeindeFavorite delFav = s as gemeindeFavorite;
 
-            App.MessageBoxButtons ButtonStyle = App.MessageBoxButtons.YesCancel;
-            App.MessageBoxIcons IconType = App.MessageBoxIcons.None;
+            App.MessageBoxButtons ButtonStyle = App.MessageBoxButtons.Yes | App.MessageBoxButtons.Cancel;
 
-            App.CurrentApp.MsgBox.Show(
-                String.Format(AppResourceTexts.txtDelInfo),
+            App.GetMessageBoxDialog(
                  AppResourceTexts.txtDel,
+                 String.Format(AppResourceTexts.txtDelInfo),
                  ButtonStyle,
-                 IconType,
                  (object sb, App.MessageBoxResult eb) =>
                  {
                      if (eb.ButtonClicked == App.MessageBoxButtons.Yes)

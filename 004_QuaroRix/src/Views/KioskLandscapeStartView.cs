@@ -22,7 +22,7 @@ namespace QuaroRix.Views
 {
     public class KioskLandscapeStartView : ViewContainer
     {
-        ZenteRoHttpConnection connection;
+        Gem2GoHttpConnection connection;
         public TorreviaDXCollectionView collectionViewList;
         protected Converters.ImageSourceValueConverter imageSrcConverterFull;
         protected Converters.ImageSourceValueConverter imageSrcConverterFullStartseiteBild;
@@ -300,7 +300,7 @@ namespace QuaroRix.Views
         /// collectionViewList is bound OneTime to the StartseiteItems instance, so that instance
         /// must be filled in place and never replaced.
         /// </summary>
-        public void LoadData(ZenteRoHttpConnection connection, bool reloadPageOnly)
+        public void LoadData(Gem2GoHttpConnection connection, bool reloadPageOnly)
         {
             this.connection = connection;
             this.templates.connection = connection;
@@ -317,7 +317,7 @@ namespace QuaroRix.Views
                 startseitenItems.Add(Tools.instanceConfig);
 
                 // QuickLinks
-                groupQuickLinks = new groupItemStartseite(AppResourceTexts.txtQuicklinks, App.KioskGnr == 0 ? AppResourceTexts.txtEdit : "", ZenteRoHttpConnection.ZenteRoFunktion.menulist);
+                groupQuickLinks = new groupItemStartseite(AppResourceTexts.txtQuicklinks, App.KioskGnr == 0 ? AppResourceTexts.txtEdit : "", Gem2GoHttpConnection.Gem2GoFunktion.menulist);
                 // InitQuickLinks reads Tools.instanceMenuItems without a null check, so it is only
                 // called when the menu list is loaded.
                 if (Tools.instanceMenuItems != null)
@@ -385,11 +385,11 @@ namespace QuaroRix.Views
                 eItem = e as ItemTappedEventArgs;
                 var item = eItem.Item;
                 LoadContentEventArgs.SwitchTarget tg = LoadContentEventArgs.SwitchTarget.GenericView;
-                ZenteRoHttpConnection.ZenteRoFunktion func = ZenteRoHttpConnection.ZenteRoFunktion.undefined;
+                Gem2GoHttpConnection.Gem2GoFunktion func = Gem2GoHttpConnection.Gem2GoFunktion.undefined;
 
                 if (item.GetType() == typeof(kalenderItem))
                 {
-                    func = ZenteRoHttpConnection.ZenteRoFunktion.kalender;
+                    func = Gem2GoHttpConnection.Gem2GoFunktion.kalender;
                     tg = LoadContentEventArgs.SwitchTarget.GenericView;
                 }
                 else if (item.GetType() == typeof(feedItem))
@@ -412,7 +412,7 @@ namespace QuaroRix.Views
                     {
                         if (Tools.savedStoererItems != null && !Tools.savedStoererItems.Any(a => a.StoererId == fItem.onrAsInt))
                         {
-                            var saveItem = new stoererItem { Gnr = fItem.Gnr, StoererId = fItem.onrAsInt, Viewed = DateTime.UtcNow, Intervall = fItem.KachelFunktion == ZenteRoHttpConnection.ZenteRoFunktion.bonuswelt || fItem.KachelFunktion == ZenteRoHttpConnection.ZenteRoFunktion.vereinsmanager ? 30 : 0 };
+                            var saveItem = new stoererItem { Gnr = fItem.Gnr, StoererId = fItem.onrAsInt, Viewed = DateTime.UtcNow, Intervall = fItem.KachelFunktion == Gem2GoHttpConnection.Gem2GoFunktion.bonuswelt || fItem.KachelFunktion == Gem2GoHttpConnection.Gem2GoFunktion.vereinsmanager ? 30 : 0 };
                             SqlDatabase.stoererItemAdd(saveItem);
                             if (Tools.savedStoererItems == null)
                             {
@@ -433,7 +433,7 @@ namespace QuaroRix.Views
                     quicklinkItem quicklink = (quicklinkItem)item;
                     AddQuickLink(quicklink);
                 }
-                else if (func != ZenteRoHttpConnection.ZenteRoFunktion.undefined)
+                else if (func != Gem2GoHttpConnection.Gem2GoFunktion.undefined)
                 {
                     OnSwitchContent(sender, new LoadContentEventArgs { Target = tg, TargetFunktion = func, SourceItemData = (itemBase)item, SenderItem = (itemBase)item, Header = aHeader });
                 }
@@ -553,7 +553,7 @@ namespace QuaroRix.Views
                 var wetterTapped = new TapGestureRecognizer();
                 wetterTapped.Tapped += (s, e) =>
                 {
-                    OnSwitchContent(s, new LoadContentEventArgs { Target = LoadContentEventArgs.SwitchTarget.GenericView, TargetFunktion = ZenteRoHttpConnection.ZenteRoFunktion.wetter });
+                    OnSwitchContent(s, new LoadContentEventArgs { Target = LoadContentEventArgs.SwitchTarget.GenericView, TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.wetter });
                 };
                 borderWetter.GestureRecognizers.Add(wetterTapped);
                 borderWetter.SetBinding(Microsoft.Maui.Controls.VisualElement.IsVisibleProperty, "HasWetter");
@@ -779,7 +779,7 @@ namespace QuaroRix.Views
         /// Loads the weather for the header badge on a worker task. If the result is empty or null,
         /// both weather values are cleared, so the badge stays hidden.
         /// </summary>
-        private void LoadWetter(ZenteRoHttpConnection connection)
+        private void LoadWetter(Gem2GoHttpConnection connection)
         {
             Task.Run(async () =>
             {
@@ -891,7 +891,7 @@ namespace QuaroRix.Views
                 {
                     try
                     {
-                        ZenteRoHttpConnection connection = new ZenteRoHttpConnection(selGnr, (int)App.CurrentLanguage);
+                        Gem2GoHttpConnection connection = new Gem2GoHttpConnection(selGnr, (int)App.CurrentLanguage);
                         // The connection is created here for the removed Gnr, because the view's
                         // own connection may belong to a different municipality.
                         var result = connection.setPush(new List<pushTags>(), false, false, 0).Result;
@@ -1026,7 +1026,7 @@ namespace QuaroRix.Views
                 if (tapCount == 10)
                 {
                     tapCount = 0;
-                    OnSwitchContent(s, new LoadContentEventArgs { Target = LoadContentEventArgs.SwitchTarget.GenericView, SourceItemData = new menuItem(), TargetFunktion = ZenteRoHttpConnection.ZenteRoFunktion.settings });
+                    OnSwitchContent(s, new LoadContentEventArgs { Target = LoadContentEventArgs.SwitchTarget.GenericView, SourceItemData = new menuItem(), TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.settings });
                 }
             };
             start.GestureRecognizers.Add(gdTapTapped);

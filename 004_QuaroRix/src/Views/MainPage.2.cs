@@ -23,7 +23,7 @@ using static QuaroRix.Data.Logger;
 using QuaroRix.BelraZo;
 using QuaroRix.Helpers;
 using Microsoft.Maui.Devices;
-using QuaroRix.BelraZo.MapViewRender;
+using static QuaroRix.BelraZo.MapViewRender;
 using System.Text.Json;
 using QuaroRix.Views;
 using static QuaroRix.Data.Tools;
@@ -213,9 +213,9 @@ namespace QuaroRix.Views {
 							lcd.SourceItemData = new htmlLinkItem { Url = ((QuaroRix.Sql.menuItem)lcd.SourceItemData).ExternalLink };
 						}
 					}
-					else if (lcd.SourceItemData is App.AppStartParameter && Tools.instanceMenuItems != null && ((App.AppStartParameter)lcd.SourceItemData).MenuKachelId > 0 && Tools.instanceMenuItems.Any(f => f.Id == ((App.AppStartParameter)lcd.SourceItemData).MenuKachelId)) {
+					else if (lcd.SourceItemData is App.AppStartParameter && Tools.instanceMenuItems != null && ((App.AppStartParameter)lcd.SourceItemData).MenuKachelId > 0 && Tools.instanceMenuItems.Any(f => f.KachelId == ((App.AppStartParameter)lcd.SourceItemData).MenuKachelId)) {
 						// Pruefen ob ich das Menu ermitteln kann (z.B. Deeplink eingestellt)
-						QuaroRix.Sql.menuItem localMenuItem = Tools.instanceMenuItems.FirstOrDefault(f => f.Id == ((App.AppStartParameter)lcd.SourceItemData).MenuKachelId);
+						QuaroRix.Sql.menuItem localMenuItem = Tools.instanceMenuItems.FirstOrDefault(f => f.KachelId == ((App.AppStartParameter)lcd.SourceItemData).MenuKachelId);
 						// For a deep link that resolves to a known tile, an external link is only
 						// rewritten when the tile opens natively. Every other function gets the
 						// tile itself as its source item.
@@ -442,7 +442,7 @@ namespace QuaroRix.Views {
 
 							// The platform dialog buttons are Yes/No on the first two targets and
 							// Ok/Cancel on the third. Only Yes saves the contact.
-							App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleNote, String.Format(AppResourceTexts.lblSaveKontakt, cName), DeviceExtensions.OnPlatform<App.MessageBoxButtons>(App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Cancel | App.MessageBoxButtons.Ok), delegate(App.MessageBoxButtons result) {
+							App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleNote, String.Format(AppResourceTexts.lblSaveKontakt, cName), DeviceExtensions.OnPlatform<App.MessageBoxButtons>(App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Cancel | App.MessageBoxButtons.Ok), delegate(object resultSender, App.MessageBoxResult resultArgs) { App.MessageBoxButtons result = resultArgs.ButtonClicked;
 								if (result == App.MessageBoxButtons.Yes) {
 									App.GetContactManager.Invoke((ContactData)(ale.ActionValue));
 								}
@@ -548,7 +548,7 @@ namespace QuaroRix.Views {
 														OpenPDFViewer(ale);
 													}
 													else {
-														App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgDatei, string.IsNullOrEmpty(((FileData)ale.ActionValue).FileSize) ? String.Format(AppResourceTexts.dlgDownloadOpenNoFileSize, filename) : String.Format(AppResourceTexts.dlgDownloadOpen, filename, ((FileData)ale.ActionValue).FileSize), buttons, delegate(App.MessageBoxButtons result) {
+														App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgDatei, string.IsNullOrEmpty(((FileData)ale.ActionValue).FileSize) ? String.Format(AppResourceTexts.dlgDownloadOpenNoFileSize, filename) : String.Format(AppResourceTexts.dlgDownloadOpen, filename, ((FileData)ale.ActionValue).FileSize), buttons, delegate(object resultSender, App.MessageBoxResult resultArgs) { App.MessageBoxButtons result = resultArgs.ButtonClicked;
 															// Lade Datei in Viewer (abgefragt ob öffnen oder downloaden)
 															if (result == App.MessageBoxButtons.Open) {
 																// With a positive check, Open shows the ask-AI sheet
@@ -569,7 +569,7 @@ namespace QuaroRix.Views {
 																// Detail re-enters this method. The guard is cleared
 																// first so the recursive call is not dropped.
 																_userTapped = false;
-																LoadContentEventArgs destination = (LoadContentEventArgs)fileData.Item;
+																LoadContentEventArgs destination = new LoadContentEventArgs() { Target = LoadContentEventArgs.SwitchTarget.GenericView, SourceItemData = fileData.Item };
 																destination.TargetFunktion = fileData.TargetFunktion;
 																MainPage_SwitchContent(sender, destination);
 															}
@@ -581,10 +581,10 @@ namespace QuaroRix.Views {
 														OpenPDFViewer(ale);
 													}
 													else {
-														App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgDatei, string.IsNullOrEmpty(((FileData)ale.ActionValue).FileSize) ? String.Format(AppResourceTexts.dlgDownloadOpenNoFileSize, filename) : String.Format(AppResourceTexts.dlgDownloadOpen, filename, ((FileData)ale.ActionValue).FileSize), buttons, delegate(App.MessageBoxButtons result) {
+														App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgDatei, string.IsNullOrEmpty(((FileData)ale.ActionValue).FileSize) ? String.Format(AppResourceTexts.dlgDownloadOpenNoFileSize, filename) : String.Format(AppResourceTexts.dlgDownloadOpen, filename, ((FileData)ale.ActionValue).FileSize), buttons, delegate(object resultSender, App.MessageBoxResult resultArgs) { App.MessageBoxButtons result = resultArgs.ButtonClicked;
 															// Lade Datei in Viewer (abgefragt ob öffnen oder downloaden)
 															if (result == App.MessageBoxButtons.Open) {
-																App.GetUriLauncher(ale.ActionValue);
+																App.GetUriLauncher(((FileData)ale.ActionValue).FileUrl);
 															}
 															else if (result == App.MessageBoxButtons.Download) {
 																// Download File
@@ -594,7 +594,7 @@ namespace QuaroRix.Views {
 															}
 															else if (result == App.MessageBoxButtons.Detail) {
 																_userTapped = false;
-																LoadContentEventArgs destination = (LoadContentEventArgs)fileData.Item;
+																LoadContentEventArgs destination = new LoadContentEventArgs() { Target = LoadContentEventArgs.SwitchTarget.GenericView, SourceItemData = fileData.Item };
 																destination.TargetFunktion = fileData.TargetFunktion;
 																MainPage_SwitchContent(sender, destination);
 															}
@@ -614,10 +614,10 @@ namespace QuaroRix.Views {
 											OpenPDFViewer(ale);
 										}
 										else {
-											App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgDatei, string.IsNullOrEmpty(((FileData)ale.ActionValue).FileSize) ? String.Format(AppResourceTexts.dlgDownloadOpenNoFileSize, filename) : String.Format(AppResourceTexts.dlgDownloadOpen, filename, ((FileData)ale.ActionValue).FileSize), buttons, delegate(App.MessageBoxButtons result) {
+											App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgDatei, string.IsNullOrEmpty(((FileData)ale.ActionValue).FileSize) ? String.Format(AppResourceTexts.dlgDownloadOpenNoFileSize, filename) : String.Format(AppResourceTexts.dlgDownloadOpen, filename, ((FileData)ale.ActionValue).FileSize), buttons, delegate(object resultSender, App.MessageBoxResult resultArgs) { App.MessageBoxButtons result = resultArgs.ButtonClicked;
 												// Lade Datei in Viewer (abgefragt ob öffnen oder downloaden)
 												if (result == App.MessageBoxButtons.Open) {
-													App.GetUriLauncher(ale.ActionValue);
+													App.GetUriLauncher(((FileData)ale.ActionValue).FileUrl);
 												}
 												else if (result == App.MessageBoxButtons.Download) {
 													// Download File
@@ -627,7 +627,7 @@ namespace QuaroRix.Views {
 												}
 												else if (result == App.MessageBoxButtons.Detail) {
 													_userTapped = false;
-													LoadContentEventArgs destination = (LoadContentEventArgs)fileData.Item;
+													LoadContentEventArgs destination = new LoadContentEventArgs() { Target = LoadContentEventArgs.SwitchTarget.GenericView, SourceItemData = fileData.Item };
 													destination.TargetFunktion = fileData.TargetFunktion;
 													MainPage_SwitchContent(sender, destination);
 												}
@@ -642,7 +642,7 @@ namespace QuaroRix.Views {
 									}
 									else {
 										//Dateien die in VIEW ohnehin nicht geoeffnet werden können
-										App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleDownload, String.Format(AppResourceTexts.dlgDownload, filename, ((FileData)ale.ActionValue).FileSize), App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, delegate(App.MessageBoxButtons result) {
+										App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleDownload, String.Format(AppResourceTexts.dlgDownload, filename, ((FileData)ale.ActionValue).FileSize), App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, delegate(object resultSender, App.MessageBoxResult resultArgs) { App.MessageBoxButtons result = resultArgs.ButtonClicked;
 											// Dateidownload bestaetigen...
 											if (result == App.MessageBoxButtons.Yes) {
 												// Datei laden 
@@ -673,7 +673,7 @@ namespace QuaroRix.Views {
 											// Otherwise it switches directly.
 											if (instanceHttpConnection.Gnr != param.Gnr && !viewContainers.Any(new Func<MainPageViewContainer, bool>((a) => { return a.ContentType == MainPageViewContainer.ViewContentType.GemeindeStart && a.ParkPosition == MainPageViewContainer.ViewParking.Visible; }))) {
 												MainThread.BeginInvokeOnMainThread(async () => {
-													await MainPage_OnGemeindeSwitch(newGnr);
+													MainPage_OnGemeindeSwitch(newGnr);
 												});
 												return;
 											}
@@ -813,17 +813,17 @@ namespace QuaroRix.Views {
 						TapEvent_Tapped(IconImage.TapImageType.Erkunden, lcd);
 						return;
 					} 
-					else if (lcd.Target == LoadContentEventArgs.SwitchTarget.AddBookmark || lcd.Target == LoadContentEventArgs.SwitchTarget.RemoveBookmark) {
+					else if (lcd.Target == LoadContentEventArgs.SwitchTarget.AddBookmark || lcd.Target == LoadContentEventArgs.SwitchTarget.RemoveBookmark || lcd.Target == LoadContentEventArgs.SwitchTarget.Bookmark || lcd.Target == LoadContentEventArgs.SwitchTarget.BookmarkOut) {
 						_userTapped = false;
 						if (profilStartView != null) {
-							profilStartView.AddRemoveItem(lcd.Target == LoadContentEventArgs.SwitchTarget.AddBookmark, lcd.SourceItemData);
+							profilStartView.AddRemoveItem(lcd.Target == LoadContentEventArgs.SwitchTarget.AddBookmark || lcd.Target == LoadContentEventArgs.SwitchTarget.Bookmark, lcd.SourceItemData);
 						}
 						return;
 					}
 					else if (lcd.Target == LoadContentEventArgs.SwitchTarget.Logout) {
 						_userTapped = false;
 						Task.Factory.StartNew(async delegate() {
-							await MainPage_OnGemeindeSwitch(1687);
+							MainPage_OnGemeindeSwitch(1687);
 						});
 						return;
 					}
@@ -1268,7 +1268,7 @@ namespace QuaroRix.Views {
 					}
 					else if (lcd.Target == QuaroRix.Events.LoadContentEventArgs.SwitchTarget.QrScanner || lcd.TargetFunktion == QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion.qrscan) {
 
-						if (App.CheckPermission(new App.AppPermission[] { App.AppPermission.Camera }, true, delegate(App.AppPermission[] resultPermissions, Boolean resultGranted) {
+						if (App.CheckPermission(new App.AppPermission[] { App.AppPermission.Camera }, true, delegate(Boolean resultGranted) { App.AppPermission[] resultPermissions = { App.AppPermission.Camera };
 							// zurueck zum alten Content!?
 							if (resultPermissions.Length > 0 && resultGranted == false && resultPermissions[0] == App.AppPermission.Camera) {
 								return;
@@ -1312,7 +1312,7 @@ namespace QuaroRix.Views {
 						Task.Factory.StartNew(async delegate() {
 							// A language change reloads the current municipality, then resets the
 							// settings view on the main thread.
-							await MainPage_OnGemeindeSwitch(Tools.instanceConfig.Gnr, preSwitchCallback: () => {
+							MainPage_OnGemeindeSwitch(Tools.instanceConfig.Gnr, afterPrepareOnUiThread: () => {
 								MainThread.BeginInvokeOnMainThread(() => {
 									MainPage_SwitchContent(this, new LoadContentEventArgs(LoadContentEventArgs.SwitchTarget.ResetSettings));
 								});
@@ -1969,10 +1969,8 @@ namespace QuaroRix.Views {
 
 							case QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion.menulist:
 								QuaroRix.Sql.menuGroup parent = (QuaroRix.Sql.menuGroup)lcd.SourceItemData;
-								// Menu entries are those of the group that have an image type or
-								// are separators, plus the group's own competence-request tile,
-								// ordered by Position.
-								lcd.SenderItems = Tools.instanceMenuItems.Where(o => (o.GroupID == parent.Grp_Id.ToString() && (o.ListImageTyp != int.MinValue || (o.ListImageTyp == int.MinValue && o.KachelListLayout == MasterListView.eDefaultListLayout.Separator.ToString()))) || (o.Id == parent.Kac_Id && o.KachelFunktion == QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion.zustaendigkeitanfrage)).OrderBy(o => o.Position);
+								// Menu entries are the tiles of the group, ordered by Position.
+								lcd.SenderItems = Tools.instanceMenuItems.Where(o => o.GroupId == parent.onrAsInt).OrderBy(o => o.Position);
 								menuListView mlv = new menuListView(parent.Bez);
 								masterListView = mlv;
 								break;

@@ -1,4 +1,5 @@
 using QuaroRix.Data;
+using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;
@@ -795,6 +796,19 @@ namespace QuaroRix.Views
         private void openFunktionPage(App.AppStartParameter param)
         {
             this.MainPage_SwitchContent(this, new LoadContentEventArgs(LoadContentEventArgs.SwitchTarget.GenericView, param));
+        }
+
+        /// <summary>
+        /// After a login the app switches to the user's municipality; a sheet the login hands on is
+        /// shown once it has loaded.
+        /// </summary>
+        private void loginDetailView_GemeindeSwitched(int gnr, bool redirectToStartPage, LoadBottomInfoSheetEventArgs bottomInfoSheet)
+        {
+            MainPage_OnGemeindeSwitch(gnr, () =>
+            {
+                if (bottomInfoSheet != null)
+                    MainPage_SwitchContent(this, bottomInfoSheet);
+            });
         }
 
         /// <summary>

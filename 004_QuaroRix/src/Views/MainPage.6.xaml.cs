@@ -122,7 +122,7 @@ public partial class MainPage : ContentPage
             if (string.IsNullOrEmpty(dv.getPageTitle()) && currentViewContainer != null && currentViewContainer.Content != null && currentViewContainer.Content is ViewContainer)
             {
                 string strTitle = ((ViewContainer)currentViewContainer.Content).getPageTitle(); //wenn es einen dv.MasterViewTitle gibt wird das angezeigt
-                if (strTitle.IsNotNullOrEmpty())
+                if (!string.IsNullOrEmpty(strTitle))
                 {
                     dv.SetPageTitle(strTitle);
                 }
@@ -214,7 +214,7 @@ public partial class MainPage : ContentPage
             Funktion = lcd.TargetFunktion,
             SourceItem = lcd.SourceItemData,
             KachelPosition = lcd.KachelPosition,
-            KachelGuid = (Guid?)lcd.KachelGid,
+            KachelGuid = lcd.KachelGid,
             HnrId = lcd.HnrId,
             ProviderId = lcd.ProviderId,
             LebenslageTypId = lcd.LebenslageTypId,

@@ -395,7 +395,7 @@ namespace QuaroRix.Views
 
                 // Call buttons appear only on phones and outside kiosk mode (KioskGnr 0).
                 if (!String.IsNullOrEmpty(tel1) && App.KioskGnr == 0 && Microsoft.Maui.Devices.DeviceInfo.Idiom == Microsoft.Maui.Devices.DeviceIdiom.Phone) {
-                    BottomInfoSheetButton buttonTelefon1 = new BottomInfoSheetButton(tel1, FontAwesome.FAPhoneFlip);
+                    BottomInfoSheetButton buttonTelefon1 = new BottomInfoSheetButton(tel1, FontAwesome.FAPhoneFlip, "ColorWhite");
                     buttonTelefon1.Tapped += delegate (object s, EventArgs e)
                     {
                         OnSwitchContent(s, new ActionLoadEventArgs() { TypeOfAction = ActionType.Telefon, ActionValue = new ContactData() { Telefon1 = tel1 } });
@@ -405,7 +405,7 @@ namespace QuaroRix.Views
 
                 if (!String.IsNullOrEmpty(tel2) && App.KioskGnr == 0 && Microsoft.Maui.Devices.DeviceInfo.Idiom == Microsoft.Maui.Devices.DeviceIdiom.Phone)
                 {
-                    BottomInfoSheetButton buttonTelefon2 = new BottomInfoSheetButton(tel2, FontAwesome.FAPhoneFlip);
+                    BottomInfoSheetButton buttonTelefon2 = new BottomInfoSheetButton(tel2, FontAwesome.FAPhoneFlip, "ColorWhite");
                     buttonTelefon2.Tapped += delegate (object s, EventArgs e)
                     {
                         // The second number is passed in Telefon1 because the Telefon action dials
@@ -418,7 +418,7 @@ namespace QuaroRix.Views
                 // E-mail needs no phone idiom, but it is still hidden in kiosk mode.
                 if (!String.IsNullOrEmpty(email) && App.KioskGnr == 0)
                 {
-                    BottomInfoSheetButton buttonMail = new BottomInfoSheetButton(email, FontAwesome.FAEnvelope);
+                    BottomInfoSheetButton buttonMail = new BottomInfoSheetButton(email, FontAwesome.FAEnvelope, "ColorWhite");
                     buttonMail.Tapped += delegate (object s, EventArgs e)
                     {
                         OnSwitchContent(s, new ActionLoadEventArgs() { TypeOfAction = ActionType.Mail, ActionValue = new ContactData() { EMail = email } });

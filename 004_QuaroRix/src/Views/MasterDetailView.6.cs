@@ -10,6 +10,7 @@ using Microsoft.Maui.Devices;
 using System;
 using static QuaroRix.Events.LoadContentEventArgs;
 using static QuaroRix.BelraZo.MapViewRender;
+using ImageSourceValueConverter = QuaroRix.Converters.ImageSourceValueConverter;
 
 namespace QuaroRix.Views
 {

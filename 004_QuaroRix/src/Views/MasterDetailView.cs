@@ -13,6 +13,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Layouts;
 using static QuaroRix.Data.Tools;
+using ImageSourceValueConverter = QuaroRix.Converters.ImageSourceValueConverter;
 
 namespace QuaroRix.Views;
 
@@ -38,7 +39,7 @@ public abstract partial class MasterDetailView : ViewContainer
     protected string additionalTitle;
     private string _trackingTitle;
     private VerticalStackLayout slContacts;
-    private ImageSourceValueConverter gxn = new ImageSourceValueConverter();
+    protected ImageSourceValueConverter gxn = new ImageSourceValueConverter();
 
     /// <summary>
     /// Builds the page: the top bar (back button, title, right action) unless useNavigationBar is
@@ -121,6 +122,8 @@ public abstract partial class MasterDetailView : ViewContainer
         alRootLayout.Children.Add(slMain);
         Content = alRootLayout;
         Content.SetBinding(VisualElement.BackgroundColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorWhite)));
+        // A page without its own title shows the one it was loaded with.
+        ContentLoaded += (s, e) => { if (string.IsNullOrEmpty(header.Text)) header.Text = getPageTitle(); };
     }
 
     /// <summary>
@@ -129,7 +132,7 @@ public abstract partial class MasterDetailView : ViewContainer
     /// </summary>
     protected abstract void loadDetailData(Gem2GoHttpConnection connection, DetailLoadingData data);
 
-    public override string getTrackingTitle() { return _trackingTitle + additionalTitle; }
+    public override string getTrackingTitle() { return _trackingTitle == null ? null : _trackingTitle + additionalTitle; }
 
     public override void SetPageTitle(string title)
     {
@@ -313,7 +316,7 @@ public abstract partial class MasterDetailView : ViewContainer
             // Same 0.583 ratio as the slider so a single image and a slider header have matching
             // height.
             imgStart.HeightRequest = (int) (imgStart.WidthRequest * 0.583);
-            imgStart.UrlSource = gxn.getResizedImageUrl(detailImg, (int)imgStart.WidthRequest, (int)imgStart.HeightRequest, useCenter:false); 
+            imgStart.UrlSource = gxn.getResizedImageUrl(detailImg, (int)imgStart.WidthRequest, (int)imgStart.HeightRequest, useCentering: false); 
             imgStart.Aspect = Aspect.AspectFill;
                       
             string AltText = null;

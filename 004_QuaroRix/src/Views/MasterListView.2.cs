@@ -16,6 +16,7 @@ using Location = Microsoft.Maui.Devices.Sensors.Location;
 using Microsoft.Maui.Controls.Shapes;
 using static QuaroRix.BelraZo.TorreviaFilterCombo;
 using Microsoft.Maui.Layouts;
+using ImageSourceValueConverter = QuaroRix.Converters.ImageSourceValueConverter;
 
 namespace QuaroRix.Views
 {
@@ -39,16 +40,16 @@ namespace QuaroRix.Views
 			IsClippedToBounds = true;
 
 			imageSrcConverter = new ImageSourceValueConverter(){
-                PreferedWidth = LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ListImage),
-                PreferedHeight = LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.ListImage),
+                PreferedWidth = (int)LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ListImage),
+                PreferedHeight = (int)LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.ListImage),
             };
 
             imageSrcConverterFull = new ImageSourceValueConverter(){
-                PreferedWidth = LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor - (LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft) + LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight)),
+                PreferedWidth = (int)(LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor - (LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft) + LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight))),
             };
             // Full-width images keep a fixed aspect ratio of 0.583 (about 7:12). For example, a
             // usable width of 360 gives a preferred height of about 210.
-            imageSrcConverterFull.PreferedHeight = imageSrcConverterFull.PreferedWidth * 0.583;
+            imageSrcConverterFull.PreferedHeight = (int)(imageSrcConverterFull.PreferedWidth * 0.583);
 
             listSourceValueConverter = new ListSourceValueConverter();
 

@@ -282,7 +282,7 @@ namespace QuaroRix.Views
         /// </summary>
         /// <param name="connection">Http-Connection</param>
         /// <param name="data">Parameter zum Laden, wird unter /Data/ExtensionClasses/ChangeTargetExtension.cs zusammengestellt</param>
-        public void LoadListData(ZenteRoHttpConnection connection, ListLoadingData data, bool isReload = false)
+        public void LoadListData(Gem2GoHttpConnection connection, ListLoadingData data, bool isReload = false)
         {
             this._loaderData = data;
 

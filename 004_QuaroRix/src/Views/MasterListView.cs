@@ -18,6 +18,7 @@ using static QuaroRix.Data.Gem2GoHttpConnection;
 using static QuaroRix.Templates.TorreviaTemplates;
 using Ellipse = Microsoft.Maui.Controls.Shapes.Ellipse;
 using Microsoft.Maui.Graphics;
+using ImageSourceValueConverter = QuaroRix.Converters.ImageSourceValueConverter;
 namespace QuaroRix.Views
 {
     public abstract partial class MasterListView : ViewContainer

@@ -16,7 +16,6 @@ using Microsoft.Maui.Layouts;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Maui.Controls;
-using Microsoft.Maui.Controls.Compatibility;
 #if ANDROID
 using Android.Content;
 using Android.Net;
@@ -202,7 +201,7 @@ namespace QuaroRix.Views
             
             collectionViewList.SetBinding(ItemsView.ItemsSourceProperty, new Binding
             {
-                Source = QuaroRix.Tools.notifications,
+                Source = QuaroRix.Data.Tools.notifications,
                 Mode = BindingMode.OneWay
             });
             collectionViewList.BackgroundColor = Colors.Transparent;

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using QuaroRix.Converters;
 using QuaroRix.Data;
 using QuaroRix.Events;
-using QuaroRix.Models;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;

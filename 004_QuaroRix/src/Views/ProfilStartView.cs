@@ -103,7 +103,7 @@ public class ProfilStartView : ViewContainer
         AbsoluteLayout.SetLayoutBounds(gdTopBar, new Rect(0, 0, 1, 1));
         AbsoluteLayout.SetLayoutFlags(gdTopBar, AbsoluteLayoutFlags.All);
 
-        TextLabel lblHeader = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelInstanceHeader);
+        lblHeader = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelInstanceHeader);
         lblHeader.AutoSizeLengthDependent = true;
         lblHeader.Text = AppResourceTexts.lblBotProfil;
         lblHeader.VerticalTextAlignment = TextAlignment.Center;

@@ -32,7 +32,7 @@ namespace QuaroRix.Views
         public class ContentLoadedEventArgs : EventArgs
         {
             public bool loadSuccess;
-            public ZenteRoHttpConnection connection;
+            public Gem2GoHttpConnection connection;
             public Object data;
         }
 
@@ -207,7 +207,7 @@ namespace QuaroRix.Views
         /// caller to open the full map view. mapPin must not be null, because its coordinates are
         /// read before any null check.
         /// </summary>
-        public VerticalStackLayout GetMap(mapViewDataPin mapPin, ZenteRoHttpConnection connection, ViewContainer Caller, mapViewData mapData = null)
+        public VerticalStackLayout GetMap(mapViewDataPin mapPin, Gem2GoHttpConnection connection, ViewContainer Caller, mapViewData mapData = null)
         {    
             var hasBaseMap = Tools.instanceConfig.HasBaseMap;
 
@@ -233,7 +233,7 @@ namespace QuaroRix.Views
             }
 
             MapViewRender mapView = null;
-            if (ZenteRoHttpConnection.IsHuaweiMobileServicesAvailable)
+            if (Gem2GoHttpConnection.IsHuaweiMobileServicesAvailable)
             {
                 mapView = new HuaweiMapViewRender(Tools.instanceConfig != null ? Tools.instanceConfig.HasBaseMap : false, offline ? 16f : 19f, mapSpan);
             }

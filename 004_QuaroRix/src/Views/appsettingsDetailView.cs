@@ -84,8 +84,8 @@ public class appsettingsDetailView : MasterDetailView
         MasterDetailView.DetailLoadingData data)
     {
         //Header
-        LoadStartElements(headerFrame: null, headerTitelText: AppResourceTexts.lblAppEinstellung, captionText: null,
-            checkShowFetch: false, checkShowSetFilter: false, checkshowShowMap: true);
+        LoadStartElements(null, AppResourceTexts.lblAppEinstellung, null,
+            false, false, true);
 
         #region Orientation
         if (App.KioskGnr == 0 && DeviceInfo.Idiom != DeviceIdiom.Phone)
@@ -124,7 +124,7 @@ public class appsettingsDetailView : MasterDetailView
                 if (LayoutDimensions.Instance.isUserLandscape != landscape)
                     Tools.SwitchOrientation(landscape);
             };
-            addContainer(ContainerType.Content, _comboOrientation, listStart: true, isSpaced: true);
+            addContainer(ContainerType.Content, _comboOrientation, true, true);
         }
         #endregion
 
@@ -174,7 +174,7 @@ public class appsettingsDetailView : MasterDetailView
                     OnSwitchContent(this, new LoadContentEventArgs { Target = LoadContentEventArgs.SwitchTarget.ChangeLanguage });
                 }
             };
-            addContainer(ContainerType.Content, _comboSprache, listStart: true, isSpaced: true);
+            addContainer(ContainerType.Content, _comboSprache, true, true);
         }
         #endregion
 
@@ -243,12 +243,12 @@ public class appsettingsDetailView : MasterDetailView
                 });
             }
         };
-        addContainer(ContainerType.Content, _comboFontSize, listStart: true, isSpaced: true);
+        addContainer(ContainerType.Content, _comboFontSize, true, true);
         #endregion
 
         #region ThemeFilter
         Dictionary<string, int> values3 = new() {
-            {AppResourceTexts.lblDesignModeAutomatic, (int)ThemeColor.ThemeMode.Automatic},
+            {AppResourceTexts.lblDesignModeAutomatic, (int)ThemeColor.ThemeMode.Auto},
             {AppResourceTexts.lblDesignModeHell, (int)ThemeColor.ThemeMode.Light},
             {AppResourceTexts.lblDesignModeDunkel, (int)ThemeColor.ThemeMode.Dark}
         };
@@ -279,7 +279,7 @@ public class appsettingsDetailView : MasterDetailView
             // Automatic is resolved to Dark or Light from the system setting. This lets the
             // comparison with the current mode decide whether a rebuild is needed.
             ThemeColor.ThemeMode tm = (ThemeColor.ThemeMode)themeMode;
-            if (tm == ThemeColor.ThemeMode.Automatic)
+            if (tm == ThemeColor.ThemeMode.Auto)
             {
                 if (App.IsDarkMode()) tm = ThemeColor.ThemeMode.Dark;
                 else tm = ThemeColor.ThemeMode.Light;
@@ -308,7 +308,7 @@ public class appsettingsDetailView : MasterDetailView
                 }
             }
         };
-        addContainer(ContainerType.Content, _comboThemeFilter, listStart: true, isSpaced: true);
+        addContainer(ContainerType.Content, _comboThemeFilter, true, true);
         #endregion
 
         #region show TelteVia  
@@ -443,10 +443,10 @@ public class appsettingsDetailView : MasterDetailView
         addContainer(ContainerType.Content, layout);
         // Parent is the container that addContainer wraps the switch in. The cast and the hiding
         // therefore only work after addContainer, and they hide the whole row.
-        addContainer(ContainerType.Content, swEnableCache, listStart: false, isSpaced: false);
+        addContainer(ContainerType.Content, swEnableCache, false, false);
         ((VerticalStackLayout)swEnableCache.Parent).IsVisible = false;
 
-        addContainer(ContainerType.Content, swEnableCopilot, listStart: false, isSpaced: true);
+        addContainer(ContainerType.Content, swEnableCopilot, false, true);
         ((VerticalStackLayout)swEnableCopilot.Parent).IsVisible = false;
 
         #endregion
@@ -486,7 +486,7 @@ public class appsettingsDetailView : MasterDetailView
             detailDevice.Padding = new Thickness(0, (int)LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.DetailSpacingTop), 0, (int)LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.DetailSpacingBot));
             detailDevice.Add(lblDevice, 0, 0);
             detailDevice.Add(lblDeviceDetail, 1, 0);
-            addContainer(ContainerType.Content, detailDevice, listStart: false, isSpaced: false);
+            addContainer(ContainerType.Content, detailDevice, false, false);
         }
         #region Cache automatisch löschen
         TorreviaFilterObj objClearCache = new()
@@ -653,6 +653,6 @@ public class appsettingsDetailView : MasterDetailView
         // the width, for example a width of 400 gives a height of 200.
         lottieDest.HeightRequest = (LayoutDimensions.Instance.isLandscape ? LayoutDimensions.Instance.appContainerHeightCurrentWithFaktor / 2.5 : lottieDest.WidthRequest * 0.5);
         lottieDest.IsAnimationEnabled = true;
-        addContainer(ContainerType.Content, lottieDest, listStart: true, isSpaced: false);
+        addContainer(ContainerType.Content, lottieDest, true, false);
     }
 }

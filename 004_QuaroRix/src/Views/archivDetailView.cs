@@ -11,7 +11,7 @@ public class archivDetailView :MasterDetailView
 {
     private Sql.archivItem itemData { get; set; }
 
-    public archivDetailView():base(hasRefreshView: false)
+    public archivDetailView():base(headerview: false)
     {
         
     }
@@ -36,7 +36,7 @@ public class archivDetailView :MasterDetailView
             addActionsGrid(false);
             if (!string.IsNullOrEmpty(itemData.text))
             {
-                var webContent = new BelraZo.TorreviaWebView(initMenu:false);
+                var webContent = new BelraZo.TorreviaWebView(center:false);
                 webContent.HtmlBodyContent = itemData.text;
                 addContainer(ContainerType.FullWidth, webContent);
             }

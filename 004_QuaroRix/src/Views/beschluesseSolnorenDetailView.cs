@@ -125,7 +125,7 @@ namespace QuaroRix.Views
                 // with no details shows no empty section.
                 if (grid.Children.Count > 0)
                 {
-                    addContainerExpander(ContainerType.Content, FontAwesome.FAInfoCircle, AppResourceTexts.lblDetails, grid, true, expanded: true);
+                    addContainerExpander(ContainerType.Content, FontAwesome.FAInfoCircle, AppResourceTexts.lblDetails, grid, true);
                 }
 
                 if (itemData.Anhaenge != null && itemData.Anhaenge.Count > 0)
@@ -184,7 +184,7 @@ namespace QuaroRix.Views
                         slAnhaenge.Children.Add(g);
                     }
 
-                    addContainerExpander(ContainerType.Content, FontAwesome.FAFileDownload, AppResourceTexts.lblAnlagen, slAnhaenge, true, expanded: true);
+                    addContainerExpander(ContainerType.Content, FontAwesome.FAFileDownload, AppResourceTexts.lblAnlagen, slAnhaenge, true);
                 }
             }
         }

@@ -3,7 +3,6 @@ using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
-using QuaroRix.ModelView;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
@@ -500,7 +499,7 @@ public class bonusweltCouponDetailView : MasterDetailView
             {
                 // Opening hours are shown when there is a text or a known opening status. Without
                 // either, a non-empty Zeiten text is shown as a plain expander instead.
-                if (!string.IsNullOrEmpty(this.gsItemData.Oeffnungszeiten) || this.gsItemData.eOeffnungsstatus != QuaroRix.Sql.OeffnungsStatus.unknown)
+                if (!string.IsNullOrEmpty(this.gsItemData.Oeffnungszeiten) || this.gsItemData.eOeffnungsstatus != itemBase.Oeffnungsstatus.unknown)
                 {
                     this.addOeffnungsZeiten(this.gsItemData, this.gsItemData.Oeffnungszeitenue, this.gsItemData.Zeiten);
                 }
@@ -678,7 +677,7 @@ public class bonusweltCouponDetailView : MasterDetailView
         // The countdown binds to the status bar's ticket item, so the label updates when
         // TimeLeftString changes there rather than being set here.
         lblCouponTime.BindingContext = TorreviaStatusBar.bonusTicketItem;
-        lblCouponTime.SetBinding(Label.TextProperty, nameof(bonusTicketItem.TimeLeftString));
+        lblCouponTime.SetBinding(Label.TextProperty, nameof(bonusTicketEingeloestItem.TimeLeftString));
         lblCouponTime.SetBinding(Label.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.White)));
         lblCouponTime.VerticalTextAlignment = TextAlignment.Center;
         lblCouponTime.HorizontalTextAlignment = TextAlignment.Center;
@@ -812,7 +811,7 @@ public class bonusweltCouponDetailView : MasterDetailView
             };
             itemRowContent.ColumnSpacing = LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing12);
 
-            CachedImageFF image = new CachedImageFF(false, noImageDisplay: true);
+            CachedImageFF image = new CachedImageFF(false);
             SelveRo imgBrd = new SelveRo();
             RoundRectangleCachedImage roundImg = new RoundRectangleCachedImage(image, 8 * LayoutDimensions.Instance.reduzeFaktor);
 

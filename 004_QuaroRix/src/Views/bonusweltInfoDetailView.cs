@@ -1,5 +1,4 @@
 using QuaroRix.Data;
-using QuaroRix.Models;
 using QuaroRix.Texts;
 using Microsoft.Maui.Controls;
 using System;

@@ -318,7 +318,7 @@ public class bonusweltPraemienListView : MasterListView
         }
         if(bonusPraemienList != null)
         {
-            addActionBarItem(ActionType.ListAndMap);
+            addActionBarItem(ActionType.ListAndMap, null);
             favObj = SqlDatabase.favoritObjektGetList(connection.Gnr);
             if (bonusPraemienList.Count > 0)
             {

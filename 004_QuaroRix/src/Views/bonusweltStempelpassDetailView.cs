@@ -503,7 +503,7 @@ namespace QuaroRix.Views
                 {
                     // Opening hours are shown when there is a text or a known status. Otherwise
                     // the raw times are shown, if there are any.
-                    if (!string.IsNullOrEmpty(gsItemData.Oeffnungszeiten) || gsItemData.eOeffnungsstatus != gelbeseiteItem.OeffnungsStatus.Unbekannt)
+                    if (!string.IsNullOrEmpty(gsItemData.Oeffnungszeiten) || gsItemData.eOeffnungsstatus != itemBase.Oeffnungsstatus.unknown)
                     {
                         addOeffnungsZeiten(gsItemData, gsItemData.Oeffnungszeitenue, gsItemData.Zeiten);
                     }

@@ -1,9 +1,6 @@
 using QuaroRix.Data;
-using QuaroRix.Elements;
 using QuaroRix.Json;
-using QuaroRix.Scheduler;
 using QuaroRix.Sql;
-using QuaroRix.Views.screenObjects;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using System.Collections.Generic;

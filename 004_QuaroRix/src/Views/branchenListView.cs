@@ -1,5 +1,4 @@
 using System.Collections.Specialized;
-using QuaroRix.Crypto;
 using QuaroRix.Data;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;

@@ -8,7 +8,6 @@ using AndroidX.RecyclerView.Widget;
 
 using System.Text;
 using System.Text.RegularExpressions;
-using DevExpress.Data.Extensions;
 using DevExpress.Maui.CollectionView;
 using DevExpress.Maui.Core;
 using QuaroRix.Converters;
@@ -47,6 +46,7 @@ namespace QuaroRix.Views
 
         private int FileId = int.MinValue;
         private string subUrl = "api/copilot/chat";
+        private Gem2GoHttpConnection connection;
         // flowdirection
         private FlowDirection flowDirection = FlowDirection.LeftToRight;
 
@@ -82,6 +82,7 @@ namespace QuaroRix.Views
 
         protected override async void loadDetailData(Gem2GoHttpConnection connection, DetailLoadingData data)
         {
+            this.connection = connection;
             if (isExplanation)
             {
                 FileId = data != null ? data.DetailOnr : int.MinValue;

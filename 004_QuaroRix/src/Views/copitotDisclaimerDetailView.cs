@@ -17,11 +17,11 @@ public class copitotDisclaimerDetailView : MasterDetailView
 	{
 	}
 
-	protected override void loadDetailData(ZenteRoHttpConnection connection, DetailLoadingData data)
+	protected override void loadDetailData(Gem2GoHttpConnection connection, DetailLoadingData data)
 	{
 		// Blocks until the assistant texts are loaded, so the lookup below sees them.
 		_ = Tools.LoadCopilotTexts(connection).Result;
-		LoadStartElements(null, AppResourceTexts.txtHaftungsausschluss, null, addSpace: !hasActionBarItems());
+		LoadStartElements(null, AppResourceTexts.txtHaftungsausschluss, null, !hasActionBarItems());
 		TorreviaWebView torreviaWebView = new TorreviaWebView();
 		string copilotTextById = Tools.GetCopilotTextById("304116942");
 		// Empty or missing server text falls back to the bundled disclaimer.
@@ -30,7 +30,7 @@ public class copitotDisclaimerDetailView : MasterDetailView
 			copilotTextById = AppResourceTexts.txtCopilotDisclaimer;
 		}
 		// The text is a format string; its first placeholder receives the assistant's name text.
-		torreviaWebView.HtmlBodyContent = string.Format(copilotTextById, Tools.ZenteRoCopilotText);
+		torreviaWebView.HtmlBodyContent = string.Format(copilotTextById, Tools.Gem2GoCopilotText);
 		addContainer(MasterDetailView.ContainerType.FullWidth, torreviaWebView);
 	}
 }

@@ -8,7 +8,7 @@ namespace QuaroRix.Views;
 public class dateiListView : MasterListView
 {
 	public dateiListView()
-		: base(hasPullToRefresh: true, hasCaching: true)
+		: base(hasSearch: true, hasFilter: true)
 	{
 	}
 
@@ -27,8 +27,8 @@ public class dateiListView : MasterListView
 			foreach (jsonDateiListItem item in dataList)
 			{
 				dateiItem dateiItem = new dateiItem();
-				// Only public files are loaded for this list.
-				dateiItem.loadFromJson(connection.Gnr, nurOeffentliche: true, item);
+				// Each entry is loaded as a list entry.
+				dateiItem.loadFromJson(connection.Gnr, jsonIsList: true, item);
 				OriginalList.Add(dateiItem);
 			}
 			// Items are built off the UI thread; the bound collection must only change on the main

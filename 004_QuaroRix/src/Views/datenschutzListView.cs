@@ -9,7 +9,7 @@ namespace QuaroRix.Views;
 public class datenschutzListView : MasterListView
 {
 	public datenschutzListView()
-		: base(hasPullToRefresh: false, hasCaching: false, null, eListImageTyp.Standard)
+		: base(hasSearch: false, hasFilter: false, null, eListImageTyp.Standard)
 	{
 	}
 

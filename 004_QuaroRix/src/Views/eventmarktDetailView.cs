@@ -234,7 +234,7 @@ namespace QuaroRix.Views
                 #region Main-Blocks hinzufügen
 
                 //DetailView initialisieren
-                this.LoadStartElements(itemData.Foto, itemData.Title, navBack: !hasActionBarItems());
+                this.LoadStartElements(itemData.Foto, itemData.Title, headerSubTitleLineWrap: !hasActionBarItems());
 
                 // The actions grid is built after all action buttons are registered above.
                 this.addActionsGrid();

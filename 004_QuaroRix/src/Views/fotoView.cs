@@ -319,7 +319,7 @@ public class fotoView : ViewContainer
 
         if (alImgView.Children.Count > 0)
         {
-            _ = ((VisualElement)alImgView.Children[0]).FadeTo(0, App.IsAnimationEnabled() ? 250 : 0).ContinueWith(x =>
+            _ = ((VisualElement)alImgView.Children[0]).FadeTo(0, App.IsAnimationEnabled() ? 250u : 0u).ContinueWith(x =>
             {
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
@@ -346,7 +346,7 @@ public class fotoView : ViewContainer
         };
         curImage.AfterLoading += (s, e) =>
         {
-            curImage.FadeTo(1, App.IsAnimationEnabled() ? 250 : 0);
+            curImage.FadeTo(1, App.IsAnimationEnabled() ? 250u : 0u);
             OnContentLoaded(null);
         };
 

@@ -84,7 +84,7 @@ namespace QuaroRix.Views
 
             // The header is closeable only when no action bar item was added, so the file action
             // must be registered before this call.
-            LoadStartElements(itemData.Image, itemData.Title, isCloseable: !hasActionBarItems());
+            LoadStartElements(itemData.Image, itemData.Title, headerSubTitleLineWrap: !hasActionBarItems());
 
             addActionsGrid(false);
 

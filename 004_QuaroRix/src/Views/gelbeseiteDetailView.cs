@@ -14,12 +14,10 @@ using Newtonsoft.Json;
 using System.Collections.Specialized;
 using System.Net;
 using System.Text.RegularExpressions;
-using Gem2Go.Contracts.Data;
 using Gem2Go.Contracts.Extensions;
 using Microsoft.Maui.Storage;
 using Microsoft.Maui.ApplicationModel;
 using Color = Microsoft.Maui.Graphics.Color;
-using QuaroRix.Components;
 
 namespace QuaroRix.Views
 {
@@ -752,7 +750,7 @@ namespace QuaroRix.Views
 
                 // Kontaktblock
                 contactblockContainerStart = contactblockContainerEnd = this.containerCount;
-                if (!string.IsNullOrEmpty(itemData.Oeffnungszeiten) || itemData.eOeffnungsstatus != gelbeseiteItem.eOeffnungsstatusEnum.undefined)
+                if (!string.IsNullOrEmpty(itemData.Oeffnungszeiten) || itemData.eOeffnungsstatus != itemBase.Oeffnungsstatus.unknown)
                 {
                     addOeffnungsZeiten(itemData, itemData.Oeffnungszeitenue, itemData.Zeiten);
                 }

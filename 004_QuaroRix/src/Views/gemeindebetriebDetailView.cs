@@ -210,7 +210,7 @@ namespace QuaroRix.Views
                 // A known opening status is enough to show the standard opening-hours block, even
                 // when the hours text is empty. Otherwise, Zeiten alone is shown in a collapsible
                 // block under the emergency-service heading.
-                if (!string.IsNullOrEmpty(itemData.Oeffnungszeiten) || itemData.eOeffnungsstatus != gemeindeBetriebOeffnungsStatus.Unbekannt)
+                if (!string.IsNullOrEmpty(itemData.Oeffnungszeiten) || itemData.eOeffnungsstatus != itemBase.Oeffnungsstatus.unknown)
                 {
                     // Wenn Öffnungsstatus (oder Öffnungszeiten) vorliegt, dann standard ÖffnungszeitenDaten ausgeben
                     addOeffnungsZeiten(itemData, itemData.Oeffnungszeitenue, itemData.Zeiten);

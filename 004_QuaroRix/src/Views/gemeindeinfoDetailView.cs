@@ -92,7 +92,7 @@ namespace QuaroRix.Views
                     // Same rule as the facility screen: a known status or non-empty hours shows
                     // the standard block. Otherwise, Zeiten alone is shown as emergency-service
                     // hours.
-                    if (!string.IsNullOrEmpty(itemData.Oeffnungszeiten) || itemData.eOeffnungsstatus != gemeindeBetriebOeffnungsStatus.Unbekannt)
+                    if (!string.IsNullOrEmpty(itemData.Oeffnungszeiten) || itemData.eOeffnungsstatus != itemBase.Oeffnungsstatus.unknown)
                     {
                         // Wenn Öffnungsstatus (oder Öffnungszeiten) vorliegt, dann standard ÖffnungszeitenDaten ausgeben
                         addOeffnungsZeiten(itemData, itemData.Oeffnungszeitenue, itemData.Zeiten);

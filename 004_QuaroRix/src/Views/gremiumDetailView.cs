@@ -160,7 +160,7 @@ public class gremiumDetailView : MasterDetailView
 
 
             // The header is placed first so it sits above the description and the tabs.
-            LoadStartElements(itemData.foto, itemData.Title, metaText: null,
+            LoadStartElements(itemData.foto, itemData.Title, headerSubTitle: null,
                 true, true, false, null);
 
             // The description container is added only when there is text, so an empty committee

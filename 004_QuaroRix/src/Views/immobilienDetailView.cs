@@ -88,12 +88,12 @@ namespace QuaroRix.Views
                 bool addLine = false;
                 itemData = data.SourceItem as Sql.immobilieListItem;
 
-                LoadStartElements(itemData.BildUrl, itemData.Title, showFilter: !hasActionBarItems(), fixHeaderHeight: true);
+                LoadStartElements(itemData.BildUrl, itemData.Title, null, !hasActionBarItems(), true);
 
                 //Aktionen
                 addActionsGrid();
 
-                addContactBlock(new ContactBlockData() { Header = AppResourceTexts.contactAdress, Strasse = itemData.Strasse, Hausnummer = itemData.Hnr, Plz = itemData.Plz, Ort = itemData.Ort, Web = itemData.DetailUrl, Latitude = itemData.Latitude, Longitude = itemData.Longitude });
+                addContactBlock(new ContactBlockData() { Header = AppResourceTexts.contactAdress, Strasse = itemData.Strasse, Hausnummer = itemData.Hnr, Plz = itemData.Plz, Ort = itemData.Ort, Web = itemData.DetailUrl, Latitude = itemData.Latitude, Longitude = itemData.Longitude }, ContactBlockVerwendung.Adresse);
 
                 // Adds one row to a two-column grid, with the label right-aligned and the value
                 // bold and left-aligned. Only the value label gets the tap action, and only when

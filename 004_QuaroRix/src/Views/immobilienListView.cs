@@ -3,6 +3,7 @@ using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
+using QuaroRix.Texts;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using System;
@@ -32,7 +33,7 @@ namespace QuaroRix.Views
         int selArt = 0;
         int selTyp = 0;
 
-        public immobilienListView() : base(true, true, imgTyp: eListImageTyp.Standard)
+        public immobilienListView() : base(true, true, imageTyp: eListImageTyp.Standard)
         {
 
         }
@@ -89,7 +90,7 @@ namespace QuaroRix.Views
                 }
                 OriginalList.AddRange(immobilienList);
 
-                comboBoxArt = new TorreviaFilterCombo(AppResourceTexts.lblImmobilienArt, items: liArt, useBlazorView: false);
+                comboBoxArt = new TorreviaFilterCombo(AppResourceTexts.lblImmobilienArt, liArt);
                 comboBoxArt.SwitchContent += delegate (Object s, EventArgs e)
                 {
                     OnSwitchContent(s, e);
@@ -105,7 +106,7 @@ namespace QuaroRix.Views
                 };
                 filters.Add(comboBoxArt);
 
-                comboBoxTyp = new TorreviaFilterCombo(AppResourceTexts.lblImmobilienTyp, items: liTyp, useBlazorView: false);
+                comboBoxTyp = new TorreviaFilterCombo(AppResourceTexts.lblImmobilienTyp, liTyp);
                 comboBoxTyp.SwitchContent += delegate (Object s, EventArgs e)
                 {
                     OnSwitchContent(s, e);

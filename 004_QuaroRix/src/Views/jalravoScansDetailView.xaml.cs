@@ -48,7 +48,7 @@ public class jalravoScansDetailView : MasterDetailView
             {
                 this.itemData = (Sql.jalravoScanItem)data.SourceItem;
 
-                var typList = QuaroRix.Tools.LoadTypListFromKatIdAsync(connection, "JALRAVO_FRACTION").Result;
+                var typList = QuaroRix.Data.Tools.LoadTypListFromKatIdAsync(connection, "JALRAVO_FRACTION").Result;
             }
         }
 

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using QuaroRix.Utils;
 
 namespace QuaroRix.Views;
 

@@ -79,7 +79,7 @@ namespace QuaroRix.Views
                 addContactBlock(new ContactBlockData() { Header = AppResourceTexts.contactAdress, Ort = itemData.Ortname, Web = itemData.DetailUrl, Latitude = itemData.Latitude, Longitude = itemData.Longitude }, MasterDetailView.ContactBlockVerwendung.Adresse);
                 if (!string.IsNullOrEmpty(itemData.FirmenName))
                 {
-                    addContainerTorreviaIconDetail(MasterDetailView.ContainerType.Content, FontAwesome.FABuilding, itemData.FirmenName);
+                    addContainerTorreviaIconDetail(MasterDetailView.ContainerType.Content, FontAwesome.FABuilding, itemData.FirmenName, false);
                 }
 
                 if (itemData.JobTypIdsTyps != null && itemData.JobTypIdsTyps.Count > 0)
@@ -92,11 +92,11 @@ namespace QuaroRix.Views
                         text += typ.Value + ", ";
                     }
                     text = text.TrimEnd(' ').TrimEnd(',');
-                    addContainerTorreviaIconDetail(MasterDetailView.ContainerType.Content, FontAwesome.FAClock, text);
+                    addContainerTorreviaIconDetail(MasterDetailView.ContainerType.Content, FontAwesome.FAClock, text, false);
                 }
                 if (!string.IsNullOrWhiteSpace(itemData.Salary))
                 {
-                    addContainerTorreviaIconDetail(MasterDetailView.ContainerType.Content, FontAwesome.FASackDollar, itemData.Salary);
+                    addContainerTorreviaIconDetail(MasterDetailView.ContainerType.Content, FontAwesome.FASackDollar, itemData.Salary, false);
                 }
                 
                     

@@ -28,7 +28,7 @@ namespace QuaroRix.Views
         private Grid gStrassenDropdown;
         private int selectedHnrId = int.MinValue;
 
-        public kalenderListView(busyIndicatorView busyView = null) : base(allowItemTap: true, true, null, eListImageTyp.Standard)
+        public kalenderListView(busyIndicatorView busyView = null) : base(hasSearch: true, true, null, eListImageTyp.Standard)
         {
             this.busyView = busyView;
         }

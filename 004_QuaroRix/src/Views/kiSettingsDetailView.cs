@@ -70,7 +70,7 @@ namespace QuaroRix.Views
             txt = string.Format("<p>{0}</p>", string.Format(txt, Tools.Gem2GoCopilotText));
 
             wvr.HtmlBodyContent = txt;
-            addContainer(ContainerType.FullWidth, wvr, resize: true);
+            addContainer(ContainerType.FullWidth, wvr, true);
 
             #region combo sprache
             int numSelectedSprache = 0;

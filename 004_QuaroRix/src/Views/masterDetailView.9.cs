@@ -100,23 +100,8 @@ public abstract partial class MasterDetailView : ViewContainer
                             {
                                 if (eb.ButtonClicked == DeviceExtensions.OnPlatform(App.MessageBoxButtons.Yes, App.MessageBoxButtons.Yes, App.MessageBoxButtons.Ok))
                                 {
-	                                // Inside the app the login view opens. Otherwise the dialog is
-	                                // closed first and the registration page loads in a
-	                                // Bonuswelten webview.
-	                                if (App.isApp)
-	                                {
-		                                OnSwitchContent(this, new LoadContentEventArgs() { Target = LoadContentEventArgs.SwitchTarget.LogIn, TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.None, KachelPosition = _loaderData.KachelPosition, SenderItem = gxo });
-	                                }
-	                                else
-	                                {
-		                                App.CloseMessageBox();
-		                                BonusweltenWebview webview = new BonusweltenWebview();
-		                                WebBonuswelten webBonuswelten = new WebBonuswelten();
-		                                webBonuswelten.Block = WebBonuswelten.BlockTyp.Bonusweltkarte;
-		                                webBonuswelten.UserData = null;
-		                                webBonuswelten.URL = Gem2GoHttpConnection.Gem2GoMethod.getBonusweltregistrieren;
-		                                webview.LoadContent(null, webBonuswelten);
-	                                }
+	                                // The login view opens.
+		                                OnSwitchContent(this, new LoadContentEventArgs() { Target = LoadContentEventArgs.SwitchTarget.GenericView, TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.login, KachelPosition = _loaderData.KachelPosition });
                                 }
                             });
 	                    }
@@ -143,12 +128,12 @@ public abstract partial class MasterDetailView : ViewContainer
 			                    var qrCode = new ZXing.Net.Maui.Controls.BarcodeGeneratorView { Format = ZXing.Net.Maui.BarcodeFormat.QrCode, HeightRequest = LayoutDimensions.Instance.appContainerWidthCurrent*0.25, WidthRequest = LayoutDimensions.Instance.appContainerWidthCurrent*0.25 };
                                 qrCode.Value = strGooglePlayUrl;
 
-                                var btn = new BottomInfoSheetButton(AppResourceTexts.btnOk, FontAwesome.FAChevronRight);
+                                var btn = new BottomInfoSheetButton(AppResourceTexts.btnOk, FontAwesome.FAChevronRight, "ColorWhite");
                                 // AutoHide is false, so this button is the only way the sheet
                                 // closes; clearing the children releases the label and QR view for
                                 // the next sheet.
                                 btn.Tapped += delegate {
-                                    _bottomInfoSheet.IsVisible = false;
+                                    OnSwitchContent(this, new LoadBottomInfoSheetEventArgs());
                                     layoutForInfoSheet.Children.Clear();
                                 };
                                 layoutForInfoSheet.Children.Add(lblInfo);

@@ -113,9 +113,9 @@ public class newsFromGsListView : MasterListView
                 if (result is not null && result.Count > 0)
                 {
                     var newsTags = result.SelectMany(s=>s.interessen);
-                    // Grouping by ag<int> collapses duplicate tags, so each interest topic yields
+                    // Grouping by an anonymous key collapses duplicate tags, so each interest topic yields
                     // one group however many news items carry it.
-                    var filterList = newsTags.GroupBy(x => new ag<int>(x));
+                    var filterList = newsTags.GroupBy(x => new { onrAsInt = x });
                     if (pushListInteressenVereine is not null && filterList is not null)
                     {
                         // count is the position in filterObj, not the interest id, so it must

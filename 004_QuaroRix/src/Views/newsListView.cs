@@ -153,12 +153,12 @@ public class newsListView : MasterListView
         if (templateSelector == null)
         {
             templateSelector = new ListTemplateSelector();
-            templateSelector.PortraitTemplate = templates.PortraitTemplate(typ: false, date: false, startTime: false,
-                ort: false, subtitle: true, text: true, service: false);
-            templateSelector.LandscapeTemplate = templates.LandscapeTemplate(typ: false, date: false, startTime: false,
-                ort: false, subtitle: true, text: true, service: false);
-            templateSelector.SquareTemplate = templates.SquareTemplate(typ: false, date: false, startTime: false,
-                ort: false, subtitle: true, text: true, service: false);
+            templateSelector.PortraitTemplate = templates.PortraitTemplate(false, false, false,
+                false, true, true, false);
+            templateSelector.LandscapeTemplate = templates.LandscapeTemplate(false, false, false,
+                false, true, true, false);
+            templateSelector.SquareTemplate = templates.SquareTemplate(false, false, false,
+                false, true, true, false);
         }
 
         return templateSelector;

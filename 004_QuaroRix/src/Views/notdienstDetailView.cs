@@ -1,4 +1,5 @@
 using QuaroRix.Data;
+using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
 
@@ -55,7 +56,7 @@ public class notdienstDetailView : MasterDetailView
             itemData.UntilEndOfDayFormatString = AppResourceTexts.lblTimeFrom;
 
             // HEADER DATA
-            base.LoadStartElements(customTitle: itemData.Title, subTitle: itemData.SubTitle, showMdDetailStartFooter: !hasActionBarItems());
+            base.LoadStartElements(null, itemData.Title, itemData.SubTitle, !hasActionBarItems());
             addActionsGrid(false);
 
             // Times and info blocks are added only when they have content. The address block is

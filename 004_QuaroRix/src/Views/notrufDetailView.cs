@@ -46,7 +46,7 @@ public class notrufDetailView : MasterDetailView
             // The title row gets its own actions only when the page has no action bar items.
             LoadStartElements(null, itemData.Title, null, !hasActionBarItems());
             addActionsGrid();
-            addContactBlock(new ContactBlockData { Telefon1 = itemData.tel, Web = itemData.web });
+            addContactBlock(new ContactBlockData { Telefon1 = itemData.tel, Web = itemData.web }, ContactBlockVerwendung.Kontakt);
             // The web view is added only when there is text, so entries without text show just the
             // contact block.
             if (!string.IsNullOrEmpty(itemData.text))

@@ -152,7 +152,7 @@ namespace QuaroRix.Views
                                             {
                                                 if (btnCancelTranscation != null) btnCancelTranscation.IsVisible = false;
                                                 if (btnStopTranscation != null) btnStopTranscation.IsVisible = false;
-                                                App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleNote, AppResourceTexts.lblTransaktionBeendet, QuaroRix.Views.App.MessageBoxButtons.Ok);
+                                                App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleNote, AppResourceTexts.lblTransaktionBeendet, App.MessageBoxButtons.Ok);
                                             });
 
 
@@ -170,7 +170,7 @@ namespace QuaroRix.Views
                                     {
                                         MainThread.BeginInvokeOnMainThread(() =>
                                         {
-                                            App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, QuaroRix.Views.App.MessageBoxButtons.Ok);
+                                            App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, App.MessageBoxButtons.Ok);
                                         });
                                     }
 
@@ -179,7 +179,7 @@ namespace QuaroRix.Views
                                 {
                                     MainThread.BeginInvokeOnMainThread(() =>
                                     {
-                                        App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, QuaroRix.Views.App.MessageBoxButtons.Ok);
+                                        App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, App.MessageBoxButtons.Ok);
                                     });
                                 }
                                 finally
@@ -192,7 +192,7 @@ namespace QuaroRix.Views
                             {
                                 MainThread.BeginInvokeOnMainThread(() =>
                                 {
-                                    App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errSelectKategorie, QuaroRix.Views.App.MessageBoxButtons.Ok);
+                                    App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errSelectKategorie, App.MessageBoxButtons.Ok);
                                 });
                             }
                         };
@@ -235,7 +235,7 @@ namespace QuaroRix.Views
                                     {
                                         MainThread.BeginInvokeOnMainThread(() =>
                                         {
-                                            App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, QuaroRix.Views.App.MessageBoxButtons.Ok);
+                                            App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, App.MessageBoxButtons.Ok);
                                         });
                                     }
                                 }
@@ -245,7 +245,7 @@ namespace QuaroRix.Views
                             {
                                 MainThread.BeginInvokeOnMainThread(() =>
                                 {
-                                    App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, QuaroRix.Views.App.MessageBoxButtons.Ok);
+                                    App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, App.MessageBoxButtons.Ok);
                                 });
 
                             }
@@ -282,7 +282,7 @@ namespace QuaroRix.Views
                                     {
                                         MainThread.BeginInvokeOnMainThread(() =>
                                         {
-                                            App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, QuaroRix.Views.App.MessageBoxButtons.Ok);
+                                            App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, App.MessageBoxButtons.Ok);
                                         });
                                     }
                                 }
@@ -292,7 +292,7 @@ namespace QuaroRix.Views
                             {
                                 MainThread.BeginInvokeOnMainThread(() =>
                                 {
-                                    App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, QuaroRix.Views.App.MessageBoxButtons.Ok);
+                                    App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.errorNoConnection, App.MessageBoxButtons.Ok);
                                 });
                             }
                             finally
@@ -313,13 +313,13 @@ namespace QuaroRix.Views
                         SelveRo backQr = new SelveRo();
                         backQr.WidthRequest = LayoutDimensions.Instance.appContainerWidth * 0.3;
                         backQr.HeightRequest = LayoutDimensions.Instance.appContainerWidth * 0.3;
-                        backQr.SetBinding(SelveRo.BackgroundColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(UIproperty: nameof(ThemeColor.Instance.ColorActionBar)));
+                        backQr.SetBinding(SelveRo.BackgroundColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorActionBar)));
                         AbsoluteLayout.SetLayoutBounds(backQr, new Rect(0.5, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
                         AbsoluteLayout.SetLayoutFlags(backQr, AbsoluteLayoutFlags.All);
                         alQr.Children.Add(backQr);
 
                         FontAwesomeIconTextLabel lblQrIcon = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeSolidBigIcon);
-                        lblQrIcon.SetBinding(FontAwesomeIconTextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(UIproperty: nameof(ThemeColor.Instance.ColorActionBarText)));
+                        lblQrIcon.SetBinding(FontAwesomeIconTextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorActionBarText)));
                         lblQrIcon.Text = FontAwesome.FACamera;
                         AbsoluteLayout.SetLayoutBounds(lblQrIcon, new Rect(0.5, 0.25, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
                         AbsoluteLayout.SetLayoutFlags(lblQrIcon, AbsoluteLayoutFlags.All);
@@ -328,7 +328,7 @@ namespace QuaroRix.Views
                         alQr.Children.Add(lblQrIcon);
 
                         TextLabel lblQrText = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelQrCodeScanner);
-                        lblQrText.SetBinding(TextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(UIproperty: nameof(ThemeColor.Instance.ColorActionBarText)));
+                        lblQrText.SetBinding(TextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorActionBarText)));
                         lblQrText.Text = AppResourceTexts.lblScanQrCode;
                         lblQrText.WidthRequest = backQr.WidthRequest * 0.8;
                         AbsoluteLayout.SetLayoutBounds(lblQrText, new Rect(0.5, 0.8, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
@@ -398,9 +398,9 @@ namespace QuaroRix.Views
         /// </summary>
         public void GenerateUser(pcardItem pcard)
         {
-            TextLabel headerText = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailHeaderTitle, hidden: false);
+            TextLabel headerText = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailHeaderTitle);
             headerText.Text = AppResourceTexts.lblBenutzer;
-            headerText.SetBinding(Label.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(UIproperty: nameof(ThemeColor.Instance.ColorDetailText)));
+            headerText.SetBinding(Label.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorDetailText)));
 
             addContainer(ContainerType.Content, headerText, true, true);
 
@@ -421,7 +421,7 @@ namespace QuaroRix.Views
             // Only the value 521 selects the female icon; every other value, including unset,
             // shows the male icon.
             lblIcon.Text = pcard.Geschlecht == 521 ? FontAwesome.FAFemale : FontAwesome.FAMale;
-            lblIcon.SetBinding(FontAwesomeIconTextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(UIproperty: nameof(ThemeColor.Instance.ColorBlack)));
+            lblIcon.SetBinding(FontAwesomeIconTextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorBlack)));
             lblIcon.FontSize = LayoutDimensions.Instance.appContainerHeight * 0.08;
             lblIcon.VerticalOptions = LayoutOptions.Center;
             lblIcon.HorizontalOptions = LayoutOptions.Center;
@@ -561,7 +561,7 @@ namespace QuaroRix.Views
                             Data.SqlDatabase.userLoginDel(connection.Gnr);
                             connection.SessionId = null;
                             connection.UserOnr = int.MinValue;
-                            App.GetMessageBoxDialog.Invoke(response[0].response, AppResourceTexts.frmLoggedInError, Views.App.MessageBoxButtons.Ok);
+                            App.GetMessageBoxDialog.Invoke(response[0].response, AppResourceTexts.frmLoggedInError, App.MessageBoxButtons.Ok);
                         }
                     }
                     else
@@ -569,13 +569,13 @@ namespace QuaroRix.Views
                         Data.SqlDatabase.userLoginDel(connection.Gnr);
                         connection.SessionId = null;
                         connection.UserOnr = int.MinValue;
-                        App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.frmLoggedInError, Views.App.MessageBoxButtons.Ok);
+                        App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleError, AppResourceTexts.frmLoggedInError, App.MessageBoxButtons.Ok);
                     }
                 }
                 catch (Exception ex)
                 {
                     Logger.Log(ex.ToString());
-                    App.GetMessageBoxDialog(AppResourceTexts.dlgTitleError, AppResourceTexts.frmLoggedInError, Views.App.MessageBoxButtons.Ok);
+                    App.GetMessageBoxDialog(AppResourceTexts.dlgTitleError, AppResourceTexts.frmLoggedInError, App.MessageBoxButtons.Ok);
                 }
                 finally
                 {
@@ -600,13 +600,13 @@ namespace QuaroRix.Views
             SelveRo backLogout = new SelveRo();
             backLogout.WidthRequest = LayoutDimensions.Instance.appContainerWidth * 0.3;
             backLogout.HeightRequest = LayoutDimensions.Instance.appContainerWidth * 0.3;
-            backLogout.SetBinding(SelveRo.BackgroundColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(UIproperty: nameof(ThemeColor.Instance.ColorActionBar)));
+            backLogout.SetBinding(SelveRo.BackgroundColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorActionBar)));
             AbsoluteLayout.SetLayoutBounds(backLogout, new Rect(0.5, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
             AbsoluteLayout.SetLayoutFlags(backLogout, AbsoluteLayoutFlags.All);
             alLogout.Children.Add(backLogout);
 
             FontAwesomeIconTextLabel lblQrIcon = LayoutSettings.getFontAwesomeIconsLabel(LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeSolidBigIcon);
-            lblQrIcon.SetBinding(FontAwesomeIconTextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(UIproperty: nameof(ThemeColor.Instance.ColorActionBarText)));
+            lblQrIcon.SetBinding(FontAwesomeIconTextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorActionBarText)));
             lblQrIcon.Text = FontAwesome.FASignOut;
             AbsoluteLayout.SetLayoutBounds(lblQrIcon, new Rect(0.5, 0.25, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
             AbsoluteLayout.SetLayoutFlags(lblQrIcon, AbsoluteLayoutFlags.All);
@@ -615,7 +615,7 @@ namespace QuaroRix.Views
             alLogout.Children.Add(lblQrIcon);
 
             TextLabel lblQrText = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelQrCodeScanner);
-            lblQrText.SetBinding(TextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(UIproperty: nameof(ThemeColor.Instance.ColorActionBarText)));
+            lblQrText.SetBinding(TextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorActionBarText)));
             lblQrText.Text = AppResourceTexts.frmLogout;
             lblQrText.WidthRequest = backLogout.WidthRequest * 0.8;
             AbsoluteLayout.SetLayoutBounds(lblQrText, new Rect(0.5, 0.8, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
@@ -629,7 +629,7 @@ namespace QuaroRix.Views
             {
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
-                    App.GetMessageBoxDialog.Invoke(AppResourceTexts.frmLogout, AppResourceTexts.lblHinweisLogoutConfirm, Helpers.DeviceExtensions.OnPlatform(App.MessageBoxButtons.YesNo, App.MessageBoxButtons.YesNo, App.MessageBoxButtons.OkCancel), (object sener, Views.App.MessageBoxResult e) =>
+                    App.GetMessageBoxDialog.Invoke(AppResourceTexts.frmLogout, AppResourceTexts.lblHinweisLogoutConfirm, Helpers.DeviceExtensions.OnPlatform(App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Ok | App.MessageBoxButtons.Cancel), (object sener, App.MessageBoxResult e) =>
                 {
                     // Logout runs on a background task. The server call completes before the local
                     // login record and session are cleared, and the page reload goes back to the
@@ -752,15 +752,15 @@ namespace QuaroRix.Views
                         Spacing = 3,
                     };
                     lblListHeader = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailHeaderTitle);
-                    lblListHeader.SetBinding(TextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(UIproperty: nameof(ThemeColor.Instance.ColorDetailText)));
+                    lblListHeader.SetBinding(TextLabel.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.Instance.ColorDetailText)));
                     lblListHeader.Text = header;
                     vlayout.Children.Add(lblListHeader);
                     vlayout.Children.Add(lvPraemien);
-                    addContainer(Views.ContainerType.Content, vlayout, true, true, false);
+                    addContainer(ContainerType.Content, vlayout, true, true, false);
                 }
                 else
                 {
-                    addContainer(Views.ContainerType.Content, lvPraemien, true, true, false);
+                    addContainer(ContainerType.Content, lvPraemien, true, true, false);
                 }
             }
         }

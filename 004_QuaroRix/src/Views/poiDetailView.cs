@@ -1,5 +1,4 @@
 using Microsoft.Maui.Controls;
-using QuaroRix.Controls;
 using QuaroRix.Json;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
@@ -11,10 +10,8 @@ using Microsoft.Maui.Layouts;
 using QuaroRix.BelraZo;
 using QuaroRix.Events;
 using Microsoft.Maui.Controls.Shapes;
-using Microsoft.Maui.Controls.Compatibility;
 using DevExpress.Maui.CollectionView;
 using Color = Microsoft.Maui.Graphics.Color;
-using static DevExpress.Data.Async.Helpers.ReflectionExtendedHelper;
 
 namespace QuaroRix.Views
 {
@@ -120,7 +117,7 @@ namespace QuaroRix.Views
                     poiItem = new poiItem();
                     // The point is rebuilt from the server data, but a map icon already set on the
                     // tapped item is kept, because the reloaded item would otherwise replace it.
-                    poiItem.loadFromJson(connection.Gnr, fromDetail: false, item: jList[0]);
+                    poiItem.loadFromJson(connection.Gnr, false, jList[0]);
                     if (((poiItem)data.SourceItem) != null)
                     {
                         if (!string.IsNullOrEmpty(((poiItem)data.SourceItem).mapIcon))
@@ -205,13 +202,13 @@ namespace QuaroRix.Views
                 var hasRating = (poiItem.ratings != null);
                 // User rating is offered only when no action bar item was added, so a pending quiz
                 // button replaces it.
-                LoadStartElements(poiItem.Image, poiItem.Title, includeUserPoiRating: !hasActionBarItems(), useSpecialMediaRenderer: true);
+                LoadStartElements(poiItem.Image, poiItem.Title, null, !hasActionBarItems(), true);
                 addActionsGrid();
                 // Hours are also shown when there is no text but the state is not open, so a
                 // closed state still appears.
-                if (!string.IsNullOrEmpty(poiItem.Oeffnungszeiten) || poiItem.eOeffnungsstatus != poiItem.OpeningHoursState.open)
+                if (!string.IsNullOrEmpty(poiItem.Oeffnungszeiten) || poiItem.eOeffnungsstatus != itemBase.Oeffnungsstatus.open)
                 {
-                    addOeffnungsZeiten(poiItem, poiItem.Oeffnungszeitenue);
+                    addOeffnungsZeiten(poiItem, poiItem.Oeffnungszeitenue, null);
                 }
                 addContactBlock(new ContactBlockData() { Header = AppResourceTexts.contactAdress, Plz = poiItem.plz, Ort = poiItem.ort, Strasse = poiItem.strasse, Hausnummer = poiItem.hnr, Telefon1 = poiItem.tel, EMail = poiItem.mail, Web = poiItem.web, Latitude = poiItem.Latitude, Longitude = poiItem.Longitude }, ContactBlockVerwendung.Adresse);
                 if (!string.IsNullOrEmpty(poiItem.text))

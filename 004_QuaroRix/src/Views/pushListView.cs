@@ -186,7 +186,7 @@ namespace QuaroRix.Views
                             // true if anything was added, even when tags were also removed.
                             if (existed != null)
                             {
-                                OnSwitchContent(null, new ActionLoadEventArgs() { ActionValue = existed, TypeOfAction = active ? ActionType.Check : ActionType.Uncheck });
+                                OnSwitchContent(null, new ActionLoadEventArgs() { ActionValue = existed, TypeOfAction = active ? ActionType.PushTagAdd : ActionType.PushTagDel });
                             }
                         }
                     }));
@@ -432,7 +432,7 @@ namespace QuaroRix.Views
 
                 };
 
-                this.addContainer(ContainerType.Content, pushStrassen, container1Fill: false, container2Fill: false, container3Fill: true);
+                this.addContainer(ContainerType.Content, pushStrassen, false, false, true);
             }
 
             // The whole section is built only if there is something to show, or stored tags of a
@@ -584,7 +584,7 @@ namespace QuaroRix.Views
                 }
 
                 _mergedExpander = gemeindeExpander;
-                this.addContainer(ContainerType.Content, gemeindeExpander, container1Fill: false, container2Fill: false, container3Fill: true);
+                this.addContainer(ContainerType.Content, gemeindeExpander, false, false, true);
 
                 if (data.Funktion == Gem2GoHttpConnection.Gem2GoFunktion.push || data.Funktion == Gem2GoHttpConnection.Gem2GoFunktion.pushbenachrichtigungen)
                 {
@@ -774,7 +774,7 @@ namespace QuaroRix.Views
                         if (gridTeminNotify.Children.Count > 0)
                         {
                             terminExpander.BadgeText = $"({cntTermineNotIntro}/{cntTermineTotal})";
-                            this.addContainer(ContainerType.Content, terminExpander, container1Fill: false, container2Fill: false, container3Fill: true);
+                            this.addContainer(ContainerType.Content, terminExpander, false, false, true);
                         }
 
                         if (gridAbfuhrtermineNotify.Children.Count > 0)
@@ -784,7 +784,7 @@ namespace QuaroRix.Views
                             // The add-street button goes one row below the last one used.
                             gridAbfuhrtermineNotify.Add(addAbfuhrterminAsTorreviaIcon, 0, gridAbfuhrtermineNotify.RowDefinitions.Count + 1);
 
-                            this.addContainer(ContainerType.Content, muellExpander, container1Fill: false, container2Fill: false, container3Fill: true);
+                            this.addContainer(ContainerType.Content, muellExpander, false, false, true);
                         }
                     }
                 }
@@ -812,7 +812,7 @@ namespace QuaroRix.Views
                         {
                             if (addHeader == false)
                             {
-                                this.addContainer(ContainerType.Content, CreateSectionHeader(AppResourceTexts.lblReminderHeaderMeineVereine, true), container1Fill: false, container2Fill: false, container3Fill: true);
+                                this.addContainer(ContainerType.Content, CreateSectionHeader(AppResourceTexts.lblReminderHeaderMeineVereine, true), false, false, true);
                                 addHeader = true;
                             }
 
@@ -894,7 +894,7 @@ namespace QuaroRix.Views
                             }
 
                             expander.BadgeText = $"({cntActivePushVereine}/{cntVotalPushperVerein})";
-                            this.addContainer(ContainerType.Content, expander, container1Fill: false, container2Fill: false, container3Fill: true);
+                            this.addContainer(ContainerType.Content, expander, false, false, true);
 
                             if (existsPushInterestContent)
                             {
@@ -966,7 +966,7 @@ namespace QuaroRix.Views
                         {
                             if (addHeader == false)
                             {
-                                this.addContainer(ContainerType.Content, CreateSectionHeader(AppResourceTexts.lblReminderHeaderMeinNetzwerk, true), container1Fill: false, container2Fill: false, container3Fill: true);
+                                this.addContainer(ContainerType.Content, CreateSectionHeader(AppResourceTexts.lblReminderHeaderMeinNetzwerk, true), false, false, true);
                                 addHeader = true;
                             }
 
@@ -1035,7 +1035,7 @@ namespace QuaroRix.Views
                             gridHeader.Add(goToGs, 0, gridHeader.RowDefinitions.Count - 1);
 
                             expanderbonus.BadgeText = $"({cntActiveTagBonus}/{cntTagBonustotal})";
-                            this.addContainer(ContainerType.Content, expanderbonus, container1Fill: false, container2Fill: false, container3Fill: true);
+                            this.addContainer(ContainerType.Content, expanderbonus, false, false, true);
 
                             if (existsPushInterestContent)
                             {
@@ -1142,7 +1142,7 @@ namespace QuaroRix.Views
                     OnSwitchContent(s, new ActionLoadEventArgs()
                     {
                         ActionValue = swPush.selectedObj.Value,
-                        TypeOfAction = e.Value ? ActionType.Check : ActionType.Uncheck,
+                        TypeOfAction = e.Value ? ActionType.PushTagAdd : ActionType.PushTagDel,
                         AdditionalValue = gnr > 0 ? new List<int> { gnr } : null
                     });
 

@@ -3,7 +3,6 @@ using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
-using QuaroRix.Layouts;
 using QuaroRix.BelraZo;
 using QuaroRix.Texts;
 using Microsoft.Maui.ApplicationModel;
@@ -15,7 +14,7 @@ using ZXing.Client.Result;
 using static QuaroRix.Data.Gem2GoHttpConnection;
 using static QuaroRix.Events.LoadContentEventArgs;
 using static QuaroRix.Helpers.DeviceExtensions;
-using static Gem2GoViews.App;
+using static QuaroRix.App;
 
 namespace QuaroRix.Views
 {

@@ -7,7 +7,7 @@ using QuaroRix.Templates;
 using QuaroRix.Texts;
 using static QuaroRix.Data.Gem2GoHttpConnection;
 using static QuaroRix.Events.LoadContentEventArgs;
-using static QuaroRix.BelraZo.MasterListView;
+using static QuaroRix.Views.MasterListView;
 using static QuaroRix.BelraZo.TorreviaFilterCombo;
 
 namespace QuaroRix.Views;
@@ -296,7 +296,7 @@ public class routeListView : MasterListView
                     PinIcon = item.MapIcon,
                     PinIconDesc = item.MapIconDesc,
                     ClickInfo = item.text,
-                    ClickActionData = new()
+                    ClickActionData = new Events.LoadContentEventArgs()
                     {
                         TargetFunktion = Gem2GoFunktion.routes,
                         SourceItemData = item,

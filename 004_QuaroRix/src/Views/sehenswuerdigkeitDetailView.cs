@@ -1,8 +1,5 @@
-using QuaroRix.Actions;
-using QuaroRix.CDB;
 using QuaroRix.Converters;
 using QuaroRix.Data;
-using QuaroRix.dataObj;
 using QuaroRix.Events;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;
@@ -95,7 +92,7 @@ public class sehenswuerdigkeitDetailView : MasterDetailView
                     if (KalenderList != null && KalenderList.Count > 0)
                     {
                         // This header label is built but never added to the page.
-                        ContainerLabel KalenderHeader = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailHeaderBlock, null, false);
+                        TextLabel KalenderHeader = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailHeaderBlock, null, false);
                         // Replaces the list rather than appending, so only this fetch's results
                         // are shown.
                         sqlKalenderList = new List<kalenderItem>();
@@ -147,17 +144,17 @@ public class sehenswuerdigkeitDetailView : MasterDetailView
             {
                 // The file entry has to be registered before LoadStartElements, because
                 // hasActionBarItems decides there whether the info box button appears.
-                addActionBarItem(actionType: ActionType.File, fileData: new FileData { FileUrl = itemData.Datei, FileSize = itemData.DateiSize, FileBez = itemData.DateiBez, FileExtension = itemData.DateiExtension, SenderItem = itemData, TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.sehenswuerdigkeit }, Description: AppResourceTexts.lblFile);
+                addActionBarItem(ActionType.File, new FileData { FileUrl = itemData.Datei, FileSize = itemData.DateiSize, FileBez = itemData.DateiBez, FileExtension = itemData.DateiExtension, SenderItem = itemData, TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.sehenswuerdigkeit }, AppResourceTexts.lblFile);
             }
 
             // Header Block mit Bild, Titel, Untertitel
-            LoadStartElements(KioskImage: itemData.Image, Titel: itemData.Title, showInfoBoxButton: !hasActionBarItems());
+            LoadStartElements(itemData.Image, itemData.Title, null, !hasActionBarItems());
 
             //ActionGrid mit Aktions Icons (z.B. GoogleMaps oder NCP Auslastung)
             addActionsGrid();
 
             // Öffnungszeiten
-            if (!string.IsNullOrEmpty(itemData.Oeffnungszeiten) || itemData.eOeffnungsstatus != OeffnungsStatusType.None)
+            if (!string.IsNullOrEmpty(itemData.Oeffnungszeiten) || itemData.eOeffnungsstatus != itemBase.Oeffnungsstatus.unknown)
             {
                 // Opening status takes precedence. The plain Zeiten HTML is shown on its own only
                 // when there are no opening hours and no status.
@@ -165,7 +162,7 @@ public class sehenswuerdigkeitDetailView : MasterDetailView
             }
             else if (!string.IsNullOrEmpty(itemData.Zeiten))
             {
-                addContainerExpanderWebView(ContainerType.Content, icon: FontAwesome.FAClock, header: AppResourceTexts.lblNotdienstZeiten, webViewBodyHtml: itemData.Zeiten);
+                addContainerExpanderWebView(ContainerType.Content, FontAwesome.FAClock, AppResourceTexts.lblNotdienstZeiten, itemData.Zeiten);
             }
 
             addContactBlock(new ContactBlockData { Header = AppResourceTexts.contactAdress, Plz = itemData.adrplz, Ort = itemData.adrort, Strasse = itemData.adrstrasse, Hausnummer = itemData.adrhnr, Web = itemData.adrlink, WebBez = itemData.adrlinkbez, Telefon1 = itemData.adrtel1, Telefon2 = itemData.adrtel2, EMail = itemData.adremail, Latitude = itemData.Latitude, Longitude = itemData.Longitude },
@@ -200,19 +197,19 @@ public class sehenswuerdigkeitDetailView : MasterDetailView
 
             if (!string.IsNullOrEmpty(itemData.anfahrt))
             {
-                addContainerExpanderWebView(ContainerType.Content, icon: FontAwesome.FARoad, header: AppResourceTexts.lblAnfahrt, webViewBodyHtml: itemData.anfahrt);
+                addContainerExpanderWebView(ContainerType.Content, FontAwesome.FARoad, AppResourceTexts.lblAnfahrt, itemData.anfahrt);
             }
 
             if (!string.IsNullOrEmpty(itemData.produkte))
             {
-                addContainerExpanderWebView(ContainerType.Content, icon: FontAwesome.FADolly, header: AppResourceTexts.lblProducts, webViewBodyHtml: itemData.produkte);
+                addContainerExpanderWebView(ContainerType.Content, FontAwesome.FADolly, AppResourceTexts.lblProducts, itemData.produkte);
             }
 
             if (!string.IsNullOrEmpty(itemData.text))
             {
                 // The description HTML is rendered with JS interop disabled and at full width,
                 // outside an expander.
-                TorreviaWebView WbBody = new TorreviaWebView(enableJsInterop: false) { HtmlBodyContent = itemData.text };
+                TorreviaWebView WbBody = new TorreviaWebView() { HtmlBodyContent = itemData.text };
                 addContainer(ContainerType.FullWidth, WbBody);
             }
 

@@ -1,12 +1,9 @@
-using QuaroRix.Actions;
 using QuaroRix.Converters;
 using QuaroRix.Data;
-using QuaroRix.dataObj;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
 using QuaroRix.BelraZo;
-using QuaroRix.Service;
 using QuaroRix.Sql;
 using QuaroRix.Templates;
 using QuaroRix.Texts;
@@ -30,7 +27,7 @@ public class sehenswuerdigkeitListView : MasterListView
     #endregion
 
     #region Konstructor
-    public sehenswuerdigkeitListView() : base(enableFilter: true, enablePull2Refresh: true)
+    public sehenswuerdigkeitListView() : base(true, true)
     {
     }
     public override bool OnBackButtonPressed()
@@ -97,7 +94,7 @@ public class sehenswuerdigkeitListView : MasterListView
 
             if (OrtFilterList != null)
             {
-                comboOrtFilter = new TorreviaFilterCombo(AppResourceTexts.lblOrt, OrtFilterList, AppResourceTexts.lblKeineAuswahl, multiSelect: true);
+                comboOrtFilter = new TorreviaFilterCombo(AppResourceTexts.lblOrt, OrtFilterList, AppResourceTexts.lblKeineAuswahl, isMultiselect: true);
                 comboOrtFilter.SwitchContent += new SwitchContentDelegate((object s, EventArgs e) => { OnSwitchContent(s, e); });
                 comboOrtFilter.SelectionChanged += new TorreviaFilterCombo.SelectedObjChange((object s, ObjectEventArgs e) =>
                 {

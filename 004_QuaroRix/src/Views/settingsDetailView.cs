@@ -4,7 +4,6 @@ using QuaroRix.Events;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
-using QuaroRix.Tools;
 using System;
 
 namespace QuaroRix.Views
@@ -36,9 +35,9 @@ namespace QuaroRix.Views
 
             //**********************************************************
             //SOLNOREN Copilot
-            if (Tools.Tools.instanceConfig.HasCopilot)
+            if (Tools.instanceConfig.HasCopilot)
             {
-                var btnSettingsCopilot = new TorreviaIconListItem(FontAwesome.FAUserHeadset, string.Format(AppResourceTexts.lblKIEinstellungen, Tools.Tools.CopilotText), LayoutSettings.IconTextLabelLayout.None, true, null);
+                var btnSettingsCopilot = new TorreviaIconListItem(FontAwesome.FAUserHeadset, string.Format(AppResourceTexts.lblKIEinstellungen, Tools.CopilotText), LayoutSettings.IconTextLabelLayout.None, true, null);
                 btnSettingsCopilot.Tapped += (s, e) =>
                 {
                     OnSwitchContent(s, new LoadContentEventArgs() { Target = LoadContentEventArgs.SwitchTarget.GenericView, TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.copilotSettings });

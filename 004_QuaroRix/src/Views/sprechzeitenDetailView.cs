@@ -55,7 +55,7 @@ namespace QuaroRix.Views
                             Header = person.name, 
                             Telefon1=person.tel,
                             HtmlText=person.zeiten
-                        });
+                        }, ContactBlockVerwendung.Kontakt);
                     }
                 }
             }

@@ -1,8 +1,5 @@
 using Gem2Go.Contracts.Models.Api.AccessControl;
-using Gem2Go.Contracts.Models.Api.AccessControl.Parcels;
 using Gem2Go.Contracts.Models.Api.AccessControl.Products;
-using Gem2Go.Contracts.Models.Api.AccessControl.Receipts;
-using QuaroRix.Views.Map;
 using static QuaroRix.Data.Gem2GoHttpConnection;
 using static QuaroRix.Views.MasterListView;
 

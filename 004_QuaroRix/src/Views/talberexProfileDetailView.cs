@@ -5,7 +5,6 @@ using QuaroRix.Sql;
 using QuaroRix.Texts;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using static QuaroRix.BelraZo.TorreviaRoundedHeaderView;
 
 
 namespace QuaroRix.Views

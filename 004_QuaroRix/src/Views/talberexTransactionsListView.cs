@@ -1,12 +1,7 @@
 namespace QuaroRix.Views
 {
-    using DevExpress.Data.Extensions;
-    using DevExpress.Data;
     using Gem2Go.Contracts.Models;
-    using Gem2Go.Contracts.Models.Api.AccessControl.Orders;
     using Gem2Go.Contracts.Models.Api.AccessControl.Transactions;
-    using Gem2Go.Maui.Services.AccessControl.Hardware;
-    using QuaroRix.Controls;
     using QuaroRix.Data;
     using QuaroRix.Events;
     using QuaroRix.Sql;

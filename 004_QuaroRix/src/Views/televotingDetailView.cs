@@ -114,7 +114,7 @@ namespace QuaroRix.Views
             if (itemData.sicherheitsstufe == 5 && !_loaderData.PageReload && !afterLogin)
             {
                 StackLayout infoStackLayout = new StackLayout();
-                addContainer(ContainerType.FormInput, infoStackLayout, expands: true, hasPadding: true, selectable: false);
+                addContainer(ContainerType.FormInput, infoStackLayout);
 
                 Grid grid = new Grid()
                 {
@@ -412,7 +412,7 @@ namespace QuaroRix.Views
                 infoStackLayout.Children.Add(gridMothername);
                 infoStackLayout.Children.Add(extraGrid);
 
-                addContainer(ContainerType.Content, button, expands: true, hasPadding: true, selectable: false);
+                addContainer(ContainerType.Content, button);
 
                 // This default must be set after the SelectionChanged handler is attached, because
                 // the handler consumes this first change through datePickerInit.
@@ -428,14 +428,14 @@ namespace QuaroRix.Views
             if (!String.IsNullOrEmpty(description))
             {
                 if (isContentShown)
-                    addContainer(ContainerType.Line, LayoutSettings.getLayoutLine(), expands: true, hasPadding: true, selectable: false);
+                    addContainer(ContainerType.Line, LayoutSettings.getLayoutLine());
                 isContentShown = true;
 
                 // Add description text
                 TorreviaWebView webViewDescription = new TorreviaWebView();
 
                 webViewDescription.HtmlBodyContent = description;
-                addContainer(ContainerType.FullWidth, webViewDescription, expands: true, hasPadding: true, selectable: false);
+                addContainer(ContainerType.FullWidth, webViewDescription);
             }
 
             // Options or the already-voted text appear when sicherheitsstufe is outside 2..3, or
@@ -451,12 +451,12 @@ namespace QuaroRix.Views
                     contentShown = true;
 
                     if (isContentShown)
-                        addContainer(ContainerType.Line, LayoutSettings.getLayoutLine(), expands: true, hasPadding: true, selectable: false);
+                        addContainer(ContainerType.Line, LayoutSettings.getLayoutLine());
                     isContentShown = true;
 
                     slValues = new StackLayout();
 
-                    addContainer(ContainerType.Content, slValues, expands: true, hasPadding: true, selectable: false);
+                    addContainer(ContainerType.Content, slValues);
 
                     // Add voting options
                     foreach (televotingItemWert w in this.itemData.Werte)
@@ -567,7 +567,7 @@ namespace QuaroRix.Views
                             this.busyLoader.setLoading(false);
                         }
                     };
-                    addContainer(ContainerType.Content, vote, expands: true, hasPadding: true, selectable: false);
+                    addContainer(ContainerType.Content, vote);
 
                     // The results button is not offered for sicherheitsstufe 5.
                     if (this.itemData.showergebnis && this.itemData.sicherheitsstufe != 5)
@@ -597,19 +597,19 @@ namespace QuaroRix.Views
                                 this.busyLoader.setLoading(false);
                             }
                         };
-                        addContainer(ContainerType.Content, showResult, expands: true, hasPadding: true, selectable: false);
+                        addContainer(ContainerType.Content, showResult);
                     }
                 }
             }
             else if (!_loaderData.PageReload)
             {
                 if (isContentShown)
-                    addContainer(ContainerType.Line, LayoutSettings.getLayoutLine(), expands: true, hasPadding: true, selectable: false);
+                    addContainer(ContainerType.Line, LayoutSettings.getLayoutLine());
                 isContentShown = true;
 
                 TorreviaWebView webViewMessage = new TorreviaWebView();
                 webViewMessage.HtmlBodyContent = this.itemData.textalreadyvoted;
-                addContainer(ContainerType.FullWidth, webViewMessage, expands: true, hasPadding: true, selectable: false);
+                addContainer(ContainerType.FullWidth, webViewMessage);
             }
 
             // Results appear only when the options were not built on this pass, so a user sees
@@ -617,7 +617,7 @@ namespace QuaroRix.Views
             if (itemData.showergebnis && !contentShown)
             {
                 if (isContentShown)
-                    addContainer(ContainerType.Line, LayoutSettings.getLayoutLine(), expands: true, hasPadding: true, selectable: false);
+                    addContainer(ContainerType.Line, LayoutSettings.getLayoutLine());
                 isContentShown = true;
 
                 int currentRow = 0;
@@ -640,7 +640,7 @@ namespace QuaroRix.Views
                 gr.RowSpacing = 2;
                 gr.ColumnSpacing = 2;
 
-                addContainer(ContainerType.Content, gr, expands: true, hasPadding: true, selectable: false);
+                addContainer(ContainerType.Content, gr);
 
                 // Add "Ergebnis"
                 lblValue = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailViewTextBold);

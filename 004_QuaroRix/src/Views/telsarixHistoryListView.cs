@@ -25,12 +25,12 @@ public class telsarixHistoryListView: MasterListView
         telsarixTag = SqlDatabase.getSetting<string>(Tools.instanceConfig.Gnr, Sql.userSetting.SettingType.TelsarixTag);
     }
 
-    protected override ZenteRoHttpConnection.ZenteRoFunktion ItemTappedFunction()
+    protected override Gem2GoHttpConnection.Gem2GoFunktion ItemTappedFunction()
     {
-        return ZenteRoHttpConnection.ZenteRoFunktion.undefined;
+        return Gem2GoHttpConnection.Gem2GoFunktion.undefined;
     }
 
-    protected override void loadListData(ZenteRoHttpConnection connection, ListLoadingData data)
+    protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
     {
         var apiData = new TelsarixReqBodyJson();
         apiData.Geb = telsarixGebUnix; 

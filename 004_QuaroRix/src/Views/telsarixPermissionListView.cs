@@ -28,12 +28,12 @@ public class telsarixPermissionListView : MasterListView
         telsarixTag = SqlDatabase.getSetting<string>(Tools.instanceConfig.Gnr, Sql.userSetting.SettingType.TelsarixTag);
     }
 
-    protected override ZenteRoHttpConnection.ZenteRoFunktion ItemTappedFunction()
+    protected override Gem2GoHttpConnection.Gem2GoFunktion ItemTappedFunction()
     {
-        return ZenteRoHttpConnection.ZenteRoFunktion.undefined;
+        return Gem2GoHttpConnection.Gem2GoFunktion.undefined;
     }
 
-    protected override void loadListData(ZenteRoHttpConnection connection, ListLoadingData data)
+    protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
     {
 
         // The location is only read when KioskGnr is 0 and location permission is already granted;
@@ -104,7 +104,7 @@ public class telsarixPermissionListView : MasterListView
                     ClickInfo = item.Text,
                     ClickActionData = new LoadContentEventArgs()
                     {
-                        TargetFunktion = ZenteRoHttpConnection.ZenteRoFunktion.undefined,                        
+                        TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.undefined,                        
                         SourceItemData = item,
                         Target = LoadContentEventArgs.SwitchTarget.GenericView
                     }

@@ -107,7 +107,7 @@ namespace QuaroRix.Views
 
                 _v.Children.Add(torreviaWebView);
 
-                addContainer(ContainerType.FullWidth, _v, onceLoaded: true, updating: true);
+                addContainer(ContainerType.FullWidth, _v);
             }
             else
             {
@@ -126,7 +126,7 @@ namespace QuaroRix.Views
 
                         torreviaWebView.HtmlBodyContent = ts.Text;
 
-                        addContainer(ContainerType.FullWidth, torreviaWebView, onceLoaded: true, updating: true);
+                        addContainer(ContainerType.FullWidth, torreviaWebView);
                     }
                 }
                 else
@@ -150,7 +150,7 @@ namespace QuaroRix.Views
 
                             torreviaWebView.HtmlBodyContent = ts.Text;
 
-                            addContainer(ContainerType.FullWidth, torreviaWebView, onceLoaded: true, updating: true);
+                            addContainer(ContainerType.FullWidth, torreviaWebView);
                         }
                     }
                 }

@@ -377,7 +377,7 @@ namespace QuaroRix.Views
 
 
                 //Veranstaltungsort
-                addContactBlock(ContactBlockData: new ContactBlockData()
+                addContactBlock(data: new ContactBlockData()
                 {
                     Header = AppResourceTexts.contactVeranstaltungsort,
                     Bezeichnung = itemData.Venue,
@@ -415,7 +415,7 @@ namespace QuaroRix.Views
                     EMail = itemData.KonEmail,
                     Web = itemData.KonLink,
                     WebBez = itemData.KonLinkBez
-                }, verwendung: ContactBlockVerwendung.Kontakt, logoUrl: itemData.Logo, dataItemBez: "Logo");
+                }, verwendung: ContactBlockVerwendung.Kontakt, image: itemData.Logo, altText: "Logo");
 
                 //Mitveranstalter
                 addContactBlock(new ContactBlockData()

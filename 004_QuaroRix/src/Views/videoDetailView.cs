@@ -77,9 +77,9 @@ namespace QuaroRix.Views
                         var videoName = Regex.Replace(itemData.videourl, @"[^\w]", "_");
                         // On Android a previously cached file is played if one exists; otherwise
                         // the remote URL is streamed.
-                        if (FileInfo.NativeFile(FileInfo.StreamMode.WriteTime, videoName)?.FileExists == true)
+                        if (Data.FileInfo.NativeFile(Data.FileInfo.StreamMode.WriteTime, videoName)?.FileExists == true)
                         {
-                            mediaElement.Source = MediaSource.FromFile(FileInfo.NativeFile(FileInfo.StreamMode.Read, videoName).FileName);
+                            mediaElement.Source = MediaSource.FromFile(Data.FileInfo.NativeFile(Data.FileInfo.StreamMode.Read, videoName).FileName);
                         }
                         else
                         {

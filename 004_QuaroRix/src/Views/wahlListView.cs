@@ -24,7 +24,7 @@ public class wahlListView : MasterListView
     protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
     {
         var wahlItems = connection.getDataList<jsonWahlListItem>
-            (data.Funktion.ToString(), new("kachelgid", data.KachelGuid.ToString())).Result;
+            (data.Funktion.ToString(), new KeyValuePair<string, string>("kachelgid", data.KachelGuid.ToString())).Result;
         if (wahlItems is not null)
         {
             foreach (var wm in wahlItems)

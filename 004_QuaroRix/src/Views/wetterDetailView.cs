@@ -39,8 +39,8 @@ public class wetterDetailView : MasterDetailView
         //load DetailView Start-Bereich
         if (items.Count > 0)
         {
-            this.LoadStartElements(logo: null, title: AppResourceTexts.lblWetter, subtitle: null, showLineUnderTitle: true, showTitleInToolbar: false,
-                showCameraButton: true, tapcommand: null, showbottomLine: false, callBackToEntryChangedEvent: null, tapCommandLogo: null);
+            this.LoadStartElements(null, AppResourceTexts.lblWetter, null, true, false,
+                true, null, false, null, null);
 
             // The weather control takes the whole list of parsed entries at once, so all items
             // must be loaded before it is built.

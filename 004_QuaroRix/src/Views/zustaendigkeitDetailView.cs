@@ -132,7 +132,7 @@ public class zustaendigkeitDetailView : MasterDetailView
                 addActionBarItem(ActionType.File, new FileData() { FileUrl = itemData.Datei, FileSize = itemData.DateiSize, FileBez = itemData.DateiBez, FileExtension = itemData.DateiExtension, SenderItem = itemData, TargetFunktion = Gem2GoFunktion.zustaendigkeit }, AppResourceTexts.lblFile);
             }
             //load DetailView Start-Bereich
-            LoadStartElements(logo: itemData.Image, title: itemData.Title, showLineUnderTitle: !hasActionBarItems());
+            LoadStartElements(headerImage: itemData.Image, headerTitle: itemData.Title, headerSubTitleLineWrap: !hasActionBarItems());
             addActionsGrid();
 
             if (!string.IsNullOrEmpty(itemData.Text))

@@ -27,7 +27,7 @@ public class zustaendigkeitListView : MasterListView
     protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
     {
         var tmpList = connection.getDataList<jsonZustaendigkeitListItem>
-            (data.Funktion.ToString(), new("kachelgid", data.KachelGuid.ToString())).Result;
+            (data.Funktion.ToString(), new KeyValuePair<string, string>("kachelgid", data.KachelGuid.ToString())).Result;
         if (tmpList is not null)
         {
             foreach (var item in tmpList)

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Gem2Go.Api.TalberexMobileApi;
 using Gem2Go.Contracts.Api.AccessControl;
 using Gem2Go.Contracts.Models.Api.AccessControl;
 using Gem2Go.Contracts.ViewModels.Base;

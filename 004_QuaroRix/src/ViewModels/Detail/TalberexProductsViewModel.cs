@@ -9,7 +9,6 @@ using QuaroRix.Views;
 using QuaroRix.Views.Xaml;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
-using Syncfusion.Maui.DataSource;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -18,7 +17,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using static QuaroRix.App;
-using static QuaroRix.Dashboard_Container_Helper;
 using static QuaroRix.Data.Logger;
 
 namespace QuaroRix.ViewModels.Detail
@@ -34,7 +32,7 @@ namespace QuaroRix.ViewModels.Detail
         private readonly RangeObservableCollection<Product> _allProducts;
         public TalberexProductsViewModel(busyIndicatorView busyIndicator, ITalberexRestApiClient talberexRestApiClient) : base(busyIndicator, talberexRestApiClient)
         {
-            _talberexApi = talberexRestApiClient ?? new Gem2Go.Api.TalberexMobileApi.TalberexAccessApi();
+            _talberexApi = talberexRestApiClient ?? new QuaroRix.Data.TalberexAccessApi();
             _allProducts = new RangeObservableCollection<Product>();
             _productsearchResult = new RangeObservableCollection<Product>();
             PerformSearchCommand = new Command<string>(PerformSearchCommandAction);

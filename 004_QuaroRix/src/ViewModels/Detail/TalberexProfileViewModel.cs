@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Gem2Go.Api.TalberexMobileApi;
 using Gem2Go.Contracts.Api.AccessControl;
 using Gem2Go.Contracts.Models.Api.AccessControl._Base;
 using Gem2Go.Contracts.Models.Api.AccessControl.Customer;

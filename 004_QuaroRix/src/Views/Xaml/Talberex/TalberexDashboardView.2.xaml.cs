@@ -3,8 +3,6 @@ using Microsoft.Maui.Controls.Shapes;
 using Binding = Microsoft.Maui.Controls.Binding;
 using Gem2Go.Contracts.Models.Api.AccessControl.Capacity;
 using QuaroRix.BelraZo;
-using QuaroRix.BelraZo.Dynamic;
-using QuaroRix.Services;
 using QuaroRix.Sql;
 using Gem2Go.Contracts.ViewModels.Talberex;
 
@@ -12,6 +10,29 @@ namespace QuaroRix.Views.Xaml.Talberex
 {
     public partial class TalberexDashboardView : ViewContainer
     {
+        public TalberexDashboardView()
+        {
+            InitializeComponent();
+        }
+
+        TalberexDashboardView This;
+        TextLabel txtHeader;
+        Grid buergerkarte;
+        StackLayout slTalberexQrCode;
+        ZXing.Net.Maui.Controls.BarcodeGeneratorView talberexQrCode;
+        TextLabel txtAuslastung;
+        IndicatorView IndicatorView;
+        StackLayout slTalberexQrCodeFull;
+        ZXing.Net.Maui.Controls.BarcodeGeneratorView talberexQrCodeFull;
+
+        /// <summary>Content of one shortcut tile, made by the view's LoadDataTemplate.</summary>
+        private sealed class ShortCutItemTemplate
+        {
+            internal TalberexDashboardView root;
+            internal object[] parentValues;
+
+            internal object LoadDataTemplate() => root.LoadDataTemplate().CreateContent();
+        }
 
     /// <summary>
     /// Builds the shortcut tile template. Each tile's BindingContext is one shortcut entry, so

@@ -4,10 +4,14 @@ using Microsoft.Maui.Controls.Internals;
 
 namespace QuaroRix.Views.Xaml.Talberex
 {
-	public partial class TalberexDashboardView : global::QuaroRix.ViewContainer
+	public partial class TalberexDashboardView : ViewContainer
 	{
-		private sealed partial class ari
+		private sealed partial class CapacityItemTemplate
 		{
+			internal TalberexDashboardView root;
+			/// <summary>The elements around the carousel, innermost first, up to the view.</summary>
+			internal object[] parentValues;
+
 			/// <summary>
 			/// Builds one dashboard card as a fresh element tree each time the template is used;
 			/// its bindings resolve against the capacity item set as BindingContext.
@@ -65,7 +69,7 @@ namespace QuaroRix.Views.Xaml.Talberex
 				object dashboardView = null;
 				// The search runs from the card's own scope outward to the outermost one and stops
 				// at the first element named "This", so a nearer scope wins.
-				foreach (INameScope scope in new INameScope[] { rootScope, _scope205, _scope200, _scope198, _scope183, _scope172, _scope16, _scope6, _scope3, _scope0 })
+				foreach (INameScope scope in new INameScope[] { rootScope }.Concat(parentValues.OfType<Element>().Select(NameScope.GetNameScope)))
 				{
 					// Scopes that are null are skipped by the null-conditional call; if no scope
 					// holds "This", the source stays null and the command binding falls back to

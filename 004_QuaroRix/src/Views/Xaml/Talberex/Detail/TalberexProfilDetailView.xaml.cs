@@ -5,6 +5,16 @@ namespace QuaroRix.Views.Xaml.Talberex.Detail;
 
 public partial class TalberexProfilDetailView : MasterDetailView
 {
+    public TalberexProfilDetailView() : base(false, null, true)
+    {
+        InitializeComponent();
+    }
+
+    protected override void loadDetailData(QuaroRix.Data.Gem2GoHttpConnection connection, DetailLoadingData data)
+    {
+        QuaroRix.Data.Logger.Log("TalberexProfilDetailView.loadDetailData invoked ...");
+    }
+
     /// <summary>
     /// Grid rows: 0 info header, 1 address box, 2-3 credits header and list (both hidden unless
     /// IsCreditsVisible), 4 logout.

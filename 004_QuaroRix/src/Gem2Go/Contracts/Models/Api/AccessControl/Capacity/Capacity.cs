@@ -1,3 +1,5 @@
+using QuaroRix.Sql;
+
 namespace Gem2Go.Contracts.Models.Api.AccessControl.Capacity;
 
 /// <summary>
