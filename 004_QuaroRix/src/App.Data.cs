@@ -9,6 +9,13 @@ namespace QuaroRix
         // Filled by the platform head (MainActivity).
         public static Action<CalendarData> GetCalendarManager;
 
+        /// <summary>Switches the app to a language: stores it as the user's choice and uses it from now on.</summary>
+        public static Action<Language> ChangeLanguage = language =>
+        {
+            SqlDatabase.setSetting(0, userSetting.SettingType.Language, (int)language);
+            CurrentLanguage = language;
+        };
+
         /// <summary>Whether the municipality is a region (a shell over several municipalities).</summary>
         public static bool IsShell(int gnr)
         {

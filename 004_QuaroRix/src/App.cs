@@ -20,9 +20,11 @@ namespace QuaroRix
 
         public enum AppPermission { Camera, AppStorageWrite, AppStorageRead, Location, ContactsWrite, CalendarWrite, CalendarRead, BluetoothScan, BluetoothConnect, NotificationPost }
 
+        public enum IsLoadingEventType { IsLoadingStart, IsLoadingFinish }
+
         public enum GpsAccurracy { NotFounded, NotAvailable, Poor, Fair, Good }
 
-        public enum AppRunAs { Gem2Go, Gem2GoSOLNOREN, Gem2GoSOLNORENShell, Shell, CompanyGreen }
+        public enum AppRunAs { Gem2Go, Gem2GoDefault, Gem2GoSOLNOREN, Gem2GoSOLNORENShell, Gem2GoBelverix, Gem2GoWorld, Gem2GoLife, Gem2GoCity, Shell, CompanyGreen }
 
         /// <summary>The values are the language ids the server and the language setting use.</summary>
         public enum Language { German = 1, Italian = 3 }
@@ -109,8 +111,12 @@ namespace QuaroRix
         public static Func<string, bool> IsPackageInstalled;
         public static Action ChangeStatusBarTheme;
         public static Action<bool> AllowScreenshot;
-        public static Action<string, string> ShareUrl;
-        public static Action<Language> ChangeLanguage;
+        /// <summary>Opens the system's share sheet for a link.</summary>
+        public static Action<string, string> ShareUrl = (title, url) => Share.Default.RequestAsync(new ShareTextRequest { Title = title, Uri = url });
+        /// <summary>The cookies the device keeps for a web address; the platform head may hand them in (none by default).</summary>
+        public static Func<string, System.Net.CookieCollection> GetCookies = url => null;
+        /// <summary>Shows (IsLoadingStart) or hides (IsLoadingFinish) the main page's busy indicator.</summary>
+        public static Action<IsLoadingEventType, object> IsLoading;
 
         /// <summary>Animations run unless the device reports them switched off.</summary>
         public static Func<bool> IsAnimationEnabled = () => true;

@@ -2,12 +2,11 @@ using System.Collections.Generic;
 
 namespace QuaroRix
 {
-    /// <summary>The ready-styled labels, icons, spans, lines and buttons of the layouts.</summary>
+    /// <summary>The ready-styled labels and icon labels of the layouts.</summary>
     public static partial class LayoutSettings
     {
         public enum LabelLayout { None, Label12, Label34Black, LabelActionDetailText, LabelActionInfoSheetMeldung, LabelActionInfoSheetMeldungBold, LabelActionText, LabelBotBar, LabelBottomSheetButton, LabelBottomSheetFullscreen, LabelBottomSheetNavText, LabelButton, LabelChatCopilot, LabelChatCopilotDisclaimer, LabelChatCopilotTime, LabelContactBlockHeader, LabelContactBlockSubHeader, LabelContactBlockText, LabelCopyrightOverlay, LabelDetailHeaderBlock, LabelDetailHeaderSubTitle, LabelDetailHeaderSubTitleBonus, LabelDetailHeaderTitle, LabelDetailIconItem, LabelDetailIconItemSub, LabelDetailStatus, LabelDetailTalberexProductListView, LabelDetailViewTable, LabelDetailViewTableBold, LabelDetailViewText, LabelDetailViewTextBold, LabelDetailViewTextBoldLinkerPopup, LabelDetailViewWeatherText, LabelDetailWeahterDay, LabelDetailWeatherDaytime, LabelExpanderHeaderBold, LabelFeedDay, LabelFeedKategorie, LabelFeedMonth, LabelFilterHint, LabelFormInputLabel, LabelFotoOverlay, LabelGemeindeStart, LabelGemeindeStartTopUsed, LabelGemeindeStartWetter, LabelHeaderBaseTemplate, LabelHeaderBottomSheetFullscreen, LabelHeaderFeedKalender, LabelHeaderTalberexProductListView, LabelHeroDesc, LabelHeroTemp, LabelHighlightHeaderSubTitle, LabelHighlightHeaderTitle, LabelIconButton, LabelInstanceHeader, LabelIntroHeader, LabelIntroMainText, LabelIntroSubText, LabelIntroText, LabelKioskGemeindeName, LabelKioskScreensaverVeranstaltungHeader, LabelKioskVeranstaltungHeader, LabelLayerChoiceMap, LabelListGroupHeader, LabelListHeader, LabelListItem, LabelListItemNews, LabelListLocation, LabelListNewsDate, LabelListNewsGs, LabelListStartseiteLink, LabelListSubItem, LabelListSubItemItalic, LabelOutlineBorder, LabelPopUp, LabelProfilName, LabelQrCodeScanner, LabelQuicklinkButton, LabelRatingSolidStar, LabelSubTitleBaseTemplate, LabelSummaryBig, LabelSummarySmall, LabelTabViewHeader, LabelTalberexColorBlack24, LabelTalberexWhite18, LabelTalberexWhite24, LabelTorreviaPushSwitch, LabelTorreviaPushSwitchSub, LabelWeahterView, LabelWeatherCard, LabelWeatherCellBottom, LabelWeatherCellTop, LabelWeatherDateHeader, LabelWeatherDateTitle }
         public enum IconTextLabelLayout { None, FeedGlobe, IconTextLabelFontAwesomeIconButton, IconTextLabelFontAwesomeIconInputfield, IconTextLabelFontAwesomeLabelListInfoKalender, IconTextLabelFontAwesomeLightAction, IconTextLabelFontAwesomeLightBackButton, IconTextLabelFontAwesomeLightBottomBar, IconTextLabelFontAwesomeLightBottomInfoFilter, IconTextLabelFontAwesomeLightListIcon, IconTextLabelFontAwesomeLightLocation, IconTextLabelFontAwesomeLightMoreAction, IconTextLabelFontAwesomeLightSecondary, IconTextLabelFontAwesomeLightSettings, IconTextLabelFontAwesomeQuicklinkMainIcon, IconTextLabelFontAwesomeRegularAction, IconTextLabelFontAwesomeRegularBackButton, IconTextLabelFontAwesomeRegularBottomBar, IconTextLabelFontAwesomeRegularTopBar, IconTextLabelFontAwesomeSolidAction, IconTextLabelFontAwesomeSolidArrow, IconTextLabelFontAwesomeSolidBigIcon, IconTextLabelFontAwesomeSolidBottomBar, IconTextLabelFontAwesomeSolidDetailIcon, IconTextLabelFontAwesomeSolidDetailIconItemArrow, IconTextLabelFontAwesomeSolidListIcon, IconTextLabelFontAwesomeSolidNFCIcon, IconTextLabelFontAwesomeSolidReactionBadge, IconTextLabelFontAwesomeSolidTopBar, IconTextLabelMenu, IntroMuell }
-        public enum SpanLayout { LabelIntroMainText, LabelProfilName, SpanChatCopilot, SpanChatCopilotDisclaimer, SpanChatCopilotReferences, SpanJalravoStatusFont, SpanJalravoStatusPercent, SpanLabelDetailViewText, SpanLabelDetailViewTextFontawesome }
 
         // size, font, colour (a ThemeColor property), semantic heading of each label layout.
         static readonly Dictionary<LabelLayout, (double Size, TextLabel.FontStyle Font, string Color, SemanticHeadingLevel Heading)> labelLayouts = new()
@@ -141,19 +140,6 @@ namespace QuaroRix
             [IconTextLabelLayout.IntroMuell] = (40, TextLabel.FontStyle.FontAwesomeLight, nameof(ThemeColor.ColorAction)),
         };
 
-        static readonly Dictionary<SpanLayout, (double Size, TorreviaSpan.FontStyle Font)> spanLayouts = new()
-        {
-            [SpanLayout.LabelIntroMainText] = (22, TorreviaSpan.FontStyle.PoppinsBold),
-            [SpanLayout.LabelProfilName] = (18, TorreviaSpan.FontStyle.PoppinsBold),
-            [SpanLayout.SpanChatCopilot] = (14, TorreviaSpan.FontStyle.PoppinsRegular),
-            [SpanLayout.SpanChatCopilotDisclaimer] = (12, TorreviaSpan.FontStyle.PoppinsRegular),
-            [SpanLayout.SpanChatCopilotReferences] = (12, TorreviaSpan.FontStyle.PoppinsRegular),
-            [SpanLayout.SpanJalravoStatusFont] = (14, TorreviaSpan.FontStyle.PoppinsRegular),
-            [SpanLayout.SpanJalravoStatusPercent] = (14, TorreviaSpan.FontStyle.PoppinsBold),
-            [SpanLayout.SpanLabelDetailViewText] = (14, TorreviaSpan.FontStyle.PoppinsRegular),
-            [SpanLayout.SpanLabelDetailViewTextFontawesome] = (14, TorreviaSpan.FontStyle.FontAwesomeLight),
-        };
-
 
         /// <summary>
         /// A label in the given layout. setVisibility: the label shows only while it has a text.
@@ -206,61 +192,5 @@ namespace QuaroRix
             return label;
         }
 
-        public static TorreviaSpan getLayoutSpan(SpanLayout spanLayout, string text = null, bool isDynamicColor = true)
-        {
-            TorreviaSpan span = new TorreviaSpan();
-            if (spanLayouts.TryGetValue(spanLayout, out var layout))
-            {
-                span.CustomFont = layout.Font;
-                span.TorreviaFontSize = layout.Size;
-            }
-            if (!isDynamicColor)
-            {
-                span.RemoveBinding(Span.TextColorProperty);
-                span.TextColor = ThemeColor.Instance.ColorBlack;
-            }
-            if (text != null)
-                span.Text = text;
-            return span;
-        }
-
-        /// <summary>A one-unit separator line in the colour of subtitles.</summary>
-        public static BoxView getLayoutLine()
-        {
-            BoxView line = new BoxView { HeightRequest = 1, HorizontalOptions = LayoutOptions.Fill };
-            line.SetBinding(BoxView.ColorProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorSubTitle)));
-            return line;
-        }
-
-        /// <summary>A one-unit separator line in the light grey of list borders.</summary>
-        public static BoxView getLayoutLineColorGrays()
-        {
-            BoxView line = new BoxView { HeightRequest = 1, HorizontalOptions = LayoutOptions.Fill };
-            line.SetBinding(BoxView.ColorProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorGrays200)));
-            return line;
-        }
-
-        /// <summary>The grey separator line inside a stack, for layouts that take a stack.</summary>
-        public static StackLayout getLayoutLineStackColorGrays()
-        {
-            StackLayout stack = new StackLayout { HorizontalOptions = LayoutOptions.Fill, Spacing = 0 };
-            stack.Children.Add(getLayoutLineColorGrays());
-            return stack;
-        }
-
-        /// <summary>A filled button in the action colour.</summary>
-        public static Button getLayoutButton()
-        {
-            Button button = new Button
-            {
-                CornerRadius = (int)getLayoutHeight(LayoutHeight.FeedSpacing8),
-                Padding = new Thickness(getLayoutWidth(LayoutWidth.ContentSpacingLeft), getLayoutHeight(LayoutHeight.ButtonSpacingInnerTopBottom)),
-                FontSize = 14 * getFontScaling() * LayoutDimensions.Instance.fontSkaleFaktor,
-            };
-            button.SetBinding(Button.FontFamilyProperty, ThemeFont.Instance.GetBinding(nameof(ThemeFont.Bold)));
-            button.SetBinding(VisualElement.BackgroundColorProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorAction)));
-            button.SetBinding(Button.TextColorProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorTextAction)));
-            return button;
-        }
     }
 }

@@ -92,5 +92,44 @@ namespace QuaroRix
         {
             return ((int)LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor, (int)LayoutDimensions.Instance.appContainerHeightCurrentWithFaktor);
         }
+
+        /// <summary>A one-unit separator line in the colour of subtitles.</summary>
+        public static BoxView getLayoutLine()
+        {
+            BoxView line = new BoxView { HeightRequest = 1, HorizontalOptions = LayoutOptions.Fill };
+            line.SetBinding(BoxView.ColorProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorSubTitle)));
+            return line;
+        }
+
+        /// <summary>A one-unit separator line in the light grey of list borders.</summary>
+        public static BoxView getLayoutLineColorGrays()
+        {
+            BoxView line = new BoxView { HeightRequest = 1, HorizontalOptions = LayoutOptions.Fill };
+            line.SetBinding(BoxView.ColorProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorGrays200)));
+            return line;
+        }
+
+        /// <summary>The grey separator line inside a stack, for layouts that take a stack.</summary>
+        public static StackLayout getLayoutLineStackColorGrays()
+        {
+            StackLayout stack = new StackLayout { HorizontalOptions = LayoutOptions.Fill, Spacing = 0 };
+            stack.Children.Add(getLayoutLineColorGrays());
+            return stack;
+        }
+
+        /// <summary>A filled button in the action colour.</summary>
+        public static Button getLayoutButton()
+        {
+            Button button = new Button
+            {
+                CornerRadius = (int)getLayoutHeight(LayoutHeight.FeedSpacing8),
+                Padding = new Thickness(getLayoutWidth(LayoutWidth.ContentSpacingLeft), getLayoutHeight(LayoutHeight.ButtonSpacingInnerTopBottom)),
+                FontSize = 14 * getFontScaling() * LayoutDimensions.Instance.fontSkaleFaktor,
+            };
+            button.SetBinding(Button.FontFamilyProperty, ThemeFont.Instance.GetBinding(nameof(ThemeFont.Bold)));
+            button.SetBinding(VisualElement.BackgroundColorProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorAction)));
+            button.SetBinding(Button.TextColorProperty, ThemeColor.Instance.GetBinding(nameof(ThemeColor.ColorTextAction)));
+            return button;
+        }
     }
 }

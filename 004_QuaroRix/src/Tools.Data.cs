@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
+using QuaroRix.Helpers;
 using QuaroRix.Json;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
@@ -26,6 +27,12 @@ namespace QuaroRix.Data
         /// <summary>The municipalities the app offers.</summary>
         public static List<gemeindeListItem> gemeinden;
         public static List<feedItem> feedItems;
+        /// <summary>Draws shown in the municipality's feed.</summary>
+        public static List<feedItem> FeedGewinnspiele = new List<feedItem>();
+        /// <summary>Entries of the reduced app's feed and the banners (Störer) mixed into the feed.</summary>
+        public static List<feedItem> FeedLightItems = new List<feedItem>();
+        public static List<feedItem> StoererItems = new List<feedItem>();
+        public static List<menuGroup> instanceMenuGroups;
         public static List<stoererItem> savedStoererItems;
         public static List<pushTags> pushTags;
         public static List<pushTags> pushTagsGemeinde;
@@ -65,21 +72,52 @@ namespace QuaroRix.Data
         /// <summary>Web address the app's shared links and relative image paths start with: the content server.</summary>
         public static string instanceRootDomain = Gem2GoHttpConnection.ServerUrl;
 
-        /// <summary>Names of the municipalities other municipalities' entries come from, by gnr.</summary>
-        static readonly Dictionary<int, string> datenquellen = new Dictionary<int, string>();
+        /// <summary>The providers other municipalities' entries come from, by their municipality number.</summary>
+        static readonly Dictionary<int, jsonDatenquelle> datenquellen = new Dictionary<int, jsonDatenquelle>();
 
         public static bool DatenquelleContainsKey(int gnr) => datenquellen.ContainsKey(gnr);
 
         /// <summary>
+        /// Loads the data source of the municipality gnr (int.MinValue: all data sources the server
+        /// has) so QuelleHtml can name it.
+        /// </summary>
+        public static async Task GetDatenquelleList(Gem2GoHttpConnection connection, int gnr)
+        {
+            List<jsonDatenquelleList> lists = gnr == int.MinValue
+                ? await connection.getDataList<jsonDatenquelleList>("datenquelle")
+                : await connection.getDataList<jsonDatenquelleList>("datenquelle", new KeyValuePair<string, string>("onrgnr", gnr.ToString()));
+            if (lists == null)
+                return;
+            lock (datenquellen)
+            {
+                foreach (jsonDatenquelle quelle in lists.Where(l => l.datenquellen != null).SelectMany(l => l.datenquellen))
+                {
+                    if (int.TryParse(quelle.id, out int quelleGnr))
+                        datenquellen[quelleGnr] = quelle;
+                    else if (gnr > 0)
+                        datenquellen[gnr] = quelle;
+                }
+            }
+        }
+
+        /// <summary>
         /// The source line under an entry that comes from another municipality, e.g.
-        /// "&lt;p&gt;&lt;i&gt;Quelle: Musterdorf, 01.02.2025&lt;/i&gt;&lt;/p&gt;"; empty for the open
-        /// municipality's own entries and for sources not known.
+        /// "&lt;p&gt;&lt;i&gt;Quelle: Musterdorf, 01.02.2025&lt;/i&gt;&lt;/p&gt;" (the name links to the
+        /// provider's page when it has one); empty for the open municipality's own entries and for
+        /// sources not loaded.
         /// </summary>
         public static string QuelleHtml(itemBase item, DateTime date = default)
         {
             int sourceGnr = item?.onrGnrAsInt ?? 0;
-            if (sourceGnr <= 0 || sourceGnr == item.Gnr || !datenquellen.TryGetValue(sourceGnr, out string name))
-                return string.Empty;
+            jsonDatenquelle quelle;
+            lock (datenquellen)
+            {
+                if (sourceGnr <= 0 || sourceGnr == item.Gnr || !datenquellen.TryGetValue(sourceGnr, out quelle))
+                    return string.Empty;
+            }
+            string name = !string.IsNullOrEmpty(quelle.providername) ? quelle.providername : quelle.bez;
+            if (!string.IsNullOrEmpty(quelle.providerurl))
+                name = "<a href=\"" + quelle.providerurl + "\">" + name + "</a>";
             return "<p><i>" + AppResourceTexts.lblQuelle + ": " + name + (date > DateTime.MinValue ? ", " + date.ToString("dd.MM.yyyy") : "") + "</i></p>";
         }
 
@@ -159,6 +197,94 @@ namespace QuaroRix.Data
         public static string GetCopilotTextById(string id)
         {
             return copilotTexts != null && copilotTexts.TryGetValue(id, out string text) ? text : string.Empty;
+        }
+
+        /// <summary>Loads the list of municipalities the app offers, once (stored for the next start).</summary>
+        public static void LoadGemeindeList()
+        {
+            if (gemeinden == null || !gemeinden.Any())
+                gemeinden = new GemeindeData(App.IndependentGnr).GetGemeindeList(false, true);
+        }
+
+        /// <summary>Drops what was kept for the municipality that was open before another one loads.</summary>
+        public static void CleanUpOnGemeindeLoad()
+        {
+            feedItems = null;
+            savedStoererItems = null;
+            bookmarkItems = null;
+            pushTagsGemeinde = null;
+            jsonVereinsInteressen = null;
+            copilotTexts = null;
+            FeedGewinnspiele.Clear();
+            FeedLightItems.Clear();
+            StoererItems.Clear();
+        }
+
+        /// <summary>Loads the clubs' interest groups the user can follow (null when the server has none).</summary>
+        public static async Task<List<jsonInteressenItem>> LoadVereinsInteressenAsync(Gem2GoHttpConnection connection)
+        {
+            jsonVereinsInteressen = await connection.getDataList<jsonInteressenItem>(Gem2GoHttpConnection.Gem2GoFunktion.interessenlistvereine.ToString());
+            return jsonVereinsInteressen;
+        }
+
+        /// <summary>Makes a favourite municipality the current one.</summary>
+        public static void ChangeCurrentFav(gemeindeFavorite favorite)
+        {
+            currentFav = favorite;
+        }
+
+        /// <summary>Loads the data of the user logged in with the connection (null when nobody is).</summary>
+        public static async Task LoadBenutzer(Gem2GoHttpConnection connection)
+        {
+            jsonBenutzer = await connection.getDataEntry<jsonBenutzer>(Gem2GoHttpConnection.Gem2GoFunktion.getbenutzer.ToString());
+        }
+
+        /// <summary>
+        /// Switches between portrait and landscape as the user chose: the layout follows, the choice
+        /// is kept for the next start and the device turns the screen.
+        /// </summary>
+        public static void SwitchOrientation(bool landscape)
+        {
+            LayoutDimensions.Instance.isUserLandscape = landscape;
+            SqlDatabase.setSetting(0, userSetting.SettingType.LayoutSettings_isUserLandscape, landscape);
+            App.SetFixedScreenOrientation?.Invoke(landscape);
+        }
+
+        /// <summary>
+        /// The lead times a reminder can have, as the days before the date (0 the same day, -1 the
+        /// day before ... -7 a week before).
+        /// </summary>
+        public static List<TorreviaFilterObj> GetVorlaufZeitList()
+        {
+            return new List<TorreviaFilterObj>
+            {
+                new TorreviaFilterObj { Value = 0, Text = AppResourceTexts.lblPushDateCurrent },
+                new TorreviaFilterObj { Value = -1, Text = AppResourceTexts.lblPushDateOneDay },
+                new TorreviaFilterObj { Value = -2, Text = AppResourceTexts.lblPushDateTwoDay },
+                new TorreviaFilterObj { Value = -5, Text = AppResourceTexts.lblPushDateFiveDay },
+                new TorreviaFilterObj { Value = -7, Text = AppResourceTexts.lblPushDateWeek },
+            };
+        }
+
+        /// <summary>The languages the chat assistant answers in (the app's languages), by their code.</summary>
+        public static List<TorreviaFilterObj> GetCopilotLanguages()
+        {
+            return new List<TorreviaFilterObj>
+            {
+                new TorreviaFilterObj { Value = "de", Text = "Deutsch" },
+                new TorreviaFilterObj { Value = "it", Text = "Italiano" },
+            };
+        }
+
+        /// <summary>The language levels the chat assistant can answer in, from simple to complex.</summary>
+        public static List<TorreviaFilterObj> GetCopilotNiveau()
+        {
+            return Enum.GetValues<CopilotLanguageLevel>().Select(level => new TorreviaFilterObj
+            {
+                Value = (int)level,
+                Text = typeof(CopilotLanguageLevel).GetField(level.ToString()).GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false)
+                    .Cast<System.ComponentModel.DescriptionAttribute>().Select(d => char.ToUpper(d.Description[0]) + d.Description.Substring(1)).FirstOrDefault() ?? level.ToString(),
+            }).ToList();
         }
 
         /// <summary>Counts an action on a news entry (card shown, link clicked) with the news tracker.</summary>

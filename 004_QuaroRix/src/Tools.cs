@@ -41,6 +41,11 @@ namespace QuaroRix.Data
         public static double KioskFullScreenFaktor = 1;
         public static bool MediaElementPlaying;
         public static bool IsBonusWorld => eWorlds == Worlds.Bonuswelt;
+        public static bool IsTalberexWorld => eWorlds == Worlds.Talberex;
+        /// <summary>Set when a screen that needs a login was asked for: the login opens first.</summary>
+        public static bool redirectToLogin;
+        /// <summary>Seconds a photo of the kiosk slideshow stays before the next one.</summary>
+        public static int nextFotoTimer;
         /// <summary>The reduced app (no login, no personal content).</summary>
         public static bool IsLight;
         public static bool ShowRating;
@@ -52,6 +57,16 @@ namespace QuaroRix.Data
         public static string Gem2GoCopilotText;
         /// <summary>Set when the push tags have been synchronised with the server.</summary>
         public static AutoResetEvent arePushTagSync;
+
+        static View newNotificationsIndicator;
+        /// <summary>Visible while there are unread messages: the bottom bar's dot binds to its IsVisible.</summary>
+        public static View hasNewNotificationsIndicator => newNotificationsIndicator ??= new ContentView { IsVisible = false };
+
+        /// <summary>Devices before Android 11 (API 30) get images pre-blurred by the server.</summary>
+        public static bool IsAndroidLowerAp30()
+        {
+            return DeviceInfo.Platform == DevicePlatform.Android && App.SDKVersion != null && App.SDKVersion() < 30;
+        }
 
         /// <summary>Numbers in the server's data are written with a decimal point.</summary>
         public static IFormatProvider numberFormatProvider = CultureInfo.InvariantCulture;
@@ -95,6 +110,27 @@ namespace QuaroRix.Data
             return encoding.GetString(bytes.ToArray());
         }
 
+        /// <summary>
+        /// HTML that plays a video inside a web view of the given size: YouTube and Vimeo links are
+        /// turned into their players' embed addresses (e.g. youtu.be/abc gives
+        /// https://www.youtube.com/embed/abc), other links are embedded as they are. Empty without a link.
+        /// </summary>
+        public static string GetVideoUrlForWebView(string url, double width, double height, bool autoplay = false)
+        {
+            if (string.IsNullOrEmpty(url))
+                return string.Empty;
+            string src = url;
+            Match youTube = Regex.Match(url, @"(?:youtube\.com/(?:watch\?(?:.*&)?v=|embed/|shorts/)|youtu\.be/)([A-Za-z0-9_-]+)");
+            Match vimeo = Regex.Match(url, @"vimeo\.com/(?:video/)?(\d+)");
+            if (youTube.Success)
+                src = "https://www.youtube.com/embed/" + youTube.Groups[1].Value;
+            else if (vimeo.Success)
+                src = "https://player.vimeo.com/video/" + vimeo.Groups[1].Value;
+            if (autoplay)
+                src += (src.Contains('?') ? "&" : "?") + "autoplay=1" + (youTube.Success || vimeo.Success ? "&mute=1" : "");
+            return string.Format(CultureInfo.InvariantCulture, "<iframe width=\"{0:0}\" height=\"{1:0}\" src=\"{2}\" frameborder=\"0\" allow=\"autoplay; fullscreen\" allowfullscreen></iframe>", width, height, src);
+        }
+
         /// <summary>Text of a caption without markup and surplus white space.</summary>
         public static string CleanupString(string text)
         {
@@ -104,13 +140,16 @@ namespace QuaroRix.Data
         }
 
         /// <summary>
-        /// The icon of a chat reference marker: "[R1]" ... "[R9]" give the numbers 1 to 9 in a
-        /// circle; any other text is returned as it is.
+        /// The icon of a chat reference marker: "[R1]" ... "[R9]" (also "[r3]") give the numbers 1 to 9
+        /// in a circle, a higher number keeps its marker; text that is no marker gives an empty string.
         /// </summary>
         public static string GetReferenceIcon(string reference)
         {
-            Match match = Regex.Match(reference ?? "", @"^\[R([1-9])\]$");
-            return match.Success ? char.ConvertFromUtf32(0xE0EE + int.Parse(match.Groups[1].Value) - 1) : reference;
+            Match match = Regex.Match(reference ?? "", @"^\[R(\d+)\]$", RegexOptions.IgnoreCase);
+            if (!match.Success)
+                return string.Empty;
+            int number = int.Parse(match.Groups[1].Value);
+            return number >= 1 && number <= 9 ? char.ConvertFromUtf32(0xE0EE + number - 1) : reference;
         }
 
         /// <summary>
@@ -121,6 +160,14 @@ namespace QuaroRix.Data
         {
             if (label != null && label.FontSize > 0)
                 label.HeightRequest = label.FontSize * 1.2;
+        }
+
+        /// <summary>Closes the info sheet shown modally over the window, when one is open.</summary>
+        public static async Task safePopModalInfoSheetAsync()
+        {
+            INavigation navigation = Application.Current?.Windows.FirstOrDefault()?.Page?.Navigation;
+            if (navigation != null && navigation.ModalStack.Count > 0)
+                await navigation.PopModalAsync();
         }
 
         /// <summary>Writes the stack of view containers to the log (debugging of navigation).</summary>

@@ -8,6 +8,7 @@ namespace DevExpress.Maui.CollectionView
 {
     /// <summary>Where ScrollTo puts the item.</summary>
     public enum DXScrollToPosition { MakeVisible, Start, Middle, End }
+    public enum LayoutOrientation { Vertical, Horizontal }
 
     /// <summary>Groups the items of a flat ItemsSource by the value of one field.</summary>
     public class GroupDescription
@@ -74,7 +75,7 @@ namespace DevExpress.Maui.CollectionView
             base.SelectionChanged += (s, e) => SelectionChanged?.Invoke(this, new CollectionViewSelectionChangedEventArgs());
             base.Scrolled += (s, e) =>
             {
-                var offset = Orientation == ItemsLayoutOrientation.Horizontal ? e.HorizontalOffset : e.VerticalOffset;
+                var offset = Orientation == LayoutOrientation.Horizontal ? e.HorizontalOffset : e.VerticalOffset;
                 Scrolled?.Invoke(this, new DXCollectionViewScrolledEventArgs(offset));
             };
         }
@@ -125,17 +126,17 @@ namespace DevExpress.Maui.CollectionView
         public bool AllowCascadeUpdate { get; set; } = true;
 
         /// <summary>The list direction.</summary>
-        public ItemsLayoutOrientation Orientation
+        public LayoutOrientation Orientation
         {
-            get => ItemsLayout is LinearItemsLayout l ? l.Orientation : ItemsLayoutOrientation.Vertical;
-            set => ItemsLayout = new LinearItemsLayout(value) { ItemSpacing = ItemSpacing };
+            get => ItemsLayout is LinearItemsLayout l && l.Orientation == ItemsLayoutOrientation.Horizontal ? LayoutOrientation.Horizontal : LayoutOrientation.Vertical;
+            set => ItemsLayout = new LinearItemsLayout(value == LayoutOrientation.Horizontal ? ItemsLayoutOrientation.Horizontal : ItemsLayoutOrientation.Vertical) { ItemSpacing = ItemSpacing };
         }
 
         /// <summary>Space between items.</summary>
         public double ItemSpacing
         {
             get => ItemsLayout is LinearItemsLayout l ? l.ItemSpacing : 0;
-            set => ItemsLayout = new LinearItemsLayout(Orientation) { ItemSpacing = value };
+            set => ItemsLayout = new LinearItemsLayout(Orientation == LayoutOrientation.Horizontal ? ItemsLayoutOrientation.Horizontal : ItemsLayoutOrientation.Vertical) { ItemSpacing = value };
         }
 
         /// <summary>The grouping of the flat ItemsSource; null shows it ungrouped.</summary>

@@ -542,7 +542,7 @@ public class ChatHtmlConverter : IValueConverter
                 retValue = RegexReferences.Replace(retValue, (match) =>
                 {
                     // The lookup gets the whole match, brackets included, for example "[R2]".
-                    string unicode = Tools.GetUnicodeReferenceIcon(match.Value);
+                    string unicode = Tools.GetReferenceIcon(match.Value);
                     return "<span class=\"references\">" + unicode + "</span>";
                 });
 

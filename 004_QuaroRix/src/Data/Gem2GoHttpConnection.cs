@@ -392,8 +392,8 @@ namespace QuaroRix.Data
 
         #region reading
         /// <summary>
-        /// type, gnr and sprachid first, then the caller's pairs, then the session when logged in.
-        /// Values are escaped here, as buildUri inserts them as given.
+        /// type, gnr and sprachid first, then the caller's pairs (escaped by the callers, as buildUri
+        /// inserts them as given), then the session when logged in.
         /// </summary>
         private List<KeyValuePair<string, string>> query(string funktion, KeyValuePair<string, string>[] args)
         {
@@ -406,12 +406,12 @@ namespace QuaroRix.Data
 
             if (args != null)
             {
-                q.AddRange(args.Where(a => a.Key != null).Select(a => new KeyValuePair<string, string>(a.Key, Uri.EscapeDataString(a.Value ?? ""))));
+                q.AddRange(args.Where(a => a.Key != null));
             }
 
             if (!string.IsNullOrEmpty(SessionId) && !q.Any(a => a.Key == "sessionid"))
             {
-                q.Add(new KeyValuePair<string, string>("sessionid", Uri.EscapeDataString(SessionId)));
+                q.Add(new KeyValuePair<string, string>("sessionid", SessionId));
             }
 
             return q;
@@ -707,6 +707,12 @@ namespace QuaroRix.Data
         public Task<bool> setPushGelesen(Guid msgId, int onr, int objektOnr, int pushId, string typ)
         {
             return sendOk("pushgelesen", F("msgid", msgId), F("onr", onr), F("objektonr", objektOnr), F("pushid", pushId), F("typ", typ), F("deviceid", AppUniqueDeviceId));
+        }
+
+        /// <summary>Reports that the push msgId reached this device.</summary>
+        public Task<bool> setPushEmpfangsDatum(Guid msgId, int pushId, string pgid)
+        {
+            return sendOk("pushempfangsdatum", F("msgid", msgId), F("pushid", pushId), F("pgid", pgid), F("deviceid", AppUniqueDeviceId));
         }
 
         public Task<bool> setKioskLastSeen(int playerOnr, int kioskGnr)

@@ -106,6 +106,8 @@ namespace QuaroRix.Sql
         [Ignore] public string GroupText { get => getGroupText(); }
         [Ignore] public string ObjektlinkUrl { get => getObjektlinkUrl(); }
         [Ignore] public string FormattedStatus { get => eOeffnungsstatus == Oeffnungsstatus.unknown ? null : Oeffnungszeiten; }
+        private Helpers.TorreviaFilterObjTemplate _KategorieFilterItem;
+        [Ignore] public Helpers.TorreviaFilterObjTemplate KategorieFilterItem { get => _KategorieFilterItem; set => SetProperty(ref _KategorieFilterItem, value); }
         [Ignore] public bool FormattedStatusVisible { get => !string.IsNullOrEmpty(FormattedStatus); }
         #endregion
 

@@ -21,7 +21,7 @@ namespace QuaroRix.Templates
                 if (item.GetType() == typeof(copilotItem))
                 {
                     copilotItem cpItem = item as copilotItem;
-                    if (cpItem.Role == Role.User)
+                    if (cpItem.Role == Json.CopilotRole.User)
                         return UserTemplate;
                     else
                     {

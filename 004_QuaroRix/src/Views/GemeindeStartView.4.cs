@@ -331,8 +331,9 @@ namespace QuaroRix.Views
                 favListView.DeleteItem += (sender, o) =>
                 {
                     gemeindeFavorite gemeindeFavorite = (gemeindeFavorite)o.SelectedObject;
-                    App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleNote, string.Format(AppResourceTexts.txtdeleteGM, gemeindeFavorite.Name), MessageBoxButtons.Yes | MessageBoxButtons.No, (button) =>
+                    App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgTitleNote, string.Format(AppResourceTexts.txtdeleteGM, gemeindeFavorite.Name), MessageBoxButtons.Yes | MessageBoxButtons.No, (object buttonSender, App.MessageBoxResult buttonResult) =>
                     {
+                        MessageBoxButtons button = buttonResult.ButtonClicked;
                         if (button == MessageBoxButtons.Yes)
                         {
                             App.IsLoading.Invoke(IsLoadingEventType.IsLoadingStart, null);

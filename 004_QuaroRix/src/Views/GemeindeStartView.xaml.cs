@@ -11,7 +11,6 @@ using QuaroRix.Events;
 using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
 using Microsoft.Maui.Controls.Xaml;
-using static QuaroRix.Texts.Texts;
 using static QuaroRix.Data.Tools;
 
 namespace QuaroRix.Views

@@ -167,7 +167,7 @@ public partial class kioskView : ViewContainer
                              PinchToZoomContainer curSl = (PinchToZoomContainer)line.curView;
                              if (curSl.img != null)
                              {
-                                 curSl.img.Source = null;
+                                 ((Image)curSl.img).Source = null;
                              }
                              curSl.img = null;
                              curSl =

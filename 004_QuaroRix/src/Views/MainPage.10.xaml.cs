@@ -1,7 +1,6 @@
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Json;
-using QuaroRix.Json.Content;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;

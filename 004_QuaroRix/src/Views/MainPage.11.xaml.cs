@@ -7,7 +7,6 @@ using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
-using QuaroRix.Gem2GoScan;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
 using QuaroRix.ViewModels;
@@ -17,10 +16,7 @@ using Microsoft.Maui.ApplicationModel;
 using Newtonsoft.Json;
 using CommunityToolkit.Maui.Views;
 using Font = Microsoft.Maui.Font;
-using QuaroRix.Gem2GoClasses;
-using QuaroRix.InkFields;
 using CommunityToolkit.Maui.Converters;
-using QuaroRix.BarcodeGenerator;
 using FFImageLoading.Maui;
 
 namespace QuaroRix.Views;

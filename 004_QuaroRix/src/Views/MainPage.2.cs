@@ -509,38 +509,17 @@ namespace QuaroRix.Views {
 										buttons = buttons & ~App.MessageBoxButtons.Detail;
 									}
 
-									// When AI explanation is configured, the document is first
-									// checked on the server. The dialog opens only after that
-									// check, on the main thread.
+									// When AI explanation is configured, Open leads to the explanation
+									// chat of the file; the dialog opens on the main thread.
 									if (Tools.instanceConfig.HasCopilot && Tools.instanceConfig.HasCopilotExplanation && currentViewContainer != null && currentViewContainer.Content != null && currentViewContainer.Content.GetType() != typeof(copilotChatDetailView)) {
-										// Check ob das Doc von der KI zusammengefasst werden kann!
 										busyIndicator.setLoading(true);
 										Task.Factory.StartNew(async delegate() {
 											Tools.piwikTracker.trackAction(null, "KI Explanation suggest " + ((FileData)ale.ActionValue).FileUrl, ((FileData)ale.ActionValue).FileUrl);
 
-											string responseText = null;
-											var httpPdfClient = new HttpConnection();
-											byte[] fileBytes = await httpPdfClient.GetByteArray(new Uri(((FileData)ale.ActionValue).FileUrl));
-											// Size gate: a FileSize of "850 KB" parses to 850 and
-											// is compared with CopilotMaxFileSize. A missing size,
-											// or one not ending in " KB", skips the limit.
-											if (fileBytes != null && (string.IsNullOrEmpty(fileData.FileSize) || !fileData.FileSize.EndsWith(" KB") || double.Parse(fileData.FileSize.Substring(0, fileData.FileSize.IndexOf(" KB"))) < Tools.instanceConfig.CopilotMaxFileSize)) {
-												Dictionary<String, String> explanationParams = new Dictionary<string, string>() {
-													{ "chat_uuid", "0" },
-													{ "doc_download_url", ((FileData)ale.ActionValue).FileUrl }
-												};
-												var httpJsonClient = new HttpConnection();
-												httpJsonClient.ShowErrorMessage = false;
-												String explanationResponseString = await httpJsonClient.GetResultFromJsonPost(Tools.instanceConfig.CopilotExplanationCheckUrl, JsonSerializer.Serialize(explanationParams));
-												var copilotExplanationCheckResult = JsonSerializer.Deserialize<CopilotExplanationCheck>(explanationResponseString);
-												// Only a "ok" message enables the ask-AI path. Any
-												// other answer falls back to the normal open dialog.
-												if (copilotExplanationCheckResult != null && copilotExplanationCheckResult.Message == "ok") {
-													responseText = "ok";
-												}
-											}
+											// The explanation chat is offered for every file of a municipality
+											// with explanations; it reads the file by its explanation id.
+											string responseText = "ok";
 
-											Tools.safePopModalInfoSheetAsync();
 											MainThread.BeginInvokeOnMainThread(delegate() {
 												busyIndicator.setLoading(false);
 												if (!string.IsNullOrEmpty(responseText)) {
@@ -551,13 +530,13 @@ namespace QuaroRix.Views {
 														App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgDatei, string.IsNullOrEmpty(((FileData)ale.ActionValue).FileSize) ? String.Format(AppResourceTexts.dlgDownloadOpenNoFileSize, filename) : String.Format(AppResourceTexts.dlgDownloadOpen, filename, ((FileData)ale.ActionValue).FileSize), buttons, delegate(object resultSender, App.MessageBoxResult resultArgs) { App.MessageBoxButtons result = resultArgs.ButtonClicked;
 															// Lade Datei in Viewer (abgefragt ob öffnen oder downloaden)
 															if (result == App.MessageBoxButtons.Open) {
-																// With a positive check, Open shows the ask-AI sheet
-																// instead of launching the file.
-																AskKi slideUp = new AskKi() {
-																	HeightRequest = 300
-																};
-																slideUp.SwitchContent += MainPage_SwitchContent;
-																showBottomInfoSheet(ale, AppResourceTexts.lblFragen, new BottomSheetFragenContent(slideUp));
+																// Open shows the explanation chat instead of launching
+																// the file.
+																MainPage_SwitchContent(sender, new LoadContentEventArgs() {
+																	Target = LoadContentEventArgs.SwitchTarget.GenericView,
+																	TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.copilotExplanation,
+																	SourceItemData = new dateiItem { onr = fileData.ExplainFileId, bez = fileData.FileBez, datei = fileData.FileUrl, senderItem = fileData.SenderItem ?? fileData.Item, senderTargetFunktion = fileData.TargetFunktion }
+																});
 															}
 															else if (result == App.MessageBoxButtons.Download) {
 																// Download File
@@ -887,9 +866,8 @@ namespace QuaroRix.Views {
 									mainLayout.FadeTo(1, (uint)(App.IsAnimationEnabled() ? 250 : 0));
 								}
 								tools.printViewContainerInfo("close", viewContainers);
-								// Closing hides the container at the current stack depth without
-								// animation.
-								MainPageViewContainer.getViewContainerByRootNavCount(viewContainers.Count).viewMove(MainPageViewContainer.ViewParking.Hidden, false);
+								// Closing removes the gallery laid over the main layout.
+								aMain.Children.Remove(fotogalerie);
 							}
 						};
 						fotogalerie.GoBack += delegate(object s, EventArgs ef) {
@@ -934,7 +912,7 @@ namespace QuaroRix.Views {
 									mainLayout.FadeTo(1, (uint)(App.IsAnimationEnabled() ? 250 : 0));
 								}
 								tools.printViewContainerInfo("close", viewContainers);
-								MainPageViewContainer.getViewContainerByRootNavCount(viewContainers.Count).viewMove(MainPageViewContainer.ViewParking.Hidden, false);
+								aMain.Children.Remove(fullScreenPdf);
 							}
 						};
 						fullScreenPdf.GoBack += delegate(object s, EventArgs ef) {
@@ -967,13 +945,6 @@ namespace QuaroRix.Views {
 
 						kioskViewContent.ContentLoaded += delegate {
 							MainThread.BeginInvokeOnMainThread(() => {
-								if (innerLayout != null) {
-									// The kiosk view is added to the inner layout only after its
-									// content has loaded.
-									innerLayout.viewAdd(kioskViewContent, MainPageViewContainer.ViewParking.Hidden, inRootMainLayout: true);
-									innerLayout.innerContent = kioskViewContent;
-									kioskViewContent.todoAfterViewAdded();
-								}
 								if (busyIndicator != null) { busyIndicator.setLoading(false); }
 
 							});
@@ -983,11 +954,10 @@ namespace QuaroRix.Views {
 						// container.
 						kioskViewContent.OnFotoClicked += delegate {
 							if (innerLayout != null) {
-								innerLayout.viewAdd(mainLayout, MainPageViewContainer.ViewParking.Hidden, true);
-								innerLayout.removeInnerViewContainer(contentType: MainPageViewContainer.ViewContentType.Kiosk);
+								kioskViewContent.DestroyMedia();
+								rootMainLayout.Children.Remove(kioskViewContent);
 								mainLayout.Opacity = 1;
 								innerLayout.viewMove(MainPageViewContainer.ViewParking.Visible, animate: true);
-								innerLayout.innerContent = null; ; 
 							}
 						};
 						kioskViewContent.LoadDetailData(true);
@@ -1003,7 +973,7 @@ namespace QuaroRix.Views {
 						rootMainLayout.Children.Add(kioskViewContent);
 
 						MainThread.BeginInvokeOnMainThread(() => {
-							innerLayout.viewMove(MainPageViewContainer.ViewParking.Paddin, animate: false, innerLayout: false);
+							innerLayout.viewMove(MainPageViewContainer.ViewParking.Right, animate: false, hide: false);
 						});
 
 						_userTapped = false;
@@ -1039,7 +1009,7 @@ namespace QuaroRix.Views {
 						};
 						// Pin clicks with content args open the pin info in the list and report
 						// handled (true). Any other click returns false.
-						map.LoadDetailData(lcd.MapData, PinClicked, delegate(object pcSender, EventArgs clickActionData) {
+						map.LoadDetailData(lcd.MapData, null, delegate(object pcSender, EventArgs clickActionData) {
 							if (clickActionData is QuaroRix.Events.LoadContentEventArgs) {
 								list.ShowPinInfo((QuaroRix.Events.LoadContentEventArgs)clickActionData);
 								return true;
@@ -1051,130 +1021,28 @@ namespace QuaroRix.Views {
 						return;
 					}
 					else if (lcd.Target == QuaroRix.Events.LoadContentEventArgs.SwitchTarget.KalenderFeedRefresh) {
-						gemeindeStartView.LoadMostImportantInfos(false, instanceHttpConnection.Gnr);
+						gemeindeStartView.LoadMostImportantInfos(false, instanceHttpConnection.Gnr, null);
 						_userTapped = false;
 						return;
 					}
 					else if (lcd.Target == QuaroRix.Events.LoadContentEventArgs.SwitchTarget.TelteViaView) {
-						TelteviaRender telteviaRender = null;
-						if (bottomSheetExternal != null && bottomSheetExternal.sheetItemContent != null && bottomSheetExternal.sheetItemContent.GetType() == typeof(telteviaView)) {
-							// telteviaRender is set only when the external sheet currently shows a
-							// telteviaView.
-							telteviaRender = (TelteviaRender)((telteviaView)bottomSheetExternal.sheetItemContent).Content;
-							MainThread.BeginInvokeOnMainThread(() => {
-								telteviaRender.rescanBarcodeZones(forceScan: true);
-							});
-						}
-						Task.Factory.StartNew(async delegate() {
-							busyIndicator.setLoading(true);
-
-							int userStatusCode = await instanceHttpConnection.getTelteviaPermissions(true, (bool checkResult, String checkMessage, int checkStatusCode) => {
-								// Permission check failure with status 5 redirects to the app
-								// settings of the configured municipality.
-								if (checkResult == false && checkStatusCode == 5) {
-									MainThread.BeginInvokeOnMainThread(() => {
-										App.AppStartParameter startParam = new App.AppStartParameter();
-										startParam.GemeindeName = Tools.instanceConfig.MobileName;
-										startParam.Gnr = Tools.instanceConfig.Gnr;
-										startParam.Onr = 0;
-										startParam.OnrGnr = 0;
-										startParam.Funktion = QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion.appsettings;
-										startParam.GemeindeForced = Tools.instanceConfig.Gnr;
-										MainPage_SwitchContent(this, new LoadContentEventArgs(LoadContentEventArgs.SwitchTarget.GenericView, startParam));
-									});
-								}
-							});
-
-							busyIndicator.setLoading(false);
-							String blueSlideUpTitle = AppResourceTexts.lblTeltevia;
-
-							if (App.IsTelteviaActivated) {
-								int code = await instanceHttpConnection.ChangeStatus(true);
-								if (code == 1) {
-									// Scan types 1 to 3 enable NFC and the portal zone flags. Each
-									// flag is passed as "1" or "0".
-									if (instanceHttpConnection.TelteviaScanType == 1 || instanceHttpConnection.TelteviaScanType == 2 || instanceHttpConnection.TelteviaScanType == 3) {
-										telteviaRender.enableNFCTagReading(true);
-										telteviaRender.scanPortalzoneBarcodeOfEvents = Tools.instanceConfig.ServiceConfiguration.ScanPortalzoneBarcodeOfEvents ? "1" : "0";
-										telteviaRender.scanPortalzoneBarcodeOfStrassen = Tools.instanceConfig.ServiceConfiguration.ScanPortalzoneBarcodeOfStrassen ? "1" : "0";
-										telteviaRender.scanPortalzoneBarcodeOfStamppass = Tools.instanceConfig.ServiceConfiguration.ScanPortalzoneBarcodeOfStamppass ? "1" : "0";
-										telteviaRender.rescanBarcodeZones(currentSerialNo: instanceHttpConnection.TelteviaScanType == 3 ? instanceHttpConnection.TimerseriesSerienumber : "");
-									}
-									else {
-										// Muss nicht zwingend sein da nur noch die Typen 1 oder 3 angezeigt werden können!
-										telteviaRender.enableNFCTagReading(false);
-									}
-
-									if (lcd.TargetFunktion == Gem2GoHttpConnection.Gem2GoFunktion.telteviahandyparken) {
-										// Handy-parking is offered when option 1 is active and
-										// primary, or when option 3 is active. Otherwise the
-										// not-available text is shown.
-										if ((instanceHttpConnection.getScanType().getOption(DefaultScanTypes.eTelteviaGroup.HandyParken, 1) != null && instanceHttpConnection.getScanType().getOption(DefaultScanTypes.eTelteviaGroup.HandyParken, 1).active && instanceHttpConnection.getScanType().getOption(DefaultScanTypes.eTelteviaGroup.HandyParken, 1).primary) ||
-											(instanceHttpConnection.getScanType().getOption(DefaultScanTypes.eTelteviaGroup.HandyParken, 3) != null && instanceHttpConnection.getScanType().getOption(DefaultScanTypes.eTelteviaGroup.HandyParken, 3).active)) {
-											//Handy-Parken sollte in der Stadt zur Verfuegung stehen
-											telteviaRender.setBarcodePictureBoxImage(TelteviaRender.eScanMode.HandyParken);
-											telteviaRender.startAnimation();
-										}
-										else {
-											blueSlideUpTitle = AppResourceTexts.lblTelteviaHandyParken;
-
-											//Handy-Parken ist in der Stadt nicht zur Verfuegung
-											telteviaRender.setBarcodePictureBoxImage(TelteviaRender.eScanMode.HandyParken);
-											telteviaRender.setTextToBarcodeLabel(AppResourceTexts.bcNotAvailableHandyparken);
-										}
-									}
-									else {
-										//Barcode normal im Client anzeigen
-										telteviaRender.setBarcodePictureBoxImage(TelteviaRender.eScanMode.Normal);
-										telteviaRender.startAnimation();
-									}
-
-									telteviaRender.Serial = instanceHttpConnection.Serial;
-									telteviaRender.SerialLabel = AppResourceTexts.lblBarcodeSerial;
-
-									busyIndicator.setLoading(false);
-								}
-							}
-							else {
-								Tools.safePopModalInfoSheetAsync();
-								MainThread.BeginInvokeOnMainThread(() => {
-									busyIndicator.setLoading(false);
-									if (lcd.TargetFunktion == QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion.telteviahandyparken) {
-										busyIndicator.setLoading(false);
-									}
-									else {
-										// Without an activated Teltevia, the activation slide-up
-										// is shown, except for handy-parking.
-										TelteviaSlideUp slideUp = new TelteviaSlideUp() {
-											HeightRequest = 300
-										};
-										slideUp.SwitchContent += MainPage_SwitchContent;
-										showBottomInfoSheet(lcd, AppResourceTexts.lblTeltevia, new BottomSheetTelteviaContent(slideUp));
-										busyIndicator.setLoading(false);
-									}
-								});
-							}
-
-							// The timer series runs only for scan types 1 to 3 with a configured
-							// URL. In every other case it is stopped.
-							if (instanceHttpConnection.TelteviaScanType == 1 || instanceHttpConnection.TelteviaScanType == 2 || instanceHttpConnection.TelteviaScanType == 3) {
-								String timerUrl = instanceHttpConnection.TimerseriesBlueEnable;
-								if (!string.IsNullOrEmpty(timerUrl) && telteviaRender != null) {
-									String timerseriesNumber = instanceHttpConnection.TimerseriesSerienumber;
-									telteviaRender.startTimerseries(timerseriesNumber, timerUrl);
-								}
-								else {
-									if (telteviaRender != null) {
-										telteviaRender.stopTimerseries();
-									}
-								}
-							}
-							else {
-								if (telteviaRender != null) {
-									telteviaRender.stopTimerseries();
-								}
-							}
+						// The payment view opens in the external bottom sheet; only handy-parking starts it
+						// on a request URL.
+						Tools.piwikTracker.trackAction(null, "Teltevia aufrufen", null, null, int.MinValue);
+						App.LogEvent?.Invoke("teltevia", new Dictionary<string, string> { { "openTeltevia", "1" } });
+						double viewHeight = LayoutDimensions.Instance.appContainerHeightCurrent - 2d * LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.TopBottomBar);
+						string startUrl = lcd.TargetFunktion == Gem2GoHttpConnection.Gem2GoFunktion.telteviahandyparken ? "gem2go://vas-request?code=https://go.teltevia.com/app/YOUR_TELTEVIA_APP_ID" : "";
+						telteviaView tView = new telteviaView(viewHeight, startUrl);
+						tView.HeightRequest = viewHeight;
+						tView.SwitchContent += MainPage_SwitchContent;
+						tView.LoadDetailData(instanceHttpConnection);
+						_userTapped = false;
+						MainPage_SwitchContent(this, new LoadBottomExternalSheetEventArgs {
+							Meldung = AppResourceTexts.lblTeltevia,
+							Content = tView,
+							DisableScrollView = true
 						});
+						busyIndicator.setLoading(false);
 						return;
 					}
 					else if(lcd.Target == QuaroRix.Events.LoadContentEventArgs.SwitchTarget.WikitudeView) {
@@ -1483,19 +1351,20 @@ namespace QuaroRix.Views {
 								masterDetailView = dskAdv;
 								break;
 							case QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion.anfrage:
-								anfrageDetailView adv = new anfrageDetailView(busyIndicator);
+								anfrageDetailView adv = new anfrageDetailView(busyIndicator, null);
 								masterDetailView = adv;
 								break;
 
 							case QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion.appsettings:
 								appsettingsDetailView aDv = new appsettingsDetailView(busyIndicator);
-								// nextViewContainer is read when the event fires, not when the
-								// handler is attached.
-								aDv.OnReload += delegate (bool newLanguage) {
-									nextViewContainer.setTitleText(AppResourceTexts.lblAppSettings);
+								// A language change renames the settings page; other changes
+								// rebuild the start and notification views behind it.
+								aDv.OnReload += delegate {
+									aDv.SetPageTitle(AppResourceTexts.lblAppSettings);
 								};
-								aDv.Refresh += delegate () {
-									RefreshParents();
+								aDv.Refresh += delegate {
+									gemeindeStartView?.ReloadLayout();
+									mitteilungenStartView?.ResetTemplate();
 								};
 								masterDetailView = aDv;
 								break;
@@ -1927,11 +1796,7 @@ namespace QuaroRix.Views {
 								lgniD.ShowPromotion = lcd.TargetFunktion == QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion.bonusweltaffiliate;
 								lgniD.GemeindeSwitch += loginDetailView_GemeindeSwitched;
 								masterDetailView = lgniD;
-								// The login view is also added to the inner root layout on the
-								// main thread.
 								MainThread.BeginInvokeOnMainThread(() => {
-									innerLayout.viewAdd(lgniD, MainPageViewContainer.ViewParking.Paddin, inRootMainLayout: true);
-									innerLayout.innerContent = lgniD;
 									tools.printViewContainerInfo("add", viewContainers);
 								});
 								break;

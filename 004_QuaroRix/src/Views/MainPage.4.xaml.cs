@@ -776,10 +776,11 @@ namespace QuaroRix.Views
 
         private void SwitchByStartParam(App.AppStartParameter param)
         {
-            // An undefined function opens a page by source and page id. Every other function opens
-            // its function page, after the onr values have been copied to their string fields.
+            // An undefined function only switches the municipality, as a link without a function
+            // does. Every other function opens its function page, after the onr values have been
+            // copied to their string fields.
             if (param.Funktion == Gem2GoHttpConnection.Gem2GoFunktion.undefined)
-                MainPage_OnGemeindeSwitch(param.Gnr, () => { itemTapped(TapEvent_Tapped, param.Source, param.PageId, param.OnrGnr, param); }, param, false);
+                MainPage_OnGemeindeSwitch(param.Gnr, null, param, false);
             else
             {
                 param.onr = param.Onr.ToString();

@@ -504,7 +504,7 @@ public partial class MainPage : ContentPage
             // Media are only played on resume when exactly one intro container is shown and it is
             // intro page 1.
             var introPage = ((IntroStartView)(this.introViewContainers[0]).Content).itemData.IntroPage;
-            if(introPage == Mitteilung.IntroPages.IntroPage1)
+            if(introPage == introItem.eIntroPage.Default)
             {
                 ((IntroStartView)(this.introViewContainers[0]).Content).PlayMedia();
             }
@@ -874,7 +874,7 @@ public partial class MainPage : ContentPage
         if (this.introGrid != null && this.introViewContainers != null && this.introViewContainers.Count == 1)
         {
             var introPage = ((IntroStartView)(this.introViewContainers[0]).Content).itemData.IntroPage;
-            if (introPage == Mitteilung.IntroPages.IntroPage1)
+            if (introPage == introItem.eIntroPage.Default)
             {
                 ((IntroStartView)(this.introViewContainers[0]).Content).PauseMedia();
             }

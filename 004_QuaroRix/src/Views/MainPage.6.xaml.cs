@@ -393,21 +393,8 @@ public partial class MainPage : ContentPage
                 list.ShowMap();
 
                 map.ContentLoaded += delegate (object s, EventArgs ef) { };
-                // The first callback finishes a pin click by filling in the pin's index in the
-                // list and the tapped item before showing the pin info. The second handles taps
-                // that carry a LoadContentEventArgs.
-                map.LoadDetailData(lcd.MapData, (pinSender, clickActionData) =>
-                {
-                    // When short click is finished => Show Pin Info
-                    if (pinSender is MapViewRender.PinClickEndCallbackArgs && clickActionData is MapViewItem)
-                    {
-                        ((MapViewRender.PinClickEndCallbackArgs)pinSender).Position = list.getMapIndex((MapViewItem)clickActionData);
-                        ((MapViewRender.PinClickEndCallbackArgs)pinSender).UserTapped = (MapViewItem)clickActionData;
-
-                        list.ShowPinInfo((MapViewRender.PinClickEndCallbackArgs)pinSender);
-                    }
-                    return true;
-                }, (pinSender, clickActionData) =>
+                // A pin tap that carries a LoadContentEventArgs shows the pin info.
+                map.LoadDetailData(lcd.MapData, null, (pinSender, clickActionData) =>
                 {
                     // When tap is performed
                     if (clickActionData is LoadContentEventArgs)
@@ -419,7 +406,7 @@ public partial class MainPage : ContentPage
                     }
                     return false;
 
-                }, true, false, false);
+                }, true);
 
                 // Do not handle content change any further
                 _userTapped = false;
@@ -912,7 +899,7 @@ public partial class MainPage : ContentPage
             Width = new GridLength(0.5, GridUnitType.Star)
         });
 
-        BottomInfoSheetButton btn1 = new BottomInfoSheetButton(AppResourceTexts.lblRatingBewerten, FontAwesome.FAChevronRight, theme, fullSize: true);
+        BottomInfoSheetButton btn1 = new BottomInfoSheetButton(AppResourceTexts.lblRatingBewerten, FontAwesome.FAChevronRight, theme);
         btn1.Tapped += (object s, EventArgs e) =>
         {
             Tools.piwikTracker.trackAction(null, "Bewertung Weiterleitung zum Store");
@@ -930,7 +917,7 @@ public partial class MainPage : ContentPage
             MainPage_SwitchContent(this, new LoadBottomInfoSheetEventArgs());
         };
 
-        BottomInfoSheetButton btn2 = new BottomInfoSheetButton(AppResourceTexts.lblRatingLater, FontAwesome.FAChevronRight, theme, fullSize: true);
+        BottomInfoSheetButton btn2 = new BottomInfoSheetButton(AppResourceTexts.lblRatingLater, FontAwesome.FAChevronRight, theme);
         btn2.Tapped += (object s, EventArgs e) =>
         {
             // "Later" holds the prompt back for five days. ShowRating stays on, so it can appear

@@ -1,9 +1,7 @@
-using QuaroRix.Cache;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
-using QuaroRix.Maps;
 using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Texts;

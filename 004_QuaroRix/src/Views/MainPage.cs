@@ -369,6 +369,111 @@ public partial class MainPage : ContentPage
         }
     }
 
+    /// <summary>
+    /// Opens a notice, file, newspaper or procedure entry tapped in a list: a procedure opens its
+    /// external link (not on kiosk devices); the entry is read again by detailonr/onrgnr, and its
+    /// single file opens in the PDF view (a notice only with a PDF file, else its detail view).
+    /// </summary>
+    private async Task MainPage_OnGemeindeSwitch(Events.LoadContentEventArgs lcd)
+    {
+        try
+        {
+            if (lcd.TargetFunktion == Gem2GoHttpConnection.Gem2GoFunktion.amtswege)
+            {
+                string link = (lcd.SourceItemData as amtswegeItem)?.Externallink;
+                if (App.KioskGnr > 0)
+                {
+                    MainThread.BeginInvokeOnMainThread(() => App.GetMessageBoxDialog(Texts.AppResourceTexts.dlgTitleError, Texts.AppResourceTexts.lblCouldNotOpenLinkKiosk, App.MessageBoxButtons.Ok, null));
+                }
+                else if (!string.IsNullOrEmpty(link) && App.GetUriLauncher != null)
+                {
+                    MainThread.BeginInvokeOnMainThread(() => App.GetUriLauncher(link));
+                }
+                return;
+            }
+
+            MainThread.BeginInvokeOnMainThread(() => busyIndicator.setLoading(true));
+            itemBase source = lcd.SourceItemData;
+            int detailOnr = lcd.TargetFunktion == Gem2GoHttpConnection.Gem2GoFunktion.zeitung && source.objLinkAsInt > 0 ? source.objLinkAsInt : source.onrAsInt;
+            int onrGnr = source.onrGnrAsInt;
+            // A file item without its own onr falls back to the item it came from.
+            if (detailOnr <= 0 && source is dateiItem sourceFile && sourceFile.senderItem != null)
+            {
+                detailOnr = sourceFile.senderItem.onrAsInt;
+                onrGnr = sourceFile.senderItem.onrGnrAsInt;
+            }
+            KeyValuePair<string, string>[] args = { new KeyValuePair<string, string>("detailonr", detailOnr.ToString()), new KeyValuePair<string, string>("onrgnr", onrGnr.ToString()) };
+
+            dateiItem file = null;
+            if (lcd.TargetFunktion == Gem2GoHttpConnection.Gem2GoFunktion.amtstafel)
+            {
+                var list = await instanceHttpConnection.getDataList<Json.jsonAmtstafelListItem>(lcd.TargetFunktion.ToString(), args);
+                if (list == null || list.Count != 1 || string.IsNullOrEmpty(list[0].datei) || string.IsNullOrEmpty(list[0].dateiextension) || !list[0].dateiextension.Contains("pdf", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    MainThread.BeginInvokeOnMainThread(() => MainPage_SwitchContent(this, new Events.LoadContentEventArgs
+                    {
+                        Target = Events.LoadContentEventArgs.SwitchTarget.GenericView,
+                        TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.amtstafel,
+                        SourceItemData = new amtstafelItem { onr = source.onr, Gnr = source.Gnr, onrgnr = source.onrgnr, id = source.id },
+                        Header = source is feedItem feed ? feed.KachelName : null
+                    }));
+                    return;
+                }
+                file = new dateiItem { datei = list[0].datei, dateibez = list[0].dateibez, dateisize = list[0].dateisize, fileextenstion = list[0].dateiextension };
+            }
+            else if (lcd.TargetFunktion == Gem2GoHttpConnection.Gem2GoFunktion.zeitung)
+            {
+                var list = await instanceHttpConnection.getDataList<Json.jsonZeitungListItem>(lcd.TargetFunktion.ToString(), args);
+                if (list != null && list.Count == 1 && !string.IsNullOrEmpty(list[0].datei))
+                {
+                    file = new dateiItem { datei = list[0].datei, dateibez = list[0].dateibez, dateisize = list[0].dateisize, fileextenstion = list[0].dateiextension };
+                }
+                else
+                {
+                    MainThread.BeginInvokeOnMainThread(() => App.GetMessageBoxDialog(Texts.AppResourceTexts.dlgTitleError, Texts.AppResourceTexts.lblCouldNotOpenFile, App.MessageBoxButtons.Ok, null));
+                }
+            }
+            else
+            {
+                var list = await instanceHttpConnection.getDataList<Json.jsonDateiListItem>(lcd.TargetFunktion.ToString(), args);
+                if (list != null && list.Count == 1 && !string.IsNullOrEmpty(list[0].datei))
+                {
+                    file = new dateiItem();
+                    file.loadFromJson(instanceHttpConnection.Gnr, true, list[0]);
+                }
+            }
+
+            if (file != null)
+            {
+                file.senderItem = source;
+                MainThread.BeginInvokeOnMainThread(() => MainPage_SwitchContent(this, new Events.LoadContentEventArgs
+                {
+                    Target = Events.LoadContentEventArgs.SwitchTarget.GenericView,
+                    TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.pdf,
+                    SourceItemData = file,
+                    SenderItem = source
+                }));
+            }
+        }
+        catch (Exception ex)
+        {
+            Logger.Log(ex.ToString());
+            MainThread.BeginInvokeOnMainThread(() => App.GetMessageBoxDialog(Texts.AppResourceTexts.dlgTitleError, Texts.AppResourceTexts.dlgErrCouldNotLoadData, App.MessageBoxButtons.Ok, null));
+        }
+        finally
+        {
+            _userTapped = false;
+            MainThread.BeginInvokeOnMainThread(() => busyIndicator.setLoading(false));
+        }
+    }
+
+    /// <summary>New push messages are shown on the notifications tab.</summary>
+    private Task showNewPushInfos()
+    {
+        MainThread.BeginInvokeOnMainThread(() => TapEvent_Tapped(IconImage.TapImageType.Mitteilungen, EventArgs.Empty));
+        return Task.CompletedTask;
+    }
+
     private void LoadGemeinde(int gnr, Action afterPrepareOnUiThread = null, App.AppStartParameter Params = null, bool ForceNewList = false, bool IsRedirect = false)
     {
         // Refills the wait budget that a queued switch spends.

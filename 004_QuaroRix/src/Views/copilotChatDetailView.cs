@@ -1100,7 +1100,7 @@ namespace QuaroRix.Views
                             string sOut = "";
                             foreach (var span in citem.FString.Spans)
                             {
-                                string symbol = Tools.GetIconReference(span.Text);
+                                string symbol = Tools.GetReferenceIcon(span.Text);
 
                                 if (string.IsNullOrEmpty(symbol))
                                 {

@@ -35,7 +35,7 @@ namespace QuaroRix.Views
             {
                 // Uses the menu item's title when the source is a menu item, otherwise the fixed
                 // heading.
-                LoadStartElements(null, (data.SourceItem == null || !(data.SourceItem is Sql.menuItem)) ? "Elektronische Zustellung" : ((Sql.menuItem)data.SourceItem).Title, overwriteWebViewHtml: !hasActionBarItems(), withPadding: true);
+                LoadStartElements(null, (data.SourceItem == null || !(data.SourceItem is Sql.menuItem)) ? "Elektronische Zustellung" : ((Sql.menuItem)data.SourceItem).Title);
                 if (!string.IsNullOrEmpty(meldungList[0].introhtml))
                 {
                     // Intro text links are routed through OnNavigateTo like every other web view

@@ -43,6 +43,8 @@ namespace QuaroRix.Views
         protected override void loadDetailData(Gem2GoHttpConnection connection, DetailLoadingData data)
         {
             httpConnection = connection;
+            this.connection = connection;
+            this.data = data;
 
             // alle Texte laden
             List<jsonTextListItem> logInText = null;
@@ -52,13 +54,13 @@ namespace QuaroRix.Views
             {
                 logInText = httpConnection.getDataList<jsonTextListItem>("logintext").Result;
             }
-            List<jsonTextListItem> teilnahmebedinungText = null;
+            teilnahmebedinungtext = null;
             // Participation terms are only fetched when the bonus world exists and the user is not
             // yet a valid member. They are needed only for the join switch, which a valid member
             // never sees.
             if (Tools.HasBonusWorld && httpConnection.BonusweltUserStatus != Gem2GoHttpConnection.eBonusweltUserStatus.VALID)
             {
-                teilnahmebedinungText = connection.getDataList<jsonTextListItem>("getBonusWeltTeilnahmebedingungText").Result;
+                teilnahmebedinungtext = connection.getDataList<jsonTextListItem>("getBonusWeltTeilnahmebedingungText").Result;
             }
             // `userLogin` is captured once here. The logout and leave-bonus handlers close over
             // it, so they show the user name as it was when the screen was built.
@@ -76,7 +78,7 @@ namespace QuaroRix.Views
             StackLayout sl = new StackLayout();
             // `2 * TopBar / 2` is simply the top-bar height, for example 56 gives 56. The same
             // value is used for the width and height of all three logo images.
-            ImageSourceValueConverter isvc = new ImageSourceValueConverter()
+            QuaroRix.Converters.ImageSourceValueConverter isvc = new QuaroRix.Converters.ImageSourceValueConverter()
             {
                 PreferedWidth = (int)(2 * LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.TopBar) / 2),
                 PreferedHeight = (int)(2 * LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.TopBar) / 2),
@@ -142,10 +144,6 @@ namespace QuaroRix.Views
 
             slLoginDescription = new StackLayout();
             wvrLogin = new TorreviaWebView();
-            wvrLogin.OnNavigateTo += delegate (WebViewNavigationEventArgs e)
-            {
-                Tools.onNavigate(e);
-            };
 
             // --- Start
             string sanitizedText = AppResourceTexts.lblRegister;
@@ -180,11 +178,11 @@ namespace QuaroRix.Views
 
             if (hasMore) {
 
-                TextLabel lblDescription = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailViewText);
+                lblDescription = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailViewText);
                 lblDescription.LineBreakMode = LineBreakMode.WordWrap;
                 lblDescription.Text = text;
                 lblDescription.HorizontalTextAlignment = TextAlignment.Start;
-                TextLabel lblDescriptionMore = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailViewText);
+                lblDescriptionMore = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailViewText);
                 lblDescriptionMore.SetBinding(Label.TextColorProperty, ThemeColor.Instance.GetBinding<ThemeColor>("ColorAction"));
                 lblDescriptionMore.HorizontalTextAlignment = TextAlignment.Start;
                 StackLayout sll1 = new StackLayout() { Padding = new Thickness(LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft), 0, LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight), 0) };
@@ -200,15 +198,7 @@ namespace QuaroRix.Views
                 // The same recognizer is attached to both the preview and the "more" label, so
                 // tapping either opens the full HTML page.
                 TapGestureRecognizer tap_lblDescriptionMore = new TapGestureRecognizer() { CommandParameter = sanitizedText };
-                tap_lblDescriptionMore.Tapped += async (s, e) =>
-                {
-                    // The full page is given the raw HTML of the first server entry, not the
-                    // shortened preview.
-                    await Tools.GotoHtmlPage("html_page_pwaregister", new Dictionary<string, object>{
-                                { "description", AppResourceTexts.lblRegister },
-                                { "htmltext", logInText[0].text }
-            });
-                };
+                tap_lblDescriptionMore.Tapped += lblDescriptionMore_Tapped;
                 lblDescription.GestureRecognizers.Add(tap_lblDescriptionMore);
                 lblDescriptionMore.GestureRecognizers.Add(tap_lblDescriptionMore);
             }
@@ -242,23 +232,11 @@ namespace QuaroRix.Views
                 }
             };
             btnStartAnmelden = new TorreviaIconButton(AppResourceTexts.lblAnmelden, FontAwesome.FASignIn);
-            btnStartAnmelden.Tapped += async (s, e) =>
-            {
-                // `isRegisterUser` must be set before `ToggleFormToLogin`, which reads it to
-                // choose between the login and register layout.
-                isRegisterUser = false;
-                await AnimateHorizontalToLeft(slStartForm);
-                ToggleFormToLogin();
-            };
+            btnStartAnmelden.Tapped += (s, e) => ShowLoginForm();
 
             btnStartGrid.Add(btnStartAnmelden, 0, 0);
             btnStartRegister = new TorreviaIconButton(AppResourceTexts.lblNewUser, FontAwesome.FAUser);
-            btnStartRegister.Tapped += async (s, e) =>
-            {
-                isRegisterUser = true;
-                await AnimateHorizontalToLeft(slStartForm);
-                ToggleFormToLogin();
-            };
+            btnStartRegister.Tapped += ShowRegisterForm;
             btnStartGrid.Add(btnStartRegister, 0, 1);
             slStartForm.Children.Add(btnStartGrid);
 
@@ -269,22 +247,10 @@ namespace QuaroRix.Views
             lblVorteile.HorizontalTextAlignment = TextAlignment.Center;
             slStartForm.Children.Add(lblVorteile);
 
-            var dataTemplate = new TorreviaTemplates();
-            dataTemplate.Clicked += delegate (Models.MenuModel item)
-            {
-                Console.WriteLine(item.Title);
-            };
-            TorreviaDXCollectionView torreviaBenefitsCollectionView = new Tools().GetBenefitsCollectionView(dataTemplate);
-            slStartForm.Children.Add(torreviaBenefitsCollectionView);
             sl.Children.Add(slStartForm);
 
             btnVorteile = new TorreviaIconButton(AppResourceTexts.txtProfilBenefits, FontAwesome.FAUser);
-            btnVorteile.Tapped += async (s, e) =>
-            {
-                // The popup builds the benefits list with an empty filter string.
-                TorreviaBasePopup popup = new TorreviaBasePopup(AppResourceTexts.txtProfilBenefits, PopupCreateBenefitsList(String.Empty), AppResourceTexts.lblSchliessen, isCloseable: true);
-                await Navigation.PushPopupAsync(popup);
-            };
+            btnVorteile.Tapped += labfraRegister_Tapped;
             entryUserName = new TorreviaMaterialTextField() { Placeholder = AppResourceTexts.lblUserNameOrEmail, ReturnType = ReturnType.Next };
             entryUserName.InputType = TorreviaMaterialTextField.TorreviaMaterialInputType.Email;
             entryPasswort = new TorreviaMaterialTextField() { Placeholder = AppResourceTexts.frmPassword, InputType = TorreviaMaterialTextField.TorreviaMaterialInputType.Password, ReturnType = ReturnType.Done };
@@ -364,223 +330,12 @@ namespace QuaroRix.Views
             btnWeiter = new TorreviaButton(AppResourceTexts.lblWeiter);
             btnAbsenden = new TorreviaButton(AppResourceTexts.frmSend);
             btnBack = new TorreviaButton(AppResourceTexts.lblZurueck);
-            // Leaves the recovery flow. It hides the check-number grid and submit row, then
-            // rebuilds either the register or the login layout depending on `isRegisterUser`.
-            btnBack.Tapped += delegate
-            {
-                gPwdForgottenUser.IsVisible = false;
-                gridBtnSubmit.IsVisible = false;
-                // The start buttons reappear only if the neutral header is visible, so the two
-                // always show together.
-                btnStartGrid.IsVisible = slPreForm.IsVisible;
-                if (isRegisterUser)
-                {
-                    sl.IsVisible = true;
-                    slStartForm.IsVisible = false;
-                    btn.IsVisible = false;
-                    btnLogout.IsVisible = false;
-                    btnGrid.IsVisible = false;
-                    btnStartGrid.IsVisible = false;
-                    btnStartRegister.IsVisible = true;
-                    entryUserName.IsVisible = false;
-                    setIsVisible(entryPasswortBestaetigen);
-                    setIsVisible(entryVName);
-                    setIsVisible(entryNName);
-                    rememberDataCheckbox.Padding = new Thickness(0, 0, 0, LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing8));
-                    lblLoggedInUser.IsVisible = false;
-                    lblRegister.IsVisible = false;
-                    if (Tools.HasBonusWorld)
-                    {
-                        // The join section is offered only to users who are not yet valid members.
-                        // The join button shows in register mode only, and cancel is always hidden
-                        // here.
-                        if (httpConnection.BonusweltUserStatus != Gem2GoHttpConnection.eBonusweltUserStatus.VALID)
-                        {
-                            this.slJoinBonusProgram.IsVisible = true;
-                            this.btnJoinBonusWorld.IsVisible = true;
-                        }
-                        this.btnCancelJoinBonusWorld.IsVisible = false;
-                    }
-                    tapButtonLoginRegister(isRegisterUser);
-                    lblLoginNow.Text = AppResourceTexts.txtRegisterNow;
-                    btnLoginRegister.Text = AppResourceTexts.btnConfirmRegister;
-                    // `loginEmail(null, null)` is called to reset the email-login state after
-                    // switching layout.
-                    loginEmail(null, null);
-                }
-                else
-                {
-                    btnStartGrid.IsVisible = slPreForm.IsVisible;
-                    sl.IsVisible = false;
-                    slStartForm.IsVisible = true;
-                    btn.IsVisible = false;
-                    btnLogout.IsVisible = false;
-                    btnGrid.IsVisible = false;
-                    btnStartAnmelden.IsVisible = true;
-                    entryUserName.IsVisible = false;
-                    setIsVisible(entryPasswortBestaetigen, false);
-                    setIsVisible(entryVName, false);
-                    setIsVisible(entryNName, false);
-                    rememberDataCheckbox.Padding = new Thickness(0, 0, 0, LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing8));
-                    lblLoggedInUser.IsVisible = false;
-                    lblRegister.IsVisible = false;
-                    if (Tools.HasBonusWorld)
-                    {
-                        if (httpConnection.BonusweltUserStatus != Gem2GoHttpConnection.eBonusweltUserStatus.VALID)
-                        {
-                            this.slJoinBonusProgram.IsVisible = true;
-                            this.btnJoinBonusWorld.IsVisible = false;
-                        }
-                        this.btnCancelJoinBonusWorld.IsVisible = false;
-                    }
-                    lblLoginNow.Text = AppResourceTexts.txtLogInNow;
-                    btnLoginRegister.Text = AppResourceTexts.btnLogin;
-                    loginEmail(null, null);
-                }
-            };
+            // Back leaves the recovery or registration step as the back key does; send submits the
+            // recovery or registration form, next leads into the bonus terms step.
+            btnBack.Tapped += delegate { OnBackButtonPressed(); };
             setIsVisible(btnWeiter, false);
-            btnAbsenden.Tapped += async delegate
-            {
-                // The typed value must equal the displayed number exactly as a string. Leading or
-                // trailing spaces fail the match.
-                if (entryControlPwdForgotten.TextValue == lblControlNumber2.Text)
-                {
-                    // On a match, number, input and send button hide and "next" shows. These are
-                    // toggles, so they assume the send state was the visible one.
-                    lblControlNumber2.IsVisible = !lblControlNumber2.IsVisible;
-                    entryControlPwdForgotten.IsVisible = !entryControlPwdForgotten.IsVisible;
-                    btnAbsenden.IsVisible = !btnAbsenden.IsVisible;
-                    btnWeiter.IsVisible = !btnWeiter.IsVisible;
-
-                    // The forgotten-password request is sent with the entered user name or email.
-                    // The popup opens only when the call returns a `const_rueckgabe` with `bOK`
-                    // set.
-                    if (loginEmail(null, IdNameValue<string>.Get<string>("UserEmailForgotten", entryUserName.TextValue)) is const_rueckgabe ret)
-                    {
-                        if (ret.bOK)
-                        {
-                            // Benutzer ist vorhanden, ihm kann eine Email geschickt werden
-                            attachClickedEventToBtnEntries(false);
-                            // The user name is cleared before it is passed to
-                            // `createNewPasswordView` below. That view therefore receives an empty
-                            // string, with `ret.returnId` as its first argument.
-                            entryUserName.TextValue = "";
-                            btnShowForgotPwd.IsVisible = false;
-                            btnLoginRegister.Text = AppResourceTexts.frmLogin;
-                            // The recovery grid is taken out of the bottom sheet before it is
-                            // hidden.
-                            slInfoBottomInfoSheet.Remove(gPwdForgottenUser);
-                            gPwdForgottenUser.IsVisible = false;
-                            btnStartGrid.IsVisible = slPreForm.IsVisible;
-
-                            // The popup cannot be dismissed by the user. Its callback resets the
-                            // screen to the start form with the login layout and the password
-                            // entry hidden.
-                            await Navigation.ShowPopupAsync(new TorreviaBasePopup(AppResourceTexts.lblPwdForgotten, createNewPasswordView(ret.returnId, entryUserName.TextValue), callback: new Action(async () =>
-                            {
-                                sl.IsVisible = false;
-                                slStartForm.IsVisible = true;
-                                btn.IsVisible = false;
-                                btnLogout.IsVisible = false;
-                                btnGrid.IsVisible = false;
-                                btnStartAnmelden.IsVisible = true;
-                                entryUserName.IsVisible = false;
-                                setIsVisible(entryPasswortBestaetigen, false);
-                                setIsVisible(entryVName, false);
-                                setIsVisible(entryNName, false);
-                                setIsVisible(gridBtnSubmit, false);
-                                rememberDataCheckbox.Padding = new Thickness(0, 0, 0, LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing8)); ;
-                                lblLoggedInUser.IsVisible = false;
-                                lblRegister.IsVisible = false;
-                                tapButtonLoginRegister(false);
-                                lblLoginNow.Text = AppResourceTexts.txtLogInNow;
-                                btnLoginRegister.Text = AppResourceTexts.btnLogin;
-                                loginEmail(null, null);
-                                entryPasswort.IsVisible = false;
-                                try
-                                { await ToggleFormAusblenden(); }
-                                catch (Exception ex) { Console.WriteLine(ex.Message); }
-                            }), isCloseable: false));
-                        }
-                    }
-
-                }
-                else
-                {
-                    // On a wrong entry, the field is cleared and a fresh number is shown, so one
-                    // number cannot be guessed repeatedly.
-                    var toast = Toast.Make(AppResourceTexts.txtControlNumberMismatch, ToastDuration.Short, textSize: LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedToast));
-                    await toast.Show();
-                    entryControlPwdForgotten.TextValue = "";
-                    lblControlNumber2.Text = new Random().Next(10000, 99999).ToString() ?? "";
-                }
-            };
-            btnWeiter.Tapped += async delegate
-            {
-                // Filled by `login` via out parameters. `ctUser == -1` is treated as an unknown
-                // user below.
-                int ctUser = 0;
-                int ctKontrolle = 0;
-                // Any pending validation error blocks the request and keeps "next" visible.
-                if (errorMessage.ErrorMessage != "")
-                {
-                    setIsVisible(btnWeiter);
-                    return;
-                }
-                // Logs in with the user name only and no password. `.Result` blocks the UI thread
-                // until the server answers.
-                const_rueckgabe ret = login(httpConnection, entryUserName.TextValue, null, false, out ctUser, out ctKontrolle).Result;
-
-                if (ret.bOK)
-                {
-                    gPwdForgottenUser.IsVisible = false;
-                    btnStartGrid.IsVisible = slPreForm.IsVisible;
-
-                    // Here the displayed check number is passed as the first argument to
-                    // `createNewPasswordView`, unlike the send path, which passes `ret.returnId`.
-                    await Navigation.ShowPopupAsync(new TorreviaBasePopup("Passwort vergessen", createNewPasswordView(lblControlNumber2.Text, entryUserName.TextValue), callback: new Action(() =>
-                    {
-                        sl.IsVisible = false;
-                        slStartForm.IsVisible = true;
-                        btn.IsVisible = false;
-                        btnLogout.IsVisible = false;
-                        btnGrid.IsVisible = false;
-                        btnStartAnmelden.IsVisible = true;
-                        btnStartRegister.IsVisible = true;
-                        entryUserName.IsVisible = false;
-                        setIsVisible(entryPasswortBestaetigen, false);
-                        setIsVisible(entryVName, false);
-                        setIsVisible(entryNName, false);
-                        setIsVisible(gridBtnSubmit, false);
-                        rememberDataCheckbox.Padding = new Thickness(0, 0, 0, LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing8));
-                        lblLoggedInUser.IsVisible = false;
-                        lblRegister.IsVisible = false;
-                        tapButtonLoginRegister(false);
-                        lblLoginNow.Text = AppResourceTexts.txtLogInNow;
-                        btnLoginRegister.Text = AppResourceTexts.btnLogin;
-                        loginEmail(null, null);
-                        entryPasswort.IsVisible = false;
-                        try
-                        { ToggleFormAusblenden(); }
-                        catch (Exception ex) { Console.WriteLine(ex.Message); }
-                    }), isCloseable: true));
-
-                }
-                else
-                {
-                    if (ctUser == -1)
-                    {
-                        // For an unknown user, closing the warning returns to the start page.
-                        // Other failures only show an information popup.
-                        await Navigation.ShowPopupAsync(new TorreviaBasePopup(AppResourceTexts.lblWarning, LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelPopUp, AppResourceTexts.txtLoginUnknown), callback: new Action(() => Tools.gotoStartPage())));
-                    }
-                    else
-                    {
-
-                        await Navigation.ShowPopupAsync(new TorreviaBasePopup(AppResourceTexts.lblInformation, LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelPopUp, AppResourceTexts.txtLogInNotPossible)));
-                    }
-                }
-            };
+            btnAbsenden.Tapped += (s, e) => btnGridPwd4got_OnTapped(s, null);
+            btnWeiter.Tapped += (s, e) => btnWeiter_OnTapped(s, null);
 
             // The submit row for the recovery flow. It holds only the send button and starts
             // hidden.
@@ -641,42 +396,20 @@ namespace QuaroRix.Views
                 swJoinBonusProgram.HorizontalOptions = LayoutOptions.StartAndExpand;
                 gJoinBonusProgram.Add(swJoinBonusProgram, 0, 0);
 
-                TorreviaWebView wvrJoinBonusProgram = new TorreviaWebView { AllowLinkKlick = true };
-                wvrJoinBonusProgram.OnNavigateTo += delegate (WebViewNavigationEventArgs e)
-                {
-                    Tools.onNavigate(e);
-                };
+                wvrJoinBonusProgram = new TorreviaWebView { AllowLinkKlick = true };
                 wvrJoinBonusProgram.HorizontalOptions = LayoutOptions.FillAndExpand;
                 wvrJoinBonusProgram.VerticalOptions = LayoutOptions.FillAndExpand;
-                // The terms HTML is loaded into the web view each time the section becomes
-                // visible, not when it is built. It loads only if terms were fetched above.
-                slJoinBonusProgram.PropertyChanged += (s, e) =>
-                {
-                    if (e.PropertyName == VisualElement.IsVisibleProperty.PropertyName && slJoinBonusProgram.IsVisible
-                        && teilnahmebedinungText != null && teilnahmebedinungText.Count > 0)
-                    {
-                        wvrJoinBonusProgram.HtmlBodyContent = teilnahmebedinungText[0].text;
-                    }
-                };
+                // The terms HTML is loaded into the web view when the section becomes visible.
+                slJoinBonusProgram.PropertyChanged += slJoinBonusProgram_PropertyChanged;
                 gJoinBonusProgram.Add(wvrJoinBonusProgram, 1, 0);
                 slJoinBonusProgram.Children.Add(gJoinBonusProgram);
 
                 btnJoinBonusWorld = new TorreviaButton(AppResourceTexts.lblBonusJetztMitmachen);
-                btnJoinBonusWorld.Tapped += async delegate
-                {
-                    await joinBonusWorld();
-                };
+                btnJoinBonusWorld.Tapped += privatTapGestureRecognizer_Tapped;
 
                 btnCancelJoinBonusWorld = new TorreviaButton(AppResourceTexts.btnCancel);
-                // Cancelling the join returns to the start form, hides the section and disables
-                // the shop, perks, voucher and pass menu items.
-                btnCancelJoinBonusWorld.Tapped += delegate
-                {
-                    AnimateToRight(slStartForm);
-                    ToggleForm(false);
-                    slJoinBonusProgram.IsVisible = false;
-                    EnableDisableMenuItems(httpConnection.Gnr, false, fidShop, fidAboPerks, fidVouchers, fidChilliPass);
-                };
+                // Cancelling the join leaves the terms step.
+                btnCancelJoinBonusWorld.Tapped += (s, e) => btnGrid_OnTapped(s, null);
 
                 slJoinBonusProgram.Children.Add(btnJoinBonusWorld);
                 slJoinBonusProgram.Children.Add(btnCancelJoinBonusWorld);
@@ -694,35 +427,7 @@ namespace QuaroRix.Views
 
 
             btn = new TorreviaIconButton(AppResourceTexts.lblAnmelden, FontAwesome.FASignIn);
-            btn.Tapped += async (s, e) =>
-            {
-                try
-                {
-                    // `connection` is the argument passed into this method. `httpConnection` holds
-                    // the same object.
-                    bool isValid = await login(connection, entryUserName.TextValue, entryPasswort.TextValue, rememberDataCheckbox.IsToggled);
-                    if (isValid)
-                    {
-                        // After a successful login the order matters. The start form fades out and
-                        // is emptied and removed, the popup is popped, and the content fades out.
-                        // Only then is the same page reloaded, so the old form is no longer
-                        // visible during the switch.
-                        this.btnVorteile.IsVisible = false;
-                        await this.slStartForm.FadeTo(0, 255);
-                        slStartForm.Children.Clear();
-                        btnStartGrid.IsVisible = false;
-                        sl.Children.Remove(slStartForm);
-                        await Navigation.PopPopupAsync();
-                        await ContentView.FadeTo(0, 255);
-                        OnSwitchContent(sender: this, new LoadFormContainerEventArgs() { ReloadSamePage = true });
-                        Tools.reloadProfilImage = true;
-                    }
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex.Message);
-                }
-            };
+            btn.Tapped += btn_OnTapped;
 
 
             // The login grid has four rows: login button, forgot-password link, social logins and
@@ -752,29 +457,8 @@ namespace QuaroRix.Views
             lblPwdForgotton.HorizontalTextAlignment = TextAlignment.Center;
             lblPwdForgotton.TextDecorations = TextDecorations.Underline;
             TapGestureRecognizer tap_lblPwdForgotton = new TapGestureRecognizer();
-            // Turns the login form into the forgot-password form. The start buttons and
-            // password-change view hide, and the check-number grid and submit row show.
-            tap_lblPwdForgotton.Tapped += async delegate
-            {
-                isPasswordForgotten = true;
-                lblLoginNow.Text = AppResourceTexts.lblPwdForgotten;
-                btnLoginRegister.Text = AppResourceTexts.lblWeiter;
-                lblPwdForgotton.IsVisible = false;
-                lblRegister.IsVisible = false;
-                entryUserName.TextValue = "";
-                entryControlPwdForgotten.Text = "";
-                btnStartGrid.IsVisible = false;
-                setIsVisible(gPwdForgottenUser);
-                setIsVisible(slChangeUserPwd, false);
-                gridBtnSubmit.IsVisible = true;
-                // If a current user email is found, `getCurrentUserEmail` returns null and puts
-                // the address in `userEmail`. In that case the address is used directly and the
-                // user name entry is hidden. Otherwise the entry is shown empty.
-                bool hasEmail = getCurrentUserEmail(httpConnection.Gnr, out string userEmail) == null && !string.IsNullOrWhiteSpace(userEmail);
-                entryUserName.TextValue = hasEmail ? userEmail : "";
-                entryUserName.IsVisible = !hasEmail;
-                btnWeiter.IsVisible = false;
-            };
+            // Turns the login form into the forgot-password form.
+            tap_lblPwdForgotton.Tapped += labfraPasswortVergessen_Tapped;
             lblPwdForgotton.GestureRecognizers.Add(tap_lblPwdForgotton);
             btnGrid.Add(lblPwdForgotton, 0, 1);
             //Sozial-Anmelden-Reihe
@@ -804,31 +488,19 @@ namespace QuaroRix.Views
             var btnFacebook = new TorreviaIconButton(AppResourceTexts.lblLoginFacebook, FontAwesome.FAFacebook);
             // The brand icons only render with the FontAwesome Brands font.
             btnFacebook.img.CustomFont = TextLabel.FontStyle.FontAwesomeBrands;
-            btnFacebook.Tapped += async delegate
-            {
-                Console.WriteLine("Login with Facebook");
-                await loginWithFacebook();
-            };
+            btnFacebook.Tapped += webfraFacebookconnect_Tapped;
 
             btnGridSozialMedia.Add(btnFacebook, 0, 1);
             //Google
             var btnGoogle = new TorreviaIconButton(AppResourceTexts.lblLoginGoogle, FontAwesome.FAGoogle);
             btnGoogle.img.CustomFont = TextLabel.FontStyle.FontAwesomeBrands;
-            btnGoogle.Tapped += async delegate
-            {
-                Console.WriteLine("Login with Google");
-                await loginWithGoogle();
-            };
+            btnGoogle.Tapped += webfraGooglePlus_Tapped;
 
             btnGridSozialMedia.Add(btnGoogle, 0, 2);
             //Microsoft
             var btnMicrosoft = new TorreviaIconButton(AppResourceTexts.lblLoginMicrosoft, FontAwesome.FAMicrosoft);
             btnMicrosoft.img.CustomFont = TextLabel.FontStyle.FontAwesomeBrands;
-            btnMicrosoft.Tapped += async delegate
-            {
-                Console.WriteLine("Login with Microsoft");
-                await loginWithMicrosoft();
-            };
+            btnMicrosoft.Tapped += webfraMicrosoft_Tapped;
             btnGridSozialMedia.Add(btnMicrosoft, 0, 3);
 
             btnGrid.Add(btnGridSozialMedia, 0, 2);
@@ -844,15 +516,7 @@ namespace QuaroRix.Views
             lblLinkRegisterText.TextDecorations = TextDecorations.Underline;
             lblFormattedRegisterText.Spans.Add(lblLinkRegisterText);
             TapGestureRecognizer tap_lblLinkRegisterText = new TapGestureRecognizer();
-            tap_lblLinkRegisterText.Tapped += async (s, e) =>
-            {
-                isRegisterUser = true;
-                // The content is made transparent before the animation, so the switch to the
-                // register form does not flash the old content.
-                ContentView.Opacity = 0;
-                await AnimateHorizontalToLeft(slStartForm);
-                ToggleFormToLogin();
-            };
+            tap_lblLinkRegisterText.Tapped += ShowRegisterForm;
             lblLinkRegisterText.GestureRecognizers.Add(tap_lblLinkRegisterText);
             lblRegister.FormattedText = lblFormattedRegisterText;
             lblRegister.HorizontalTextAlignment = TextAlignment.Center;
@@ -860,42 +524,8 @@ namespace QuaroRix.Views
 
             btnGrid.Add(lblRegister, 0, 3);
 
-            // Logout ends the session first, then disables the shop, pass, voucher, ride-mail and
-            // perks menu items, then resets the form. Menu items are rebuilt before navigating.
-            btnLogout.Tapped += async (s, e) =>
-            {
-                await logOff(httpConnection.Gnr, httpConnection, false);
-                EnableDisableMenuItems(httpConnection.Gnr, false, fidShop, fidChilliPass, fidVouchers, fidRideMail, fidAboPerks);
-
-                toggleForm(false);
-                // In register mode, the start form slides back from the right and the stored user
-                // name is shown. The lines after this hide that label again.
-                if (isRegisterUser == true)
-                {
-                    await AnimateHorizontalToRight(slStartForm);
-                    ToggleForm(false);
-                    btnStartAnmelden.IsVisible = false;
-                    if (userLogin != null)
-                    {
-                        lblLoggedInUser.IsVisible = true;
-                        lblLoggedInUser.Text = AppResourceTexts.frmLoggedIn + " " + userLogin.UserName;
-                    }
-                }
-                ToggleForm(false);
-                btnLogout.IsVisible = false;
-                lblLoggedInUser.IsVisible = false;
-                slChangeUserData.IsVisible = false;
-                slChangeUserEmail.IsVisible = false;
-                // `btnCancelBonusWorld` exists only with a bonus world, hence the null check.
-                if (btnCancelBonusWorld != null)
-                    btnCancelBonusWorld.IsVisible = false;
-                lblRegister.IsVisible = true;
-                setIsVisible(lblLoginNow, false);
-                Tools.reloadProfilImage = true;
-                Global.InitMenuItems(httpConnection.Gnr);
-                await Shell.Current.CurrentPage.SafeGoToAsync(Global.Views.Where(x => x.Value == "Profile_Page").FirstOrDefault().Key); //BottomMenu neu laden / Sessiontoken ist ja expired
-                await Tools.sendRequestGAText("Ausloggen");
-            };
+            // Logout asks first; the sheet ends the session.
+            btnLogout.Tapped += (s, e) => ShowLogoutInfoSheet(s);
 
             lblLoggedInUser = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailViewText);
             setIsVisible(lblLoggedInUser, false);
@@ -917,50 +547,7 @@ namespace QuaroRix.Views
                 // first.
                 btnCancelBonusWorld = new TorreviaButton(string.Format(AppResourceTexts.lblBonusVerlassen, Tools.BonusWorldName));
                 btnCancelBonusWorld.Margin = new Thickness(0, 0, 0, 6);
-                btnCancelBonusWorld.Tapped += async delegate
-                {
-                    await Navigation.ShowPopupAsync(new TorreviaBasePopup(AppResourceTexts.btnCancel, LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelPopUp, string.Format(AppResourceTexts.lblBonusProgramAustretenFrage, Tools.BonusWorldName)), AppResourceTexts.lblAustreten, callback: new Action(async () =>
-                    {
-                        // If leaving fails, an error popup shows and nothing else changes. On
-                        // success, the app waits two seconds, drops the cached bonus card, then
-                        // logs off and resets the form the same way as logout.
-                        if (!await connection.LeaveBonusProgram())
-                        {
-                            await Navigation.ShowPopupAsync(new TorreviaBasePopup(AppResourceTexts.lblError, LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelPopUp, AppResourceTexts.lblCantLeaveBonusProgram), resultCancel: false, resultOk: true), null);
-                            return;
-                        }
-                        else
-                        {
-                            await Task.Delay(2000);
-                            userBonusCard = null;
-                            Tools.reloadProfilImage = true;
-
-                            await logOff(httpConnection.Gnr, httpConnection, false);
-                            EnableDisableMenuItems(httpConnection.Gnr, false, fidShop, fidChilliPass, fidVouchers, fidRideMail, fidAboPerks);
-
-                            toggleForm(false);
-                            if (isRegisterUser == true)
-                            {
-                                await AnimateHorizontalToRight(slStartForm);
-                                ToggleForm(false);
-                                btnStartAnmelden.IsVisible = false;
-                                if (userLogin != null)
-                                {
-                                    lblLoggedInUser.IsVisible = true;
-                                    lblLoggedInUser.Text = AppResourceTexts.frmLoggedIn + " " + userLogin.UserName;
-                                }
-                            }
-                            btnLogout.IsVisible = false;
-                            lblRegister.IsVisible = true;
-                            setIsVisible(lblLoginNow, false);
-                            Tools.reloadProfilImage = true;
-                            Global.InitMenuItems(httpConnection.Gnr);
-                            Toast toast = Toast.Make(AppResourceTexts.lblBonusProgramAustretenSuccess, duration: ToastDuration.Long, textSize: LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedToast));
-                            await toast.Show();
-                            await Shell.Current.CurrentPage.SafeGoToAsync(Global.Views.Where(x => x.Value == "Profile_Page").FirstOrDefault().Key); //BottomMenu neu laden / Sessiontoken ist ja expired
-                        }
-                    }), resultCancel: true, resultOk: true), null);
-                };
+                btnCancelBonusWorld.Tapped += (s, e) => ShowCancelBonusWeltInfoSheet(s);
                 setIsVisible(btnCancelBonusWorld, false);
                 sl.Children.Add(btnCancelBonusWorld);
             }
@@ -985,25 +572,44 @@ namespace QuaroRix.Views
             });
 
             // A blocked bonus member with an active session gets the blocked-user bottom sheet,
-            // which closes other sheets.
+            // which stays until it is closed.
             if (Tools.HasBonusWorld && userLogin != null && !string.IsNullOrEmpty(userLogin.SessionId) && connection.BonusweltUserStatus == Gem2GoHttpConnection.eBonusweltUserStatus.BLOCKED)
             {
-                var evBottomInfoSheet = getUserBlockedBottomInfoSheet(closeOtherSheets: true);
+                var evBottomInfoSheet = getUserBlockedBottomInfoSheet(false);
                 OnSwitchContent(sender: this, evBottomInfoSheet);
             }
 
             /// Für mögliche Soziale Medienanmeldung ist ein TokenWert nötig
             /// Diser wird fals vorhanden aus der Settings Datenbank geholt, falls dieser existiert wird eine Anmeldung automatisch durchgeführt
             socialMediaToken = getSetting<string>(httpConnection.Gnr, userSetting.SettingType.LoginSessionToken);
-            // A stored session token triggers a social media login in the background. This method
-            // returns without waiting for it.
+            // A stored session token triggers the social media login. This method returns without
+            // waiting for it.
             if (!string.IsNullOrEmpty(socialMediaToken))
             {
-                Task.Factory.StartNew(async () =>
-                {
-                    await Tools.loginSocialMediaSession(httpConnection.Gnr, httpConnection, socialMediaToken);
-                });
+                MainThread.BeginInvokeOnMainThread(() => btnWeiter_Tapped(this, null));
             }
+        }
+
+        /// <summary>The login form of the start step: user name, password, remember switch, login row.</summary>
+        private void ShowLoginForm()
+        {
+            loginState = LoginState.Login;
+            setIsVisible(slStartForm, false);
+            setIsVisible(slPreForm, false);
+            setIsVisible(slPreFormAnmelden, true);
+            setIsVisible(entryUserName, true);
+            setIsVisible(entryPasswort, true);
+            setIsVisible(rememberDataCheckbox, true);
+            setIsVisible(btnGrid, true);
+            setIsVisible(btnGridSozialMedia, true);
+            setIsVisible(lblPwdForgotton, true);
+        }
+
+        /// <summary>The registration form: the login form's fields, then the register step.</summary>
+        private void ShowRegisterForm(object s, TappedEventArgs e)
+        {
+            ShowLoginForm();
+            labfraRegisterAnmelden_Tapped(s, e);
         }
     }
 }

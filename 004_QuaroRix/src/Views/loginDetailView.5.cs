@@ -487,16 +487,6 @@ namespace QuaroRix.Views
                         // Wartemodus an
                         busyLoader.setLoading(true);
 
-                        // The salutation entry is locked before the field values are read and
-                        // sent.
-                        if (entryAnrede != null)
-                        {
-                            entryAnrede.Disabled = true;
-                            isFilterComboEntrie = false;
-                        }
-
-                        doAnrede(false);
-
                         // Every field is trimmed and null becomes an empty string, so the server
                         // always receives a string for each parameter.
                         string vTitl = (entryVTitel.Text ?? "").Trim();

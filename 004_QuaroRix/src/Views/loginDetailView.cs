@@ -14,8 +14,16 @@ namespace QuaroRix.Views
     public partial class loginDetailView : MasterDetailView
     {
         #region LoginVars
+        /// <summary>The step of the form; back returns one step (see OnBackButtonPressed).</summary>
+        enum LoginState { Start, Login, Register, ForgotPassword }
         LoginState loginState = LoginState.Start;
         Gem2GoHttpConnection httpConnection;
+        Gem2GoHttpConnection connection;
+        DetailLoadingData data;
+        List<QuaroRix.Json.jsonTextListItem> teilnahmebedinungtext;
+        TextLabel lblControlNumber2, lblDescription, lblDescriptionMore;
+        TorreviaWebView wvrJoinBonusProgram;
+        string socialMediaToken;
         busyIndicatorView busyLoader;
         string userAgent;
         TorreviaMaterialTextField entryUserName;

@@ -81,7 +81,7 @@ namespace QuaroRix.Views
             // matters once the user taps a link.
             OnSwitchContent(this, new LoadBottomFullscreenSheetEventArgs() { Meldung = AppResourceTexts.txtProfilBenefits, Content = vslContent });
 
-            resultView.OnNavigationAction += (s, u) =>
+            resultView.OnNavigateTo += (s, u) =>
             {
                 String url = u.ToString();
                 // Only http, mailto and tel links are forwarded; every navigation returns true
@@ -172,7 +172,7 @@ namespace QuaroRix.Views
                             var login = SqlDatabase.userLoginGet(httpConnection.Gnr);
                             if (login != null)
                             {
-                                login.BonusStatusTypId = RpcContainer.BONUSSTATUSTYPID.Teilgenommen;
+                                login.BonusStatusTypId = 3902; // member of the bonus programme
                                 SqlDatabase.userLoginAdd(login);
                                 httpConnection.BonusStatusTypId = login.BonusStatusTypId;
 

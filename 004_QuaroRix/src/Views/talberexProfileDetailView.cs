@@ -146,7 +146,7 @@ namespace QuaroRix.Views
                 {
                     // Products is a comma list. Empty entries are dropped, so "A,,B" gives the
                     // tokens A and B, and "" gives an empty array.
-                    c.ProductTokens = c.Products.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(t => new Gem2Go.Contracts.Models.Api.AccessControl.Customer.ProduktToken(t)).ToArray();
+                    c.ProductTokens = c.Products.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(t => new ProduktToken(t)).ToArray();
                 }
 
                 // Copies the API model into the binding item. Product tokens are rebuilt from

@@ -53,7 +53,7 @@ public partial class TalberexLoginView : ViewContainer
             bv.GoBack += (d, ef) => { };
             bv.LoadDetailData(null);
 
-            bv.cameraBarcodeReaderView.BarcodesDetected += (f, g) => { BarcodesDetected(f, g, bv.cameraBarcodeReaderView); };
+            bv.cameraBarcodeReaderView.OnDetectionFinished += (f, g) => { BarcodesDetected(f, g, bv.cameraBarcodeReaderView); };
             OnSwitchContent(this, new LoadBottomFullscreenSheetEventArgs() { Meldung = AppResourceTexts.lblQrScanner, Content = bv, DisableScrollView = true });
         };
     }
@@ -74,9 +74,9 @@ public partial class TalberexLoginView : ViewContainer
     /// still-visible code does not fire again while the sheet closes and the result is handed to
     /// the view model.
     /// </summary>
-    private void BarcodesDetected(object sender, BarcodeDetectionEventArgs e, CameraBarcodeReaderView scanner)
+    private void BarcodesDetected(object sender, BarcodeScanning.OnDetectionFinishedEventArg e, BarcodeScanning.CameraView scanner)
     {
-        scanner.IsDetecting = false;
+        scanner.CameraEnabled = false;
 
         // Closing the sheet touches the UI, so it is posted to the main thread; the rest of the
         // method continues on the calling thread without waiting.
@@ -87,17 +87,11 @@ public partial class TalberexLoginView : ViewContainer
 
         LoginViewModel vm = (LoginViewModel)BindingContext;
 
-        BarcodeResult first = e.Results.FirstOrDefault();
+        BarcodeScanning.BarcodeResult first = e.BarcodeResults.FirstOrDefault();
         List<ResultPoint> points = new List<ResultPoint>();
 
-        foreach (var pointVal in first.PointsOfInterest)
-        {
-            ResultPoint point = new ResultPoint(pointVal.X, pointVal.Y);
-            points.Add(point);
-        }
-
         // The format is always recorded as QR_CODE, whatever the scanner reported.
-        Result result = new Result(first.Value, first.Raw, points.ToArray(), ZXing.BarcodeFormat.QR_CODE);
+        Result result = new Result(first.RawValue, first.RawBytes, points.ToArray(), ZXing.BarcodeFormat.QR_CODE);
 
         vm.ScanResult = result;
         vm.ScanResultCommandAction();

@@ -1,0 +1,90 @@
+using System.Collections.Specialized;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Devices.Sensors;
+using Microsoft.Maui.Graphics;
+using Microsoft.Maui.Controls.Maps;
+using QuaroRix.BelraZo;
+using QuaroRix.Data;
+using QuaroRix.Helpers;
+using Xunit;
+
+namespace Gem2Go.Tests;
+
+public class ControlsTests
+{
+    [Fact]
+    public void HtmlBecomesSpansWithStylesLineBreaksBulletsAndLinks()
+    {
+        var builder = new NormalizeHtmlBuilder();
+        builder.AddHtml("<p>Hallo   <b>Welt</b></p><p>a&amp;b<br>c</p><ul><li>eins</li></ul><a href=\"https://example.org\">Link</a>");
+        var spans = builder.GetFormattedString("Poppins", 14, FontAttributes.None, Colors.Black, TextDecorations.None).Spans;
+
+        Assert.Equal("Hallo Welt\na&b\nc\n• eins\nLink", string.Concat(spans.Select(s => s.Text)));
+        Assert.Equal(FontAttributes.Bold, spans.Single(s => s.Text == "Welt").FontAttributes);
+        var link = spans.Single(s => s.Text == "Link");
+        Assert.Equal(TextDecorations.Underline, link.TextDecorations);
+        Assert.Single(link.GestureRecognizers);
+        Assert.All(spans, s => Assert.Equal(14, s.FontSize));
+    }
+
+    [Fact]
+    public void FilterValueAsIntConvertsNumbersEnumsAndTextAndGivesZeroOtherwise()
+    {
+        Assert.Equal(3, new TorreviaFilterObj { Value = 3.0 }.ValueAsInt);
+        Assert.Equal(2, new TorreviaFilterObj { Value = DayOfWeek.Tuesday }.ValueAsInt);
+        Assert.Equal(7, new TorreviaFilterObj { Value = "7" }.ValueAsInt);
+        Assert.Equal(0, new TorreviaFilterObj { Value = "alle" }.ValueAsInt);
+        Assert.Equal(0, new TorreviaFilterObj().ValueAsInt);
+    }
+
+    [Fact]
+    public void ReplaceRangeSwapsTheItemsWithOneReset()
+    {
+        var list = new RangeObservableCollection<int> { 1, 2 };
+        var events = new List<NotifyCollectionChangedAction>();
+        list.CollectionChanged += (s, e) => events.Add(e.Action);
+        list.ReplaceRange(new[] { 5, 6, 7 });
+        Assert.Equal(new[] { 5, 6, 7 }, list);
+        Assert.Equal(new[] { NotifyCollectionChangedAction.Reset }, events);
+    }
+
+    [Fact]
+    public async Task AsyncCommandRunsOnceAtATimeAndHandsFaultsToTheHandler()
+    {
+        var gate = new TaskCompletionSource();
+        int runs = 0;
+        var command = new AsyncCommand(async () => { runs++; await gate.Task; });
+        var first = command.ExecuteAsync();
+        Assert.False(command.CanExecute());
+        await command.ExecuteAsync();
+        gate.SetResult();
+        await first;
+        Assert.Equal(1, runs);
+        Assert.True(command.CanExecute());
+
+        var handler = new Handler();
+        ((System.Windows.Input.ICommand)new AsyncCommand(() => throw new InvalidOperationException("x"), null, handler)).Execute(null);
+        Assert.IsType<InvalidOperationException>(handler.Error);
+    }
+
+    private class Handler : IErrorHandler
+    {
+        public Exception Error;
+        public void HandleError(Exception ex) => Error = ex;
+    }
+
+    [Fact]
+    public void MapShowsPinsAndAMarkerTapSetsTheMarker()
+    {
+        var map = new TorreviaMapViewRender(true, 19f) { UseMapMarker = true };
+        map.pinData = new List<mapViewDataPin> { new() { Latitude = 47.1, Longitude = 15.4, PinTitle = "Rathaus" } };
+        Assert.Equal("Rathaus", map.Pins.Single().Label);
+
+        MapClickedEventArgs clicked = null;
+        map.MapClick += (s, e) => clicked = e;
+        map.SendMapClicked(new Location(47.2, 15.5));
+        Assert.Equal(47.2, map.markerData.Latitude);
+        Assert.Equal(2, map.Pins.Count);
+        Assert.NotNull(clicked);
+    }
+}

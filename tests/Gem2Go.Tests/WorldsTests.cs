@@ -1,0 +1,209 @@
+using System.Net;
+using System.Net.Sockets;
+using Gem2Go.Contracts.Models.Api.AccessControl;
+using Gem2Go.StandIn;
+using QuaroRix.Data;
+using QuaroRix.Gem2GoCityCard;
+using QuaroRix.Json;
+using Xunit;
+
+namespace Gem2Go.Tests;
+
+/// <summary>Starts the stand-in server once and points the access-control clients at it.</summary>
+public sealed class AccessControlServerFixture : IDisposable
+{
+    public StandInServer Server { get; }
+
+    public AccessControlServerFixture()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+
+        string dir = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "stubs", "Server", "data"))) { dir = Path.GetDirectoryName(dir); }
+        Server = new StandInServer(port, Path.Combine(dir, "stubs", "Server", "data"), Path.Combine(Path.GetTempPath(), "worlds-store-" + port), null);
+        Server.Start();
+
+        TalberexAccessApi.BaseUrl = Server.BaseUrl.TrimEnd('/');
+        TelsarixAccessApi.ServerUrl = Server.BaseUrl + "telsarix/{0}/api";
+        GemCardAccessApi.ServerUrl = Server.BaseUrl + "gemcard/{0}/api/";
+        GemCardAccessApi.ApiKey = "gemcard-seebach";
+    }
+
+    public void Dispose() => Server.Dispose();
+}
+
+public class WorldsTests : IClassFixture<AccessControlServerFixture>
+{
+    const long Customer = 4711;
+    const string Card = "100200300";
+    const string Device = "device-worlds";
+
+    readonly TalberexAccessApi talberex = new TalberexAccessApi();
+    readonly Gem2GoHttpConnection seebach;
+
+    public WorldsTests(AccessControlServerFixture fixture)
+    {
+        seebach = new Gem2GoHttpConnection(99001, 0, null, false) { BaseUrl = fixture.Server.BaseUrl };
+    }
+
+    async Task<string> LogIn()
+    {
+        var (auth, fail) = await talberex.Authenticate(Customer, Card, Device, "Testgerät");
+        Assert.Null(fail);
+        return auth.Data.AccessToken;
+    }
+
+    [Fact]
+    public async Task TalberexLogInWithCardNumberAndAWrongOneIsRefusedWithTheServersMessage()
+    {
+        var (auth, fail) = await talberex.Authenticate(Customer, Card, Device, "Testgerät");
+        Assert.Equal(200, auth.Code);
+        Assert.True(auth.Data.ExpiresIn > DateTime.UtcNow.AddDays(2));
+        var (valid, _) = await talberex.CheckValid(auth.Data.AccessToken, Device);
+        Assert.Equal(200, valid.Code);
+
+        (auth, fail) = await talberex.Authenticate(Customer, "999999", Device, "Testgerät");
+        Assert.Null(auth);
+        Assert.Equal(401, fail.Code);
+        Assert.Equal("Kundennummer und Karte passen nicht zusammen", fail.Message);
+    }
+
+    [Fact]
+    public async Task TalberexShowsCreditsCapacityAndTheCard()
+    {
+        string token = await LogIn();
+
+        var (customer, _) = await talberex.GetCustomerData(token);
+        Assert.Equal(Customer, customer.Data.Customer.Id);
+        Assert.Contains(customer.Data.Customer.Credit, c => c.Unit == "kg" && c.Value == 250 && c.Products.Contains("Sperrmüll"));
+
+        var (capacity, _) = await talberex.GetCapacityData(token);
+        var site = Assert.Single(capacity.Data.Capacity, c => c.Location == "Recyclinghof Seebach");
+        Assert.Equal(new[] { "07:00-12:00", "13:00-18:00" }, site.Times.Montag);
+        Assert.False(string.IsNullOrEmpty(site.Times.Now));
+
+        var (card, _) = await talberex.GetCardData(token);
+        Assert.Equal(Card, card.Data.CardNumber);
+        Assert.Equal(64, card.Data.CardHashed.Length);
+    }
+
+    [Fact]
+    public async Task TalberexListsProducts()
+    {
+        var (products, _) = await talberex.GetProductsData(await LogIn());
+
+        Assert.Contains(products.Data.Products, p => p.Name == "Grünschnitt" && p.Price == 4.0 && p.Currency == "EUR");
+    }
+
+    [Fact]
+    public async Task TalberexListsTransactionsOfADateRangePageByPage()
+    {
+        string token = await LogIn();
+        DateTimeOffset from = DateTimeOffset.Now.AddDays(-60), until = DateTimeOffset.Now;
+
+        var (first, _) = await talberex.GetTransactionsData(token, Card, from, until);
+        var (second, _) = await talberex.GetTransactionsData(token, Card, from, until, 2);
+        var (third, _) = await talberex.GetTransactionsData(token, Card, from, until, 3);
+
+        Assert.Equal(3, first.Pagination.LastPage);
+        Assert.Equal(5, first.Data.Length);
+        Assert.Empty(first.Data.Select(t => t.Id).Intersect(second.Data.Select(t => t.Id)));
+        Assert.Equal(first.Pagination.Total, first.Data.Length + second.Data.Length + third.Data.Length);
+        Assert.All(first.Data.Concat(second.Data).Concat(third.Data), t => Assert.InRange(t.DateTime.Date, from.Date, until.Date));
+    }
+
+    [Fact]
+    public async Task TalberexShowsTheProfile()
+    {
+        var (customer, _) = await talberex.GetCustomerData(await LogIn());
+
+        Assert.Equal("Hauptplatz 3", customer.Data.Customer.AddressWithNumber);
+        Assert.Equal("5999", customer.Data.Customer.AddressZipString);
+    }
+
+    [Fact]
+    public async Task TalberexTokenIsRenewedOnlyWithLessThanTwoDaysLeft()
+    {
+        string token = await LogIn();
+        var credentials = new TalberexAuthCredentials((int)Customer, Card, Device, "Testgerät", token, DateTime.UtcNow.AddDays(10), false);
+
+        ValidateUserResult kept = await talberex.ValidateUser(credentials);
+        credentials.AuthTokenExpiry = DateTime.UtcNow.AddDays(1).AddHours(20);
+        ValidateUserResult renewed = await talberex.ValidateUser(credentials);
+
+        Assert.True(kept.IsValid);
+        Assert.Equal(token, kept.AuthToken);
+        Assert.True(renewed.IsValid);
+        Assert.NotEqual(token, renewed.AuthToken);
+        Assert.True(renewed.ExpiresIn > DateTime.UtcNow.AddDays(2));
+    }
+
+    static TelsarixReqBodyJson TelsarixCard() =>
+        new TelsarixReqBodyJson { Pin = "4711", Geb = (long)new DateTime(1985, 4, 12).Subtract(new DateTime(1970, 1, 1)).TotalSeconds };
+
+    TelsarixAccessApi TelsarixOfSeebach() => new TelsarixAccessApi { InitBaseUrl = true, connection = seebach };
+
+    [Fact]
+    public async Task TelsarixActivatesTheCardWithPinAndBirthDate()
+    {
+        TelsarixAccessApi telsarix = TelsarixOfSeebach();
+
+        var card = await telsarix.getJson<jsonTelsarixActivationResponse>("getcard", TelsarixCard());
+        var wrongDay = await telsarix.getJson<jsonTelsarixActivationResponse>("getcard", new TelsarixReqBodyJson { Pin = "4711", Geb = 0 });
+
+        Assert.False(card.Error);
+        Assert.Equal("4711", card.Pin);
+        Assert.StartsWith("TX:4711:", card.Data);
+        Assert.Equal("6", wrongDay.ErrorCode);
+    }
+
+    [Fact]
+    public async Task TelsarixListsPermissionsAndTheirJournal()
+    {
+        TelsarixAccessApi telsarix = TelsarixOfSeebach();
+        TelsarixReqBodyJson body = TelsarixCard();
+
+        var permissions = await telsarix.getJson<jsonTelsarixPermissions>("getcardpermissions", body);
+        body.PermissionId = long.Parse(permissions.Permissions.Single(p => p.Name == "Freibad").id);
+        var journal = await telsarix.getJson<jsonTelsarixPermissionsJournal>("getpermissionjournal", body);
+
+        Assert.Equal(2, permissions.Permissions.Count);
+        Assert.Equal(47.2301, permissions.Permissions[0].latitude, 4);
+        Assert.Equal(2, journal.Journal.Count);
+        Assert.True(journal.Journal[0].Timestamp > journal.Journal[1].Timestamp);
+    }
+
+    GemCardAccessApi GemCardOfSeebach() => new GemCardAccessApi { InitBaseUrl = true, connection = seebach };
+
+    [Fact]
+    public async Task GemCardFindsTheCustomerOnlyWithTheRightPin()
+    {
+        GemCardAccessApi gemCard = GemCardOfSeebach();
+
+        var found = await gemCard.getJson<List<GemCardResponse>>("secure/customers/search?identifier=GC500100&pin=2468");
+        var wrongPin = await gemCard.getJson<List<GemCardResponse>>("secure/customers/search?identifier=GC500100&pin=1111");
+        var picture = await gemCard.getJson<GemCardImage>($"secure/customers/{found[0].id}/picture");
+
+        Assert.Equal("Berger", Assert.Single(found).lastName);
+        Assert.Equal("Jahreskarte", found[0].identifications[0].type.name);
+        Assert.Empty(wrongPin);
+        Assert.NotEmpty(Convert.FromBase64String(picture.image));
+    }
+
+    [Fact]
+    public async Task GemCardListsBookingsAndTransactions()
+    {
+        GemCardAccessApi gemCard = GemCardOfSeebach();
+
+        var bookings = await gemCard.getJson<List<jsonGemcardBooking>>("secure/customers/c-1001/identifications/i-5001/bookings?page=0&size=100");
+        var history = await gemCard.getJson<List<jsonGemcardHistory>>("secure/customers/c-1001/identifications/i-5001/transactions?page=0&size=100");
+
+        Assert.Equal("Bergbahn", bookings[0].ServiceType.Translations[0].Name);
+        Assert.Equal(2, bookings.Count);
+        Assert.Equal(3, history.Count);
+        Assert.Equal("Freibad Seebach, Eingang", history[0].CheckPoint.Name);
+    }
+}
