@@ -1,4 +1,4 @@
-// Stand-in of the access-control services (Talberex api/mobile, Telsarix entry systems, GemCard) on the stand-in server.
+// Stand-in of the access-control services (Talberex api/mobile, Telsarix entry systems, GemCard, Jalravo bins) on the stand-in server.
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.Net;
@@ -14,6 +14,8 @@ namespace Gem2Go.StandIn;
 ///   or alone when it comes from a mobile code); the other calls need it in X-DevStorm-Token.
 /// - Telsarix: POST telsarix/{system}/api/{cmd}, body {ApiKey, Geb, Tag, Pin, PermissionId}.
 /// - GemCard: GET gemcard/{gnr}/api/secure/customers/..., key in X-API-KEY.
+/// - Jalravo (through the content API): getData.axd type=jalravoscanlist with regid, setData.axd
+///   type=registerjalravouser with the bin's code.
 /// </summary>
 public sealed partial class StandInServer
 {
@@ -21,11 +23,14 @@ public sealed partial class StandInServer
 
     readonly ConcurrentDictionary<string, TalberexSession> talberexTokens = new ConcurrentDictionary<string, TalberexSession>();
 
-    static bool IsAccessControl(string path) => path.StartsWith("api/mobile/") || path.StartsWith("telsarix/") || path.StartsWith("gemcard/");
+    static bool IsAccessControl(string path, System.Collections.Specialized.NameValueCollection query) =>
+        path.StartsWith("api/mobile/") || path.StartsWith("telsarix/") || path.StartsWith("gemcard/")
+        || (path == "getData.axd" && query["type"] == "jalravoscanlist") || (path == "setData.axd" && query["type"] == "registerjalravouser");
 
     (int, string) AccessControl(HttpListenerRequest req, string path, System.Collections.Specialized.NameValueCollection query)
     {
         string[] parts = path.Split('/');
+        if (path.EndsWith(".axd")) { return Jalravo(req, path, query); }
         if (path.StartsWith("api/mobile/")) { return Talberex(req, parts[2], query); }
         if (parts.Length == 4 && parts[0] == "telsarix" && parts[2] == "api" && req.HttpMethod == "POST")
         {
@@ -282,6 +287,34 @@ public sealed partial class StandInServer
 
     /// <summary>Seconds since 1970, counted from the local clock time as the app counts them.</summary>
     static long Unix(DateTime d) => (long)(d - new DateTime(1970, 1, 1)).TotalSeconds;
+    #endregion
+
+    #region Jalravo
+    /// <summary>
+    /// A bin's QR code registers the device for the bin (its regId is the answer's status, -1 for
+    /// an unknown code); the scan list answers the bin of regid, or status -1 when the municipality
+    /// has no such bin (any more).
+    /// </summary>
+    (int, string) Jalravo(HttpListenerRequest req, string path, System.Collections.Specialized.NameValueCollection query)
+    {
+        JsonArray bins = AccessData("jalravo")[query["gnr"] ?? ""] as JsonArray ?? new JsonArray();
+        if (path == "setData.axd")
+        {
+            string code = ReadForm(req).GetValueOrDefault("code");
+            JsonNode bin = bins.FirstOrDefault(b => Str(b, "code") == code);
+            Store("registerjalravouser", new JsonObject { ["time"] = DateTime.UtcNow.ToString("O"), ["gnr"] = query["gnr"], ["code"] = code, ["success"] = bin != null });
+            return (200, Json(new JsonArray(new JsonObject { ["status"] = bin == null ? -1 : (int)bin["regId"], ["success"] = bin != null })));
+        }
+
+        JsonNode found = bins.FirstOrDefault(b => Str(b, "regId") == query["regid"]);
+        if (found == null)
+        {
+            return (200, Json(new JsonArray(new JsonObject { ["regId"] = int.TryParse(query["regid"], out int regId) ? regId : 0, ["status"] = -1 })));
+        }
+        JsonObject shown = (JsonObject)found.DeepClone();
+        shown.Remove("code");
+        return (200, Json(new JsonArray(shown)));
+    }
     #endregion
 
     #region GemCard

@@ -93,6 +93,10 @@ public sealed partial class StandInServer : IDisposable
                 status = 401;
                 body = "{\"error\":\"missing or wrong X-API-KEY\"}";
             }
+            else if (IsAccessControl(path, query))
+            {
+                (status, body) = AccessControl(req, path, query);
+            }
             else if (path == "getData.axd" || path == "gmdconfigx")
             {
                 string type = path == "gmdconfigx" ? "gmdconfigx" : query["type"];
@@ -110,10 +114,6 @@ public sealed partial class StandInServer : IDisposable
             {
                 body = SetData(query["type"] ?? "", query, ReadForm(req)).ToJsonString();
             }
-            else if (IsAccessControl(path))
-            {
-                (status, body) = AccessControl(req, path, query);
-            }
             else if (path.EndsWith("piwik.php"))
             {
                 Store("tracking", new JsonObject { ["kind"] = "piwik", ["path"] = path, ["query"] = ToJson(query) });
@@ -125,10 +125,6 @@ public sealed partial class StandInServer : IDisposable
                 string posted = new StreamReader(req.InputStream, Encoding.UTF8).ReadToEnd();
                 Store("tracking", new JsonObject { ["kind"] = "newsadoo", ["body"] = JsonNode.Parse(posted) });
                 body = "{\"ok\":true}";
-            }
-            else if (IsAccessControl(path))
-            {
-                (status, body) = AccessControl(req, path, query);
             }
             else
             {
@@ -160,6 +156,11 @@ public sealed partial class StandInServer : IDisposable
     JsonNode GetData(string type, System.Collections.Specialized.NameValueCollection query)
     {
         if (string.IsNullOrEmpty(type) || !int.TryParse(query["gnr"], out int gnr)) { return null; }
+        // "getdomain" asks for the configuration of another municipality (onrgnr), as a list.
+        if (type == "getdomain")
+        {
+            return int.TryParse(query["onrgnr"], out int other) && GetData("gmdconfigx", System.Web.HttpUtility.ParseQueryString("gnr=" + other)) is JsonNode konfig ? new JsonArray(konfig) : null;
+        }
 
         string dir = Path.Combine(dataDir, gnr.ToString(CultureInfo.InvariantCulture));
         string stem = Regex.Replace(type, "list.*$", "");

@@ -1,11 +1,15 @@
 using System.Collections.Specialized;
+using System.Globalization;
 using Microsoft.Maui.Controls;
-using Microsoft.Maui.Devices.Sensors;
-using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Controls.Maps;
+using Microsoft.Maui.Devices.Sensors;
 using QuaroRix.BelraZo;
+using QuaroRix.Converters;
 using QuaroRix.Data;
 using QuaroRix.Helpers;
+using QuaroRix.Json;
+using QuaroRix.Sql;
+using QuaroRix.Templates;
 using Xunit;
 
 namespace Gem2Go.Tests;
@@ -13,18 +17,47 @@ namespace Gem2Go.Tests;
 public class ControlsTests
 {
     [Fact]
-    public void HtmlBecomesSpansWithStylesLineBreaksBulletsAndLinks()
+    public void ChatHtmlBecomesSpansWithStylesLineBreaksBulletsLinksAndReferenceIcons()
     {
-        var builder = new NormalizeHtmlBuilder();
-        builder.AddHtml("<p>Hallo   <b>Welt</b></p><p>a&amp;b<br>c</p><ul><li>eins</li></ul><a href=\"https://example.org\">Link</a>");
-        var spans = builder.GetFormattedString("Poppins", 14, FontAttributes.None, Colors.Black, TextDecorations.None).Spans;
+        var html = "<p>Hallo   <b>Welt</b></p><p>a&amp;b<br>c</p><ul><li>eins</li></ul><a href=\"https://example.org\">Link</a> [R2]";
+        var spans = ((FormattedString)new TorreviaHtmlToSpanConverter(true).Convert(html, typeof(FormattedString), null, CultureInfo.InvariantCulture)).Spans;
 
-        Assert.Equal("Hallo Welt\na&b\nc\n• eins\nLink", string.Concat(spans.Select(s => s.Text)));
-        Assert.Equal(FontAttributes.Bold, spans.Single(s => s.Text == "Welt").FontAttributes);
+        Assert.Equal("Hallo Welt\na&b\nc\n• eins\nLink " + char.ConvertFromUtf32(0xE0EF), string.Concat(spans.Select(s => s.Text)));
+        Assert.Equal(FontAttributes.Bold, spans.Single(s => s.Text == "Welt").FontAttributes & FontAttributes.Bold);
         var link = spans.Single(s => s.Text == "Link");
-        Assert.Equal(TextDecorations.Underline, link.TextDecorations);
+        Assert.Equal(TextDecorations.Underline, link.TextDecorations & TextDecorations.Underline);
         Assert.Single(link.GestureRecognizers);
-        Assert.All(spans, s => Assert.Equal(14, s.FontSize));
+        Assert.Equal("FontAwesome", spans.Last().FontFamily);
+    }
+
+    /// <summary>Gives every DataTemplate property of a selector a template of its own.</summary>
+    private static T WithTemplates<T>(T selector) where T : DataTemplateSelector
+    {
+        foreach (var p in typeof(T).GetProperties().Where(p => p.PropertyType == typeof(DataTemplate)))
+            p.SetValue(selector, new DataTemplate(() => new Label()));
+        return selector;
+    }
+
+    [Fact]
+    public void FeedSelectorPicksTheLayoutByKindAndPictureShape()
+    {
+        var s = WithTemplates(new VMDataTemplateSelector());
+        Assert.Same(s.PortraitWithDateTemplate, s.SelectTemplate(new feedItem { Ot = "VERANSTALTUNG", eImageAspect = itemBase.ImageAspect.Portrait }, null));
+        Assert.Same(s.SquareTemplateNewsadoo, s.SelectTemplate(new feedItem { Ot = "NEWSADOO", eImageAspect = itemBase.ImageAspect.Square }, null));
+        Assert.Same(s.LandscapeTemplate, s.SelectTemplate(new feedItem { Ot = "TERMIN" }, null));
+        Assert.Same(s.BasicTemplate, s.SelectTemplate(new indicatorItem(), null));
+        Assert.Null(s.SelectTemplate(null, null));
+    }
+
+    [Fact]
+    public void ChatSelectorSeparatesQuestionsAnswersWithAndWithoutSourcesAndOtherRows()
+    {
+        var s = WithTemplates(new CopilotChatTemplateSelector());
+        Assert.Same(s.UserTemplate, s.SelectTemplate(new copilotItem { Role = CopilotRole.User, References = "R1" }, null));
+        Assert.Same(s.AssistentTemplate, s.SelectTemplate(new copilotItem { Role = CopilotRole.Assistant }, null));
+        Assert.Same(s.AssistentTemplateWithReferences, s.SelectTemplate(new copilotItem { Role = CopilotRole.Assistant, References = "R1" }, null));
+        Assert.Same(s.IndicatorTemplate, s.SelectTemplate(new indicatorItem(), null));
+        Assert.Same(s.HeaderTemplate, s.SelectTemplate(new feedItem(), null));
     }
 
     [Fact]

@@ -9,7 +9,6 @@ using QuaroRix.Sql;
 using SQLite;
 using Xunit;
 using static QuaroRix.Data.Gem2GoHttpConnection;
-using static QuaroRix.Json.jsonGmdKonfig;
 using NativeFiles = QuaroRix.Data.FileInfo;
 
 namespace Gem2Go.Tests;
@@ -17,7 +16,8 @@ namespace Gem2Go.Tests;
 /// <summary>
 /// The data layer against the stand-in content server (stubs/Server), which each test class
 /// starts on a free port of 127.0.0.1 and which the connection reaches through ServerUrl. It runs
-/// alone, as the database and the caching switch are static.
+/// alone, as the database and the caching switch are static. (Loading a municipality's
+/// configuration and menu is tested through GemeindeData in ViewsTests.)
 /// </summary>
 [Collection(nameof(DataLayerTests))]
 public class DataLayerTests : IClassFixture<DataLayerTests.ServerFixture>
@@ -30,26 +30,6 @@ public class DataLayerTests : IClassFixture<DataLayerTests.ServerFixture>
     {
         this.server = server;
         server.Use();
-    }
-
-    [Fact]
-    public async Task ConfigAndMenuOfAMunicipalityAreLoadedAndStored()
-    {
-        var connection = new Gem2GoHttpConnection(Gnr, 0);
-        jsonGmdKonfig json = await connection.getDataEntry<jsonGmdKonfig>(Gem2GoFunktion.gmdconfigx.ToString());
-
-        var konfig = new gemeindeKonfig();
-        Assert.True(konfig.loadFromJson(Gnr, false, json));
-        SqlDatabase.gemeindeKonfigAdd(konfig);
-        foreach (KachelGruppeItem kachel in json.gruppen.SelectMany(g => g.funktionen))
-        {
-            var menu = new menuItem();
-            menu.loadFromJson(Gnr, true, kachel);
-            SqlDatabase.gemeindeKachelAdd(menu);
-        }
-
-        Assert.Equal("Seebach am Talgrund", SqlDatabase.gemeindeKonfigGet(Gnr).MobileName);
-        Assert.Equal(new[] { "Nachrichten", "Veranstaltungen", "Ansprechpersonen", "Feedback" }, SqlDatabase.gemeindeKachelGetList(Gnr).OrderBy(m => m.KachelId).Select(m => m.Text));
     }
 
     [Fact]

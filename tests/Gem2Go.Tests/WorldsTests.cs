@@ -1,11 +1,18 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using Gem2Go.Contracts.Models.Api.AccessControl;
 using Gem2Go.StandIn;
 using QuaroRix.Data;
 using QuaroRix.Gem2GoCityCard;
+using QuaroRix.Helpers;
 using QuaroRix.Json;
+using QuaroRix.Sql;
+using QuaroRix.ViewModels.Detail;
+using QuaroRix.Views;
 using Xunit;
+using Device = AndroidHost.Device;
+using static QuaroRix.Data.Gem2GoHttpConnection;
 
 namespace Gem2Go.Tests;
 
@@ -30,16 +37,27 @@ public sealed class AccessControlServerFixture : IDisposable
         TelsarixAccessApi.ServerUrl = Server.BaseUrl + "telsarix/{0}/api";
         GemCardAccessApi.ServerUrl = Server.BaseUrl + "gemcard/{0}/api/";
         GemCardAccessApi.ApiKey = "gemcard-seebach";
+
+        // The app's main thread and dispatcher are the host's main looper, as on the device.
+        typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+            .Invoke(null, new object[] { new Func<bool>(() => Device.MainLooper.IsCurrent), new Action<Action>(a => Device.MainLooper.Post(a)) });
+        Microsoft.Maui.Dispatching.DispatcherProvider.SetCurrent((Microsoft.Maui.Dispatching.IDispatcherProvider)Activator.CreateInstance(
+            typeof(Device).Assembly.GetType("Microsoft.Maui.HostPlatform+LooperDispatcherProvider"), nonPublic: true));
     }
 
     public void Dispose() => Server.Dispose();
 }
 
+/// <summary>
+/// The access-control worlds against the stand-in server; in the data layer's collection, since
+/// the stored credentials live in the app's database.
+/// </summary>
+[Collection(nameof(DataLayerTests))]
 public class WorldsTests : IClassFixture<AccessControlServerFixture>
 {
     const long Customer = 4711;
     const string Card = "100200300";
-    const string Device = "device-worlds";
+    const string DeviceId = "device-worlds";
 
     readonly TalberexAccessApi talberex = new TalberexAccessApi();
     readonly Gem2GoHttpConnection seebach;
@@ -47,11 +65,20 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
     public WorldsTests(AccessControlServerFixture fixture)
     {
         seebach = new Gem2GoHttpConnection(99001, 0, null, false) { BaseUrl = fixture.Server.BaseUrl };
+        SqlDatabase.openDatabase(Path.Combine(Directory.CreateTempSubdirectory("worlds-db").FullName, "sqlite.db"));
+        Tools.instanceConfig = new gemeindeKonfig { Gnr = 99001 };
+    }
+
+    /// <summary>Logs in and keeps the credentials as the login screen does.</summary>
+    async Task Register()
+    {
+        var (auth, _) = await talberex.Authenticate(Customer, Card, DeviceId, "Testgerät");
+        TalberexAccessApi.SetApiCredentials(Customer, Card, DeviceId, "Testgerät", auth.Data.AccessToken, auth.Data.ExpiresIn);
     }
 
     async Task<string> LogIn()
     {
-        var (auth, fail) = await talberex.Authenticate(Customer, Card, Device, "Testgerät");
+        var (auth, fail) = await talberex.Authenticate(Customer, Card, DeviceId, "Testgerät");
         Assert.Null(fail);
         return auth.Data.AccessToken;
     }
@@ -59,26 +86,22 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
     [Fact]
     public async Task TalberexLogInWithCardNumberAndAWrongOneIsRefusedWithTheServersMessage()
     {
-        var (auth, fail) = await talberex.Authenticate(Customer, Card, Device, "Testgerät");
+        var (auth, fail) = await talberex.Authenticate(Customer, Card, DeviceId, "Testgerät");
         Assert.Equal(200, auth.Code);
         Assert.True(auth.Data.ExpiresIn > DateTime.UtcNow.AddDays(2));
-        var (valid, _) = await talberex.CheckValid(auth.Data.AccessToken, Device);
+        var (valid, _) = await talberex.CheckValid(auth.Data.AccessToken, DeviceId);
         Assert.Equal(200, valid.Code);
 
-        (auth, fail) = await talberex.Authenticate(Customer, "999999", Device, "Testgerät");
+        (auth, fail) = await talberex.Authenticate(Customer, "999999", DeviceId, "Testgerät");
         Assert.Null(auth);
         Assert.Equal(401, fail.Code);
         Assert.Equal("Kundennummer und Karte passen nicht zusammen", fail.Message);
     }
 
     [Fact]
-    public async Task TalberexShowsCreditsCapacityAndTheCard()
+    public async Task TalberexShowsCapacityAndTheCard()
     {
         string token = await LogIn();
-
-        var (customer, _) = await talberex.GetCustomerData(token);
-        Assert.Equal(Customer, customer.Data.Customer.Id);
-        Assert.Contains(customer.Data.Customer.Credit, c => c.Unit == "kg" && c.Value == 250 && c.Products.Contains("Sperrmüll"));
 
         var (capacity, _) = await talberex.GetCapacityData(token);
         var site = Assert.Single(capacity.Data.Capacity, c => c.Location == "Recyclinghof Seebach");
@@ -101,34 +124,37 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
     [Fact]
     public async Task TalberexListsTransactionsOfADateRangePageByPage()
     {
-        string token = await LogIn();
-        DateTimeOffset from = DateTimeOffset.Now.AddDays(-60), until = DateTimeOffset.Now;
+        await Register();
+        var transactions = new TalberexTransactionsViewModel(new busyIndicatorView(), Tools.TalberexApiInstance);
 
-        var (first, _) = await talberex.GetTransactionsData(token, Card, from, until);
-        var (second, _) = await talberex.GetTransactionsData(token, Card, from, until, 2);
-        var (third, _) = await talberex.GetTransactionsData(token, Card, from, until, 3);
+        await transactions.OnViewAppeared();
+        int firstPage = transactions.Transactions.Count;
+        await ((IAsyncCommand)transactions.FetchMoreCommand).ExecuteAsync();
+        await ((IAsyncCommand)transactions.FetchMoreCommand).ExecuteAsync();
+        await ((IAsyncCommand)transactions.FetchMoreCommand).ExecuteAsync();
 
-        Assert.Equal(3, first.Pagination.LastPage);
-        Assert.Equal(5, first.Data.Length);
-        Assert.Empty(first.Data.Select(t => t.Id).Intersect(second.Data.Select(t => t.Id)));
-        Assert.Equal(first.Pagination.Total, first.Data.Length + second.Data.Length + third.Data.Length);
-        Assert.All(first.Data.Concat(second.Data).Concat(third.Data), t => Assert.InRange(t.DateTime.Date, from.Date, until.Date));
+        Assert.Equal(5, firstPage);
+        Assert.Equal(11, transactions.Transactions.Select(t => t.Id).Distinct().Count());
+        Assert.All(transactions.Transactions, t => Assert.InRange(t.DateTime.Date, transactions.DateFrom.Date, transactions.DateUntil.Date));
     }
 
     [Fact]
-    public async Task TalberexShowsTheProfile()
+    public async Task TalberexShowsTheProfileWithTheCredits()
     {
-        var (customer, _) = await talberex.GetCustomerData(await LogIn());
+        await Register();
+        var profile = new TalberexProfileViewModel(new busyIndicatorView(), Tools.TalberexApiInstance);
 
-        Assert.Equal("Hauptplatz 3", customer.Data.Customer.AddressWithNumber);
-        Assert.Equal("5999", customer.Data.Customer.AddressZipString);
+        await profile.OnViewAppeared();
+
+        Assert.Equal("Hauptplatz 3", profile.CustomerData.AddressWithNumber);
+        Assert.Equal(new[] { "Sperrmüll", "Altholz" }, profile.Credits[0].ProductTokens.Select(t => t.Token));
     }
 
     [Fact]
     public async Task TalberexTokenIsRenewedOnlyWithLessThanTwoDaysLeft()
     {
         string token = await LogIn();
-        var credentials = new TalberexAuthCredentials((int)Customer, Card, Device, "Testgerät", token, DateTime.UtcNow.AddDays(10), false);
+        var credentials = new TalberexAuthCredentials((int)Customer, Card, DeviceId, "Testgerät", token, DateTime.UtcNow.AddDays(10), false);
 
         ValidateUserResult kept = await talberex.ValidateUser(credentials);
         credentials.AuthTokenExpiry = DateTime.UtcNow.AddDays(1).AddHours(20);
@@ -205,5 +231,21 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
         Assert.Equal(2, bookings.Count);
         Assert.Equal(3, history.Count);
         Assert.Equal("Freibad Seebach, Eingang", history[0].CheckPoint.Name);
+    }
+
+    [Fact]
+    public async Task JalravoRegistersABinAndListsItsScansWithTheirAnalysis()
+    {
+        var registered = await seebach.registerJalravoUser("JR-SEEBACH-301");
+        var bins = await seebach.getDataList<jsonJalravo>(Gem2GoFunktion.jalravoscanlist.ToString(),
+            new KeyValuePair<string, string>("deviceId", DeviceId), new KeyValuePair<string, string>("regid", registered[0].status.ToString()));
+        var bin = new jalravoItem();
+        bin.loadFromJson(99001, true, Assert.Single(bins));
+
+        Assert.Equal(301, bin.RegId);
+        Assert.Equal(3, bin.ScanList.Count);
+        jalravoScanItem worst = bin.ScanList.Single(s => s.ResultTypId == 7872);
+        Assert.Equal(38, worst.Measurement.SmartscanAnalysis.PercentageNotAllowed);
+        Assert.Contains(worst.Measurement.SmartscanAnalysis.JalravoFractionPixelItems, f => f.Name == "Kunststoff" && !f.IsAllowed);
     }
 }

@@ -1,26 +1,24 @@
 using CommunityToolkit.Maui.Core;
+using CommunityToolkit.Maui.Views;
 
 namespace QuaroRix.BelraZo
 {
     /// <summary>
-    /// A section with a tappable header (optional icon, title, optional subtitle and badge text,
-    /// chevron) that shows or hides its content. Expanded is raised after each change.
+    /// An expander with the app's header: optional icon, title, optional subtitle and badge text,
+    /// and a chevron that shows the state. Content is the part that opens; Expanded is raised
+    /// after each change.
     /// </summary>
-    public class TorreviaExpander : ContentView
+    public class TorreviaExpander : Expander
     {
         public event EventHandler<ExpandedChangedEventArgs> Expanded;
 
-        private readonly View content;
         private readonly FontAwesomeIconTextLabel arrow;
         private readonly TextLabel badge;
-        private bool isExpanded;
 
         public TorreviaExpander(string faIcon, string header, View content = null, bool hasExpanded = false, bool hideArrow = false,
             LayoutSettings.LabelLayout headerLayout = LayoutSettings.LabelLayout.None, LayoutSettings.IconTextLabelLayout faLabelLayout = LayoutSettings.IconTextLabelLayout.None,
             string headerTextColor = null, string subTitle = null, string badgeText = null)
         {
-            this.content = content;
-
             var headerGrid = new Grid
             {
                 ColumnDefinitions =
@@ -30,7 +28,6 @@ namespace QuaroRix.BelraZo
                     new ColumnDefinition { Width = GridLength.Auto },
                     new ColumnDefinition { Width = GridLength.Auto }
                 },
-                RowDefinitions = { new RowDefinition { Height = GridLength.Auto } },
                 ColumnSpacing = LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing12),
                 Padding = new Thickness(0, LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing16))
             };
@@ -68,20 +65,18 @@ namespace QuaroRix.BelraZo
             arrow.IsVisible = !hideArrow;
             AutomationProperties.SetIsInAccessibleTree(arrow, false);
             headerGrid.Add(arrow, 3, 0);
-
-            var tap = new TapGestureRecognizer();
-            tap.Tapped += (s, e) => IsExpanded = !IsExpanded;
-            headerGrid.GestureRecognizers.Add(tap);
             SemanticProperties.SetDescription(headerGrid, string.IsNullOrEmpty(subTitle) ? header : header + " " + subTitle);
 
-            var layout = new VerticalStackLayout { Spacing = 0 };
-            layout.Children.Add(headerGrid);
-            if (content != null)
-                layout.Children.Add(content);
-            Content = layout;
+            ExpandedChanged += (s, e) =>
+            {
+                ShowState();
+                Expanded?.Invoke(this, e);
+            };
 
-            isExpanded = hasExpanded;
-            Apply();
+            Header = headerGrid;
+            Content = content;
+            IsExpanded = hasExpanded;
+            ShowState();
         }
 
         public string BadgeText
@@ -94,24 +89,9 @@ namespace QuaroRix.BelraZo
             }
         }
 
-        public bool IsExpanded
+        private void ShowState()
         {
-            get => isExpanded;
-            set
-            {
-                if (isExpanded == value)
-                    return;
-                isExpanded = value;
-                Apply();
-                Expanded?.Invoke(this, new ExpandedChangedEventArgs(value));
-            }
-        }
-
-        private void Apply()
-        {
-            if (content != null)
-                content.IsVisible = isExpanded;
-            arrow.Text = isExpanded ? FontAwesome.FAChevronUp : FontAwesome.FAChevronDown;
+            arrow.Text = IsExpanded ? FontAwesome.FAChevronUp : FontAwesome.FAChevronDown;
         }
     }
 }

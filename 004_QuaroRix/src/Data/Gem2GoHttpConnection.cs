@@ -313,7 +313,6 @@ namespace QuaroRix.Data
 
         public enum PushPlatform { android = 1 }
 
-        public enum Gem2GoDbTable { amtstafel, gemeinde, gemeindeSettings, menue, menueMobil }
         #endregion
 
         #region static settings

@@ -33,7 +33,6 @@ namespace QuaroRix.Sql
         private Gem2GoHttpConnection.Gem2GoFunktion _KachelFunktion;
         private Gem2GoHttpConnection.Gem2GoFunktion _Funktion;
         private string _KachelName;
-        private bool _IsBookmarked;
         private menuItem _MenuItem;
         private bool _LightDummy;
         private bool _HasReminder;
@@ -48,6 +47,8 @@ namespace QuaroRix.Sql
         private int _Extrapiwikid;
         private string _Objekttypbez;
         private string _Piwikortname;
+        private string _HintText;
+        private string _HintText2;
 
         public int Kid { get => _Kid; set => SetProperty(ref _Kid, value); }
         public string Eid { get => _Eid; set => SetProperty(ref _Eid, value); }
@@ -73,7 +74,6 @@ namespace QuaroRix.Sql
         public Gem2GoHttpConnection.Gem2GoFunktion KachelFunktion { get => _KachelFunktion; set => SetProperty(ref _KachelFunktion, value); }
         public Gem2GoHttpConnection.Gem2GoFunktion Funktion { get => _Funktion; set => SetProperty(ref _Funktion, value); }
         public string KachelName { get => _KachelName; set => SetProperty(ref _KachelName, value); }
-        public bool IsBookmarked { get => _IsBookmarked; set => SetProperty(ref _IsBookmarked, value); }
         public menuItem MenuItem { get => _MenuItem; set => SetProperty(ref _MenuItem, value); }
         public bool LightDummy { get => _LightDummy; set => SetProperty(ref _LightDummy, value); }
         public bool HasReminder { get => _HasReminder; set => SetProperty(ref _HasReminder, value); }
@@ -88,6 +88,9 @@ namespace QuaroRix.Sql
         public int Extrapiwikid { get => _Extrapiwikid; set => SetProperty(ref _Extrapiwikid, value); }
         public string Objekttypbez { get => _Objekttypbez; set => SetProperty(ref _Objekttypbez, value); }
         public string Piwikortname { get => _Piwikortname; set => SetProperty(ref _Piwikortname, value); }
+        /// <summary>The two texts a hint entry (Störer) shows in turn.</summary>
+        public string HintText { get => _HintText; set => SetProperty(ref _HintText, value); }
+        public string HintText2 { get => _HintText2; set => SetProperty(ref _HintText2, value); }
 
         /// <summary>
         /// The label of the entry within the user's network: its category, else its publisher.
@@ -124,6 +127,8 @@ namespace QuaroRix.Sql
                 Kid = json.kid;
                 Ot = json.ot;
                 Eid = json.eid;
+                // The entry's target object is "onr-onrgnr" in eid.
+                if (!string.IsNullOrEmpty(json.eid)) { objLink = json.eid.Split('-')[0]; }
                 Eot = json.eot;
                 Bezeichnung = json.name;
                 Text = json.text;

@@ -45,6 +45,7 @@ namespace QuaroRix.Sql
         private string _onrgnr = string.Empty;
         private string _id = string.Empty;
         private string _Pid;
+        private string _objLink;
         private string _Ot;
         private string _Pot;
         private int _ImgW;
@@ -71,6 +72,8 @@ namespace QuaroRix.Sql
         public string onrgnr { get => _onrgnr; set => SetProperty(ref _onrgnr, value); }
         public string id { get => _id; set => SetProperty(ref _id, value); }
         public string Pid { get => _Pid; set => SetProperty(ref _Pid, value); }
+        /// <summary>The onr of the object the item links to (feed entries keep their target here).</summary>
+        public string objLink { get => _objLink; set => SetProperty(ref _objLink, value); }
         public string Ot { get => _Ot; set => SetProperty(ref _Ot, value); }
         public string Pot { get => _Pot; set => SetProperty(ref _Pot, value); }
         public int ImgW { get => _ImgW; set => SetProperty(ref _ImgW, value); }
@@ -90,6 +93,7 @@ namespace QuaroRix.Sql
         #region display values
         [Ignore] public int onrAsInt { get { int.TryParse(_onr, out int i); return i; } }
         [Ignore] public int onrGnrAsInt { get { int.TryParse(_onrgnr, out int i); return i; } }
+        [Ignore] public int objLinkAsInt { get { int.TryParse(_objLink, out int i); return i; } }
         [Ignore] public string Title { get => getTitle(); }
         [Ignore] public string SubTitle { get => getSubTitle(); }
         [Ignore] public bool SubTitleVisible { get => !string.IsNullOrEmpty(getSubTitle()); }
@@ -106,6 +110,8 @@ namespace QuaroRix.Sql
         [Ignore] public string GroupText { get => getGroupText(); }
         [Ignore] public string ObjektlinkUrl { get => getObjektlinkUrl(); }
         [Ignore] public string FormattedStatus { get => eOeffnungsstatus == Oeffnungsstatus.unknown ? null : Oeffnungszeiten; }
+        private bool _IsBookmarked;
+        [Ignore] public bool IsBookmarked { get => _IsBookmarked; set => SetProperty(ref _IsBookmarked, value); }
         private Helpers.TorreviaFilterObjTemplate _KategorieFilterItem;
         [Ignore] public Helpers.TorreviaFilterObjTemplate KategorieFilterItem { get => _KategorieFilterItem; set => SetProperty(ref _KategorieFilterItem, value); }
         [Ignore] public bool FormattedStatusVisible { get => !string.IsNullOrEmpty(FormattedStatus); }
@@ -139,6 +145,7 @@ namespace QuaroRix.Sql
             if (!string.IsNullOrEmpty(source.pid)) { Pid = source.pid; }
             if (!string.IsNullOrEmpty(source.pot)) { Pot = source.pot; }
             if (!string.IsNullOrEmpty(source.objekttyp) && Ot == null) { Ot = source.objekttyp; }
+            if (source.objektlink != 0) { objLink = source.objektlink.ToString(); }
 
             return loadJsonData(jsonIsList, source);
         }
@@ -157,7 +164,7 @@ namespace QuaroRix.Sql
         /// <summary>
         /// Shows the date as dd.MM.yyyy, with the time when it is not midnight.
         /// </summary>
-        protected void SetFormattedDate(DateTime date)
+        public void SetFormattedDate(DateTime date)
         {
             FormattedDate = date == DateTime.MinValue ? null : date.ToString(date.TimeOfDay == TimeSpan.Zero ? "dd.MM.yyyy" : "dd.MM.yyyy HH:mm", CultureInfo.GetCultureInfo("de-DE"));
         }
@@ -165,7 +172,7 @@ namespace QuaroRix.Sql
         /// <summary>
         /// Parses "#RGB", "#RRGGBB", "#AARRGGBB" (with or without "#"); anything else gives Transparent.
         /// </summary>
-        protected static Color getColor(string color)
+        public Color getColor(string color)
         {
             string normalized = getColorStringNormalized(color);
             if (normalized == null) { return Colors.Transparent; }
@@ -175,7 +182,7 @@ namespace QuaroRix.Sql
         /// <summary>
         /// Returns the colour as "#RRGGBB" or "#AARRGGBB", or null when it is no hex colour.
         /// </summary>
-        protected static string getColorStringNormalized(string color)
+        public string getColorStringNormalized(string color)
         {
             if (string.IsNullOrWhiteSpace(color)) { return null; }
 

@@ -29,7 +29,6 @@ namespace QuaroRix.Sql
         private string _P;
         private string _PLogo;
         private int _Kid;
-        private bool _IsBookmarked;
         private itemBase _SenderItem;
 
         public string Bezeichnung { get => _Bezeichnung; set => SetProperty(ref _Bezeichnung, value); }
@@ -51,7 +50,6 @@ namespace QuaroRix.Sql
         public string P { get => _P; set => SetProperty(ref _P, value); }
         public string PLogo { get => _PLogo; set => SetProperty(ref _PLogo, value); }
         public int Kid { get => _Kid; set => SetProperty(ref _Kid, value); }
-        public bool IsBookmarked { get => _IsBookmarked; set => SetProperty(ref _IsBookmarked, value); }
         public itemBase SenderItem { get => _SenderItem; set => SetProperty(ref _SenderItem, value); }
 
         protected override string getTitle()
