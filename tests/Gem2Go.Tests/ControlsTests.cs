@@ -39,6 +39,20 @@ public class ControlsTests
     }
 
     [Fact]
+    public void StartPageSelectorPicksTheRowByTypeFeedKindAndPictureShape()
+    {
+        var s = WithTemplates(new StartseiteDataTemplateSelector());
+        Assert.Same(s.PortraitWithDateTemplate, s.SelectTemplate(new feedItem { Ot = "TERMIN", eImageAspect = itemBase.ImageAspect.Portrait }, null));
+        Assert.Same(s.PortraitTemplateBorder, s.SelectTemplate(new feedItem { Ot = "ZEITUNG", eImageAspect = itemBase.ImageAspect.Portrait }, null));
+        Assert.Same(s.LandscapeTemplateNewsadoo, s.SelectTemplate(new feedItem { Ot = "NEWSADOO", eImageAspect = itemBase.ImageAspect.Square }, null));
+        Assert.Same(s.LandscapeStoererTemplate, s.SelectTemplate(new feedItem { Ot = "TERMIN", IsStörer = true }, null));
+        Assert.Same(s.KalenderTemplate, s.SelectTemplate(new groupItemStartseite("Müll", "muell", Gem2GoHttpConnection.Gem2GoFunktion.muellkalenderstrassenlist), null));
+        Assert.Same(s.QuickLinkTemplate, s.SelectTemplate(new groupItemStartseite("News", "news", Gem2GoHttpConnection.Gem2GoFunktion.newslist), null));
+        Assert.Same(s.NoEntryTemplate, s.SelectTemplate(new noEntryItem(), null));
+        Assert.Same(s.LandscapeWithDateTemplate, s.SelectTemplate(new indicatorItem(), null));
+    }
+
+    [Fact]
     public void FeedSelectorPicksTheLayoutByKindAndPictureShape()
     {
         var s = WithTemplates(new VMDataTemplateSelector());

@@ -8,8 +8,11 @@ using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Gem2Go.StandIn;
+using QuaroRix;
+using QuaroRix.BelraZo;
 using QuaroRix.Data;
 using QuaroRix.Sql;
+using QuaroRix.Texts;
 using QuaroRix.Views;
 using Xunit;
 using static QuaroRix.Data.Gem2GoHttpConnection;
@@ -21,6 +24,7 @@ namespace Gem2Go.Tests;
 public sealed class ScreensServerFixture : IDisposable
 {
     public StandInServer Server { get; }
+    public string StoreDir { get; } = Directory.CreateTempSubdirectory("screens-store").FullName;
 
     public ScreensServerFixture()
     {
@@ -31,7 +35,7 @@ public sealed class ScreensServerFixture : IDisposable
 
         string dir = AppContext.BaseDirectory;
         while (!Directory.Exists(Path.Combine(dir, "stubs", "Server", "data"))) { dir = Path.GetDirectoryName(dir); }
-        Server = new StandInServer(port, Path.Combine(dir, "stubs", "Server", "data"), Path.Combine(Path.GetTempPath(), "screens-store-" + port), null);
+        Server = new StandInServer(port, Path.Combine(dir, "stubs", "Server", "data"), StoreDir, null);
         Server.Start();
 
         // The app's main thread is the host's main looper, as on the device.
@@ -44,10 +48,12 @@ public sealed class ScreensServerFixture : IDisposable
 
 public class ScreensTests : IClassFixture<ScreensServerFixture>
 {
+    readonly ScreensServerFixture fixture;
     readonly Gem2GoHttpConnection seebach;
 
     public ScreensTests(ScreensServerFixture fixture)
     {
+        this.fixture = fixture;
         seebach = new Gem2GoHttpConnection(99001, 0, null, false) { BaseUrl = fixture.Server.BaseUrl };
     }
 
@@ -58,7 +64,7 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         view.ContentLoaded += (s, e) => loaded = true;
         Device.MainLooper.Prepare();
         view.LoadListData(seebach, new MasterListView.ListLoadingData { Funktion = funktion });
-        while (!loaded) { Device.MainLooper.RunUntilIdle(100, 20000); }
+        Pump(() => loaded);
         return view.Items.ToList();
     }
 
@@ -69,8 +75,27 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         view.ContentLoaded += (s, e) => loaded = true;
         Device.MainLooper.Prepare();
         view.LoadDetailData(seebach, new MasterDetailView.DetailLoadingData { Funktion = funktion, DetailOnr = onr, DetailOnrGnr = 99001 });
-        while (!loaded) { Device.MainLooper.RunUntilIdle(100, 20000); }
+        Pump(() => loaded);
         return Texts(view).ToList();
+    }
+
+    /// <summary>Runs the main thread until done (at most 20 s).</summary>
+    static void Pump(Func<bool> done)
+    {
+        for (var until = DateTime.UtcNow.AddSeconds(20); !done() && DateTime.UtcNow < until;) { Device.MainLooper.RunUntilIdle(50, 500); }
+    }
+
+    static IEnumerable<T> All<T>(IVisualTreeElement e)
+    {
+        if (e is T t) { yield return t; }
+        foreach (var c in e.GetVisualChildren()) { foreach (var x in All<T>(c)) { yield return x; } }
+    }
+
+    /// <summary>A tap on the view, as the device sends it to its tap recognizer.</summary>
+    static void Tap(View v, TapGestureRecognizer tap)
+    {
+        var send = typeof(TapGestureRecognizer).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).First(m => m.Name == "SendTapped");
+        send.Invoke(tap, send.GetParameters().Select((p, i) => i == 0 ? (object)v : null).ToArray());
     }
 
     static IEnumerable<string> Texts(IVisualTreeElement e)
@@ -118,6 +143,27 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         var texts = Open(new gemeindeinfoDetailView(), Gem2GoFunktion.gemeindeinfo, 99001);
 
         Assert.Contains("Gemeindeamt Seebach am Talgrund", texts);
+    }
+
+    [Fact]
+    public void FeedbackIsSentToTheServerAndConfirmed()
+    {
+        string shown = null;
+        App.GetMessageBoxDialog = (title, text, buttons, callback) => shown = text;
+        var view = new feedbackDetailView(new busyIndicatorView());
+        Open(view, Gem2GoFunktion.feedback, 0);
+        var fields = All<TorreviaMaterialTextField>(view).ToList();
+        fields.First(f => f.Placeholder == AppResourceTexts.frmName).Text = "Anna Berger";
+        fields.First(f => f.Placeholder == AppResourceTexts.frmEMail).Text = "anna@example.org";
+        fields.First(f => f.Placeholder == AppResourceTexts.frmBetreff).Text = "Laterne defekt";
+        All<TorreviaMaterialEditor>(view).First().Text = "Die Laterne am Hauptplatz ist aus.";
+
+        var send = All<TorreviaIconButton>(view).First(b => Texts(b).Contains(AppResourceTexts.frmSend));
+        Tap(send, send.tgr);
+        Pump(() => shown != null);
+
+        Assert.Equal(AppResourceTexts.lblFeedbackSuccess, shown);
+        Assert.Contains("Laterne defekt", File.ReadAllLines(Path.Combine(fixture.StoreDir, "feedback.jsonl")).Last());
     }
 }
 #endif

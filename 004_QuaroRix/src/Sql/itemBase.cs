@@ -161,6 +161,12 @@ namespace QuaroRix.Sql
             return objekttyp + "&onr=" + objektlink.ToString() + (string.IsNullOrEmpty(onrgnr) ? "" : "&onrgnr=" + onrgnr);
         }
 
+        /// <summary>The address of url scaled to width x height, as the image converter builds it.</summary>
+        public string getResizedImageUrl(string url, int width, int height, bool useCentering = true, bool usePredefined = true, bool useExaktSize = false)
+        {
+            return new Converters.ImageSourceValueConverter().getResizedImageUrl(url, width, height, useCentering, usePredefined, useExaktSize);
+        }
+
         /// <summary>
         /// Shows the date as dd.MM.yyyy, with the time when it is not midnight.
         /// </summary>
