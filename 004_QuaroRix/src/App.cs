@@ -24,7 +24,7 @@ namespace QuaroRix
 
         public enum GpsAccurracy { NotFounded, NotAvailable, Poor, Fair, Good }
 
-        public enum AppRunAs { Gem2Go, Gem2GoDefault, Gem2GoSOLNOREN, Gem2GoSOLNORENShell, Gem2GoBelverix, Gem2GoWorld, Gem2GoLife, Gem2GoCity, Shell, CompanyGreen }
+        public enum AppRunAs { Gem2Go, Gem2GoDefault, Gem2GoSOLNOREN, Gem2GoSOLNORENShell, Gem2GoBelverix, Gem2GoWorld, Gem2GoLife, Gem2GoCity, Shell, CompanyGreen, Kiosk }
 
         /// <summary>The values are the language ids the server and the language setting use.</summary>
         public enum Language { German = 1, Italian = 3 }

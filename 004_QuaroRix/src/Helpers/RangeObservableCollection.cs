@@ -15,14 +15,23 @@ namespace QuaroRix.Helpers
 
         public RangeObservableCollection(IEnumerable<T> items) : base(items) { }
 
-        public void AddRange(IEnumerable<T> items)
+        public void AddRange(IEnumerable<T> items, NotifyCollectionChangedAction notificationMode = NotifyCollectionChangedAction.Reset)
         {
             if (items == null)
                 return;
             CheckReentrancy();
-            foreach (var item in items)
+            int startIndex = Count;
+            var added = new List<T>(items);
+            foreach (var item in added)
                 Items.Add(item);
-            RaiseReset();
+            if (notificationMode != NotifyCollectionChangedAction.Add)
+            {
+                RaiseReset();
+                return;
+            }
+            OnPropertyChanged(new PropertyChangedEventArgs(nameof(Count)));
+            OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, added, startIndex));
         }
 
         public void ReplaceRange(IEnumerable<T> items)

@@ -37,6 +37,8 @@ namespace QuaroRix.Json
         private string _stdfoto;
         private int _blnr;
         private bool _hasapp;
+        private bool _hasamtswege;
+        private bool _hasmapfinder;
 
         [DataMember] public string bez { get => _bez; set => SetProperty(ref _bez, value); }
         [DataMember] public string ortname { get => _ortname; set => SetProperty(ref _ortname, value); }
@@ -67,5 +69,7 @@ namespace QuaroRix.Json
         [DataMember] public string stdfoto { get => _stdfoto; set => SetProperty(ref _stdfoto, value); }
         [DataMember] public int blnr { get => _blnr; set => SetProperty(ref _blnr, value); }
         [DataMember] public bool hasapp { get => _hasapp; set => SetProperty(ref _hasapp, value); }
+        [DataMember] public bool hasamtswege { get => _hasamtswege; set => SetProperty(ref _hasamtswege, value); }
+        [DataMember] public bool hasmapfinder { get => _hasmapfinder; set => SetProperty(ref _hasmapfinder, value); }
     }
 }

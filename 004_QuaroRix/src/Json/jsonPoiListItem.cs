@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 namespace QuaroRix.Json
@@ -38,6 +39,7 @@ namespace QuaroRix.Json
         private int _quizOnr;
         private int _imgw;
         private int _imgh;
+        private List<jsonRoutesKatListItem> _themen;
 
         [DataMember] public string bez { get => _bez; set => SetProperty(ref _bez, value); }
         [DataMember] public string text { get => _text; set => SetProperty(ref _text, value); }
@@ -69,5 +71,6 @@ namespace QuaroRix.Json
         [DataMember] public int quizOnr { get => _quizOnr; set => SetProperty(ref _quizOnr, value); }
         [DataMember] public int imgw { get => _imgw; set => SetProperty(ref _imgw, value); }
         [DataMember] public int imgh { get => _imgh; set => SetProperty(ref _imgh, value); }
+        [DataMember] public List<jsonRoutesKatListItem> themen { get => _themen; set => SetProperty(ref _themen, value); }
     }
 }

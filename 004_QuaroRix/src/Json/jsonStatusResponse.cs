@@ -12,6 +12,8 @@ namespace QuaroRix.Json
         private int _status;
         private bool _success;
         private string _response;
+        private int _bonusStatusTypId;
+        private bool _isValidToEditBonussystem;
 
         [DataMember]
         public int status { get => _status; set => SetProperty(ref _status, value); }
@@ -21,5 +23,12 @@ namespace QuaroRix.Json
 
         [DataMember]
         public string response { get => _response; set => SetProperty(ref _response, value); }
+
+        /// <summary>With a login: the user's bonus programme status and whether they may edit it.</summary>
+        [DataMember]
+        public int bonusStatusTypId { get => _bonusStatusTypId; set => SetProperty(ref _bonusStatusTypId, value); }
+
+        [DataMember]
+        public bool isValidToEditBonussystem { get => _isValidToEditBonussystem; set => SetProperty(ref _isValidToEditBonussystem, value); }
     }
 }

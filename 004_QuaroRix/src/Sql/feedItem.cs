@@ -26,7 +26,7 @@ namespace QuaroRix.Sql
         private string _TOt;
         private string _TBez;
         private int _Kmnid;
-        private string _NewsadooObjType;
+        private NewsadooTracking.NewsadooObjType _NewsadooObjType;
         private string _NewsadooOrganizationLogo;
         private string _NewsadooOrganizationLogoUrl;
         private string _ExternalLink;
@@ -66,7 +66,7 @@ namespace QuaroRix.Sql
         public string TOt { get => _TOt; set => SetProperty(ref _TOt, value); }
         public string TBez { get => _TBez; set => SetProperty(ref _TBez, value); }
         public int Kmnid { get => _Kmnid; set => SetProperty(ref _Kmnid, value); }
-        public string NewsadooObjType { get => _NewsadooObjType; set => SetProperty(ref _NewsadooObjType, value); }
+        public NewsadooTracking.NewsadooObjType NewsadooObjType { get => _NewsadooObjType; set => SetProperty(ref _NewsadooObjType, value); }
         public string NewsadooOrganizationLogo { get => _NewsadooOrganizationLogo; set => SetProperty(ref _NewsadooOrganizationLogo, value); }
         public string NewsadooOrganizationLogoUrl { get => _NewsadooOrganizationLogoUrl; set => SetProperty(ref _NewsadooOrganizationLogoUrl, value); }
         public bool HasNewsadooOrganizationLogo { get => !string.IsNullOrEmpty(NewsadooOrganizationLogo); }
@@ -143,7 +143,7 @@ namespace QuaroRix.Sql
                 TOt = json.tot;
                 TBez = json.t;
                 Kmnid = json.kmnid;
-                NewsadooObjType = json.nt;
+                NewsadooObjType = Enum.TryParse(json.nt, out NewsadooTracking.NewsadooObjType nt) ? nt : NewsadooTracking.NewsadooObjType.article_card;
                 NewsadooOrganizationLogo = json.nimg;
                 NewsadooOrganizationLogoUrl = json.nurl;
                 ImgW = json.imgw;

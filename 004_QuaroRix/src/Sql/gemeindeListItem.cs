@@ -13,12 +13,16 @@ namespace QuaroRix.Sql
         private int _Blnr;
         private bool _HasApp;
         private string _FavImage;
+        private bool _HasAmtswege;
+        private bool _HasMapfinder;
 
         public string Name { get => _Name; set { SetProperty(ref _Name, value); OnPropertyChanged(nameof(searchModifiedOrtname)); } }
         public string Plz { get => _Plz; set => SetProperty(ref _Plz, value); }
         public int Blnr { get => _Blnr; set => SetProperty(ref _Blnr, value); }
         public bool HasApp { get => _HasApp; set => SetProperty(ref _HasApp, value); }
         public string FavImage { get => _FavImage; set => SetProperty(ref _FavImage, value); }
+        public bool HasAmtswege { get => _HasAmtswege; set => SetProperty(ref _HasAmtswege, value); }
+        public bool HasMapfinder { get => _HasMapfinder; set => SetProperty(ref _HasMapfinder, value); }
 
         [SQLite.Ignore]
         public string searchModifiedOrtname { get => Name?.ToLowerInvariant(); }
@@ -46,6 +50,8 @@ namespace QuaroRix.Sql
                 Plz = json.plz;
                 Blnr = json.blnr;
                 HasApp = json.hasapp;
+                HasAmtswege = json.hasamtswege;
+                HasMapfinder = json.hasmapfinder;
                 FavImage = json.stdfoto;
                 Latitude = json.latitude;
                 Longitude = json.longitude;

@@ -14,10 +14,13 @@ namespace QuaroRix.Sql
         private string _Url;
         private bool _UseMauiWebview;
         private bool _IsSocialMediaLogin;
+        private string _additionalHeader;
 
         public string Url { get { return _Url; } set { SetProperty(ref _Url, value); } }
         public bool UseMauiWebview { get { return _UseMauiWebview; } set { SetProperty(ref _UseMauiWebview, value); } }
         public bool IsSocialMediaLogin { get { return _IsSocialMediaLogin; } set { SetProperty(ref _IsSocialMediaLogin, value); } }
+        /// <summary>The heading the page shows above the web content, when set.</summary>
+        public string additionalHeader { get { return _additionalHeader; } set { SetProperty(ref _additionalHeader, value); } }
 
         protected override string getTitle()
         {

@@ -111,7 +111,15 @@ namespace QuaroRix.Sql
         [Ignore] public string ObjektlinkUrl { get => getObjektlinkUrl(); }
         [Ignore] public string FormattedStatus { get => eOeffnungsstatus == Oeffnungsstatus.unknown ? null : Oeffnungszeiten; }
         private bool _IsBookmarked;
-        [Ignore] public bool IsBookmarked { get => _IsBookmarked; set => SetProperty(ref _IsBookmarked, value); }
+        [Ignore] public bool IsBookmarked { get => _IsBookmarked; set { SetProperty(ref _IsBookmarked, value); OnPropertyChanged(nameof(BookmarkedFont)); } }
+        /// <summary>The bookmark icon is solid for a bookmarked item, light otherwise.</summary>
+        [Ignore] public string BookmarkedFont { get => IsBookmarked ? "FontAwesomeSolid" : "FontAwesomeLight"; }
+        private bool _ShowOnlyInKalender;
+        /// <summary>Entries only the calendar shows, not the grouped list.</summary>
+        [Ignore] public bool ShowOnlyInKalender { get => _ShowOnlyInKalender; set => SetProperty(ref _ShowOnlyInKalender, value); }
+        private Color _Color;
+        /// <summary>The accent colour calendar lists show the entry in.</summary>
+        [Ignore] public Color Color { get => _Color; set => SetProperty(ref _Color, value); }
         private Helpers.TorreviaFilterObjTemplate _KategorieFilterItem;
         [Ignore] public Helpers.TorreviaFilterObjTemplate KategorieFilterItem { get => _KategorieFilterItem; set => SetProperty(ref _KategorieFilterItem, value); }
         [Ignore] public bool FormattedStatusVisible { get => !string.IsNullOrEmpty(FormattedStatus); }

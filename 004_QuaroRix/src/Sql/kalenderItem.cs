@@ -33,7 +33,6 @@ namespace QuaroRix.Sql
         private string _FAColor;
         private string _FAColorDark;
         private Color _FontBackgroundColor = Colors.Transparent;
-        private Color _Color;
         private string _Strasse;
         private string _Hnr;
         private string _Plz;
@@ -64,7 +63,6 @@ namespace QuaroRix.Sql
         public string FAColor { get => _FAColor; set => SetProperty(ref _FAColor, value); }
         public string FAColorDark { get => _FAColorDark; set => SetProperty(ref _FAColorDark, value); }
         public Color FontBackgroundColor { get => _FontBackgroundColor; set => SetProperty(ref _FontBackgroundColor, value); }
-        public Color Color { get => _Color; set => SetProperty(ref _Color, value); }
         public string Strasse { get => _Strasse; set => SetProperty(ref _Strasse, value); }
         public string Hnr { get => _Hnr; set => SetProperty(ref _Hnr, value); }
         public string Plz { get => _Plz; set => SetProperty(ref _Plz, value); }

@@ -77,6 +77,11 @@ namespace QuaroRix.Sql
         public string foto { get => _foto; set => SetProperty(ref _foto, value); }
         private string _foto;
 
+        /// <summary>The topics (route categories) the point belongs to.</summary>
+        [SQLite.Ignore]
+        public List<routesKatListItem> themen { get => _themen; set => SetProperty(ref _themen, value); }
+        private List<routesKatListItem> _themen;
+
         protected override string getAddress()
         {
             return string.Join(", ", new[] { string.Join(" ", new[] { strasse, hnr }.Where(w => !string.IsNullOrEmpty(w))), string.Join(" ", new[] { plz, ort }.Where(w => !string.IsNullOrEmpty(w))) }.Where(w => w.Length > 0));
@@ -95,6 +100,7 @@ namespace QuaroRix.Sql
             Oeffnungszeiten = json.oeffnungszeiten;
             Oeffnungszeitenue = json.oeffnungszeitenue;
             eOeffnungsstatus = (Oeffnungsstatus)json.open;
+            themen = json.themen?.Select(t => { routesKatListItem kat = new routesKatListItem(); kat.loadFromJson(Gnr, true, t); return kat; }).ToList();
         }
 
         protected override bool loadJsonData(bool jsonIsList, jsonDataItem source)

@@ -14,6 +14,8 @@ namespace QuaroRix.Texts
         }
 
         public static string actionCalender { get; } = "In Kalender eintragen";
+        public static string lblBarrierefreiheitserklärung { get; } = "Erklärung zur Barrierefreiheit";
+        public static string lblSchaltfläche { get; } = " Schaltfläche";
         public static string actionMail { get; } = "E-Mail senden";
         public static string actionSaveContact { get; } = "Kontakt speichern";
         public static string actionTelefon { get; } = "Anrufen";
@@ -163,7 +165,6 @@ namespace QuaroRix.Texts
         public static string lblAushaengedatum { get; } = "Aushängedatum";
         public static string lblAustreten { get; } = "Austreten";
         public static string lblBarcodeSerial { get; } = "Barcode Serial";
-        public static string lblBarrierefreiheitserkl { get; } = "Barrierefreiheitserkl";
         public static string lblBatteryOptimization { get; } = "Damit Sie Mitteilungen von {0} zuverlässig erhalten, nehmen Sie die App von der Akku-Optimierung aus.";
         public static string lblBeaconscanneraktiviert { get; } = "Beaconscanneraktiviert";
         public static string lblBenachrichtigungAktivieren { get; } = "Benachrichtigung Aktivieren";
@@ -461,7 +462,6 @@ namespace QuaroRix.Texts
         public static string lblSaveKontakt { get; } = "Kontakt {0} im Adressbuch speichern?";
         public static string lblSaveTermin { get; } = "Speichern Termin";
         public static string lblScanQrCode { get; } = "QR-Code scannen";
-        public static string lblSchaltfl { get; } = "Schaltfläche";
         public static string lblSchliessen { get; } = "Schliessen";
         public static string lblSeite { get; } = "Seite";
         public static string lblSelectdKategorie { get; } = "Selectd Kategorie";

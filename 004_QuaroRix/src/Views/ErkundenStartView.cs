@@ -521,7 +521,7 @@ namespace QuaroRix.Views
                 // Teltevia appears only when running as the app. Without the disable flag it
                 // appears outside kiosk mode. With the flag, it appears only if the per-Gnr
                 // ShowTeltevia setting is true, which defaults to true.
-                if ((int)App.ApplicationRunAs == (int)App.RunAs.App && ((!Tools.instanceConfig.DisableTeltevia && App.KioskGnr == 0) || (Tools.instanceConfig.DisableTeltevia && SqlDatabase.getSetting(connection.Gnr, userSetting.SettingType.ShowTeltevia, true))))
+                if (App.KioskGnr == 0 && ((!Tools.instanceConfig.DisableTeltevia && App.KioskGnr == 0) || (Tools.instanceConfig.DisableTeltevia && SqlDatabase.getSetting(connection.Gnr, userSetting.SettingType.ShowTeltevia, true))))
                 {
                     worldItems.Add(new Sql.worldItem { IconImage = "teltevia.png", Text = Tools.TelteviaWorldName, KachelFunktion = Gem2GoFunktion.teltevia });
                 }

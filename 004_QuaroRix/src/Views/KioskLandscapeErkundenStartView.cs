@@ -498,7 +498,7 @@ public class KioskLandscapeErkundenStartView : ViewContainer
                 }
             }
 
-            if (App.ApplicationRunAs == App.ApplicationRunType.MobileApplication)
+            if (App.KioskGnr == 0)
             {
                 // Teltevia appears only in the mobile app: when it is not disabled and no kiosk is
                 // set, or when it is disabled in the config but the user setting ShowTeltevia is

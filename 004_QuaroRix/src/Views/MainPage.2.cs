@@ -1132,7 +1132,7 @@ namespace QuaroRix.Views {
 						bfv.LoadDetailData(instanceHttpConnection, new MasterDetailView.DetailLoadingData() { Funktion = QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion.barrierefreiheit }, false);
 						bfv.ContentLoaded += delegate {
 						};
-						nextViewContainer = getGenericInnerContentPage(AppResourceTexts.lblBarrierefreiheitserklärung, title_override: AppResourceTexts.lblBarrierefreiheitserklärung, bfv);
+						nextViewContainer = getGenericInnerContentPage(AppResourceTexts.lblBarrierefreiheitserklärung, headTitle: AppResourceTexts.lblBarrierefreiheitserklärung, bfv);
 					}
 					else if (lcd.Target == QuaroRix.Events.LoadContentEventArgs.SwitchTarget.QrScanner || lcd.TargetFunktion == QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion.qrscan) {
 

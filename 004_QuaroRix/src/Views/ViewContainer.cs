@@ -377,7 +377,7 @@ namespace QuaroRix.Views
 
             // Offline mode and the kiosk app always use the base map when one exists, and
             // otherwise fall back to Street. Any other stored value must parse as a MapType.
-            if (curMapType == "Basemap" || offline || (App.KioskGnr > 0 && App.ApplicationRunAs == App.AppRunAs.Kiosk))
+            if (curMapType == "Basemap" || offline || App.KioskGnr > 0)
             {
                 if (hasBaseMap)
                     mapView.ShowBaseMap = true;
