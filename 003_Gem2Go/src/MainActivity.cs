@@ -116,9 +116,7 @@ namespace Gem2Go
             if (mode == StreamMode.STREAM_WRITE)
             {
                 ret.MaxAge = maxAge;
-                // File.OpenWrite does not truncate. Writing fewer bytes than an existing file
-                // holds leaves its old tail in place.
-                ret.FileStream = File.OpenWrite(ret.FileName);
+                ret.FileStream = File.Create(ret.FileName);
             }
 
 

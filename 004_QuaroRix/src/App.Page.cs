@@ -24,6 +24,26 @@ namespace QuaroRix
             return new Window(AppMainPage);
         }
 
+        /// <summary>The main page's background tasks run while the app is in the foreground.</summary>
+        protected override void OnStart()
+        {
+            appIsSleeping = false;
+            AppMainPage.ResumeTasks();
+        }
+
+        protected override void OnResume()
+        {
+            appIsSleeping = false;
+            AppMainPage.ResumeTasks();
+        }
+
+        /// <summary>The task loops end once appIsSleeping is set; StopTasks waits for them.</summary>
+        protected override void OnSleep()
+        {
+            appIsSleeping = true;
+            AppMainPage.StopTasks();
+        }
+
         /// <summary>
         /// Opens the content a link names (a gem2go:// deep link, a push link); no link loads the
         /// start content.

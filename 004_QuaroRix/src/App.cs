@@ -118,6 +118,14 @@ namespace QuaroRix
         /// <summary>Shows (IsLoadingStart) or hides (IsLoadingFinish) the main page's busy indicator.</summary>
         public static Action<IsLoadingEventType, object> IsLoading;
 
+        /// <summary>The beacon list open now: the beacons the device finds are shown in it.</summary>
+        public static View BeaconView;
+
+        public static void subscribeForBeacon(View view)
+        {
+            BeaconView = view;
+        }
+
         /// <summary>Animations run unless the device reports them switched off.</summary>
         public static Func<bool> IsAnimationEnabled = () => true;
     }

@@ -300,5 +300,187 @@ namespace QuaroRix.Data
                 return AppResourceTexts.errorNoConnection;
             return AppResourceTexts.dlgErrCouldNotLoadData;
         }
+            /// <summary>The card shown for the logged-in user in the profile; its name is set from the stored login.</summary>
+        public static loginItem LoginItem = new loginItem();
+
+        /// <summary>What a logged-in user can do from the profile: open the own page on the portal, log out.</summary>
+        public static List<ActionBarItem> LoggedInActionButtons => new List<ActionBarItem>
+        {
+            new ActionBarItem { Text = "Meine Seite", FontChar = FontAwesome.FAUser, KachelFunktion = Gem2GoHttpConnection.Gem2GoFunktion.htmlView },
+            new ActionBarItem { Text = AppResourceTexts.frmLogout, FontChar = FontAwesome.FASignOut, KachelFunktion = Gem2GoHttpConnection.Gem2GoFunktion.logout },
+        };
+
+        /// <summary>The profile's benefits: the municipality's promotions as a row of cards.</summary>
+        public BelraZo.TorreviaDXCollectionView GetBenefitsCollectionView(Templates.TorreviaTemplates templates)
+        {
+            int width = (int)(LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor * 0.7);
+            var view = new BelraZo.TorreviaDXCollectionView
+            {
+                SelectionMode = SelectionMode.None,
+                Orientation = DevExpress.Maui.CollectionView.LayoutOrientation.Horizontal,
+                ItemSpacing = LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing16),
+                IsScrollBarVisible = false,
+                ItemTemplate = templates.ProfilStoererTemplate(width, width / 2, 80),
+                ItemsSource = StoererItems,
+            };
+            return view;
+        }
+
+        /// <summary>
+        /// Keeps the app's list of favourite municipalities in step with the table: the municipality
+        /// just loaded becomes the current favourite, used now; with remove it leaves the list (its
+        /// row is deleted by the caller).
+        /// </summary>
+        public static void SetFavorit(int gnr, bool remove = false)
+        {
+            if (gnr <= 0)
+                return;
+            if (!remove)
+            {
+                gemeindeFavorite favorite = SqlDatabase.gemeindeFavoriteGetList()?.FirstOrDefault(f => f.Gnr == gnr);
+                if (favorite == null)
+                    SqlDatabase.gemeindeFavoriteAddFavorite(favorite = new gemeindeFavorite { Gnr = gnr, LastUsed = DateTime.UtcNow });
+                else
+                {
+                    favorite.LastUsed = DateTime.UtcNow;
+                    SqlDatabase.gemeindeFavoriteUpdate(favorite);
+                }
+            }
+            currentFavs = SqlDatabase.gemeindeFavoriteGetList()?.Where(f => !remove || f.Gnr != gnr).ToList();
+            if (!remove)
+                currentFav = currentFavs?.FirstOrDefault(f => f.Gnr == gnr) ?? currentFav;
+            else if (currentFav?.Gnr == gnr)
+                currentFav = currentFavs?.FirstOrDefault();
+        }
+
+        /// <summary>The name of a feed category (a negative key of the feed), as its entries carry it; null when none does.</summary>
+        public static string GetFeedKategorieName(int kid)
+        {
+            return feedItems?.FirstOrDefault(f => (f.Kid == kid || f.Kmnid == kid) && !string.IsNullOrEmpty(f.KategorieText))?.KategorieText;
+        }
+
+        /// <summary>Counts the news feed's entries being shown (in the list or on the start page) with the extra tracker of those entries.</summary>
+        public static void TrackNewsadooExtraFunktion(bool inList)
+        {
+            int extraPiwikId = feedItems?.FirstOrDefault(f => f.Ot == "NEWSADOO" && f.Extrapiwikid > 0)?.Extrapiwikid ?? 0;
+            piwikTracker?.trackExtraAction(extraPiwikId, "v1?view=newsadoo" + (inList ? "list" : "feed"),
+                new List<string> { inList ? "Newsadoo Liste" : "Newsadoo Startseite", instanceConfig?.MobileName + " GEM2GO" });
+        }
+
+        /// <summary>Type lists loaded by their category id (e.g. JALRAVO_FRACTION).</summary>
+        public static Dictionary<string, List<jsonTyp>> jsonTypList = new Dictionary<string, List<jsonTyp>>();
+
+        /// <summary>Loads the types of a category once and keeps them in jsonTypList; null when the server has none.</summary>
+        public static async Task<List<jsonTyp>> LoadTypListFromKatIdAsync(Gem2GoHttpConnection connection, string katId)
+        {
+            lock (jsonTypList)
+            {
+                if (jsonTypList.TryGetValue(katId, out List<jsonTyp> known))
+                    return known;
+            }
+            List<jsonTyp> types = await connection.getDataList<jsonTyp>(Gem2GoHttpConnection.Gem2GoFunktion.typolist.ToString(), new KeyValuePair<string, string>("katid", katId));
+            if (types != null)
+                lock (jsonTypList)
+                    jsonTypList[katId] = types;
+            return types;
+        }
+
+        /// <summary>The municipality whose bonus world the open one shares (a neighbour); the open one when it shares none.</summary>
+        public static int GetBonusNeighborsGemeinde()
+        {
+            return SqlDatabase.neighboursBonusGemeindeGetList()?.FirstOrDefault(n => n.Gnr > 0)?.Gnr ?? instanceConfig?.Gnr ?? 0;
+        }
+
+        /// <summary>Forgets the bonus neighbours stored for a municipality (the login they came with ended).</summary>
+        public static void ClearBonusNeighborsGemeinde(int gnr)
+        {
+            foreach (neighboursBonus neighbour in SqlDatabase.gemeindeNeighboursBonusGetList(gnr) ?? new List<neighboursBonus>())
+                SqlDatabase.gemeindeNeighboursBonusDel(neighbour);
+            foreach (neighboursBonusGemeinde gemeinde in SqlDatabase.neighboursBonusGemeindeGetList() ?? new List<neighboursBonusGemeinde>())
+                SqlDatabase.neighboursBonusGemeindeDel(gemeinde);
+        }
+
+        /// <summary>Outside ids (card numbers) linked to users of the municipality, as the server knows them.</summary>
+        public static List<jsonBenutzerFids> benutzerFids = new List<jsonBenutzerFids>();
+
+        public static async Task LoadBenutzerFidsAsync(Gem2GoHttpConnection connection)
+        {
+            benutzerFids = await connection.getDataList<jsonBenutzerFids>(Gem2GoHttpConnection.Gem2GoFunktion.getfidbenutzer.ToString()) ?? new List<jsonBenutzerFids>();
+        }
+
+        /// <summary>An outside id can be linked to a user unless it is linked to another user already.</summary>
+        public static bool CanLinkBenutzerFid(int userOnr, string fid, BenutzerFIdTyp typ)
+        {
+            return !benutzerFids.Any(f => f.FidTyp == typ && f.fremdid == fid && f.benutzeronr != userOnr);
+        }
+
+        /// <summary>Records that the server linked an outside id to the user.</summary>
+        public static void LinkBenutzerFid(int userOnr, string fid, BenutzerFIdTyp typ)
+        {
+            if (!benutzerFids.Any(f => f.FidTyp == typ && f.fremdid == fid && f.benutzeronr == userOnr))
+                benutzerFids.Add(new jsonBenutzerFids { benutzeronr = userOnr, typid = (int)typ, fremdid = fid });
+        }
+
+        /// <summary>The assistant's first message when it explains a content, in the chat language; {0} is its name.</summary>
+        public static string CopilotFirstExplanationQuestion(CopilotOutputLanguage language) => language switch
+        {
+            CopilotOutputLanguage.It => "Ciao, sono {0}. Vuoi che ti spieghi questo contenuto in parole semplici?",
+            CopilotOutputLanguage.En => "Hello, I am {0}. Shall I explain this content to you in simple words?",
+            _ => "Hallo, ich bin {0}. Soll ich dir diesen Inhalt in einfachen Worten erklären?",
+        };
+
+        /// <summary>The assistant's first message in a knowledge chat, in the chat language; {0} is its name.</summary>
+        public static string CopilotFirstKnowledgeAnswer(CopilotOutputLanguage language) => language switch
+        {
+            CopilotOutputLanguage.It => "Ciao, sono {0}, l'assistente digitale del tuo comune. Come posso aiutarti?",
+            CopilotOutputLanguage.En => "Hello, I am {0}, the digital assistant of your municipality. How can I help you?",
+            _ => "Hallo, ich bin {0}, der digitale Assistent deiner Gemeinde. Wie kann ich dir helfen?",
+        };
+            /// <summary>
+        /// The coming waste collections at a subscribed address: the subscription takes the
+        /// street list's current names and is saved, then the waste calendar's dates of the
+        /// address's waste types (as far as the subscription's filter keeps them) are read, from
+        /// today on; with nextOnly only the next date of each waste type. Empty when the address is
+        /// no longer in the street list.
+        /// </summary>
+        public static List<kalenderItem> SaveAbfallkalenderAbosToSQL(userMuellSettings setting, List<jsonMuellkalenderStrassen> strassenListe, bool nextOnly)
+        {
+            List<kalenderItem> result = new List<kalenderItem>();
+            jsonMuellkalenderStrassen strasse = strassenListe?.FirstOrDefault(s => s.hnrs != null && s.hnrs.Any(h => h.onrAsInt == setting.HnrId));
+            if (strasse == null)
+                return result;
+            jsonMuellkalenderStrassenHnr hnr = strasse.hnrs.First(h => h.onrAsInt == setting.HnrId);
+            setting.Onr = strasse.onrAsInt;
+            setting.StrassenName = strasse.bez;
+            setting.Hausnummer = hnr.bez;
+            setting.Ort = strasse.ort;
+            setting.Plz = strasse.plz;
+            SqlDatabase.gemeindeMuellSettingUpdate(setting);
+
+            menuItem tile = instanceMenuItems?.FirstOrDefault(m => m.KachelFunktion == Gem2GoHttpConnection.Gem2GoFunktion.muellkalenderstrassenlist);
+            List<int> filter = (setting.KalenderFilter ?? "").Split(';').Select(f => int.TryParse(f, out int onr) ? onr : int.MinValue).Where(onr => onr != int.MinValue).ToList();
+            Gem2GoHttpConnection connection = new Gem2GoHttpConnection(setting.Gnr, (int)App.CurrentLanguage);
+            List<jsonKalenderListItem> kalender = connection.getDataList<jsonKalenderListItem>(Gem2GoHttpConnection.Gem2GoFunktion.kalenderlist.ToString(),
+                new KeyValuePair<string, string>("kachelgid", (tile?.KachelGid ?? Guid.Empty).ToString()),
+                new KeyValuePair<string, string>("kachelid", (tile?.KachelId ?? 0).ToString()),
+                new KeyValuePair<string, string>("typ", ""),
+                new KeyValuePair<string, string>("typeids", hnr.muellkalendertypoonrs != null ? string.Join(",", hnr.muellkalendertypoonrs) : "")).Result;
+            foreach (jsonKalenderListItem entry in (kalender ?? new List<jsonKalenderListItem>()).SelectMany(k => k.kalenderitems ?? new List<jsonKalenderListItem> { k }))
+            {
+                if (filter.Any() && !filter.Contains(entry.onrAsInt))
+                    continue;
+                foreach (VeranstaltungDatum date in (entry.dates ?? new List<VeranstaltungDatum>()).Where(d => d.dtVon.Date >= DateTime.Today).OrderBy(d => d.dtVon).Take(nextOnly ? 1 : int.MaxValue))
+                {
+                    kalenderItem item = new kalenderItem();
+                    item.loadFromJson(setting.Gnr, true, entry);
+                    item.time = null;
+                    item.Strasse = setting.StrassenName;
+                    item.Hnr = setting.Hausnummer;
+                    item.BeginnDate = date.dtVon;
+                    result.Add(item);
+                }
+            }
+            return result;
+        }
     }
 }

@@ -18,15 +18,25 @@ namespace QuaroRix.Data
     public partial class Tools
     {
         /// <summary>The "worlds" the app can switch into; each has its own action colours.</summary>
-        public enum Worlds { Default, Bonuswelt, Talberex }
+        public enum Worlds { Default, Bonuswelt, Talberex, Gemeindekarte }
 
         public static Worlds eWorlds = Worlds.Default;
 
-        /// <summary>Colours of the open municipality: primary and action colour for each mode.</summary>
-        public static Color PrimaryLight = Color.FromArgb("CB0037");
-        public static Color PrimaryDark = Color.FromArgb("CB0037");
-        public static Color LightAction = Color.FromArgb("CB0037");
-        public static Color DarkAction = Color.FromArgb("FF0046");
+        /// <summary>
+        /// Colours of the open municipality: its configuration's background colour is the primary
+        /// colour, its light and dark text colours are the action colour of each mode; the standard
+        /// red while none is open or it sets none.
+        /// </summary>
+        public static Color PrimaryLight => GemeindeColor(instanceConfig?.BackgroundColor, "CB0037");
+        public static Color PrimaryDark => GemeindeColor(instanceConfig?.BackgroundColor, "CB0037");
+        public static Color LightAction => GemeindeColor(instanceConfig?.LightTextColor, "CB0037");
+        public static Color DarkAction => GemeindeColor(instanceConfig?.DarkTextColor, "FF0046");
+
+        static Color GemeindeColor(string value, string standard)
+        {
+            Color color = instanceConfig?.getColor(value);
+            return color == null || color == Colors.Transparent ? Color.FromArgb(standard) : color;
+        }
 
         /// <summary>Insets of the screen the content must keep clear of (notch, home bar).</summary>
         public static Thickness safeArea;
@@ -42,6 +52,7 @@ namespace QuaroRix.Data
         public static bool MediaElementPlaying;
         public static bool IsBonusWorld => eWorlds == Worlds.Bonuswelt;
         public static bool IsTalberexWorld => eWorlds == Worlds.Talberex;
+        public static bool IsGemeindekarteWorld => eWorlds == Worlds.Gemeindekarte;
         /// <summary>Set when a screen that needs a login was asked for: the login opens first.</summary>
         public static bool redirectToLogin;
         /// <summary>Seconds a photo of the kiosk slideshow stays before the next one.</summary>

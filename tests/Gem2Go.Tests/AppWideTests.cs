@@ -1,9 +1,14 @@
 using QuaroRix;
 using QuaroRix.Data;
+using QuaroRix.Helpers;
+using QuaroRix.Json;
+using QuaroRix.Sql;
 using Xunit;
 
 namespace Gem2Go.Tests;
 
+// Theme, open municipality and database are static: the class runs alone with the others that use them.
+[Collection(nameof(DataLayerTests))]
 public class AppWideTests
 {
     [Fact]
@@ -116,5 +121,52 @@ public class AppWideTests
             App.KioskGnr = kiosk;
             LayoutDimensions.Instance.isLandscape = false;
         }
+    }
+
+    [Fact]
+    public void MunicipalityColoursReachTheTheme()
+    {
+        gemeindeKonfig open = Tools.instanceConfig;
+        try
+        {
+            Tools.instanceConfig = new gemeindeKonfig { BackgroundColor = "#123456", LightTextColor = "#0A0B0C" };
+            ThemeColor.Instance.ChangeMode(ThemeColor.ThemeMode.Light);
+            Assert.Equal(Color.FromArgb("#123456"), ThemeColor.Instance.ColorPrimary);
+            Assert.Equal(Color.FromArgb("#0A0B0C"), ThemeColor.Instance.ColorAction);
+
+            // A municipality that sets no colour keeps the standard one.
+            Tools.instanceConfig = new gemeindeKonfig();
+            ThemeColor.Instance.ChangeMode(ThemeColor.ThemeMode.Light);
+            Assert.Equal(Color.FromArgb("CB0037"), ThemeColor.Instance.ColorPrimary);
+        }
+        finally
+        {
+            Tools.instanceConfig = open;
+        }
+    }
+
+    [Fact]
+    public void LoadedMunicipalityBecomesTheCurrentFavouriteAndARemovedOneLeaves()
+    {
+        SqlDatabase.openDatabase(Path.Combine(Directory.CreateTempSubdirectory("appwide-db").FullName, "sqlite.db"));
+        Tools.SetFavorit(11);
+        Tools.SetFavorit(22);
+        Assert.Equal(22, Tools.currentFav.Gnr);
+        Assert.Equal(new[] { 22, 11 }, Tools.currentFavs.Select(f => f.Gnr));
+
+        Tools.SetFavorit(22, true);
+        Assert.Equal(11, Tools.currentFav.Gnr);
+        Assert.Equal(new[] { 11 }, Tools.currentFavs.Select(f => f.Gnr));
+    }
+
+    [Fact]
+    public void CardLinkedToAnotherUserCannotBeLinked()
+    {
+        Tools.benutzerFids = new List<jsonBenutzerFids> { new jsonBenutzerFids { benutzeronr = 1, typid = (int)BenutzerFIdTyp.Telsarix, fremdid = "4711" } };
+        Assert.False(Tools.CanLinkBenutzerFid(2, "4711", BenutzerFIdTyp.Telsarix));
+        Assert.True(Tools.CanLinkBenutzerFid(1, "4711", BenutzerFIdTyp.Telsarix));
+
+        Tools.LinkBenutzerFid(2, "0815", BenutzerFIdTyp.Telsarix);
+        Assert.False(Tools.CanLinkBenutzerFid(1, "0815", BenutzerFIdTyp.Telsarix));
     }
 }

@@ -1,6 +1,8 @@
 using QuaroRix.Data;
 using QuaroRix.Json;
 using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace QuaroRix.Sql
 {
@@ -10,7 +12,6 @@ namespace QuaroRix.Sql
     /// </summary>
     public class feedItem : itemBase
     {
-        private int _Kid;
         private string _Eid;
         private string _Eot;
         private string _Bezeichnung;
@@ -48,9 +49,12 @@ namespace QuaroRix.Sql
         private string _Objekttypbez;
         private string _Piwikortname;
         private string _HintText;
+        private bool _Pin;
+        private readonly Gem2GoHttpConnection connection;
+        private readonly bool fromCache;
+        private bool detailLoaded;
         private string _HintText2;
 
-        public int Kid { get => _Kid; set => SetProperty(ref _Kid, value); }
         public string Eid { get => _Eid; set => SetProperty(ref _Eid, value); }
         public string Eot { get => _Eot; set => SetProperty(ref _Eot, value); }
         public string Bezeichnung { get => _Bezeichnung; set => SetProperty(ref _Bezeichnung, value); }
@@ -92,6 +96,50 @@ namespace QuaroRix.Sql
         public string HintText { get => _HintText; set => SetProperty(ref _HintText, value); }
         public string HintText2 { get => _HintText2; set => SetProperty(ref _HintText2, value); }
 
+        /// <summary>Pinned entries are shown among the most important information.</summary>
+        public bool Pin { get => _Pin; set => SetProperty(ref _Pin, value); }
+
+        public feedItem()
+        {
+        }
+
+        /// <summary>With a connection, LoadDetail can fetch the entry's detail (from the cache only when fromCache).</summary>
+        public feedItem(Gem2GoHttpConnection connection, bool fromCache)
+        {
+            this.connection = connection;
+            this.fromCache = fromCache;
+        }
+
+        /// <summary>
+        /// Fetches the entry's detail (feeddetail by id) once, in the background, and takes it
+        /// over; IsBusy is set until it is there. Without a connection nothing is fetched.
+        /// </summary>
+        public void LoadDetail()
+        {
+            if (detailLoaded || connection == null || string.IsNullOrEmpty(id)) { return; }
+            detailLoaded = true;
+            IsBusy = true;
+            Task.Run(async () =>
+            {
+                try
+                {
+                    KeyValuePair<string, string> key = new KeyValuePair<string, string>("id", id);
+                    jsonFeed json = fromCache
+                        ? await connection.getDataFromCacheOnly<jsonFeed>(Gem2GoHttpConnection.Gem2GoFunktion.feeddetail.ToString(), key)
+                        : await connection.getDataEntry<jsonFeed>(Gem2GoHttpConnection.Gem2GoFunktion.feeddetail.ToString(), key);
+                    if (json != null) { loadFromJson(Gnr, false, json); }
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log?.Invoke("feedItem.LoadDetail: " + ex.Message);
+                }
+                finally
+                {
+                    IsBusy = false;
+                }
+            });
+        }
+
         /// <summary>
         /// The label of the entry within the user's network: its category, else its publisher.
         /// </summary>
@@ -125,6 +173,7 @@ namespace QuaroRix.Sql
             if (source is jsonFeed json)
             {
                 Kid = json.kid;
+                Pin = json.pin;
                 Ot = json.ot;
                 Eid = json.eid;
                 // The entry's target object is "onr-onrgnr" in eid.

@@ -17,7 +17,11 @@ namespace QuaroRix.Sql
         public menuGroup Group { get; }
         public bool IsWorld { get; }
         public string Name => Group?.Bez;
+        /// <summary>The group's icon glyph.</summary>
+        public string Image => Group?.FontChar;
         public string Arrow => IsExpanded ? FontAwesome.FAChevronUp : FontAwesome.FAChevronDown;
+        /// <summary>The separator above the group is shown only while the group is collapsed.</summary>
+        public double Opacity => IsExpanded ? 0 : 1;
 
         public bool IsExpanded
         {
@@ -30,6 +34,7 @@ namespace QuaroRix.Sql
                 if (value && items != null) { AddRange(items.Cast<itemBase>()); }
                 OnPropertyChanged(new PropertyChangedEventArgs(nameof(IsExpanded)));
                 OnPropertyChanged(new PropertyChangedEventArgs(nameof(Arrow)));
+                OnPropertyChanged(new PropertyChangedEventArgs(nameof(Opacity)));
             }
         }
 

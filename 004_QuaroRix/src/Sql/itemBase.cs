@@ -110,6 +110,9 @@ namespace QuaroRix.Sql
         [Ignore] public string GroupText { get => getGroupText(); }
         [Ignore] public string ObjektlinkUrl { get => getObjektlinkUrl(); }
         [Ignore] public string FormattedStatus { get => eOeffnungsstatus == Oeffnungsstatus.unknown ? null : Oeffnungszeiten; }
+        private int _Kid;
+        /// <summary>The tile (KachelId) the entry was listed under.</summary>
+        [Ignore] public int Kid { get => _Kid; set => SetProperty(ref _Kid, value); }
         private bool _IsBookmarked;
         [Ignore] public bool IsBookmarked { get => _IsBookmarked; set { SetProperty(ref _IsBookmarked, value); OnPropertyChanged(nameof(BookmarkedFont)); } }
         /// <summary>The bookmark icon is solid for a bookmarked item, light otherwise.</summary>

@@ -97,6 +97,8 @@ public class menuItem : itemBase
     public int DefaultLayoutTypId { get => _DefaultLayoutTypId; set => SetProperty(ref _DefaultLayoutTypId, value); }
     [MaxLength(6)]
     public string FontChar { get => _FontChar; set => SetProperty(ref _FontChar, value); }
+    /// <summary>The tile's FontAwesome glyph, shown instead of an image when set.</summary>
+    [Ignore] public string FAImage { get => _FontChar; }
     public bool SendPush { get => _SendPush; set => SetProperty(ref _SendPush, value); }
     [Ignore]
     public string SearchTerm { get => _SearchTerm; set => SetProperty(ref _SearchTerm, value); }

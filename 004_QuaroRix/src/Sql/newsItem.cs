@@ -28,7 +28,6 @@ namespace QuaroRix.Sql
         private List<int> _Interessen;
         private string _P;
         private string _PLogo;
-        private int _Kid;
         private itemBase _SenderItem;
 
         public string Bezeichnung { get => _Bezeichnung; set => SetProperty(ref _Bezeichnung, value); }
@@ -49,7 +48,6 @@ namespace QuaroRix.Sql
         public List<int> Interessen { get => _Interessen; set => SetProperty(ref _Interessen, value); }
         public string P { get => _P; set => SetProperty(ref _P, value); }
         public string PLogo { get => _PLogo; set => SetProperty(ref _PLogo, value); }
-        public int Kid { get => _Kid; set => SetProperty(ref _Kid, value); }
         public itemBase SenderItem { get => _SenderItem; set => SetProperty(ref _SenderItem, value); }
 
         protected override string getTitle()

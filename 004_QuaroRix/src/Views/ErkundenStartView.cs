@@ -518,7 +518,7 @@ namespace QuaroRix.Views
                     }
                 }
 
-                // Teltevia appears only when running as the app. Without the disable flag it
+                // Teltevia appears only in the app, not on a kiosk. Without the disable flag it
                 // appears outside kiosk mode. With the flag, it appears only if the per-Gnr
                 // ShowTeltevia setting is true, which defaults to true.
                 if (App.KioskGnr == 0 && ((!Tools.instanceConfig.DisableTeltevia && App.KioskGnr == 0) || (Tools.instanceConfig.DisableTeltevia && SqlDatabase.getSetting(connection.Gnr, userSetting.SettingType.ShowTeltevia, true))))

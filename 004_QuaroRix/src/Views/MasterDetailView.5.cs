@@ -194,12 +194,12 @@ namespace QuaroRix.Views
                 OnSwitchContent(s, new ActionLoadEventArgs()
                 {
                     ActionValue = appPushes.PushTag,
-                    TypeOfAction = ((appPushes.PushEnabled && !appPushes.AddTerminSerie) ? ActionType.PushOn : ActionType.PushOff)
+                    TypeOfAction = ((appPushes.PushEnabled && !appPushes.AddTerminSerie) ? ActionType.PushTagAdd : ActionType.PushTagDel)
                 });
                 OnSwitchContent(s, new ActionLoadEventArgs()
                 {
                     ActionValue = appPushes.PushTagSerie,
-                    TypeOfAction = ((appPushes.PushEnabled && appPushes.AddTerminSerie) ? ActionType.PushOn : ActionType.PushOff)
+                    TypeOfAction = ((appPushes.PushEnabled && appPushes.AddTerminSerie) ? ActionType.PushTagAdd : ActionType.PushTagDel)
                 });
             };
             slTopButton.Add(torreviaIconButton, 0, 0);

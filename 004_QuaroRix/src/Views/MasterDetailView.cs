@@ -367,47 +367,23 @@ public abstract partial class MasterDetailView : ViewContainer
     {
         return new DataTemplate(() =>
         {
-            return new StackLayout
-            { //erstellt einen seperaten StackLayout f√ºr jeden Slider-Eintrag
-                Children =
+            CachedImageFF image = new CachedImageFF()
+            {
+                HeightRequest = isvc.PreferedHeight, WidthRequest = isvc.PreferedWidth,
+                IsOpaque = false,
+                Aspect = LayoutDimensions.Instance.isDetailImgCover ? Aspect.AspectFill : Aspect.AspectFit
+            };
+            // Each slide shows its photo resized by the converter; items marked IgnoreCenter (the
+            // logo added by AddHeaderBild) are resized without centering.
+            image.BindingContextChanged += (s, e) =>
+            {
+                if (image.BindingContext is fotogalerieItem foto)
                 {
-                    new BlurredCachedImage(new CachedImageFF()
-                    {
-                        HeightRequest = isvc.PreferedHeight, WidthRequest = isvc.PreferedWidth,
-                        Transformations = new List<FFImageLoading.Work.ITransformation>
-                        {
-                            new GenericTransformation(fotodat =>
-                            {
-                                // The transformation receives the already resolved URL string; it
-                                // is matched against the converter's pattern so the aPath group
-                                // can be re-requested with per-item centering.
-                                string path = (string)fotodat;
-                                MatchCollection mc = ImageSourceValueConverter.rx.Matches(path);
-                                if (mc.Count > 0)
-                                {
-                                    GroupCollection groups = mc[0].Groups;
-                                    if (groups.Count == 3)
-                                    {
-                                        // Items marked IgnoreCenter (the logo added by
-                                        // AddHeaderBild) are matched by exact Foto string, so they
-                                        // are resized without centering while other photos use
-                                        // centering.
-                                        bool ignoreCenter = fotos.Any(f => f.IgnoreCenter && f.Foto == path);
-                                        return isvc.getResizedImageUrl(groups["aPath"].Value, null, null, useCenter:!ignoreCenter);
-                                    }
-                                }
-                                // When the path does not match the pattern or yields a different
-                                // group count, the URL is used unchanged.
-                                return path;
-                            })
-                        },
-                        UrlSource = isvc,
-
-                        IsOpaque = false,
-                        Aspect = LayoutDimensions.Instance.isDetailImgCover ? Aspect.AspectFill : Aspect.AspectFit
-                    }, gxo)
+                    image.UrlSource = isvc.getResizedImageUrl(foto.Foto, isvc.PreferedWidth, isvc.PreferedHeight, useCentering: !foto.IgnoreCenter);
                 }
             };
+            //erstellt einen seperaten StackLayout f√ºr jeden Slider-Eintrag
+            return new StackLayout { Children = { new BlurredCachedImage(image, 0, false, gxo) } };
         });
     }
 

@@ -88,7 +88,7 @@ public class impressumDetailView : MasterDetailView
 
         // The kiosk template is used only when running as a kiosk with a positive kiosk number; a
         // kiosk with number zero or less gets the normal text.
-        if (App.ApplicationRunAs == App.ApplicationDefinedType.KioskMode && App.KioskGnr > 0)
+        if (App.ApplicationRunAs == App.AppRunAs.Kiosk && App.KioskGnr > 0)
         {
             // The template receives {0} version, {1} app title and {2} logo as a data URI. The
             // interface version is stored as an integer string in hundredths, e.g. "215" / 100 =
