@@ -13,22 +13,20 @@ namespace QuaroRix
             AppMainPage = new MainPage();
         }
 
-        /// <summary>Called by the platform head once the app exists: chooses kiosk or regular start.</summary>
+        /// <summary>
+        /// Called by the platform head once the app exists: chooses kiosk or regular start, then the
+        /// main page's background tasks run (while the app is in the foreground).
+        /// </summary>
         public void Init()
         {
             AppMainPage.Init();
+            appIsSleeping = false;
+            AppMainPage.ResumeTasks();
         }
 
         protected override Window CreateWindow(IActivationState activationState)
         {
             return new Window(AppMainPage);
-        }
-
-        /// <summary>The main page's background tasks run while the app is in the foreground.</summary>
-        protected override void OnStart()
-        {
-            appIsSleeping = false;
-            AppMainPage.ResumeTasks();
         }
 
         protected override void OnResume()

@@ -482,5 +482,47 @@ namespace QuaroRix.Data
             }
             return result;
         }
+            /// <summary>The push messages of the device (the message list binds to it), newest first.</summary>
+        public static System.Collections.ObjectModel.ObservableCollection<notificationItem> notifications = new System.Collections.ObjectModel.ObservableCollection<notificationItem>();
+
+        /// <summary>
+        /// Loads the push messages sent to this device (from the cache only with fromCache): the
+        /// unread dot follows them; with fillList the messages not listed yet join notifications.
+        /// </summary>
+        public static async Task GetNewNotifications(Gem2GoHttpConnection connection, bool fromCache, bool fillList)
+        {
+            KeyValuePair<string, string>[] args =
+            {
+                new KeyValuePair<string, string>("pgid", Gem2GoHttpConnection.PushGid ?? Guid.Empty.ToString()),
+                new KeyValuePair<string, string>("deviceId", Uri.EscapeDataString(Gem2GoHttpConnection.AppUniqueDeviceId ?? Gem2GoHttpConnection.DeviceRegistrationId ?? "")),
+            };
+            string funktion = Gem2GoHttpConnection.Gem2GoFunktion.notification.ToString();
+            List<jsonNotificationListItem> list = fromCache ? await connection.getDataListFromCacheOnly<jsonNotificationListItem>(funktion, args) : await connection.getDataList<jsonNotificationListItem>(funktion, args);
+            if (list == null)
+                return;
+            List<notificationItem> items = list.Select(json => { var item = new notificationItem(); item.loadFromJson(connection.Gnr, true, json); return item; }).OrderByDescending(i => i.Datum).ToList();
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                if (fillList)
+                    foreach (notificationItem item in items.Where(i => !notifications.Any(n => n.MsgId == i.MsgId)))
+                        notifications.Insert(notifications.Count(n => n.Datum > item.Datum), item);
+                hasNewNotificationsIndicator.IsVisible = items.Any(i => !i.Gelesen);
+            });
+        }
+            /// <summary>The NFC reader's prompts in the app's language (German, or Italian).</summary>
+        public static void SetNFCLanguage()
+        {
+            bool italian = App.CurrentLanguage == App.Language.Italian;
+            Plugin.NFC.CrossNFC.Current.SetConfiguration(new Plugin.NFC.NfcConfiguration
+            {
+                DefaultLanguageCode = italian ? "it" : "de",
+                Messages = new Plugin.NFC.UserDefinedMessages
+                {
+                    NFCDialogAlertMessage = italian ? "Avvicina il telefono alla carta" : "Halte dein Telefon an die Karte",
+                    NFCErrorRead = italian ? "Errore di lettura. Riprova." : "Lesefehler. Bitte versuche es erneut.",
+                    NFCSuccessRead = italian ? "Lettura riuscita" : "Erfolgreich gelesen",
+                },
+            });
+        }
     }
 }

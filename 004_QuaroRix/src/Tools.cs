@@ -57,8 +57,8 @@ namespace QuaroRix.Data
         public static bool redirectToLogin;
         /// <summary>Seconds a photo of the kiosk slideshow stays before the next one.</summary>
         public static int nextFotoTimer;
-        /// <summary>The reduced app (no login, no personal content).</summary>
-        public static bool IsLight;
+        /// <summary>The reduced app (no login, no personal content): the open municipality has no app of its own.</summary>
+        public static bool IsLight => instanceConfig != null && !instanceConfig.HasApp;
         public static bool ShowRating;
         public static bool reloadProfilImage;
         public static bool aliveTrigger;

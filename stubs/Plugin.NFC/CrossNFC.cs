@@ -30,6 +30,7 @@ namespace Plugin.NFC
         event EventHandler OniOSReadingSessionCancelled;
         void StartListening();
         void StopListening();
+        void SetConfiguration(NfcConfiguration configuration);
     }
 
     /// <summary>The reader: listening only between StartListening and StopListening.</summary>
@@ -50,6 +51,11 @@ namespace Plugin.NFC
         }
 
         public void StopListening() => IsListening = false;
+
+        /// <summary>The texts and language the reader uses (shown by iOS's reading sheet; kept here).</summary>
+        public NfcConfiguration Configuration { get; private set; } = new NfcConfiguration();
+
+        public void SetConfiguration(NfcConfiguration configuration) => Configuration = configuration ?? new NfcConfiguration();
 
         /// <summary>A tag held to the reader: listeners get it while listening. Returns whether it was delivered.</summary>
         public bool DeliverTag(byte[] identifier)

@@ -1,15 +1,16 @@
-using System.Text.Json.Nodes;
-#if GEM2GO_SCREENS2
 using System.Reflection;
-using AndroidHost;
+using System.Text.Json.Nodes;
+using Device = AndroidHost.Device;
 using QuaroRix;
+using QuaroRix.Data;
+using QuaroRix.Events;
+using QuaroRix.Sql;
+using QuaroRix.Views;
+using Xunit;
+#if GEM2GO_SCREENS2
 using QuaroRix.BelraZo;
 using QuaroRix.Texts;
-using QuaroRix.Views;
 #endif
-using QuaroRix.Data;
-using QuaroRix.Sql;
-using Xunit;
 using static QuaroRix.Data.Gem2GoHttpConnection;
 
 namespace Gem2Go.Tests;
@@ -60,6 +61,70 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
         Assert.True(await connection.setPush(SqlDatabase.gemeindePushList(Gnr), false, false));
         Assert.Empty(SqlDatabase.gemeindePushList(Gnr));
         Assert.DoesNotContain("typoonr=4711", PostedTags());
+    }
+
+    [Fact]
+    public void AScannedAppLinkOpensItsPageOnce()
+    {
+        const string link = "gem2go://detailview?category=news&gnr=99001&onr=5001";
+        var (scan, switched) = OpenScanner();
+        byte[] frame = QrFrame(link, out int size);
+
+        Assert.Single(scan.cameraBarcodeReaderView.DeliverFrame(frame, size, size));
+        Device.MainLooper.RunUntilIdle(600, 5000);
+        Assert.Empty(scan.cameraBarcodeReaderView.DeliverFrame(frame, size, size));
+
+        Assert.Equal(link, Assert.IsType<LoadContentByUrlEventArgs>(Assert.Single(switched)).Url);
+    }
+
+    /// <summary>The app's vCards carry quoted-printable names and addresses; mobile and other numbers are told apart.</summary>
+    [Fact]
+    public void AScannedVCardBecomesAContact()
+    {
+        var (scan, switched) = OpenScanner();
+        byte[] frame = QrFrame("BEGIN:VCARD\nN;CHARSET=UTF-8;ENCODING=QUOTED-PRINTABLE:Gr=C3=BCnwald;Anna;;Mag.;MSc\n" +
+            "ADR;CHARSET=UTF-8;ENCODING=QUOTED-PRINTABLE:;;Stra=C3=9Fe am See 1;Seebach am Talgrund;;5999;AT\n" +
+            "TEL;TYPE=CELL:+43 660 1234567\nTEL;TYPE=WORK:+43 6500 1001\nEMAIL:anna@seebach.example\nEND:VCARD", out int size);
+
+        scan.cameraBarcodeReaderView.DeliverFrame(frame, size, size);
+        Device.MainLooper.RunUntilIdle(200, 5000);
+
+        var action = Assert.IsType<ActionLoadEventArgs>(Assert.Single(switched));
+        var contact = Assert.IsType<ContactData>(action.ActionValue);
+        Assert.Equal(ActionType.Contact, action.TypeOfAction);
+        Assert.Equal(("Anna", "Grünwald", "Mag.", "MSc"), (contact.Vorname, contact.Nachname, contact.TitelVorangestellt, contact.TitelNachgestellt));
+        Assert.Equal(("Straße am See 1", "5999", "Seebach am Talgrund"), (contact.Strasse, contact.Plz, contact.Ort));
+        Assert.Equal(("+43 660 1234567", "+43 6500 1001", "anna@seebach.example"), (contact.Mobile, contact.Telefon1, contact.EMail));
+    }
+
+    /// <summary>Opens the QR scanner as MainPage does (QrScanner target); what it asks MainPage to open.</summary>
+    static (qrScanView, List<EventArgs>) OpenScanner()
+    {
+        var scan = new qrScanView(800);
+        var switched = new List<EventArgs>();
+        scan.SwitchContent += (s, e) => switched.Add(e);
+        OnMainLooper();
+        scan.LoadDetailData(new Gem2GoHttpConnection(Gnr, 0));
+        return (scan, switched);
+    }
+
+    /// <summary>A camera frame (8-bit grey) showing the text as a QR code.</summary>
+    static byte[] QrFrame(string text, out int size)
+    {
+        var hints = new Dictionary<ZXing.EncodeHintType, object> { [ZXing.EncodeHintType.CHARACTER_SET] = "UTF-8" };
+        var matrix = new ZXing.QrCode.QRCodeWriter().encode(text, ZXing.BarcodeFormat.QR_CODE, 300, 300, hints);
+        size = matrix.Width;
+        byte[] grey = new byte[size * size];
+        for (int y = 0; y < size; y++) { for (int x = 0; x < size; x++) { grey[y * size + x] = matrix[x, y] ? (byte)0 : (byte)255; } }
+        return grey;
+    }
+
+    /// <summary>The app's main thread is the host's main looper, as on the device.</summary>
+    static void OnMainLooper()
+    {
+        typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+            .Invoke(null, new object[] { new Func<bool>(() => Device.MainLooper.IsCurrent), new Action<Action>(a => Device.MainLooper.Post(a)) });
+        Device.MainLooper.Prepare();
     }
 
 #if GEM2GO_SCREENS2
@@ -114,14 +179,6 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
         view.LoadDetailData(new Gem2GoHttpConnection(Gnr, 0), new MasterDetailView.DetailLoadingData { Funktion = funktion, DetailOnr = onr, DetailOnrGnr = Gnr });
         while (!loaded) { Device.MainLooper.RunUntilIdle(100, 20000); }
         return Find<Label>(view).Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList();
-    }
-
-    /// <summary>The app's main thread is the host's main looper, as on the device.</summary>
-    static void OnMainLooper()
-    {
-        typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-            .Invoke(null, new object[] { new Func<bool>(() => Device.MainLooper.IsCurrent), new Action<Action>(a => Device.MainLooper.Post(a)) });
-        Device.MainLooper.Prepare();
     }
 
     static IEnumerable<T> Find<T>(IVisualTreeElement e)

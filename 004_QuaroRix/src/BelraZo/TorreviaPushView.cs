@@ -42,7 +42,7 @@ namespace QuaroRix.BelraZo
                 // Created lazily when no stored reminder matched this date in the constructor.
                 // ObjektAktionsDatum is the selected date converted to UTC.
                 if (_pushTag == null)
-                    _pushTag = new pushTags { Gnr = Tools.instanceConfig.Gnr, Onr = calendarData.ItemData.onrAsInt, OnrGnr = calendarData.ItemData.onrGnrAsInt, ObjektAktionsDatum = calendarData.SelectedDatum.dtVon.ToUniversalTime(), PushDelay = 0, Bez = calendarData.ItemData.Title ?? calendarData.Titel };
+                    _pushTag = new pushTags { Gnr = Tools.instanceConfig.Gnr, Onr = ((itemBase)calendarData.ItemData).onrAsInt, OnrGnr = ((itemBase)calendarData.ItemData).onrGnrAsInt, ObjektAktionsDatum = calendarData.SelectedDatum.dtVon.ToUniversalTime(), PushDelay = 0, Bez = ((itemBase)calendarData.ItemData).Title ?? calendarData.Titel };
 
                 // UTC → lokal, falls vorhanden, sonst Default
                 var dtValue = _pushTag.ObjektAktionsDatum;
@@ -75,7 +75,7 @@ namespace QuaroRix.BelraZo
             get
             {
                 if (_pushTagSerie == null)
-                    _pushTagSerie = new pushTags { Gnr = Tools.instanceConfig.Gnr, Onr = calendarData.ItemData.onrAsInt, OnrGnr = calendarData.ItemData.onrGnrAsInt, PushDelay = 0, Bez = calendarData.ItemData.Title ?? calendarData.Titel };
+                    _pushTagSerie = new pushTags { Gnr = Tools.instanceConfig.Gnr, Onr = ((itemBase)calendarData.ItemData).onrAsInt, OnrGnr = ((itemBase)calendarData.ItemData).onrGnrAsInt, PushDelay = 0, Bez = ((itemBase)calendarData.ItemData).Title ?? calendarData.Titel };
 
                 // UTC → lokal, falls vorhanden, sonst Default
                 var dtValue = _pushTagSerie.ObjektAktionsDatum;
@@ -114,7 +114,7 @@ namespace QuaroRix.BelraZo
             // serie
             DateTime pushDate = DateTime.MinValue;
             // A series entry is recognised by ObjektAktionsDatum == DateTime.MinValue.
-            _pushTagSerie = gemeindePush.Where(x => x.Onr == calendarData.ItemData.onrAsInt && x.OnrGnr == calendarData.ItemData.onrGnrAsInt && x.ObjektAktionsDatum == DateTime.MinValue).FirstOrDefault();
+            _pushTagSerie = gemeindePush.Where(x => x.Onr == ((itemBase)calendarData.ItemData).onrAsInt && x.OnrGnr == ((itemBase)calendarData.ItemData).onrGnrAsInt && x.ObjektAktionsDatum == DateTime.MinValue).FirstOrDefault();
             if (_pushTagSerie != null)
             {
                 pushDate = _pushTagSerie.PushDate;
@@ -144,7 +144,7 @@ namespace QuaroRix.BelraZo
             }
 
             // einzel
-            _pushTag = gemeindePush.Where(x => x.Onr == calendarData.ItemData.onrAsInt && x.OnrGnr == calendarData.ItemData.onrGnrAsInt && x.ObjektAktionsDatum.ToLocalTime() == calendarData.SelectedDatum.dtVon).FirstOrDefault();
+            _pushTag = gemeindePush.Where(x => x.Onr == ((itemBase)calendarData.ItemData).onrAsInt && x.OnrGnr == ((itemBase)calendarData.ItemData).onrGnrAsInt && x.ObjektAktionsDatum.ToLocalTime() == calendarData.SelectedDatum.dtVon).FirstOrDefault();
             // Only consulted when no series entry set pushDate, so a series reminder takes
             // precedence over a single one.
             if (_pushTag != null && pushDate == DateTime.MinValue)

@@ -714,6 +714,12 @@ namespace QuaroRix.Data
             return sendOk("pushempfangsdatum", F("msgid", msgId), F("pushid", pushId), F("pgid", pgid), F("deviceid", AppUniqueDeviceId));
         }
 
+        /// <summary>Sets the daily hours (on to off) in which the subscription with this token gets pushes.</summary>
+        public Task<bool> setPushOnOffZeit(string token, TimeSpan on, TimeSpan off)
+        {
+            return sendOk("pushonoffzeit", F("token", token), F("on", on.ToString(@"hh\:mm")), F("off", off.ToString(@"hh\:mm")), F("deviceid", AppUniqueDeviceId));
+        }
+
         public Task<bool> setKioskLastSeen(int playerOnr, int kioskGnr)
         {
             return sendOk("kiosklastseen", F("playeronr", playerOnr), F("kioskgnr", kioskGnr));

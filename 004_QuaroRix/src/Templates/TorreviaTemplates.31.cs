@@ -274,12 +274,12 @@ namespace QuaroRix.Templates
                             // Exactly one of the single-date and series tags ends up on, and both
                             // are off when pushes are disabled, so switching between them also
                             // clears the other one.
-                            OnTapped(s, new ActionLoadEventArgs() { ActionValue = appPushes.PushTag, TypeOfAction = appPushes.PushEnabled && !appPushes.AddTerminSerie ? ActionType.PushOn : ActionType.PushOff });
-                            OnTapped(s, new ActionLoadEventArgs() { ActionValue = appPushes.PushTagSerie, TypeOfAction = appPushes.PushEnabled && appPushes.AddTerminSerie ? ActionType.PushOn : ActionType.PushOff });
+                            OnTapped(s, new ActionLoadEventArgs() { ActionValue = appPushes.PushTag, TypeOfAction = appPushes.PushEnabled && !appPushes.AddTerminSerie ? ActionType.PushTagAdd : ActionType.PushTagDel });
+                            OnTapped(s, new ActionLoadEventArgs() { ActionValue = appPushes.PushTagSerie, TypeOfAction = appPushes.PushEnabled && appPushes.AddTerminSerie ? ActionType.PushTagAdd : ActionType.PushTagDel });
                         }
                         else if (swPush != null)
                         {
-                            OnTapped(s, new ActionLoadEventArgs() { ActionValue = swPush.selectedObj.Value, TypeOfAction = swPush.IsToggled ? ActionType.PushOn : ActionType.PushOff });
+                            OnTapped(s, new ActionLoadEventArgs() { ActionValue = swPush.selectedObj.Value, TypeOfAction = swPush.IsToggled ? ActionType.PushTagAdd : ActionType.PushTagDel });
                         }
                         if (pushSwitches != null)
                         {

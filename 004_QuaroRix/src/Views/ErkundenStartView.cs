@@ -984,7 +984,7 @@ namespace QuaroRix.Views
                 lblheader.HorizontalOptions = LayoutOptions.Start;
                 lblheader.HorizontalTextAlignment = TextAlignment.Start;
                 lblheader.SetBinding(Label.TextProperty, new Binding { Source = null, Path = nameof(groupItemErkunden.Name), Mode = BindingMode.Default });
-                lblheader.SetSemanticHint(AppResourceTexts.lblSchaltfläche);
+                SemanticProperties.SetHint(lblheader, AppResourceTexts.lblSchaltfläche);
                 AutomationProperties.SetIsInAccessibleTree(lblheader, false);
                 grHeader.Add(lblheader, 1, 0);
 
@@ -1025,13 +1025,13 @@ namespace QuaroRix.Views
                         // every tap, which keeps the state across restarts.
                         this.expandedGroups = this.expandedGroups.Replace(item.Group.onr + ";", "");
                         AutomationProperties.SetIsInAccessibleTree(dtlHeader, true);
-                        dtlHeader.SetSemanticHint(AppResourceTexts.txtEingeklappt);
+                        SemanticProperties.SetHint(dtlHeader, AppResourceTexts.txtEingeklappt);
                     }
                     else if (!this.expandedGroups.Contains(item.Group.onr + ";"))
                     {
                         this.expandedGroups += item.Group.onr + ";";
                         AutomationProperties.SetIsInAccessibleTree(dtlHeader, true);
-                        dtlHeader.SetSemanticHint(AppResourceTexts.txtAusgeklappt);
+                        SemanticProperties.SetHint(dtlHeader, AppResourceTexts.txtAusgeklappt);
                     }
 
                     SqlDatabase.setSetting(Tools.instanceConfig.Gnr, userSetting.SettingType.GroupMenuExpanders, this.expandedGroups);
@@ -1082,7 +1082,7 @@ namespace QuaroRix.Views
                 lblheader.Padding = new Thickness(0, LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing16), 0, LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing16));
                 lblheader.SetBinding(Label.TextProperty, new Binding { Source = null, Path = nameof(menuItem.Title), Mode = BindingMode.Default });
                 lblheader.VerticalTextAlignment = TextAlignment.Center;
-                lblheader.SetSemanticHint(AppResourceTexts.lblSchaltfläche);
+                SemanticProperties.SetHint(lblheader, AppResourceTexts.lblSchaltfläche);
                 grArrow.Add(lblheader, 0, 0);
 
                 imageSettingsLabel.Text = FontAwesome.FAChevronRight;

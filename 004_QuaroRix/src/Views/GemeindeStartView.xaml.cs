@@ -151,7 +151,7 @@ namespace QuaroRix.Views
                             collectionvQuickLinks.ItemTemplate = templates.QuickLinkReorderTemplate();
 
                             var buttonSave = new TorreviaIconButton(
-                                bezeichnung: AppResourceTexts.lblSpeichern
+                                text: AppResourceTexts.lblSpeichern
                             );
                             // Saving replaces the stored set. Every stored quick link for
                             // connection.Gnr is deleted first, then only the first

@@ -493,7 +493,7 @@ namespace QuaroRix.Views
                 AbsoluteLayout alt = new AbsoluteLayout { WidthRequest = imageSrcConverterFullStartseiteBild.PreferedWidth, HeightRequest = imageSrcConverterFullStartseiteBild.PreferedHeight };
                 QuaroRix.BelraZo.CachedImageFF img = new QuaroRix.BelraZo.CachedImageFF(false, true, null);
                 img.Aspect = Aspect.AspectFill;
-                RoundRectangleCachedImage RoundImg = new RoundRectangleCachedImage(img, new Microsoft.Maui.CornerRadius(0, 0, 14 * LayoutDimensions.Instance.reduzeFaktor, 14 * LayoutDimensions.Instance.reduzeFaktor), RunOnMainThread: false, Connection: connection, CornerRadius: 0);
+                RoundRectangleCachedImage RoundImg = new RoundRectangleCachedImage(img, new Microsoft.Maui.CornerRadius(0, 0, 14 * LayoutDimensions.Instance.reduzeFaktor, 14 * LayoutDimensions.Instance.reduzeFaktor), connection: connection);
                 img.SetBinding(CachedImageFF.CacheUrlSource, "StartImage", BindingMode.OneTime, converter: this.imageSrcConverterFullStartseiteBild);
                 // The alt text arrives through a binding after the template is built, so the
                 // screen reader description is set when the property changes, not once at
@@ -638,7 +638,7 @@ namespace QuaroRix.Views
                             collectionvQuickLinks.ReorderCompleted += (p, y) =>
                              {
                                  int pos = 1;
-                                 QuicklinksSortItems.ForEach(f => f.Position = pos++);
+                                 QuicklinksSortItems.ToList().ForEach(f => f.Position = pos++);
                              };
 
                             collectionvQuickLinks.ItemsLayout = new LinearItemsLayout(ItemsLayoutOrientation.Vertical);

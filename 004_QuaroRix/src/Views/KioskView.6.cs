@@ -87,7 +87,7 @@ namespace QuaroRix.Views
                 grdItems.HorizontalOptions = LayoutOptions.FillAndExpand;
                 foreach (kioskItem item in ItemsToShow)
                 {
-                    CachedImageFF backgroundImage = new CachedImageFF(memoryCache: false)
+                    CachedImageFF backgroundImage = new CachedImageFF()
                     {
                         WidthRequest = (int)boxWidth,
                         HeightRequest = (int)boxHeight,

@@ -483,7 +483,7 @@ namespace QuaroRix.Views
 
             // Reapplies the theme mode so all bound colours update, without changing the system
             // bar here.
-            ThemeColor.Instance.ChangeMode(ThemeColor.Instance.eThemeMode, true, setSysBar: false);
+            ThemeColor.Instance.ChangeMode(ThemeColor.Instance.eThemeMode, changeStatusBarTheme: false);
 
             AddGlobalGestureRecognizer();
 

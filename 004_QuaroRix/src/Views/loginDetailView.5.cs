@@ -327,11 +327,12 @@ namespace QuaroRix.Views
             // The bottom padding adds FeedSpacing16 and Spacing4 to give the combo extra room
             // above the name rows.
             comboAnredeChange = new TorreviaFilterCombo(AppResourceTexts.frmAnrede, comboEntryList, null, false, true, true, TorreviaFilterCombo.Mode.DropDown) { Padding = new Thickness(0, LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing12), 0, LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing16) + LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.Spacing4)) };
-            comboAnredeChange.SwitchContent += (s, e) =>
+            comboAnredeChange.SelectionChanged += (s, e) =>
             {
+                object selected = (e.SelectedObject as Helpers.TorreviaFilterObj)?.Value;
                 // Only integer item data is handled. Anything else leaves the name and title
                 // fields as they are.
-                if (e.SourceItemData != null && e.SourceItemData.GetType() == typeof(int))
+                if (selected != null && selected.GetType() == typeof(int))
                 {
                     var comboEntry = comboEntryList.FirstOrDefault(n => n.IsSelected = true);
 
@@ -342,8 +343,8 @@ namespace QuaroRix.Views
                     {
                         // Each branch reacts only when the chosen value differs from
                         // comboEntryValue. Re-selecting the current value changes no field.
-                        if ((int)e.SourceItemData == 523 &&
-                            ((int)e.SourceItemData) != comboEntryValue)
+                        if ((int)selected == 523 &&
+                            ((int)selected) != comboEntryValue)
                         {
                             //keine Anrede
                             //Alle Felder zugänglich
@@ -358,8 +359,8 @@ namespace QuaroRix.Views
                             comboAnredeChange.FontSize = entryVTitel.FontSize;
                         }
                         else if (
-                            ((int)e.SourceItemData == 520 || (int)e.SourceItemData == 521 || (int)e.SourceItemData == 522) &&
-                            ((int)e.SourceItemData) != comboEntryValue)
+                            ((int)selected == 520 || (int)selected == 521 || (int)selected == 522) &&
+                            ((int)selected) != comboEntryValue)
                         {
                             //Anrede in diesem Fall eine Person
                             //Alle Felder zugänglich
@@ -375,8 +376,8 @@ namespace QuaroRix.Views
                                 comboAnredeChange.FontSize = entryVTitel.FontSize;
                         }
                         else if (
-                            ((int)e.SourceItemData == 524 || (int)e.SourceItemData == 525 || (int)e.SourceItemData == 526 || (int)e.SourceItemData == 527) &&
-                            ((int)e.SourceItemData) != comboEntryValue)
+                            ((int)selected == 524 || (int)selected == 525 || (int)selected == 526 || (int)selected == 527) &&
+                            ((int)selected) != comboEntryValue)
                         {
                             //Anrede in diesem Fall eine Firma
                             //gerade im Vornamen Feld und Nachnamen Feld die Daten löschen

@@ -14,8 +14,11 @@ namespace QuaroRix.Views
     public partial class loginDetailView : MasterDetailView
     {
         #region LoginVars
-        /// <summary>The step of the form; back returns one step (see OnBackButtonPressed).</summary>
-        enum LoginState { Start, Login, Register, ForgotPassword }
+        /// <summary>
+        /// The step of the form; back returns one step (see OnBackButtonPressed). The same enum
+        /// stands in loginDetailView.6.cs, which stays out with its closure class abt.
+        /// </summary>
+        public enum LoginState { Start, Login, Register, ForgotPassword }
         LoginState loginState = LoginState.Start;
         Gem2GoHttpConnection httpConnection;
         Gem2GoHttpConnection connection;
