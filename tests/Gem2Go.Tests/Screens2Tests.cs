@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Text.Json.Nodes;
 using Device = AndroidHost.Device;
 using QuaroRix;
@@ -119,11 +118,13 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
         return grey;
     }
 
-    /// <summary>The app's main thread is the host's main looper, as on the device.</summary>
+    /// <summary>
+    /// The host's platform side of MAUI as the app's start installs it (dispatcher, main thread =
+    /// the host's main looper), with this test's thread as the main thread.
+    /// </summary>
     static void OnMainLooper()
     {
-        typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
-            .Invoke(null, new object[] { new Func<bool>(() => Device.MainLooper.IsCurrent), new Action<Action>(a => Device.MainLooper.Post(a)) });
+        typeof(Device).Assembly.GetType("Microsoft.Maui.HostPlatform").GetMethod("Init").Invoke(null, null);
         Device.MainLooper.Prepare();
     }
 
@@ -141,14 +142,16 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
     [Fact]
     public void OnCallServicesOfOneTypeAreListed()
     {
+        App.CheckPermission = (permissions, toast, callback) => false;   // the host: no location permission
         var items = Open(new notdienstListView(), new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.notdienstlist, NotDienstTyp = 2 });
 
         Assert.Equal("Ärztenotdienst", Assert.Single(items).Title);
     }
 
     [Fact]
-    public void ChoosingTheDarkDesignIsKeptAndApplied()
+    public async Task ChoosingTheDarkDesignIsKeptAndApplied()
     {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
         var view = new appsettingsDetailView(new busyIndicatorView());
         Open(view, Gem2GoFunktion.appsettings, 0);
         var design = Find<TorreviaFilterCombo>(view).Single(c => c.titel.Text == AppResourceTexts.lblDesign);

@@ -1,5 +1,6 @@
 using Gem2Go.Contracts.Models;
 using QuaroRix.Data;
+using QuaroRix.Events;
 using QuaroRix.Sql;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using Gem2Go.Contracts.Models;
+using QuaroRix.Events;
 
 using System;
 

@@ -2,6 +2,7 @@ using Gem2Go.Contracts.Models;
 using Gem2Go.Contracts.ViewModels.Talberex;
 using Gem2Go.Contracts.Views;
 using QuaroRix.Data;
+using QuaroRix.Events;
 using QuaroRix.Helpers;
 using QuaroRix.Json;
 using QuaroRix.Sql;
