@@ -152,6 +152,7 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
     public async Task ChoosingTheDarkDesignIsKeptAndApplied()
     {
         Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        App.SDKVersion = () => Device.SdkInt;   // filled by MainActivity on the device
         var view = new appsettingsDetailView(new busyIndicatorView());
         Open(view, Gem2GoFunktion.appsettings, 0);
         var design = Find<TorreviaFilterCombo>(view).Single(c => c.titel.Text == AppResourceTexts.lblDesign);

@@ -421,6 +421,12 @@ namespace QuaroRix.Data
             return getJson<T>("getData.axd", query(funktion, args));
         }
 
+        /// <summary>As getDataList; with loadWithoutCache no cached answer is taken, the list is fetched anew.</summary>
+        internal Task<List<T>> getDataListLoad<T>(string funktion, bool loadWithoutCache, KeyValuePair<string, string>[] args) where T : IJsonDataBase
+        {
+            return getJson<T>("getData.axd", query(funktion, args), loadWithoutCache);
+        }
+
         public Task<List<T>> getDataListFromCacheOnly<T>(string funktion, params KeyValuePair<string, string>[] args) where T : IJsonDataBase
         {
             return getJson<T>("getData.axd", query(funktion, args), useCacheOnly: true);
@@ -688,7 +694,7 @@ namespace QuaroRix.Data
             return res != null ? res.status : -1;
         }
 
-        public Task<jsonStatusResponse> setVaAnmeldungVerein(int onr, string code, string anmerkung, int vaanmeldeOnr, string termin)
+        public Task<jsonStatusResponse> setVaAnmeldungVerein(int onr, int code, string anmerkung, int vaanmeldeOnr, string termin)
         {
             return sendEntry(Gem2GoFunktion.veranstaltunganmeldung.ToString(), F("onr", onr), F("code", code), F("anmerkung", anmerkung), F("vaanmeldeonr", vaanmeldeOnr), F("termin", termin), F("useronr", UserOnr));
         }
@@ -736,10 +742,20 @@ namespace QuaroRix.Data
             return sendOk("usertoclub", F("token", token), F("useronr", UserOnr));
         }
 
-        public Task<bool> setUserLoggedInForTalberex()
+        /// <summary>Tells the server the user signed in to Talberex with this card (rfid, client); called without them on the sign-out.</summary>
+        public Task<bool> setUserLoggedInForTalberex(string rfid = null, string clientId = null, bool loggedOut = true)
         {
-            return sendOk("userloggedinfortalberex", F("useronr", UserOnr));
+            return sendOk("userloggedinfortalberex", F("useronr", UserOnr), F("rfid", rfid), F("clientid", clientId), F("loggedout", loggedOut));
         }
         #endregion
+    }
+
+    /// <summary>getDataList(funktion, loadWithoutCache, args); an extension, so calls with target-typed new(...) pairs still bind to the instance getDataList.</summary>
+    public static class Gem2GoHttpConnectionExtensions
+    {
+        public static Task<List<T>> getDataList<T>(this Gem2GoHttpConnection connection, string funktion, bool loadWithoutCache, params KeyValuePair<string, string>[] args) where T : IJsonDataBase
+        {
+            return connection.getDataListLoad<T>(funktion, loadWithoutCache, args);
+        }
     }
 }

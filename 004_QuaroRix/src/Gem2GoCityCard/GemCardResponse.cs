@@ -13,6 +13,8 @@ namespace QuaroRix.Gem2GoCityCard
         public string lastName { get; set; }
         public GemCardName ageGroup { get; set; }
         public List<GemCardIdentification> identifications { get; set; }
+        /// <summary>What the card's QR code shows: the code of the first card, the identifier the search takes.</summary>
+        public string QRCode => identifications != null && identifications.Count > 0 ? identifications[0].idCode : null;
     }
 
     /// <summary>One card of a customer; the dates are kept as the text received.</summary>

@@ -40,6 +40,9 @@ namespace QuaroRix.Json
         private int _imgw;
         private int _imgh;
         private List<jsonRoutesKatListItem> _themen;
+        private List<jsonRoutesKatListItem> _kategorien;
+        private int _querverweis;
+        private List<jsonRating> _ratings;
 
         [DataMember] public string bez { get => _bez; set => SetProperty(ref _bez, value); }
         [DataMember] public string text { get => _text; set => SetProperty(ref _text, value); }
@@ -72,5 +75,9 @@ namespace QuaroRix.Json
         [DataMember] public int imgw { get => _imgw; set => SetProperty(ref _imgw, value); }
         [DataMember] public int imgh { get => _imgh; set => SetProperty(ref _imgh, value); }
         [DataMember] public List<jsonRoutesKatListItem> themen { get => _themen; set => SetProperty(ref _themen, value); }
+        [DataMember] public List<jsonRoutesKatListItem> kategorien { get => _kategorien; set => SetProperty(ref _kategorien, value); }
+        /// <summary>The onr of the object (of type querverweisobjekttyp) the point's detail shows.</summary>
+        [DataMember] public int querverweis { get => _querverweis; set => SetProperty(ref _querverweis, value); }
+        [DataMember] public List<jsonRating> ratings { get => _ratings; set => SetProperty(ref _ratings, value); }
     }
 }

@@ -20,6 +20,9 @@ namespace QuaroRix.Sql
         private string _StrassenName;
         private string _Hausnummer;
 
+        /// <summary>FunktionTypId values of tags: a waste calendar tag carries the waste calendar function.</summary>
+        public static class eFunktionTypId { public const int Muell = (int)QuaroRix.Data.Gem2GoHttpConnection.Gem2GoFunktion.muellkalender; }
+
         [PrimaryKey, AutoIncrement]
         public int DataRecordId { get; set; }
         [Indexed]

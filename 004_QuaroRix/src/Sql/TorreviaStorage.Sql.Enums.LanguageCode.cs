@@ -16,5 +16,6 @@ public enum PushSourceType
     Bonus,
     Verein,
     Termin,
-    Muell
+    Muell,
+    Kachel
 }

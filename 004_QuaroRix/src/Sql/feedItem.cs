@@ -104,7 +104,7 @@ namespace QuaroRix.Sql
         }
 
         /// <summary>With a connection, LoadDetail can fetch the entry's detail (from the cache only when fromCache).</summary>
-        public feedItem(Gem2GoHttpConnection connection, bool fromCache)
+        public feedItem(Gem2GoHttpConnection connection, bool fromCache = false)
         {
             this.connection = connection;
             this.fromCache = fromCache;

@@ -180,6 +180,7 @@ namespace QuaroRix.Sql
         public string VCard { get => _VCard; set => SetProperty(ref _VCard, value); }
         public string Oeffnungszeitenue { get => _Oeffnungszeitenue; set => SetProperty(ref _Oeffnungszeitenue, value); }
         public string Oeffnungstext { get => _Oeffnungstext; set => SetProperty(ref _Oeffnungstext, value); }
+        [SQLite.Ignore] public override string OpenStatus { get => Oeffnungstext; }
         public override string Distance { get => _Distance; set => SetProperty(ref _Distance, value); }
         public string VorHtml { get => _VorHtml; set => SetProperty(ref _VorHtml, value); }
         public string MapIcon { get => _MapIcon; set => SetProperty(ref _MapIcon, value); }

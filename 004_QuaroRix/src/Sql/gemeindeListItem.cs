@@ -24,6 +24,10 @@ namespace QuaroRix.Sql
         public bool HasAmtswege { get => _HasAmtswege; set => SetProperty(ref _HasAmtswege, value); }
         public bool HasMapfinder { get => _HasMapfinder; set => SetProperty(ref _HasMapfinder, value); }
 
+        /// <summary>The device location a nearby search found the town from.</summary>
+        [SQLite.Ignore]
+        public App.GpsLocation gpsLocation { get; set; }
+
         [SQLite.Ignore]
         public string searchModifiedOrtname { get => Name?.ToLowerInvariant(); }
 

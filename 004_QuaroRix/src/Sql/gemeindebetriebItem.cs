@@ -452,6 +452,7 @@ namespace QuaroRix.Sql
             get { return _Oeffnungstext; }
             set { SetProperty(ref _Oeffnungstext, value); }
         }
+        [SQLite.Ignore] public override string OpenStatus { get => Oeffnungstext; }
 
         public List<zustaendigkeitItem> Zustaendigkeiten
         {

@@ -167,6 +167,7 @@ namespace QuaroRix.Sql
             get { return _Oeffnungstext; }
             set { SetProperty(ref _Oeffnungstext, value); }
         }
+        [SQLite.Ignore] public override string OpenStatus { get => Oeffnungstext; }
         public string VorHtml
         {
             get { return _VorHtml; }

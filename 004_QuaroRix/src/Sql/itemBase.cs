@@ -126,6 +126,10 @@ namespace QuaroRix.Sql
         private Helpers.TorreviaFilterObjTemplate _KategorieFilterItem;
         [Ignore] public Helpers.TorreviaFilterObjTemplate KategorieFilterItem { get => _KategorieFilterItem; set => SetProperty(ref _KategorieFilterItem, value); }
         [Ignore] public bool FormattedStatusVisible { get => !string.IsNullOrEmpty(FormattedStatus); }
+        /// <summary>The open state as the server words it (opentext), for items that keep it; else null.</summary>
+        [Ignore] public virtual string OpenStatus { get => null; }
+        /// <summary>The theme colour the open state shows in: ColorSuccess when open, ColorError when closed, null when unknown.</summary>
+        [Ignore] public string OpenColorText { get => eOeffnungsstatus == Oeffnungsstatus.open ? "ColorSuccess" : eOeffnungsstatus == Oeffnungsstatus.closed ? "ColorError" : null; }
         #endregion
 
         protected abstract string getTitle();

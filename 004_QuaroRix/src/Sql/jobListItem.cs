@@ -30,6 +30,7 @@ namespace QuaroRix.Sql
         private string _Dateibez;
         private string _Dateisize;
         private string _DateiExtension;
+        private int _DatenquelleId;
 
         public string Bezeichnung { get => _Bezeichnung; set => SetProperty(ref _Bezeichnung, value); }
         public string Teaser { get => _Teaser; set => SetProperty(ref _Teaser, value); }
@@ -52,6 +53,8 @@ namespace QuaroRix.Sql
         public string Dateibez { get => _Dateibez; set => SetProperty(ref _Dateibez, value); }
         public string Dateisize { get => _Dateisize; set => SetProperty(ref _Dateisize, value); }
         public string DateiExtension { get => _DateiExtension; set => SetProperty(ref _DateiExtension, value); }
+        /// <summary>The data source the offer comes from (the list sorts source 83 first).</summary>
+        public int DatenquelleId { get => _DatenquelleId; set => SetProperty(ref _DatenquelleId, value); }
 
         public void loadTypen(jsonJobs jobs)
         {
@@ -104,6 +107,7 @@ namespace QuaroRix.Sql
                 Dateibez = json.dateibez;
                 Dateisize = json.dateisize;
                 DateiExtension = json.dateiextension;
+                DatenquelleId = json.datenquelleId;
                 return true;
             }
 

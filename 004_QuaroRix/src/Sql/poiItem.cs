@@ -23,7 +23,9 @@ namespace QuaroRix.Sql
         private string _mapIcon;
         private string _mapIconDesc;
         private string _querverweisobjekttyp;
+        private int _querverweis;
         private string _Oeffnungszeitenue;
+        private string _Oeffnungstext;
         private int _katid;
         private int _punkte;
         private int _maxDistance;
@@ -47,7 +49,10 @@ namespace QuaroRix.Sql
         public string mapIcon { get => _mapIcon; set => SetProperty(ref _mapIcon, value); }
         public string mapIconDesc { get => _mapIconDesc; set => SetProperty(ref _mapIconDesc, value); }
         public string querverweisobjekttyp { get => _querverweisobjekttyp; set => SetProperty(ref _querverweisobjekttyp, value); }
+        public int querverweis { get => _querverweis; set => SetProperty(ref _querverweis, value); }
         public string Oeffnungszeitenue { get => _Oeffnungszeitenue; set => SetProperty(ref _Oeffnungszeitenue, value); }
+        public string Oeffnungstext { get => _Oeffnungstext; set => SetProperty(ref _Oeffnungstext, value); }
+        [SQLite.Ignore] public override string OpenStatus { get => Oeffnungstext; }
         public int katid { get => _katid; set => SetProperty(ref _katid, value); }
         public int punkte { get => _punkte; set => SetProperty(ref _punkte, value); }
         public int maxDistance { get => _maxDistance; set => SetProperty(ref _maxDistance, value); }
@@ -57,6 +62,8 @@ namespace QuaroRix.Sql
         public int quizOnr { get => _quizOnr; set => SetProperty(ref _quizOnr, value); }
         public int userpunkte { get => _userpunkte; set => SetProperty(ref _userpunkte, value); }
         public List<jsonRating> ratings { get => _ratings; set => SetProperty(ref _ratings, value); }
+        /// <summary>The mean of the ratings with one decimal; null without ratings.</summary>
+        [SQLite.Ignore] public string RatingValue { get => ratings == null || ratings.Count == 0 ? null : ratings.Average(r => r.rating).ToString("0.0"); }
 
         protected override string getTitle()
         {
@@ -82,6 +89,11 @@ namespace QuaroRix.Sql
         public List<routesKatListItem> themen { get => _themen; set => SetProperty(ref _themen, value); }
         private List<routesKatListItem> _themen;
 
+        /// <summary>The categories the point belongs to.</summary>
+        [SQLite.Ignore]
+        public List<routesKatListItem> kategorien { get => _kategorien; set => SetProperty(ref _kategorien, value); }
+        private List<routesKatListItem> _kategorien;
+
         protected override string getAddress()
         {
             return string.Join(", ", new[] { string.Join(" ", new[] { strasse, hnr }.Where(w => !string.IsNullOrEmpty(w))), string.Join(" ", new[] { plz, ort }.Where(w => !string.IsNullOrEmpty(w))) }.Where(w => w.Length > 0));
@@ -100,7 +112,9 @@ namespace QuaroRix.Sql
             Oeffnungszeiten = json.oeffnungszeiten;
             Oeffnungszeitenue = json.oeffnungszeitenue;
             eOeffnungsstatus = (Oeffnungsstatus)json.open;
+            Oeffnungstext = json.opentext;
             themen = json.themen?.Select(t => { routesKatListItem kat = new routesKatListItem(); kat.loadFromJson(Gnr, true, t); return kat; }).ToList();
+            kategorien = json.kategorien?.Select(t => { routesKatListItem kat = new routesKatListItem(); kat.loadFromJson(Gnr, true, t); return kat; }).ToList();
         }
 
         protected override bool loadJsonData(bool jsonIsList, jsonDataItem source)
@@ -120,6 +134,8 @@ namespace QuaroRix.Sql
                 mapIcon = json.mapicon;
                 mapIconDesc = json.mapicondesc;
                 querverweisobjekttyp = json.querverweisobjekttyp;
+                querverweis = json.querverweis;
+                ratings = json.ratings;
                 katid = json.katid;
                 punkte = json.punkte;
                 maxDistance = json.maxDistance;

@@ -87,6 +87,14 @@ namespace QuaroRix.Sql
         public string foto { get => _foto; set => SetProperty(ref _foto, value); }
         private string _foto;
 
+        /// <summary>The topics and the categories the route belongs to.</summary>
+        [SQLite.Ignore]
+        public List<routesKatListItem> Themen { get => _Themen; set => SetProperty(ref _Themen, value); }
+        private List<routesKatListItem> _Themen;
+        [SQLite.Ignore]
+        public List<routesKatListItem> kategorien { get => _kategorien; set => SetProperty(ref _kategorien, value); }
+        private List<routesKatListItem> _kategorien;
+
         /// <summary>
         /// Fills position, photo, line ("lat,lng;lat,lng...", unreadable points left out, numbering
         /// kept) and the stops.
@@ -107,6 +115,8 @@ namespace QuaroRix.Sql
                     if (g.readFromString(gpsstring)) { polygon.Add(g); }
                 }
             }
+            Themen = json.themen?.Select(t => { routesKatListItem kat = new routesKatListItem(); kat.loadFromJson(Gnr, true, t); return kat; }).ToList();
+            kategorien = json.kategorien?.Select(t => { routesKatListItem kat = new routesKatListItem(); kat.loadFromJson(Gnr, true, t); return kat; }).ToList();
             pois = json.pois?.Select(p => { poiItem poi = new poiItem(); poi.loadFromJson(Gnr, true, p); return poi; }).ToList();
         }
 

@@ -179,6 +179,7 @@ namespace QuaroRix.Sql
         public string DateiExtension { get => _DateiExtension; set => SetProperty(ref _DateiExtension, value); }
         public string Oeffnungszeitenue { get => _Oeffnungszeitenue; set => SetProperty(ref _Oeffnungszeitenue, value); }
         public string Oeffnungstext { get => _Oeffnungstext; set => SetProperty(ref _Oeffnungstext, value); }
+        [SQLite.Ignore] public override string OpenStatus { get => Oeffnungstext; }
 
         protected override string getTitle()
         {

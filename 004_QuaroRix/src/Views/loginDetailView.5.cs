@@ -607,17 +607,16 @@ namespace QuaroRix.Views
 
                             MainThread.BeginInvokeOnMainThread(() =>
                             {
-                                // The titles, address, mobile and website come from the cached
-                                // account data, but the first and last names come from the locally
-                                // stored login record. Each value falls back to an empty string
+                                // The titles, names, address, mobile and website come from the
+                                // cached account data. Each value falls back to an empty string
                                 // when its source is null.
-                                entryVTitel.Text = Tools.jsonBenutzer?.titel ?? "";
-                                entryVName.Text = user?.Vorname ?? "";
-                                entryNName.Text = user?.Nachname ?? "";
-                                entryHTitel.Text = Tools.jsonBenutzer?.titelNach ?? "";
+                                entryVTitel.Text = Tools.jsonBenutzer?.vtitel ?? "";
+                                entryVName.Text = Tools.jsonBenutzer?.vname ?? "";
+                                entryNName.Text = Tools.jsonBenutzer?.nname ?? "";
+                                entryHTitel.Text = Tools.jsonBenutzer?.htitel ?? "";
 
                                 if (entryHTitel != null)
-                                    entryHTitel.Text = Tools.jsonBenutzer?.titelNach ?? "";
+                                    entryHTitel.Text = Tools.jsonBenutzer?.htitel ?? "";
 
                                 entryStrasse.Text = Tools.jsonBenutzer?.strasse ?? "";
                                 entryPlz.Text = Tools.jsonBenutzer?.plz ?? "";
@@ -626,9 +625,9 @@ namespace QuaroRix.Views
                                 // This line has no empty-string fallback, so Text can be null
                                 // here. The submit handler turns null into an empty string before
                                 // sending.
-                                entryWeb.Text = Tools.jsonBenutzer?.internet;
+                                entryWeb.Text = Tools.jsonBenutzer?.web;
 
-                                entryHnr.Text = Tools.jsonBenutzer?.strasseNr ?? "";
+                                entryHnr.Text = Tools.jsonBenutzer?.hnr ?? "";
 
                                 // Error marks left from an earlier attempt are reset each time the
                                 // section opens.

@@ -19,7 +19,7 @@ namespace Android.OS
 		public ICollection<string> KeySet () => values.Keys;
 	}
 
-	public enum BuildVersionCodes { Lollipop = 21, O = 26, Tiramisu = 33, UpsideDownCake = 34 }
+	public enum BuildVersionCodes { Lollipop = 21, O = 26, R = 30, Tiramisu = 33, UpsideDownCake = 34 }
 
 	public static partial class Build
 	{
