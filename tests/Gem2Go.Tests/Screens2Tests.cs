@@ -42,8 +42,8 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
     }
 
     /// <summary>
-    /// A push switch turned on keeps its tag in SQLite (as pushListView writes it) and the push
-    /// sync posts the kept tags (as MainPage sends them); turned off, the tag is gone from both.
+    /// What MainPage does with the push screen's PushTagAdd/PushTagDel: the tag is kept in SQLite
+    /// and the push sync posts the kept tags; turned off, the tag is gone from both.
     /// </summary>
     [Fact]
     public async Task ASwitchedPushTagIsKeptAndPostedAndRemovedAgain()
@@ -120,12 +120,13 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
 
     /// <summary>
     /// The host's platform side of MAUI as the app's start installs it (dispatcher, main thread =
-    /// the host's main looper), with this test's thread as the main thread.
+    /// the host's main looper), with this test's thread as the main thread; no location permission.
     /// </summary>
     static void OnMainLooper()
     {
         typeof(Device).Assembly.GetType("Microsoft.Maui.HostPlatform").GetMethod("Init").Invoke(null, null);
         Device.MainLooper.Prepare();
+        App.CheckPermission = (permissions, toast, callback) => false;   // MainActivity's: location not granted
     }
 
 #if GEM2GO_SCREENS2
@@ -142,10 +143,23 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
     [Fact]
     public void OnCallServicesOfOneTypeAreListed()
     {
-        App.CheckPermission = (permissions, toast, callback) => false;   // the host: no location permission
         var items = Open(new notdienstListView(), new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.notdienstlist, NotDienstTyp = 2 });
 
         Assert.Equal("Ärztenotdienst", Assert.Single(items).Title);
+    }
+
+    [Fact]
+    public void ClassifiedsJobsAndRealEstateListTheServersOffers()
+    {
+        var ads = Open(new inseratListView(), new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.inseratlist });
+        var ad = Open(new inseratDetailView(), Gem2GoFunktion.inserat, 8602);
+        var jobs = Open(new jobsListView(), new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.joblist });
+        var homes = Open(new immobilienListView(), new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.immobilienlist });
+
+        Assert.Equal(new[] { "Kinderfahrrad zu verschenken", "Suche Garage im Ortskern" }, ads.Select(i => i.Title).Order());
+        Assert.Contains("Suche Garage im Ortskern", ad);
+        Assert.Equal(new[] { "Gemeindearbeiter (m/w/d)", "Servicekraft im Seerestaurant" }, jobs.Select(i => i.Title).Order());
+        Assert.Equal(new[] { "Einfamilienhaus mit Seeblick", "Zwei-Zimmer-Wohnung am Hauptplatz" }, homes.Select(i => i.Title).Order());
     }
 
     [Fact]
@@ -161,6 +175,24 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
 
         Assert.Equal((int)ThemeColor.ThemeMode.Dark, SqlDatabase.getSetting(0, userSetting.SettingType.ThemeMode, 0));
         Assert.Equal(ThemeColor.ThemeMode.Dark, ThemeColor.Instance.eThemeMode);
+    }
+
+    /// <summary>A switched-on interest asks MainPage to subscribe its tag (kept and posted there).</summary>
+    [Fact]
+    public async Task SwitchingOnAnInterestSubscribesItsTag()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        var view = new pushListView(new busyIndicatorView());
+        var switched = new List<EventArgs>();
+        view.SwitchContent += (s, e) => switched.Add(e);
+        Open(view, Gem2GoFunktion.pushinterressen, 0);
+
+        Find<TorreviaPushSwitch>(view).Single(p => Find<Label>(p).Any(l => l.Text == "Abfall und Umwelt")).SetToggled(true);
+        Device.MainLooper.RunUntilIdle(400, 10000);
+
+        var subscribe = switched.OfType<ActionLoadEventArgs>().Single();
+        Assert.Equal(ActionType.PushTagAdd, subscribe.TypeOfAction);
+        Assert.Equal("31", Assert.IsType<pushTags>(subscribe.ActionValue).TypoOnr);
     }
 
     /// <summary>Loads a list screen as MainPage does and runs the main thread until it is shown.</summary>

@@ -276,6 +276,13 @@ namespace QuaroRix.BelraZo
         private bool _isRequired;
         private string _baseLabelText;
 
+        /// <summary>The size of the combo's texts, its title and the shown selection.</summary>
+        public double FontSize
+        {
+            get => lbl.FontSize;
+            set { lbl.FontSize = value; titel.FontSize = value; }
+        }
+
         public TorreviaFilterObj SelectedItem
         {
             get

@@ -10,6 +10,7 @@ using Gem2Go.Contracts.Models.Api.AccessControl.Capacity;
 using Gem2Go.Contracts.ViewModels.Base;
 using Gem2Go.Contracts.ViewModels.Talberex;
 using QuaroRix.Data;
+using QuaroRix.Events;
 using static QuaroRix.Data.Logger;
 using QuaroRix.Helpers;
 using QuaroRix.Sql;

@@ -22,6 +22,7 @@ using QuaroRix.Templates;
 using DevExpress.Maui.CollectionView;
 using ZXing.Net.Maui.Controls;
 using System.Diagnostics;
+using Switch = Microsoft.Maui.Controls.Switch;
 using static QuaroRix.App;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -852,8 +852,8 @@ public class bonusweltCouponDetailView : MasterDetailView
             image.Aspect = Aspect.AspectFit;
             image.WidthRequest = convImageSource.PreferedWidth;
             image.HeightRequest = convImageSource.PreferedHeight;
-            image.SetBinding(CachedImageFF.CacheUrlSource, nameof(jsonSimpleOMWObject.Image), BindingMode.OneWay, convImageSource);
-            roundImg.SetBinding(RoundRectangleCachedImage.IsVisibleProperty, nameof(jsonSimpleOMWObject.HasImage));
+            image.SetBinding(CachedImageFF.CacheUrlSource, nameof(itemBase.Image), BindingMode.OneWay, convImageSource);
+            roundImg.SetBinding(RoundRectangleCachedImage.IsVisibleProperty, nameof(itemBase.HasImage));
 
             roundImg.VerticalOptions = LayoutOptions.Center;
             roundImg.HorizontalOptions = LayoutOptions.Center;
@@ -862,14 +862,14 @@ public class bonusweltCouponDetailView : MasterDetailView
 
             name.LineBreakMode = LineBreakMode.TailTruncation;
             name.MaxLines = 2;
-            name.SetBinding(TextLabel.TextProperty, nameof(jsonSimpleOMWObject.Title));
+            name.SetBinding(TextLabel.TextProperty, nameof(itemBase.Title));
             titleStack.Children.Add(name);
 
             TextLabel subTitle = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelSubTitleBaseTemplate);
             subTitle.MaxLines = 1;
             subTitle.LineBreakMode = LineBreakMode.TailTruncation;
-            subTitle.SetBinding(TextLabel.TextProperty, nameof(jsonSimpleOMWObject.SubTitle));
-            subTitle.SetBinding(TextLabel.IsVisibleProperty, nameof(jsonSimpleOMWObject.SubTitleVisible));
+            subTitle.SetBinding(TextLabel.TextProperty, nameof(itemBase.SubTitle));
+            subTitle.SetBinding(TextLabel.IsVisibleProperty, nameof(itemBase.SubTitleVisible));
             titleStack.Children.Add(subTitle);
 
             TextLabel status = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelSubTitleBaseTemplate);
@@ -877,13 +877,13 @@ public class bonusweltCouponDetailView : MasterDetailView
             status.VerticalTextAlignment = TextAlignment.Center;
             status.VerticalOptions = LayoutOptions.Center;
             status.LineBreakMode = LineBreakMode.TailTruncation;
-            status.SetBinding(TextLabel.FormattedTextProperty, nameof(jsonSimpleOMWObject.FormattedStatus));
-            status.SetBinding(TextLabel.IsVisibleProperty, nameof(jsonSimpleOMWObject.FormattedStatusVisible));
+            status.SetBinding(TextLabel.FormattedTextProperty, nameof(itemBase.FormattedStatus));
+            status.SetBinding(TextLabel.IsVisibleProperty, nameof(itemBase.FormattedStatusVisible));
             titleStack.Children.Add(status);
 
             TextLabel subName = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelListSubItemItalic);
-            subName.SetBinding(TextLabel.FormattedTextProperty, nameof(jsonSimpleOMWObject.GemeindeName));
-            subName.SetBinding(TextLabel.IsVisibleProperty, nameof(jsonSimpleOMWObject.GemeindeNameVisible));
+            subName.SetBinding(TextLabel.FormattedTextProperty, nameof(itemBase.GemeindeName));
+            subName.SetBinding(TextLabel.IsVisibleProperty, nameof(itemBase.GemeindeNameVisible));
             titleStack.Children.Add(subName);
 
             itemRowContent.Add(titleStack, 1, 0);

@@ -56,16 +56,8 @@ public class jalravoScansDetailView : MasterDetailView
         if (itemData != null)
         {
             //  Content Titel starten
-            LoadStartElements(schrittzaehler: null,
-                            startTitel: QuaroRix.Texts.AppResourceTexts.lblJalravoSammlungsdetails,
-                            clickEvent: null,
-                            changeToDetails: !hasActionBarItems(),
-                            hasDescription: false,
-                            hasTitle: true,
-                            titleClickEvent: null,
-                            hasTrenner: true,
-                            child: null,
-                            widthLayout: null);
+            LoadStartElements(headerImage: null,
+                            headerTitle: QuaroRix.Texts.AppResourceTexts.lblJalravoSammlungsdetails);
 
             //Headersaction
             addActionsGrid();
@@ -84,7 +76,7 @@ public class jalravoScansDetailView : MasterDetailView
                 Thickness = 1,
                 Padding = new Thickness(2 * LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft),
                                         LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft)),
-                Radius = QuaroRix.Data.LayoutDimensions.Instance.reduzeFaktor * 14 //Radius aufgrund der Verkleinerung anpassen
+                Radius = QuaroRix.LayoutDimensions.Instance.reduzeFaktor * 14 //Radius aufgrund der Verkleinerung anpassen
             };
 
             border3.SetBinding(Microsoft.Maui.Controls.Border.StrokeProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.ColorOutlineStroke)));
@@ -124,7 +116,7 @@ public class jalravoScansDetailView : MasterDetailView
                 if (value < 0) value = 0;
                 var label = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelDetailHeaderTitle);
                 // The ring is a third of the current container width. For example, 360 gives 120.
-                progresscircle.HeightRequest = QuaroRix.Data.LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor / 3;
+                progresscircle.HeightRequest = QuaroRix.LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor / 3;
 
                 //grid
                 var grid = new Microsoft.Maui.Controls.Grid();
@@ -166,7 +158,7 @@ public class jalravoScansDetailView : MasterDetailView
                     Thickness = 1,
                     Padding = new Thickness(2 * LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft),
                                                                 LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft)),
-                    Radius = QuaroRix.Data.LayoutDimensions.Instance.reduzeFaktor * 14 //Radius aufgrund der Verkleinerung anpassen
+                    Radius = QuaroRix.LayoutDimensions.Instance.reduzeFaktor * 14 //Radius aufgrund der Verkleinerung anpassen
                 };
 
                 border1.SetBinding(Microsoft.Maui.Controls.Border.StrokeProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.ColorOutlineStroke)));
@@ -309,7 +301,7 @@ public class jalravoScansDetailView : MasterDetailView
                 {
                     Thickness = 1,
                     Padding = 2 * LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft),
-                    Radius = QuaroRix.Data.LayoutDimensions.Instance.reduzeFaktor * 14 //Radius aufgrund der Verkleinerung anpassen
+                    Radius = QuaroRix.LayoutDimensions.Instance.reduzeFaktor * 14 //Radius aufgrund der Verkleinerung anpassen
                 };
 
                 border2.SetBinding(Microsoft.Maui.Controls.Border.StrokeProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.ColorOutlineStroke)));
@@ -359,7 +351,7 @@ public class jalravoScansDetailView : MasterDetailView
                 QuaroRix.BelraZo.SelveRo border4 = new BelraZo.SelveRo()
                 {
                     Padding = new Thickness(0),
-                    Radius = QuaroRix.Data.LayoutDimensions.Instance.reduzeFaktor * 14, //Radius aufgrund der Verkleinerung anpassen
+                    Radius = QuaroRix.LayoutDimensions.Instance.reduzeFaktor * 14, //Radius aufgrund der Verkleinerung anpassen
                     WidthRequest = img1.WidthRequest,
                     HeightRequest = img1.HeightRequest
                 };
@@ -379,7 +371,7 @@ public class jalravoScansDetailView : MasterDetailView
                 {
                     Thickness = 1,
                     Padding = 2 * LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft),
-                    Radius = QuaroRix.Data.LayoutDimensions.Instance.reduzeFaktor * 14 //Radius aufgrund der Verkleinerung anpassen
+                    Radius = QuaroRix.LayoutDimensions.Instance.reduzeFaktor * 14 //Radius aufgrund der Verkleinerung anpassen
                 };
 
                 border1.SetBinding(Microsoft.Maui.Controls.Border.StrokeProperty, ThemeColor.Instance.GetBinding<ThemeColor>(nameof(ThemeColor.ColorOutlineStroke)));

@@ -11,10 +11,7 @@ public class jalravoScansListView : MasterListView
     /// <summary>
     /// The back arrow is hidden here as in the detail view.
     /// </summary>
-    public jalravoScansListView() : base(autoSelectPreviousPage: false,
-                                         addCustomIntoHead: false,
-                                         widthLayout: null,
-                                         imageTyp: MasterListView.eListImageTyp.Standard)
+    public jalravoScansListView() : base(imageTyp: MasterListView.eListImageTyp.Standard)
     {
         // Zurück-Pfeil im oberen Bereich deaktivieren
         if (imgBack != null)
@@ -60,19 +57,19 @@ public class jalravoScansListView : MasterListView
                         // Smiley setzen und Farbe einstellen
                         case 7870:
                             scanItem.FontChar = FontAwesome.FASmile;
-                            scanItem.FontColor = Data.ThemeColor.Instance.ColorSuccess;
+                            scanItem.FontColor = ThemeColor.Instance.ColorSuccess;
                             break;
                         case 7871:
                             scanItem.FontChar = FontAwesome.FAMeh;
-                            scanItem.FontColor = Data.ThemeColor.Instance.ColorWarning;
+                            scanItem.FontColor = ThemeColor.Instance.ColorWarning;
                             break;
                         case 7872:
                             scanItem.FontChar = FontAwesome.FAFrown;
-                            scanItem.FontColor = Data.ThemeColor.Instance.ColorError;
+                            scanItem.FontColor = ThemeColor.Instance.ColorError;
                             break;
                         default:
                             scanItem.FontChar = FontAwesome.FAMehBlank;
-                            scanItem.FontColor = Data.ThemeColor.Instance.ColorHeadingsDark;
+                            scanItem.FontColor = ThemeColor.Instance.ColorHeadingsDark;
                             break;
                     }
                 }

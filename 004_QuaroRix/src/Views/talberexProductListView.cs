@@ -11,7 +11,7 @@ namespace QuaroRix.Views
     /// </summary>
     public class talberexProductListView : MasterListView
     {
-        public talberexProductListView() : base(useTextBox: true, useSearchButton: true, imageChoose: null, eListImageTyp.Standard)
+        public talberexProductListView() : base(true, true, null, eListImageTyp.Standard)
         {
             App.AllowScreenshot?.Invoke(true);
 

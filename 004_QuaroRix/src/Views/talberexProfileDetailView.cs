@@ -107,7 +107,7 @@ namespace QuaroRix.Views
                 Tools.TalberexApiInstance.ClearApiCredentials();
 
                 // GemeindeView wird ohne Animation geladen
-                OnGemeindeSwitch(Tools.instanceConfig.Gnr, blendingOut: false);
+                OnGemeindeSwitch(Tools.instanceConfig.Gnr);
                 return;
             }
 
@@ -132,7 +132,7 @@ namespace QuaroRix.Views
                     );
                 });
 
-                OnGemeindeSwitch(Tools.instanceConfig.Gnr, blendingOut: false);
+                OnGemeindeSwitch(Tools.instanceConfig.Gnr);
                 return;
             }
 
@@ -175,7 +175,7 @@ namespace QuaroRix.Views
                 CustomerData = ci;
 
                 LoadStartElements(null, AppResourceTexts.lblProfil, null);
-                addContainer(ContainerType.FullWidth, BuildUI(), scrollable: true, addDefaultView: true);
+                addContainer(ContainerType.FullWidth, BuildUI());
             }
         }
 
@@ -534,7 +534,7 @@ namespace QuaroRix.Views
                         Tools.TalberexApiInstance.ClearApiCredentials();
 
                         // GemeindeView wird ohne Animation geladen
-                        OnGemeindeSwitch(Tools.instanceConfig.Gnr, blendingOut: false);
+                        OnGemeindeSwitch(Tools.instanceConfig.Gnr);
                     }
                 });
             });

@@ -92,6 +92,6 @@ public class telsarixHistoryListView: MasterListView
 
     protected override DataTemplate GetTemplate()
     {
-        return templates.BasicListTemplate(isQrCode: true, subTitle1: false, isThreeIndicators: false, SubTitle2isBlue: false, SubTitle1GrayBg:false, hasSubtitleIndicator:false, isHistoryList:true);
+        return templates.BasicListTemplate();
     }
 }
