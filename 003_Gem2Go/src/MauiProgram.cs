@@ -6,6 +6,8 @@ using QuaroRix.BelraZo;
 using QuaroRix.Sql;
 using QuaroRix.Themes;
 using Microsoft.Maui.Maps;
+using Plugin.LocalNotification;
+using XFGloss;
 
 namespace Gem2Go;
 

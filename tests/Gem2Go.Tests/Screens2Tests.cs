@@ -1,15 +1,13 @@
 using System.Text.Json.Nodes;
 using Device = AndroidHost.Device;
 using QuaroRix;
+using QuaroRix.BelraZo;
 using QuaroRix.Data;
 using QuaroRix.Events;
 using QuaroRix.Sql;
+using QuaroRix.Texts;
 using QuaroRix.Views;
 using Xunit;
-#if GEM2GO_SCREENS2
-using QuaroRix.BelraZo;
-using QuaroRix.Texts;
-#endif
 using static QuaroRix.Data.Gem2GoHttpConnection;
 
 namespace Gem2Go.Tests;
@@ -17,8 +15,7 @@ namespace Gem2Go.Tests;
 /// <summary>
 /// The screens of issue 9 (emergency numbers, on-call services, settings ...) as MainPage opens
 /// them, and the rules their actions (push subscriptions, bonus world) rest on, against the
-/// stand-in content server (stubs/Server). The screen tests are off (GEM2GO_SCREENS2) until the
-/// view bases and these screens are in the 004 build.
+/// stand-in content server (stubs/Server).
 /// </summary>
 [Collection(nameof(DataLayerTests))]
 public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
@@ -129,7 +126,6 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
         App.CheckPermission = (permissions, toast, callback) => false;   // MainActivity's: location not granted
     }
 
-#if GEM2GO_SCREENS2
     [Fact]
     public void EmergencyNumbersAreListedAndOneShowsItsText()
     {
@@ -195,6 +191,35 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
         Assert.Equal("31", Assert.IsType<pushTags>(subscribe.ActionValue).TypoOnr);
     }
 
+    /// <summary>"Yes" tells the municipality once that users want the feature; a second "Yes" is refused.</summary>
+    [Fact]
+    public async Task AskingForAMissingFeatureIsSentOnce()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        var dialogs = new List<string>();
+        App.GetMessageBoxDialog = (title, text, buttons, callback) => dialogs.Add(text);   // MainActivity's dialogs
+        App.LogEvent = (name, values) => { };
+        LayoutDimensions.Instance.appContainerHeight = Device.HeightPixels / 3.0;   // MainActivity: the screen's height in dp
+        var view = new notavailableDetailView(new busyIndicatorView());
+        Open(view, Gem2GoFunktion.notavailable, 0);
+        Preferences.Remove("notavailable_" + Gnr);
+        var yes = Find<TorreviaIconButton>(view).Single(b => b.buttonLabel.Text == AppResourceTexts.btnYes);
+
+        Tap(yes);
+        Tap(yes);
+
+        Assert.Single(File.ReadAllLines(Path.Combine(server.StoreDir, "notavailable.jsonl")));
+        Assert.Equal(new[] { AppResourceTexts.dlgSucNotAvailable, AppResourceTexts.dlgSucNotPossible }, dialogs);
+    }
+
+    /// <summary>A tap as the host delivers it, then the main thread runs until the action is done.</summary>
+    static void Tap(TorreviaIconButton button)
+    {
+        var send = typeof(TapGestureRecognizer).GetMethods().Concat(typeof(TapGestureRecognizer).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)).First(m => m.Name == "SendTapped");
+        send.Invoke(button.tgr, send.GetParameters().Select((p, i) => i == 0 ? (object)button : null).ToArray());
+        Device.MainLooper.RunUntilIdle(400, 10000);
+    }
+
     /// <summary>Loads a list screen as MainPage does and runs the main thread until it is shown.</summary>
     static List<itemBase> Open(MasterListView view, MasterListView.ListLoadingData data)
     {
@@ -222,7 +247,6 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
         if (e is T t) { yield return t; }
         foreach (var c in e.GetVisualChildren()) { foreach (var f in Find<T>(c)) { yield return f; } }
     }
-#endif
 
     /// <summary>The tags of the last push registration the server kept.</summary>
     string PostedTags()

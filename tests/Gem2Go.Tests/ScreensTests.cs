@@ -38,7 +38,8 @@ public sealed class ScreensServerFixture : IDisposable
         Server = new StandInServer(port, Path.Combine(dir, "stubs", "Server", "data"), StoreDir, null);
         Server.Start();
 
-        // The app's main thread is the host's main looper, as on the device.
+        // The app comes first (it sets the logger), and its main thread is the host's main looper, as on the device.
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(App).TypeHandle);
         typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
             .Invoke(null, new object[] { new Func<bool>(() => Device.MainLooper.IsCurrent), new Action<Action>(a => Device.MainLooper.Post(a)) });
     }
@@ -55,6 +56,8 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
     {
         this.fixture = fixture;
         seebach = new Gem2GoHttpConnection(99001, 0, null, false) { BaseUrl = fixture.Server.BaseUrl };
+        // The start view loads the bookmarks before any list opens; there are none without a session.
+        Tools.bookmarkItems ??= new List<bookmarkItem>();
     }
 
     /// <summary>Loads a list screen as MainPage does and runs the main thread until it is shown.</summary>

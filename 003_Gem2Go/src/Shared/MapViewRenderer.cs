@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Gms.Maps;
 using Microsoft.Maui.Controls.Compatibility.Platform.Android;
 using QuaroRix.BelraZo;
+using MapView = Android.Gms.Maps.MapView;
 
 namespace Gem2Go.Shared
 {
