@@ -17,7 +17,7 @@ namespace QuaroRix.Data
         public static gemeindeKonfig instanceConfig;
         /// <summary>Tiles of the open municipality's menu.</summary>
         public static List<menuItem> instanceMenuItems;
-        public static gemeindeFavorite currentFav;
+        public static gemeindeFavorite currentFav = new gemeindeFavorite();
         public static List<gemeindeFavorite> currentFavs;
         public static jsonBenutzer jsonBenutzer;
         public static List<bookmarkItem> bookmarkItems;
@@ -26,7 +26,7 @@ namespace QuaroRix.Data
         public static jsonGmdKonfig jsonConfig;
         /// <summary>The municipalities the app offers.</summary>
         public static List<gemeindeListItem> gemeinden;
-        public static List<feedItem> feedItems;
+        public static List<feedItem> feedItems = new List<feedItem>();
         /// <summary>Draws shown in the municipality's feed.</summary>
         public static List<feedItem> FeedGewinnspiele = new List<feedItem>();
         /// <summary>Entries of the reduced app's feed and the banners (Störer) mixed into the feed.</summary>
@@ -173,6 +173,9 @@ namespace QuaroRix.Data
                 Link = Value("url"),
                 Onrs = Value("onrs"),
             };
+            // The payment provider's return link (gem2go://vas-request?code=...) opens the handy-parking payment view.
+            if (param.Funktion == Gem2GoHttpConnection.Gem2GoFunktion.undefined && url.Contains("vas-request"))
+                param.Funktion = Gem2GoHttpConnection.Gem2GoFunktion.telteviahandyparken;
             param.isPush = param.Funktion == Gem2GoHttpConnection.Gem2GoFunktion.push || param.MsgId != Guid.Empty || param.PushId > 0;
             return param;
         }
@@ -209,7 +212,7 @@ namespace QuaroRix.Data
         /// <summary>Drops what was kept for the municipality that was open before another one loads.</summary>
         public static void CleanUpOnGemeindeLoad()
         {
-            feedItems = null;
+            feedItems.Clear();
             savedStoererItems = null;
             bookmarkItems = null;
             pushTagsGemeinde = null;
@@ -483,7 +486,7 @@ namespace QuaroRix.Data
             return result;
         }
             /// <summary>The push messages of the device (the message list binds to it), newest first.</summary>
-        public static System.Collections.ObjectModel.ObservableCollection<notificationItem> notifications = new System.Collections.ObjectModel.ObservableCollection<notificationItem>();
+        public static QuaroRix.Helpers.RangeObservableCollection<notificationItem> notifications = new QuaroRix.Helpers.RangeObservableCollection<notificationItem>();
 
         /// <summary>
         /// Loads the push messages sent to this device (from the cache only with fromCache): the

@@ -1,32 +1,60 @@
-// The app head's jobs, run through the Android host's launcher as Android runs the app.
-// Off (GEM2GO_APP_HEAD) until 003_Gem2Go's MainApplication, MainActivity and FBMessagingService are in the build.
-#if GEM2GO_APP_HEAD
-using Android.Runtime;
-using AndroidHost;
-using QuaroRix.Data;
-using QuaroRix.Sql;
+// The app head's jobs, run as the README runs them: the launcher (stubs/AndroidLauncher) starts the app as Android does, on the stand-in server.
+using System.Diagnostics;
+using Gem2Go.StandIn;
+using System.Net;
+using System.Net.Sockets;
+using SkiaSharp;
 using Xunit;
 
 namespace Gem2Go.Tests;
 
-/// <summary>One app per test class: Android's part (application, launcher activity) runs once.</summary>
-public sealed class AppHeadFixture
+/// <summary>The stand-in server, and a first start (municipality chosen) whose data folder the other runs start from.</summary>
+public sealed class AppHeadFixture : IDisposable
 {
-    public Launcher Launcher { get; }
+    readonly StandInServer server;
+    readonly string root;
+    public string Url { get; }
+    public string StoreDir { get; } = Directory.CreateTempSubdirectory("apphead-store").FullName;
+    public string DataDir { get; } = Directory.CreateTempSubdirectory("apphead-device").FullName;
+    public string FirstStart { get; }
 
     public AppHeadFixture()
     {
-        Launcher = new Launcher(typeof(MainActivity).Assembly) { Out = TextWriter.Null };
-        Launcher.Start(Path.Combine(Path.GetTempPath(), "gem2go-apphead-" + Guid.NewGuid().ToString("N")));
-        Step("grant");
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        root = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(root, "stubs", "Server", "data"))) { root = Path.GetDirectoryName(root); }
+        server = new StandInServer(port, Path.Combine(root, "stubs", "Server", "data"), StoreDir, null);
+        server.Start();
+        Url = $"http://127.0.0.1:{port}/";
+        FirstStart = Run("grant", "tap Weiter", "type Seebach", "tap Seebach am Talgrund", "tap Weiter", "tap Weiter", "wait Quicklinks");
     }
 
-    /// <summary>A step on this test's thread, which is the app's main thread while it runs.</summary>
-    public void Step(string step)
+    /// <summary>Starts the app with the launcher on this fixture's device folder and returns what it printed.</summary>
+    public string Run(params string[] steps)
     {
-        Device.MainLooper.Prepare();
-        Assert.True(Launcher.Step(step), step);
+        var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+        foreach (string a in new[] { "run", "--no-build", "--project", Path.Combine(root, "stubs", "AndroidLauncher", "AndroidLauncher.csproj"), "--", "--data", DataDir }.Concat(steps))
+            start.ArgumentList.Add(a);
+        start.Environment["GEM2GO_SERVER_URL"] = Url;
+        using var process = Process.Start(start);
+        var errors = process.StandardError.ReadToEndAsync();
+        string output = process.StandardOutput.ReadToEnd();
+        process.WaitForExit();
+        return output + errors.Result;
     }
+
+    /// <summary>What was printed after the first such step, up to the next.</summary>
+    public static string After(string output, string step)
+    {
+        int at = output.IndexOf("> " + step + "\n");
+        int end = output.IndexOf("\n> ", at + 1);
+        return end < 0 ? output.Substring(at) : output.Substring(at, end - at);
+    }
+
+    public void Dispose() => server.Dispose();
 }
 
 public class AppHeadTests : IClassFixture<AppHeadFixture>
@@ -36,41 +64,71 @@ public class AppHeadTests : IClassFixture<AppHeadFixture>
     public AppHeadTests(AppHeadFixture app) { this.app = app; }
 
     [Fact]
-    public void TheAppStartsWithItsMainPageInTheLauncherActivity()
+    public void TheFirstStartAsksForTheMunicipalityFromTheServerThenShowsItsHome()
     {
-        Assert.IsType<MainActivity>(Device.TopActivity);
-        Assert.IsType<QuaroRix.Views.MainPage>(app.Launcher.CurrentPage);
+        Assert.Contains("Wählen Ihre Gemeinde", AppHeadFixture.After(app.FirstStart, "tap Weiter"));
+        Assert.Contains("TextLabel: Seebach am Talgrund", AppHeadFixture.After(app.FirstStart, "type Seebach"));
+        string home = AppHeadFixture.After(app.FirstStart, "wait Quicklinks");
+        Assert.Contains("Quicklinks", home);
+        Assert.Contains("Neuer Spielplatz am Seeufer eröffnet", home);
+        Assert.DoesNotContain("error on the main thread", app.FirstStart);
     }
 
     [Fact]
-    public void APushMessageIsStoredNotifiedAndOpenedWhenTapped()
+    public void ADeepLinkOpensItsContentAndBackLeavesItThenMovesTheAppToTheBackground()
+    {
+        string output = app.Run("wait Quicklinks", "link gem2go://detailview?category=news&gnr=99001&onr=5001", "back", "back");
+
+        Assert.Contains("<html Der Spielplatz am Seeufer", AppHeadFixture.After(output, "link gem2go://detailview?category=news&gnr=99001&onr=5001"));
+        string home = AppHeadFixture.After(output, "back");
+        Assert.Contains("Quicklinks", home);
+        Assert.DoesNotContain("(in the background)", home);
+        Assert.Contains("== MainPage (in the background)", output.Substring(output.LastIndexOf("> back")));
+    }
+
+    [Fact]
+    public void APushMessageIsStoredNotifiedAndOpensItsContentWhenTapped()
     {
         var msgId = Guid.NewGuid();
-        app.Step($"push Neuer Spielplatz|gem2go://detailview?category=news&gnr=99001&onr=5001&msgid={msgId}&pushid=42|");
+        string output = app.Run("grant", "wait Quicklinks", $"push Neuer Spielplatz|gem2go://detailview?category=news&gnr=99001&onr=5001&msgid={msgId}&pushid=42|", "notification");
 
-        Assert.Contains(Device.Notifications, n => n.Text == "Neuer Spielplatz");
-        Assert.Contains(SqlDatabase.GetPushMsgList(), m => m.MsgId == msgId);
-
-        app.Step("notification");
-        Assert.Equal(42, SqlDatabase.getSetting(0, userSetting.SettingType.push_msg_opened_detail, -1));
-        app.Step("wait Spielplatz am Seeufer");
-        Assert.True(app.Launcher.Shows("Spielplatz am Seeufer"));
+        Assert.Contains("notification: [Gem2Go] Neuer Spielplatz", output);
+        using (var db = new SQLite.SQLiteConnection(Path.Combine(app.DataDir, "sqlite.db")))
+            Assert.Equal(1, db.ExecuteScalar<int>("select count(*) from pushmsg where MsgId = ?", msgId.ToString()));
+        Assert.Contains("<html Der Spielplatz am Seeufer", AppHeadFixture.After(output, "notification"));
     }
 
     [Fact]
-    public void BackAtTheHomeMovesTheAppToTheBackground()
+    public void APhotoChosenForFeedbackArrivesAtTheServer()
     {
-        for (int i = 0; i < 10 && !Device.InBackground; i++)
-            app.Step("back");
-        Assert.True(Device.InBackground);
+        string photo = Path.Combine(app.DataDir, "..", Guid.NewGuid().ToString("N") + ".png");
+        using (var bitmap = new SKBitmap(32, 24))
+        {
+            bitmap.Erase(SKColors.OrangeRed);
+            using var png = bitmap.Encode(SKEncodedImageFormat.Png, 100);
+            File.WriteAllBytes(photo, png.ToArray());
+        }
+
+        app.Run("grant", "wait Quicklinks", "link gem2go://detailview?category=feedback&gnr=99001",
+            "tap Name *", "type Max Muster", "tap E-Mail *", "type max@example.org", "tap Betreff *", "type Laterne",
+            "tap Feedback *", "type Die Laterne ist kaputt", "tap Foto auswählen", "grant", "tap Foto auswählen", "photo " + photo, "tap Senden");
+
+        string post = File.ReadAllLines(Path.Combine(app.StoreDir, "feedback.jsonl")).Last();
+        Assert.Contains("\"betreff\":\"Laterne\"", post);
+        string stored = Path.Combine(app.StoreDir, System.Text.RegularExpressions.Regex.Match(post, "\"file0\":\"([^\"]+)\"").Groups[1].Value);
+        // The app sends the photo scaled, as JPEG: the same picture.
+        using var sent = SKBitmap.Decode(stored);
+        Assert.Equal(32 * sent.Height, 24 * sent.Width);
+        Assert.Equal(SKColors.OrangeRed.Red, sent.GetPixel(sent.Width / 2, sent.Height / 2).Red, 8f);
     }
 
     [Fact]
-    public void ThePaymentViewStartsTheSdkThroughTheBindings()
+    public void ThePaymentLinkStartsTheSdkThroughTheBindings()
     {
-        app.Step("link gem2go://vas-request?code=https://go.teltevia.com/app/TELTEVIA_APP_ID");
-        Assert.Contains(StandInVm.Calls, c => c.Member == "initialize" && c.Class.Contains("FennoFenSdk"));
-        Assert.Contains(StandInVm.Calls, c => c.Member == "handleDeepLinkIfNeeded");
+        string output = app.Run("wait Quicklinks", "link gem2go://vas-request?code=https://go.teltevia.com/app/TELTEVIA_APP_ID");
+
+        string link = AppHeadFixture.After(output, "link gem2go://vas-request?code=https://go.teltevia.com/app/TELTEVIA_APP_ID");
+        Assert.Contains("java: at.teltevia.sdk.telteviasdk.public.FennoFenSdk$Companion.initialize", link);
+        Assert.Contains("java: at.teltevia.sdk.telteviasdk.public.FennoFenSdk$Companion.handleDeepLinkIfNeeded", link);
     }
 }
-#endif

@@ -159,6 +159,20 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
     }
 
     [Fact]
+    public async Task TheSettingsMenuOpensTheAppSettings()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        var view = new settingsDetailView();
+        var switched = new List<EventArgs>();
+        view.SwitchContent += (s, e) => switched.Add(e);
+        Open(view, Gem2GoFunktion.settings, 0);
+
+        Tap(Find<TorreviaIconListItem>(view).Single(i => i.GetTextLabel() == AppResourceTexts.lblAppEinstellung));
+
+        Assert.Equal(Gem2GoFunktion.appsettings, Assert.IsType<LoadContentEventArgs>(Assert.Single(switched)).TargetFunktion);
+    }
+
+    [Fact]
     public async Task ChoosingTheDarkDesignIsKeptAndApplied()
     {
         Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
@@ -212,11 +226,12 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
         Assert.Equal(new[] { AppResourceTexts.dlgSucNotAvailable, AppResourceTexts.dlgSucNotPossible }, dialogs);
     }
 
-    /// <summary>A tap as the host delivers it, then the main thread runs until the action is done.</summary>
-    static void Tap(TorreviaIconButton button)
+    /// <summary>A tap as the host delivers it (the first tap recognizer in the view), then the main thread runs.</summary>
+    static void Tap(View view)
     {
-        var send = typeof(TapGestureRecognizer).GetMethods().Concat(typeof(TapGestureRecognizer).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)).First(m => m.Name == "SendTapped");
-        send.Invoke(button.tgr, send.GetParameters().Select((p, i) => i == 0 ? (object)button : null).ToArray());
+        var (target, tap) = Find<View>(view).Select(v => (v, v.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault())).First(t => t.Item2 != null);
+        var send = typeof(TapGestureRecognizer).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).First(m => m.Name == "SendTapped");
+        send.Invoke(tap, send.GetParameters().Select((p, i) => i == 0 ? (object)target : null).ToArray());
         Device.MainLooper.RunUntilIdle(400, 10000);
     }
 

@@ -768,7 +768,7 @@ namespace QuaroRix.Views {
 						// In the SOLNOREN run mode, the intro starts at the selection page without a
 						// back button.
 						tempIntroItem.HideBackButton = App.ApplicationRunAs == App.AppRunAs.Gem2GoSOLNOREN;
-						tempIntroItem.IntroPage = App.ApplicationRunAs == App.AppRunAs.Gem2GoSOLNOREN ? QuaroRix.Sql.introItem.eIntroPage.Auswahl : QuaroRix.Sql.introItem.eIntroPage.Uebersicht;
+						tempIntroItem.IntroPage = App.ApplicationRunAs == App.AppRunAs.Gem2GoSOLNOREN ? QuaroRix.Sql.introItem.eIntroPage.Gemeinde : QuaroRix.Sql.introItem.eIntroPage.Default;
 						Intro_SwitchContent(this, new QuaroRix.Events.LoadContentEventArgs { Target = QuaroRix.Events.LoadContentEventArgs.SwitchTarget.GenericView, SourceItemData = tempIntroItem }); 
 						return;
 					}

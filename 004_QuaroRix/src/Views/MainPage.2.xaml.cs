@@ -226,10 +226,10 @@ namespace QuaroRix.Views
             {
                 rootGrid.TranslationX = -LayoutDimensions.Instance.appContainerWidthFromOrientation;
                 introItem newItem = new introItem();
-                // SOLNOREN runs start directly on the list view without a back button; other runs
-                // use the panel intro.
+                // SOLNOREN runs start directly on the municipality search without a back button; other
+                // runs start on the welcome page.
                 newItem.HideBackButton = App.ApplicationRunAs == App.AppRunAs.Gem2GoSOLNOREN;
-                newItem.IntroPage = App.ApplicationRunAs == App.AppRunAs.Gem2GoSOLNOREN ? eIntroPage.ListView : eIntroPage.Panel;
+                newItem.IntroPage = App.ApplicationRunAs == App.AppRunAs.Gem2GoSOLNOREN ? eIntroPage.Gemeinde : eIntroPage.Default;
                 Intro_SwitchContent(this, new LoadContentEventArgs
                 {
                     Target = LoadContentEventArgs.SwitchTarget.GenericView,
@@ -429,7 +429,7 @@ namespace QuaroRix.Views
             // Moved to the visible position at once before registration, so the start page is the
             // first view shown.
             gemeindeStartViewViewContainer.viewMove(MainPageViewContainer.ViewParking.Visible, true);
-            addViewContainer(gemeindeStartViewViewContainer);
+            addViewContainer(gemeindeStartViewViewContainer, false);
 
 
             #endregion

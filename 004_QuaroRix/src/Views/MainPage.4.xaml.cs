@@ -733,7 +733,7 @@ namespace QuaroRix.Views
 
             // 1. only load fav content = end
             if (this.viewContainers.Count == 0)
-                this.MainPage_OnGemeindeSwitch(param != null && param.Gnr > 0 ? param.Gnr : 0, () => { SwitchByStartParam(param); });
+                this.MainPage_OnGemeindeSwitch(param != null && param.Gnr > 0 ? param.Gnr : 0, () => { if (param != null) SwitchByStartParam(param); });
 
             if (this.isInitialContentLoading)
             {
@@ -796,7 +796,7 @@ namespace QuaroRix.Views
         /// </summary>
         private void openFunktionPage(App.AppStartParameter param)
         {
-            this.MainPage_SwitchContent(this, new LoadContentEventArgs(LoadContentEventArgs.SwitchTarget.GenericView, param));
+            this.MainPage_SwitchContent(this, new LoadContentEventArgs(LoadContentEventArgs.SwitchTarget.GenericView, param) { TargetFunktion = param.Funktion, IgnoreUserTapped = true });
         }
 
         /// <summary>

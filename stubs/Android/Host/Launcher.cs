@@ -21,7 +21,8 @@ namespace AndroidHost
 		readonly Assembly app;
 		readonly Dictionary<Element, IVisualElementRenderer> renderers = new Dictionary<Element, IVisualElementRenderer> ();
 		readonly Dictionary<ItemsView, List<(object item, View view)>> realized = new Dictionary<ItemsView, List<(object, View)>> ();
-		int shownToasts, shownNotifications, shownIntents;
+		int shownToasts, shownNotifications, shownIntents, shownCalls;
+		InputView focused;   // the text field last tapped: the keyboard types into it
 
 		public TextWriter Out { get; set; } = Console.Out;
 
@@ -90,6 +91,9 @@ namespace AndroidHost
 			case "tap":
 				if (!Tap (arg)) Say ("nothing shows \"" + arg + "\"");
 				break;
+			case "type":
+				if (!Type (arg)) Say ("no text field");
+				break;
 			case "grant":
 			case "deny":
 				if (!Device.AnswerPermissions (cmd == "grant")) Say ("no permission request");
@@ -145,6 +149,9 @@ namespace AndroidHost
 		Node Tree (Element e)
 		{
 			if (e is VisualElement ve && !ve.IsVisible)
+				return null;
+			// An element moved a whole screen aside (a parked view or sheet) is off the display.
+			if (e is VisualElement moved && (Math.Abs (moved.TranslationX) >= Device.WidthPixels / Device.Density || Math.Abs (moved.TranslationY) >= Device.HeightPixels / Device.Density))
 				return null;
 			var n = new Node { Element = e, Text = TextOf (e) };
 			IEnumerable<Element> children;
@@ -204,7 +211,7 @@ namespace AndroidHost
 
 		static string Strip (string html)
 		{
-			var text = System.Text.RegularExpressions.Regex.Replace (html ?? "", "<[^>]*>", " ");
+			var text = System.Text.RegularExpressions.Regex.Replace (html ?? "", "<(style|script)[^>]*>.*?</\\1>|<[^>]*>", " ", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 			text = System.Net.WebUtility.HtmlDecode (System.Text.RegularExpressions.Regex.Replace (text, @"\s+", " ")).Trim ();
 			return text.Length > 200 ? text.Substring (0, 200) + "..." : text;
 		}
@@ -249,13 +256,18 @@ namespace AndroidHost
 			shownNotifications = Device.Notifications.Count;
 			foreach (var i in Device.StartedIntents.Skip (shownIntents).ToArray ()) Out.WriteLine ("started: " + i);
 			shownIntents = Device.StartedIntents.Count;
+			// What the app asked of the Java libraries it binds (the SDKs draw nothing here).
+			var calls = Android.Runtime.StandInVm.Calls;
+			foreach (var c in calls.Skip (shownCalls).Where (c => c.Kind != "new" && !new [] { "android/", "androidx/", "java/", "javax/", "kotlin/", "com/google/" }.Any (c.Class.StartsWith)))
+				Out.WriteLine ("java: " + c.Class.Replace ('/', '.') + "." + c.Member);
+			shownCalls = calls.Count;
 			foreach (var p in Device.PendingPermissions) Out.WriteLine ("asks for permission: " + string.Join (", ", p.permissions) + " (answer: grant | deny)");
 			foreach (var r in Device.PendingResults) Out.WriteLine ("waits for a result: " + r.intent + " (answer: photo FILE | photo cancel)");
 			Out.Write (Screen ());
 			Out.Flush ();
 		}
 
-		/// <summary>Taps what shows the text (a dialog button first): a button is clicked, a list row selected, a tap recognizer fired.</summary>
+		/// <summary>Taps what shows the text (a dialog button first): a text field takes the keyboard, a button is clicked, a list row selected, a tap recognizer fired.</summary>
 		public bool Tap (string text)
 		{
 			foreach (var d in Device.Dialogs.ToArray ())
@@ -273,6 +285,7 @@ namespace AndroidHost
 				return false;
 			var chain = hit.path.Append (hit.node).Reverse ();
 			foreach (var n in chain) {
+				if (n.Element is InputView input && input.IsEnabled) { focused = input; input.Focus (); return true; }
 				if (n.Element is Button b && b.IsEnabled) { ((IButtonController) b).SendClicked (); return true; }
 				if (n.Element is ImageButton ib && ib.IsEnabled) { ((IButtonController) ib).SendClicked (); return true; }
 				if (n.Element is View v && v.GestureRecognizers.OfType<TapGestureRecognizer> ().FirstOrDefault () is TapGestureRecognizer tap) {
@@ -287,6 +300,29 @@ namespace AndroidHost
 				}
 			}
 			return false;
+		}
+
+		/// <summary>The keyboard: types the text key by key into the text field last tapped, else the first one on screen.</summary>
+		public bool Type (string text)
+		{
+			var page = CurrentPage;
+			if (page == null)
+				return false;
+			var all = new List<(Node node, List<Node> path)> ();
+			Collect (Tree (page), new List<Node> (), all);
+			var fields = all.Select (x => x.node.Element).OfType<InputView> ().Where (f => f.IsEnabled && !f.IsReadOnly).ToList ();
+			var field = fields.FirstOrDefault (f => f == focused || f.IsFocused) ?? fields.FirstOrDefault ();
+			if (field == null)
+				return false;
+			// Key by key, as a person types.
+			field.Text = "";
+			foreach (var c in text) {
+				field.Text += c;
+				Settle (250);
+			}
+			if (field is Entry entry)
+				entry.SendCompleted ();
+			return true;
 		}
 
 		static void Collect (Node n, List<Node> path, List<(Node, List<Node>)> all)
@@ -357,7 +393,7 @@ namespace AndroidHost
 			foreach (var step in input) {
 				launcher.Out.WriteLine ("> " + step);
 				if (!launcher.Step (step))
-					launcher.Say ("unknown step (link URL | push ALERT|LINK|FOTO | notification [N] | back | tap TEXT | grant | deny | photo FILE | wait TEXT | screen)");
+					launcher.Say ("unknown step (link URL | push ALERT|LINK|FOTO | notification [N] | back | tap TEXT | type TEXT | grant | deny | photo FILE | wait TEXT | screen)");
 				if (killed)
 					break;
 			}

@@ -49,7 +49,10 @@ namespace Microsoft.Maui
 		{
 			base.OnCreate (savedInstanceState);
 			var app = MauiApplication.Current;
-			Window = app.Application.CreateWindow (new ActivationState (new MauiContext (app.Services)));
+			var context = WindowHandlers.CreateContext (app.Services);
+			Window = app.Application.CreateWindow (new ActivationState (context));
+			if (Window is Microsoft.Maui.Controls.Element window)
+				WindowHandlers.Attach (window, context);
 		}
 	}
 

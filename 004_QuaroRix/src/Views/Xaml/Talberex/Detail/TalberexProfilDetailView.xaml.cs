@@ -174,6 +174,49 @@ public partial class TalberexProfilDetailView : MasterDetailView
         SetValue(ContentView.ContentProperty, scrollView);
     }
 
+    /// <summary>
+    /// One credit of the list: its value with unit beside the products it is for, one label a
+    /// product token.
+    /// </summary>
+    private sealed class CreditItemTemplate
+    {
+        internal TalberexProfilDetailView root;
+
+        internal object LoadDataTemplate()
+        {
+            var border = new BelraZo.SelveRo { Radius = new CornerRadius(5), Padding = new Thickness(10) };
+            border.SetValue(VisualElement.BackgroundColorProperty, root.GetStaticResource("TalberexLightBlue"));
+
+            var grid = new Grid
+            {
+                ColumnSpacing = 6,
+                ColumnDefinitions = { new ColumnDefinition { Width = GridLength.Star }, new ColumnDefinition { Width = new GridLength(2, GridUnitType.Star) } }
+            };
+
+            var value = new TextLabel { FontAttributes = FontAttributes.Bold, VerticalTextAlignment = TextAlignment.Center };
+            value.SetValue(TextLabel.TorreviaFontSizeProperty, 24d);
+            value.SetDynamicResource(Label.TextColorProperty, "White");
+            value.SetBinding(Label.TextProperty, "ValueWithUnit");
+            grid.Children.Add(value);
+
+            var products = new StackLayout { Spacing = 6, VerticalOptions = LayoutOptions.Center };
+            Grid.SetColumn(products, 1);
+            products.SetBinding(BindableLayout.ItemsSourceProperty, "ProductTokens");
+            BindableLayout.SetItemTemplate(products, new DataTemplate(() =>
+            {
+                var token = new TextLabel { FontAttributes = FontAttributes.Italic, HorizontalTextAlignment = TextAlignment.Center };
+                token.SetValue(TextLabel.TorreviaFontSizeProperty, 24d);
+                token.SetDynamicResource(Label.TextColorProperty, "White");
+                token.SetBinding(Label.TextProperty, "Token");
+                return token;
+            }));
+            grid.Children.Add(products);
+
+            border.Content = grid;
+            return border;
+        }
+    }
+
     private static TextLabel AddCaption(Grid grid, int row, string text)
     {
         var label = new TextLabel { Text = text };
