@@ -114,14 +114,6 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
     }
 
     [Fact]
-    public async Task TalberexListsProducts()
-    {
-        var (products, _) = await talberex.GetProductsData(await LogIn());
-
-        Assert.Contains(products.Data.Products, p => p.Name == "Grünschnitt" && p.Price == 4.0 && p.Currency == "EUR");
-    }
-
-    [Fact]
     public async Task TalberexListsTransactionsOfADateRangePageByPage()
     {
         await Register();
@@ -186,22 +178,6 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
         Assert.Equal("6", wrongDay.ErrorCode);
     }
 
-    [Fact]
-    public async Task TelsarixListsPermissionsAndTheirJournal()
-    {
-        TelsarixAccessApi telsarix = TelsarixOfSeebach();
-        TelsarixReqBodyJson body = TelsarixCard();
-
-        var permissions = await telsarix.getJson<jsonTelsarixPermissions>("getcardpermissions", body);
-        body.PermissionId = long.Parse(permissions.Permissions.Single(p => p.Name == "Freibad").id);
-        var journal = await telsarix.getJson<jsonTelsarixPermissionsJournal>("getpermissionjournal", body);
-
-        Assert.Equal(2, permissions.Permissions.Count);
-        Assert.Equal(47.2301, permissions.Permissions[0].latitude, 4);
-        Assert.Equal(2, journal.Journal.Count);
-        Assert.True(journal.Journal[0].Timestamp > journal.Journal[1].Timestamp);
-    }
-
     GemCardAccessApi GemCardOfSeebach() => new GemCardAccessApi { InitBaseUrl = true, connection = seebach };
 
     [Fact]
@@ -220,15 +196,12 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
     }
 
     [Fact]
-    public async Task GemCardListsBookingsAndTransactions()
+    public async Task GemCardListsTheCardsTransactions()
     {
         GemCardAccessApi gemCard = GemCardOfSeebach();
 
-        var bookings = await gemCard.getJson<List<jsonGemcardBooking>>("secure/customers/c-1001/identifications/i-5001/bookings?page=0&size=100");
         var history = await gemCard.getJson<List<jsonGemcardHistory>>("secure/customers/c-1001/identifications/i-5001/transactions?page=0&size=100");
 
-        Assert.Equal("Bergbahn", bookings[0].ServiceType.Translations[0].Name);
-        Assert.Equal(2, bookings.Count);
         Assert.Equal(3, history.Count);
         Assert.Equal("Freibad Seebach, Eingang", history[0].CheckPoint.Name);
     }
@@ -247,5 +220,55 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
         jalravoScanItem worst = bin.ScanList.Single(s => s.ResultTypId == 7872);
         Assert.Equal(38, worst.Measurement.SmartscanAnalysis.PercentageNotAllowed);
         Assert.Contains(worst.Measurement.SmartscanAnalysis.JalravoFractionPixelItems, f => f.Name == "Kunststoff" && !f.IsAllowed);
+    }
+
+    /// <summary>Loads a world's list screen as MainPage does and runs the main thread until it is shown.</summary>
+    List<itemBase> Open(MasterListView view, Gem2GoFunktion funktion)
+    {
+        bool loaded = false;
+        view.ContentLoaded += (s, e) => loaded = true;
+        Device.MainLooper.Prepare();
+        view.LoadListData(seebach, new MasterListView.ListLoadingData { Funktion = funktion });
+        for (var until = DateTime.UtcNow.AddSeconds(20); !loaded && DateTime.UtcNow < until;) { Device.MainLooper.RunUntilIdle(50, 500); }
+        return view.Items.ToList();
+    }
+
+    [Fact]
+    public async Task TalberexProductScreenListsTheProducts()
+    {
+        await Register();
+
+        var products = Open(new talberexProductListView(), Gem2GoFunktion.talberexwelttarife);
+
+        Assert.Equal(new[] { "Altholz", "Bauschutt", "Grünschnitt", "Sperrmüll" }, products.Select(p => p.Title).OrderBy(t => t));
+    }
+
+    [Fact]
+    public void TelsarixHistoryScreenMergesTheJournalsOfAllPermissions()
+    {
+        // As the world's case in MainPage sets it up, and as activation stored the card.
+        Tools.TelsarixApiInstance.InitBaseUrl = true;
+        Tools.TelsarixApiInstance.connection = seebach;
+        SqlDatabase.setSetting<long>(99001, userSetting.SettingType.TelsarixGebDatum, TelsarixCard().Geb);
+        SqlDatabase.setSetting<string>(99001, userSetting.SettingType.TelsarixPin, "4711");
+
+        var journal = Open(new telsarixHistoryListView(), Gem2GoFunktion.asuthistory).Cast<telsarixJournalItem>().ToList();
+
+        Assert.Equal(new[] { "Freibad", "Sauna", "Freibad" }, journal.Select(j => j.Bez));
+        Assert.True(journal[0].TimeStamp > journal[1].TimeStamp);
+    }
+
+    [Fact]
+    public void GemCardBookingScreenListsTheCardsBookingsNewestFirst()
+    {
+        Tools.GemCardApiInstance.InitBaseUrl = true;
+        Tools.GemCardApiInstance.connection = seebach;
+        SqlDatabase.setSetting<string>(99001, userSetting.SettingType.GemCardCustomerId, "c-1001");
+        SqlDatabase.setSetting<string>(99001, userSetting.SettingType.GemCardIdentificationId, "i-5001");
+
+        var bookings = Open(new gemCardBookingsListView(), Gem2GoFunktion.gemcardbookings);
+
+        Assert.Equal(new[] { "Sommerpaket", "Sommerpaket" }, bookings.Select(b => b.Title));
+        Assert.True(((gemcardBookItem)bookings[0]).Datum > ((gemcardBookItem)bookings[1]).Datum);
     }
 }
