@@ -69,6 +69,8 @@ namespace DevExpress.Maui.CollectionView
         GroupDescription groupDescription;
         IEnumerable flatSource;
         bool settingGroups;
+        // The groups last set: MAUI applies a set made while ItemsSource is being set after that set ends, so it must not count as a new flat source.
+        IEnumerable groupedSource;
 
         public DXCollectionView()
         {
@@ -166,7 +168,7 @@ namespace DevExpress.Maui.CollectionView
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
-            if (propertyName == ItemsSourceProperty.PropertyName && !settingGroups)
+            if (propertyName == ItemsSourceProperty.PropertyName && !settingGroups && !ReferenceEquals(ItemsSource, groupedSource))
             {
                 if (flatSource is INotifyCollectionChanged old) old.CollectionChanged -= FlatSourceChanged;
                 flatSource = ItemsSource;
@@ -197,7 +199,7 @@ namespace DevExpress.Maui.CollectionView
                 if (groupDescription.SortOrder == DataSortOrder.Ascending) groups = groups.OrderBy(g => g.Key);
                 else if (groupDescription.SortOrder == DataSortOrder.Descending) groups = groups.OrderByDescending(g => g.Key);
                 IsGrouped = true;
-                ItemsSource = groups.ToList();
+                ItemsSource = groupedSource = groups.ToList();
             }
             finally { settingGroups = false; }
         }

@@ -1,4 +1,4 @@
-// Stand-in of the app's servers (content API getData.axd/gmdconfigx/setData.axd/generateAccess.axd, tracking) on 127.0.0.1.
+// Stand-in of the app's servers (content API getData.axd/gmdconfigx/setData.axd/generateAccess.axd, documents, copilot, tracking) on 127.0.0.1.
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.Net;
@@ -93,6 +93,27 @@ public sealed partial class StandInServer : IDisposable
                 status = 401;
                 body = "{\"error\":\"missing or wrong X-API-KEY\"}";
             }
+            else if (IsCopilot(path))
+            {
+                (status, body) = Copilot(req, path);
+                body = body.Replace("\"@server/", "\"" + req.Url.GetLeftPart(UriPartial.Authority) + "/");
+            }
+            else if (path.StartsWith("files/") && req.HttpMethod == "GET")
+            {
+                // files/{gnr}/{name}: a document of the municipality's data folder (the PDFs its entries link as @server/files/...).
+                string[] parts = path.Split('/');
+                string file = parts.Length == 3 && int.TryParse(parts[1], out int fileGnr) ? Path.Combine(dataDir, fileGnr.ToString(CultureInfo.InvariantCulture), Path.GetFileName(parts[2])) : null;
+                if (file == null || !File.Exists(file) || file.EndsWith(".json")) { status = 404; body = "{\"error\":\"no file\"}"; }
+                else
+                {
+                    byte[] content = File.ReadAllBytes(file);
+                    ctx.Response.ContentType = file.EndsWith(".pdf") ? "application/pdf" : "application/octet-stream";
+                    ctx.Response.ContentLength64 = content.Length;
+                    ctx.Response.OutputStream.Write(content, 0, content.Length);
+                    ctx.Response.Close();
+                    return;
+                }
+            }
             else if (IsAccessControl(path, query))
             {
                 (status, body) = AccessControl(req, path, query);
@@ -101,8 +122,10 @@ public sealed partial class StandInServer : IDisposable
             {
                 string type = path == "gmdconfigx" ? "gmdconfigx" : query["type"];
                 JsonNode result = GetData(type, query);
+                if (int.TryParse(query["gnr"], out int bonusGnr)) { result = BonusCounts(type ?? "", bonusGnr, query["sessionid"], result); }
                 if (result == null) { status = 404; body = "{\"error\":\"no data\"}"; }
-                else { body = result.ToJsonString(); }
+                // "@server/..." in the data is a link to this server as the request reached it.
+                else { body = result.ToJsonString().Replace("\"@server/", "\"" + req.Url.GetLeftPart(UriPartial.Authority) + "/"); }
             }
             else if (path == "generateAccess.axd")
             {
@@ -156,6 +179,7 @@ public sealed partial class StandInServer : IDisposable
     JsonNode GetData(string type, System.Collections.Specialized.NameValueCollection query)
     {
         if (string.IsNullOrEmpty(type) || !int.TryParse(query["gnr"], out int gnr)) { return null; }
+        if (type == "getgemeindepush") { return GemeindePush(query); }
         // "getdomain" asks for the configuration of another municipality (onrgnr), as a list.
         if (type == "getdomain")
         {
@@ -172,6 +196,9 @@ public sealed partial class StandInServer : IDisposable
 
         IEnumerable<JsonNode> items = all.Where(i => i != null);
         string detail = query["detailonr"] ?? query["id"];
+        items = DirectoryFilter(type, items, ref detail);
+        items = TownHallFilter(type, query, items, ref detail);
+        items = CalendarFilter(type, query, items);
         if (!string.IsNullOrEmpty(detail))
         {
             items = items.Where(i => Str(i, "onr") == detail && (string.IsNullOrEmpty(query["onrgnr"]) || query["onrgnr"] == "0" || Str(i, "onrgnr") == null || Str(i, "onrgnr") == query["onrgnr"]));
@@ -184,6 +211,11 @@ public sealed partial class StandInServer : IDisposable
         if (!string.IsNullOrEmpty(kachelgid) && kachelgid != Guid.Empty.ToString())
         {
             items = items.Where(i => Str(i, "kachelgid") == null || string.Equals(Str(i, "kachelgid"), kachelgid, StringComparison.OrdinalIgnoreCase));
+        }
+        // Texts in several languages (copilottexte) carry their language; "sprache" picks it.
+        if (!string.IsNullOrEmpty(query["sprache"]))
+        {
+            items = items.Where(i => Str(i, "sprache") == null || Str(i, "sprache") == query["sprache"]);
         }
         string search = query["search"];
         if (!string.IsNullOrEmpty(search))
@@ -254,8 +286,9 @@ public sealed partial class StandInServer : IDisposable
     #region sending
     /// <summary>
     /// Keeps the posted fields (files under store/files) as one line of store/&lt;type&gt;.jsonl.
-    /// "login" checks users.json and answers the session in response and the user in onr; every
-    /// other type answers its running number in status.
+    /// "login" checks users.json and answers the session in response and the user in onr; the
+    /// bonus world's requests may be refused (Bonus.cs); every other type answers its running
+    /// number in status.
     /// </summary>
     JsonArray SetData(string type, System.Collections.Specialized.NameValueCollection query, Dictionary<string, string> form)
     {
@@ -276,9 +309,21 @@ public sealed partial class StandInServer : IDisposable
             record["success"] = user != null;
             Store(type, record);
             if (user == null) { return new JsonArray(new JsonObject { ["status"] = -1, ["success"] = false, ["response"] = "" }); }
-            return new JsonArray(new JsonObject { ["status"] = 1, ["success"] = true, ["response"] = Guid.NewGuid().ToString("N"), ["onr"] = Str(user, "onr") });
+            string session = Guid.NewGuid().ToString("N");
+            sessionUsers[session] = Str(user, "onr");
+            return new JsonArray(new JsonObject { ["status"] = 1, ["success"] = true, ["response"] = session, ["onr"] = Str(user, "onr") });
         }
 
+        // The bonus world's rules (Bonus.cs) may refuse the request; it is kept as refused and the reason answered.
+        string refused = int.TryParse(query["gnr"], out int bonusGnr) ? BonusRefusal(type, bonusGnr, form) : null;
+        if (refused != null)
+        {
+            record["success"] = false;
+            Store(type, record);
+            return new JsonArray(new JsonObject { ["status"] = -1, ["success"] = false, ["response"] = refused });
+        }
+
+        if (type == "televoting") { return Televoting(form, record); }
         int number = Store(type, record);
         return new JsonArray(new JsonObject { ["status"] = number, ["success"] = true, ["response"] = number.ToString(CultureInfo.InvariantCulture) });
     }

@@ -33,10 +33,26 @@ public sealed class AppHeadFixture : IDisposable
     }
 
     /// <summary>Starts the app with the launcher on this fixture's device folder and returns what it printed.</summary>
-    public string Run(params string[] steps)
+    public string Run(params string[] steps) => RunOn(DataDir, steps);
+
+    /// <summary>A device of its own that starts where the first start left off (a copy of its data folder).</summary>
+    public string NewDevice()
+    {
+        string device = Directory.CreateTempSubdirectory("apphead-device").FullName;
+        foreach (string file in Directory.GetFiles(DataDir, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(device, Path.GetRelativePath(DataDir, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(file, to);
+        }
+        return device;
+    }
+
+    /// <summary>Starts the app with the launcher on the given device folder and returns what it printed.</summary>
+    public string RunOn(string device, params string[] steps)
     {
         var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-        foreach (string a in new[] { "run", "--no-build", "--project", Path.Combine(root, "stubs", "AndroidLauncher", "AndroidLauncher.csproj"), "--", "--data", DataDir }.Concat(steps))
+        foreach (string a in new[] { "run", "--no-build", "--project", Path.Combine(root, "stubs", "AndroidLauncher", "AndroidLauncher.csproj"), "--", "--data", device }.Concat(steps))
             start.ArgumentList.Add(a);
         start.Environment["GEM2GO_SERVER_URL"] = Url;
         using var process = Process.Start(start);

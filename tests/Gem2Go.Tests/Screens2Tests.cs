@@ -4,6 +4,7 @@ using QuaroRix;
 using QuaroRix.BelraZo;
 using QuaroRix.Data;
 using QuaroRix.Events;
+using QuaroRix.Json;
 using QuaroRix.Sql;
 using QuaroRix.Texts;
 using QuaroRix.Views;
@@ -205,6 +206,25 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
         Assert.Equal("31", Assert.IsType<pushTags>(subscribe.ActionValue).TypoOnr);
     }
 
+    /// <summary>The push screen offers the municipality's tiles; switching one on asks MainPage to subscribe its function type.</summary>
+    [Fact]
+    public async Task SwitchingOnATileSubscribesItsPushes()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        var view = new pushListView(new busyIndicatorView());
+        var switched = new List<EventArgs>();
+        view.SwitchContent += (s, e) => switched.Add(e);
+        Open(view, Gem2GoFunktion.push, 0);
+
+        Find<TorreviaPushSwitch>(view).Single(p => Find<Label>(p).Any(l => l.Text == "Nachrichten")).SetToggled(true);
+        Device.MainLooper.RunUntilIdle(400, 10000);
+
+        var subscribe = switched.OfType<ActionLoadEventArgs>().Single();
+        Assert.Equal(ActionType.PushTagAdd, subscribe.TypeOfAction);
+        var tag = Assert.IsType<pushTags>(subscribe.ActionValue);
+        Assert.Equal((161, "Nachrichten"), (tag.FunktionTypId, tag.Bez));   // the news tile's function type
+    }
+
     /// <summary>"Yes" tells the municipality once that users want the feature; a second "Yes" is refused.</summary>
     [Fact]
     public async Task AskingForAMissingFeatureIsSentOnce()
@@ -226,6 +246,327 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
         Assert.Equal(new[] { AppResourceTexts.dlgSucNotAvailable, AppResourceTexts.dlgSucNotPossible }, dialogs);
     }
 
+    /// <summary>A question in the chat is answered by the copilot service from the municipality's news; both are kept in SQLite.</summary>
+    [Fact]
+    public async Task ACopilotQuestionIsAnsweredFromTheMunicipalitysData()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        SqlDatabase.setSetting(0, userSetting.SettingType.CopilotLanguage, "de");   // chosen on kiSettings before the chat opens
+        SqlDatabase.deleteAllCopilotChatHistory(Gnr);
+        var view = new copilotChatDetailView(new busyIndicatorView(), false);
+        Open(view, Gem2GoFunktion.copilotChat, 0);
+        Device.MainLooper.RunUntilIdle(200, 5000);
+        LayOut(view);
+        var chat = Find<TorreviaChat>(view).Single();
+        var shown = (IEnumerable<itemBase>)Find<TorreviaDXCollectionView>(view).Single().ItemsSource;
+        Pump(() => shown.OfType<copilotItem>().Any());
+
+        chat.input.Text = "Ist die Talstraße gesperrt?";
+        Tap(chat.imgBorder);
+        Pump(() => shown.OfType<copilotItem>().Count() == 3);
+
+        var answer = shown.OfType<copilotItem>().Last();
+        Assert.Equal(CopilotRole.Assistant, answer.Role);
+        Assert.Contains("Wegen Kanalarbeiten ist die Talstraße gesperrt.", answer.Content);
+        Assert.Equal(new[] { CopilotRole.User, CopilotRole.Assistant }, SqlDatabase.GetCopilotChatHistory(int.MinValue, Gnr, CopilotOutputLanguage.De).Select(c => c.Role));
+    }
+
+    /// <summary>The explanation chat of a document asks the service at once; it explains the served PDF from its text.</summary>
+    [Fact]
+    public async Task TheExplanationChatExplainsTheServersDocument()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        SqlDatabase.setSetting(0, userSetting.SettingType.CopilotLanguage, "de");
+        SqlDatabase.deleteCopilotChatHistory(9701, Gnr);
+        var view = new copilotChatDetailView(new busyIndicatorView(), true);
+        Open(view, new MasterDetailView.DetailLoadingData { Funktion = Gem2GoFunktion.copilotExplanation, DetailOnr = 9701, SourceItem = new dateiItem { onr = "9701", bez = "Abfuhrplan 2027" } });
+        Device.MainLooper.RunUntilIdle(200, 5000);
+        LayOut(view);
+        var shown = (IEnumerable<itemBase>)Find<TorreviaDXCollectionView>(view).Single().ItemsSource;
+        Pump(() => shown.OfType<copilotItem>().Count() == 2);
+
+        Assert.Contains("Der Restmüll wird jeden zweiten Dienstag abgeholt.", shown.OfType<copilotItem>().Last().Content);
+        Assert.Equal(2, SqlDatabase.GetCopilotChatHistory(9701, Gnr, CopilotOutputLanguage.De).Count);
+    }
+
+    /// <summary>The document screen loads the server's PDF into the viewer; a link in it goes to the app's browser.</summary>
+    [Fact]
+    public async Task APdfFromTheServerIsShownAndItsLinkOpensInTheApp()
+    {
+        var entry = (await new Gem2GoHttpConnection(Gnr, 0).getDataList<jsonDateiListItem>("pdf")).Single();
+        var datei = new dateiItem();
+        datei.loadFromJson(Gnr, true, entry);
+        var view = (MasterDetailView)Activator.CreateInstance(typeof(MasterDetailView).Assembly.GetType("QuaroRix.Views.PdfDetailView"), new busyIndicatorView());
+        var switched = new List<EventArgs>();
+        view.SwitchContent += (s, e) => switched.Add(e);
+        Open(view, new MasterDetailView.DetailLoadingData { Funktion = Gem2GoFunktion.pdf, SourceItem = datei });
+        Device.MainLooper.RunUntilIdle(200, 5000);
+        LayOut(view);
+        var pdf = Find<Syncfusion.Maui.PdfViewer.SfPdfViewer>(view).Single();
+        Pump(() => Find<Label>(pdf).Any());
+
+        Assert.Contains(Find<Label>(pdf), l => l.Text.Contains("Der Restmüll wird jeden zweiten Dienstag abgeholt."));
+        Tap(Find<Label>(pdf).Single(l => l.GestureRecognizers.Any()));
+        var web = Assert.IsType<ActionLoadEventArgs>(switched.Last());
+        Assert.Equal((ActionType.Web, "https://seebach.example/abfall"), (web.TypeOfAction, web.ActionValue));
+    }
+
+    /// <summary>
+    /// A bonus member redeems a coupon from its action: the server keeps it for the user and the app
+    /// the running ticket; the user's second try is refused with the server's reason and keeps nothing.
+    /// </summary>
+    [Fact]
+    public async Task ABonusMemberRedeemsACouponOnce()
+    {
+        await LogInAsBonusMember();
+        SqlDatabase.ticketEingeloestDel(Gnr);
+
+        var sheet = Redeem(9801);
+        Assert.Equal("9801", SqlDatabase.ticketEingeloestGet(Gnr).onr);
+        Assert.Equal(LoadBottomInfoSheetEventArgs.Status.Green, sheet.EStatus);   // the redeemed coupon's sheet
+
+        SqlDatabase.ticketEingeloestDel(Gnr);   // the ticket's five minutes are over
+        sheet = Redeem(9801);
+        Assert.Equal(("DU HAST DIESEN COUPON BEREITS EINGELÖST.", LoadBottomInfoSheetEventArgs.Status.Red), (sheet.Meldung, sheet.EStatus));
+        Assert.Null(SqlDatabase.ticketEingeloestGet(Gnr));
+    }
+
+    /// <summary>Without a VALID bonus status the redeem action asks to accept the terms and posts nothing.</summary>
+    [Fact]
+    public async Task ACouponIsNotRedeemedWithoutAValidBonusStatus()
+    {
+        await LogInAsBonusMember(3901);
+        string asked = null;
+        App.GetMessageBoxDialog = (title, text, buttons, callback) => asked = text;
+        var (view, switched) = OpenBonus(new bonusweltCouponDetailView(new busyIndicatorView(), Gem2GoHttpConnection.UserAgent), Gem2GoFunktion.bonusweltcoupon, 9802);
+
+        SelectAction(view, ActionType.CouponEinloesen);
+
+        Assert.Equal(AppResourceTexts.txtAcceptTeilnahmeBedingung, asked);
+        Assert.Empty(switched.OfType<LoadBottomInfoSheetEventArgs>());
+    }
+
+    /// <summary>Scanning the shop's QR code stamps the pass on the server: opened again, it shows the stamp.</summary>
+    [Fact]
+    public async Task ScanningTheShopsCodeStampsThePass()
+    {
+        await LogInAsBonusMember();
+        SqlDatabase.ticketEingeloestDel(Gnr);
+        var (view, switched) = OpenBonus(new bonusweltStempelpassDetailView(new busyIndicatorView(), Gem2GoHttpConnection.UserAgent), Gem2GoFunktion.bonusweltstempelpass, 9811);
+        App.CheckPermission = (permissions, toast, callback) => permissions.All(p => p == App.AppPermission.Camera);   // MainActivity's: the camera is granted
+        int before = Stamps();
+
+        SelectAction(view, ActionType.StempelpassSammeln);
+        var scanner = Find<BarcodeScanning.CameraView>(switched.OfType<LoadBottomInfoSheetEventArgs>().Last().Content).Single();
+        byte[] frame = QrFrame("https://seebach.example/bonus/qr/98110", out int size);
+        scanner.DeliverFrame(frame, size, size);
+        Pump(() => switched.OfType<LoadBottomInfoSheetEventArgs>().Last().EStatus != LoadBottomInfoSheetEventArgs.Status.Lila);
+
+        Assert.Equal(LoadBottomInfoSheetEventArgs.Status.Green, switched.OfType<LoadBottomInfoSheetEventArgs>().Last().EStatus);
+        Assert.Equal(before + 1, Stamps());
+    }
+
+    [Fact]
+    public void TheBonusWorldListsItsOffersAndPartnersOnTheirTab()
+    {
+        Tools.bookmarkItems ??= new List<bookmarkItem>();   // loaded by the start view before any list opens
+        var view = new bonusweltPraemienListView();
+        var items = Open(view, new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.bonuswelt });
+
+        // The "all" tab leaves the partner businesses to their own tab.
+        Assert.Equal(new[] { "10 % auf Wanderkarten", "Gebäckpass der Dorfbäckerei", "Gratis Kaffee im Seecafé", "Neue Partner in der Bonuswelt" }, items.Select(i => i.Title).Order());
+        var tabs = Find<CollectionView>(view).First(c => c.ItemsSource != null && c.ItemsSource.OfType<groupTabItem>().Any());
+        tabs.SelectedItem = tabs.ItemsSource.OfType<groupTabItem>().Single(t => t.Funktion == Gem2GoFunktion.gelbeseite);
+        Device.MainLooper.RunUntilIdle(200, 5000);
+        Assert.Equal("Seecafé Talgrund", Assert.Single(view.Items).Title);
+    }
+
+    [Fact]
+    public void TheBonusWorldHelpShowsTheServersQuestions()
+    {
+        var texts = Open(new bonusweltInfoDetailView(), Gem2GoFunktion.bonusweltfaqlist, 9832);
+
+        Assert.Contains("Wie löse ich einen Coupon ein?", texts);
+        Assert.Contains("Wie sammle ich Stempel?", texts);
+    }
+
+    [Fact]
+    public async Task TheCopilotDisclaimerShowsTheServersText()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        SqlDatabase.setSetting(0, userSetting.SettingType.CopilotLanguage, "de");
+        Tools.copilotTexts = null;
+        var view = new copitotDisclaimerDetailView();
+        Open(view, Gem2GoFunktion.copilotDisclaimer, 0);
+
+        Assert.Contains("erstellt Antworten automatisch aus den Inhalten der Gemeinde", Find<TorreviaWebView>(view).Single().HtmlBodyContent);
+    }
+
+    /// <summary>The first copilot setup keeps the chosen language, shows the assistant's texts in it, and goes on to the chat.</summary>
+    [Fact]
+    public async Task TheCopilotSetupKeepsTheLanguageAndOpensTheChat()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        SqlDatabase.setSetting(0, userSetting.SettingType.CopilotLanguage, "de");
+        Tools.copilotTexts = null;
+        var view = new kiSettingsDetailView(new busyIndicatorView(), true);
+        var switched = new List<EventArgs>();
+        view.SwitchContent += (s, e) => switched.Add(e);
+        Open(view, Gem2GoFunktion.copilotChat, 0);
+        var language = Find<TorreviaFilterCombo>(view).Single(c => c.titel.Text == "Sprache");
+
+        language.SetSelectedValue("it");
+        Pump(() => language.titel.Text == "Lingua");
+        LayOut(view);
+        Pump(() => Find<TorreviaIconButton>(view).Any(b => b.buttonLabel.Text == AppResourceTexts.lblWeiter));
+        Tap(Find<TorreviaIconButton>(view).Single(b => b.buttonLabel.Text == AppResourceTexts.lblWeiter));
+
+        Assert.Equal("Lingua", language.titel.Text);
+        Assert.Equal("it", SqlDatabase.getSetting(0, userSetting.SettingType.CopilotLanguage, ""));
+        Assert.Equal(Gem2GoFunktion.copilotChat, switched.OfType<LoadContentEventArgs>().Last().TargetFunktion);
+        SqlDatabase.setSetting(0, userSetting.SettingType.CopilotLanguage, "de");
+        Tools.copilotTexts = null;
+    }
+
+    /// <summary>A menu group lists its tiles; a tap opens the tile's screen.</summary>
+    [Fact]
+    public async Task AMenuGroupListsItsTilesAndOpensOne()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        var tiles = Tools.instanceMenuItems.Where(o => o.GroupId == 0).OrderBy(o => o.Position).ToList();   // as MainPage's menulist case
+        var view = new menuListView("Aktuelles");
+        var switched = new List<EventArgs>();
+        view.SwitchContent += (s, e) => switched.Add(e);
+        var items = Open(view, new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.menulist, SenderItems = tiles });
+        Device.MainLooper.RunUntilIdle(200, 5000);
+
+        var list = Find<CollectionView>(view).First(c => c.ItemsSource != null && c.ItemsSource.OfType<menuItem>().Any());
+        list.SelectedItem = list.ItemsSource.OfType<menuItem>().First();
+        Device.MainLooper.RunUntilIdle(200, 5000);
+
+        Assert.Equal(tiles.Select(t => t.Title), list.ItemsSource.OfType<menuItem>().Select(t => t.Title));
+        Assert.Equal(tiles[0].KachelFunktion, switched.OfType<LoadContentEventArgs>().Last().TargetFunktion);
+    }
+
+    /// <summary>The fullscreen document shows the server's PDF; its close button unloads it and tells MainPage.</summary>
+    [Fact]
+    public async Task TheFullscreenPdfShowsTheDocumentAndCloses()
+    {
+        var datei = new dateiItem();
+        datei.loadFromJson(Gnr, true, (await new Gem2GoHttpConnection(Gnr, 0).getDataList<jsonDateiListItem>("pdf")).Single());
+        App.SetScreenOrientation = auto => { };   // MainActivity's
+        var view = new PdfFullscreenView(new Gem2GoHttpConnection(Gnr, 0));
+        bool loaded = false, closed = false;
+        view.ContentLoaded += (s, e) => loaded = true;
+        view.OnPdfClicked += (s, e) => closed = true;
+        OnMainLooper();
+
+        view.LoadDetailData(datei);
+        Pump(() => Find<Syncfusion.Maui.PdfViewer.SfPdfViewer>(view).Any());
+        LayOut(view);
+        Pump(() => loaded);
+        var pdf = Find<Syncfusion.Maui.PdfViewer.SfPdfViewer>(view).Single();
+        Assert.Contains(Find<Label>(pdf), l => l.Text.Contains("Der Wertstoffhof am Mühlweg ist am Freitag von 14 bis 18 Uhr offen."));
+
+        Tap((View)Find<Grid>(view).First(g => g.GestureRecognizers.Any()));
+        Assert.True(closed);
+        Assert.Empty(Find<Label>(pdf));
+    }
+
+    /// <summary>Without a login the card screen asks for one; logged in there, it shows the user's own card with its QR code.</summary>
+    [Fact]
+    public async Task TheGuestCardShowsTheUsersCardAfterLoggingIn()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        SqlDatabase.userLoginDel(Gnr);
+        var view = new pcardDetailView(new busyIndicatorView());
+        Open(view, Gem2GoFunktion.pcard, 0);
+        var fields = Find<TorreviaMaterialTextField>(view).ToList();
+        fields.Single(f => f.Placeholder.StartsWith(AppResourceTexts.frmUserName)).Text = "anna.berger";
+        fields.Single(f => f.Placeholder.StartsWith(AppResourceTexts.frmPassword)).Text = "seebach";
+
+        Tap(Find<TorreviaIconButton>(view).Single(b => b.buttonLabel.Text == AppResourceTexts.frmLogin));
+        Pump(() => Find<ZXing.Net.Maui.Controls.BarcodeGeneratorView>(view).Any());
+
+        Assert.Contains("Anna Berger", Find<Label>(view).Select(l => l.Text));
+        Assert.Equal("gem2go://detailview?category=pcard&gnr=99001&onr=9902", Find<ZXing.Net.Maui.Controls.BarcodeGeneratorView>(view).Single().Value);
+        Assert.Equal(7001, SqlDatabase.userLoginGet(Gnr).BenutzerOnr);
+    }
+
+    /// <summary>A full pass is redeemed from its action: the server starts the user's pass anew and the app keeps the running ticket.</summary>
+    [Fact]
+    public async Task AFullStampPassIsRedeemedAndStartsAnew()
+    {
+        await LogInAsBonusMember();
+        SqlDatabase.ticketEingeloestDel(Gnr);
+        var connection = new Gem2GoHttpConnection(Gnr, 0);
+        while (Stamps() < 5) { Assert.True((await connection.setCollectStempelpass(98110, Gnr, Gem2GoHttpConnection.UserAgent)).success); }
+        var (view, switched) = OpenBonus(new bonusweltStempelpassDetailView(new busyIndicatorView(), Gem2GoHttpConnection.UserAgent), Gem2GoFunktion.bonusweltstempelpass, 9811);
+
+        SelectAction(view, ActionType.StempelpassEinloesen);
+        Tap(Find<BottomInfoSheetButton>(switched.OfType<LoadBottomInfoSheetEventArgs>().Last().Content).Single());
+        Pump(() => SqlDatabase.ticketEingeloestGet(Gnr) != null);
+
+        Assert.Equal(Gem2GoFunktion.bonusweltstempelpass, SqlDatabase.ticketEingeloestGet(Gnr).KachelFunktion);
+        Assert.Equal(0, Stamps());
+        SqlDatabase.ticketEingeloestDel(Gnr);
+    }
+
+    /// <summary>The stamps the server counts for the logged-in user on the bakery's pass.</summary>
+    static int Stamps() => Task.Run(() => new Gem2GoHttpConnection(Gnr, 0).getDataList<jsonBonusStempelpasslist>("bonusweltstempelpass", new KeyValuePair<string, string>("detailonr", "9811"))).Result.Single().anzahlgesammelt;
+
+    /// <summary>Logs in on the server and keeps the login as the login screen does, with the bonus status the user has.</summary>
+    static async Task LogInAsBonusMember(int bonusStatus = 3902)
+    {
+        var connection = new Gem2GoHttpConnection(Gnr, 0, null, false);
+        var answer = (await connection.setLogin("anna.berger", "seebach", new List<pushTags>(), "", "")).Single();
+        SqlDatabase.userLoginDel(Gnr);
+        SqlDatabase.userLoginAdd(new userLoging { Gnr = Gnr, SessionId = answer.response, BenutzerOnr = answer.onrAsInt, UserName = "anna.berger", LastLoggedIn = DateTime.Now, BonusStatusTypId = bonusStatus });
+    }
+
+    /// <summary>Opens the coupon, taps its redeem action and the sheet's button; the sheet shown after the server answered.</summary>
+    static LoadBottomInfoSheetEventArgs Redeem(int onr)
+    {
+        var (view, switched) = OpenBonus(new bonusweltCouponDetailView(new busyIndicatorView(), Gem2GoHttpConnection.UserAgent), Gem2GoFunktion.bonusweltcoupon, onr);
+        SelectAction(view, ActionType.CouponEinloesen);
+        var offer = Assert.IsType<LoadBottomInfoSheetEventArgs>(switched.Last());
+        int shown = switched.Count;
+
+        Tap(Find<BottomInfoSheetButton>(offer.Content).Single());
+        Pump(() => switched.Skip(shown).Any(e => e is LoadBottomInfoSheetEventArgs));
+        return switched.Skip(shown).OfType<LoadBottomInfoSheetEventArgs>().First();
+    }
+
+    static (MasterDetailView, List<EventArgs>) OpenBonus(MasterDetailView view, Gem2GoFunktion funktion, int onr)
+    {
+        var switched = new List<EventArgs>();
+        view.SwitchContent += (s, e) => switched.Add(e);
+        Open(view, funktion, onr);
+        return (view, switched);
+    }
+
+    /// <summary>A tap on an item of the screen's action bar (the list selects it).</summary>
+    static void SelectAction(MasterDetailView view, ActionType action)
+    {
+        var bar = Find<CollectionView>(view).First(c => c.ItemsSource != null && c.ItemsSource.OfType<ActionBarItem>().Any(i => i.actionType == action));
+        bar.SelectedItem = bar.ItemsSource.OfType<ActionBarItem>().First(i => i.actionType == action);
+        Device.MainLooper.RunUntilIdle(200, 5000);
+    }
+
+    /// <summary>The messages and profile placeholders name the municipality the user is in.</summary>
+    [Fact]
+    public async Task TheMessagesAndProfilePlaceholdersNameTheMunicipality()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        Tools.currentFav = new gemeindeFavorite { Gnr = Gnr, Name = "Seebach am Talgrund" };   // the start's favourite
+        LayoutDimensions.Instance.appContainerHeight = Device.HeightPixels / 3.0;   // MainActivity: the screen's height in dp
+        var messages = Open(new notavailableMitteilungenDetailView(new busyIndicatorView()), Gem2GoFunktion.notavailablemitteilungen, 0);
+        var profile = Open(new notavailableProfilDetailView(new busyIndicatorView()), Gem2GoFunktion.notavailableprofil, 0);
+
+        Assert.Contains("Mitteilungen sind in Seebach am Talgrund noch nicht verfügbar.", messages);
+        Assert.Contains("Das Profil ist in Seebach am Talgrund noch nicht verfügbar.", profile);
+    }
+
     /// <summary>A tap as the host delivers it (the first tap recognizer in the view), then the main thread runs.</summary>
     static void Tap(View view)
     {
@@ -242,19 +583,36 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
         view.ContentLoaded += (s, e) => loaded = true;
         OnMainLooper();
         view.LoadListData(new Gem2GoHttpConnection(Gnr, 0), data);
-        while (!loaded) { Device.MainLooper.RunUntilIdle(100, 20000); }
+        Pump(() => loaded);
+        Assert.True(loaded);
         return view.Items.ToList();
     }
 
     /// <summary>Loads a detail screen as MainPage does; the texts of the labels it shows.</summary>
-    static List<string> Open(MasterDetailView view, Gem2GoFunktion funktion, int onr)
+    static List<string> Open(MasterDetailView view, Gem2GoFunktion funktion, int onr) =>
+        Open(view, new MasterDetailView.DetailLoadingData { Funktion = funktion, DetailOnr = onr, DetailOnrGnr = Gnr });
+
+    static List<string> Open(MasterDetailView view, MasterDetailView.DetailLoadingData data)
     {
         bool loaded = false;
         view.ContentLoaded += (s, e) => loaded = true;
         OnMainLooper();
-        view.LoadDetailData(new Gem2GoHttpConnection(Gnr, 0), new MasterDetailView.DetailLoadingData { Funktion = funktion, DetailOnr = onr, DetailOnrGnr = Gnr });
-        while (!loaded) { Device.MainLooper.RunUntilIdle(100, 20000); }
+        view.LoadDetailData(new Gem2GoHttpConnection(Gnr, 0), data);
+        Pump(() => loaded);
+        Assert.True(loaded);
         return Find<Label>(view).Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList();
+    }
+
+    /// <summary>The window's layout pass: every element gets the screen's width (392 dp) and its requested height, or the screen's.</summary>
+    static void LayOut(VisualElement view)
+    {
+        foreach (var v in Find<VisualElement>(view).ToList()) { v.Layout(new Rect(0, 0, 392, v.HeightRequest > 0 ? v.HeightRequest : 851)); }
+    }
+
+    /// <summary>Runs the main thread until done (at most 20 s).</summary>
+    static void Pump(Func<bool> done)
+    {
+        for (var until = DateTime.UtcNow.AddSeconds(20); !done() && DateTime.UtcNow < until;) { Device.MainLooper.RunUntilIdle(50, 500); }
     }
 
     static IEnumerable<T> Find<T>(IVisualTreeElement e)

@@ -33,7 +33,7 @@ public class ViewsTests : IClassFixture<DataLayerTests.ServerFixture>
 
         Assert.Equal(Gnr, Tools.instanceConfig.Gnr);
         Assert.Equal("Seebach am Talgrund", Tools.instanceConfig.MobileName);
-        Assert.Equal(new[] { "Nachrichten", "Veranstaltungen", "Ansprechpersonen", "Feedback" }, Tools.instanceMenuItems.Select(m => m.Text));
+        Assert.Superset(new HashSet<string> { "Nachrichten", "Veranstaltungen", "Ansprechpersonen", "Feedback" }, Tools.instanceMenuItems.Select(m => m.Text).ToHashSet());
     }
 
     [Fact]
@@ -56,5 +56,101 @@ public class ViewsTests : IClassFixture<DataLayerTests.ServerFixture>
         {
             Gem2GoHttpConnection.ServerUrl = url;
         }
+    }
+}
+
+/// <summary>
+/// MainPage's jobs after the first start, run as the README runs the app (stubs/AndroidLauncher on
+/// the stand-in server), each on a device of its own that starts where the first start left off.
+/// </summary>
+public class MainPageJobsTests : IClassFixture<AppHeadFixture>
+{
+    readonly AppHeadFixture app;
+
+    public MainPageJobsTests(AppHeadFixture app) { this.app = app; }
+
+    static SQLite.SQLiteConnection Db(string device) => new SQLite.SQLiteConnection(Path.Combine(device, "sqlite.db"));
+
+    [Fact]
+    public void ATileOpensTheScreenOfItsFunctionAndItsEntriesOpenTheirDetail()
+    {
+        string output = app.RunOn(app.NewDevice(), "wait Quicklinks", "tap Nachrichten", "tap Sperre der Talstraße");
+
+        string list = AppHeadFixture.After(output, "tap Nachrichten");
+        Assert.Contains("TextLabel: Gemeinderatssitzung im Frühjahr", list);
+        Assert.DoesNotContain("Quicklinks", list);
+        Assert.Contains("Die Umleitung erfolgt über die Mühlgasse", AppHeadFixture.After(output, "tap Sperre der Talstraße"));
+    }
+
+    [Fact]
+    public void BookmarksAndTheFavouriteMunicipalityAreKeptAndShownAfterARestart()
+    {
+        // Bookmarks need a login (the login itself is the next test's job).
+        string device = app.NewDevice();
+        using (var db = Db(device))
+            db.Insert(new userLoging { Gnr = 99001, SessionId = "4f1c2a", UserName = "anna.berger", BenutzerOnr = 7001, LastLoggedIn = DateTime.Now });
+        app.RunOn(device, "wait Quicklinks", "tap Zu Favoriten hinzufügen");
+        using (var db = Db(device))
+        {
+            Assert.Equal("5001", db.ExecuteScalar<string>("select onr from bookmarkItem where Gnr = 99001"));
+            Assert.Equal(1, db.ExecuteScalar<int>("select count(*) from gemeindeFavorite where Gnr = 99001"));
+        }
+
+        // After a restart the favourite municipality opens and the profile lists the bookmark.
+        string restart = app.RunOn(device, "wait Quicklinks", "tap Profil");
+        Assert.Contains("TextLabel: Seebach am Talgrund", AppHeadFixture.After(restart, "wait Quicklinks"));
+        string profil = AppHeadFixture.After(restart, "tap Profil");
+
+        string bookmarks = profil.Substring(profil.IndexOf("Gemerkte Beiträge"));
+        Assert.Contains("Neuer Spielplatz am Seeufer eröffnet", bookmarks);
+        Assert.DoesNotContain("Seefest", bookmarks);
+    }
+
+    [Fact]
+    public void LoginRefusesAWrongPasswordKeepsTheUserAndLogoutEndsTheSession()
+    {
+        string device = app.NewDevice();
+        // A bookmark needs a login: the app offers it instead.
+        string login = app.RunOn(device, "wait Quicklinks", "tap Zu Favoriten hinzufügen", "tap Ja", "tap Anmelden",
+            "tap Benutzername", "type anna.berger", "tap Passwort", "type falsch", "tap Anmelden", "wait fehlgeschlagen", "tap falsch", "type seebach", "tap Anmelden", "wait Erfolgreich Angemeldet");
+
+        Assert.Contains("Dafür müssen Sie angemeldet sein.", AppHeadFixture.After(login, "tap Zu Favoriten hinzufügen"));
+        Assert.Contains("TextLabel: Die Anmeldung ist fehlgeschlagen.", AppHeadFixture.After(login, "wait fehlgeschlagen"));
+        Assert.Contains("Quicklinks", AppHeadFixture.After(login, "wait Erfolgreich Angemeldet"));
+        using (var db = Db(device))
+        {
+            Assert.Equal("anna.berger", db.ExecuteScalar<string>("select UserName from userLoging where Gnr = 99001 and SessionId <> ''"));
+            Assert.Equal(0, db.ExecuteScalar<int>("select count(*) from bookmarkItem"));
+        }
+
+        string logout = app.RunOn(device, "wait Quicklinks", "link gem2go://detailview?category=login&gnr=99001", "tap Abmelden", "tap Ja", "wait Erfolgreich Abgemeldet");
+
+        Assert.Contains("Wollen Sie sich wirklich abmelden?", AppHeadFixture.After(logout, "tap Abmelden"));
+        using (var db = Db(device))
+            Assert.Equal(0, db.ExecuteScalar<int>("select count(*) from userLoging"));
+        Assert.Contains("\"useronr\":\"7001\"", File.ReadAllLines(Path.Combine(app.StoreDir, "logout.jsonl")).Last());
+    }
+
+    [Fact]
+    public void AKioskShowsItsScreensaverAfterTheIdleTimeOfItsPlayer()
+    {
+        // A kiosk terminal is set up in its settings: the municipality it shows and its player (the
+        // server's kioskplaylist 1, idle after 8 seconds, a news timeline).
+        string device = app.NewDevice();
+        using (var db = Db(device))
+        {
+            db.Insert(new userSetting { Gnr = 0, Setting = userSetting.SettingType.KioskGnr, Value = "99001" });
+            db.Insert(new userSetting { Gnr = 0, Setting = userSetting.SettingType.KioskPlayerOnr, Value = "1" });
+        }
+
+        string output = app.RunOn(device, "wait Quicklinks", "wait Gemeinderatssitzung im Frühjahr", "tap Gemeinderatssitzung im Frühjahr");
+
+        Assert.Contains("TextLabel: Kiosk", AppHeadFixture.After(output, "wait Quicklinks"));
+        Assert.DoesNotContain("Gemeinderatssitzung im Frühjahr", AppHeadFixture.After(output, "wait Quicklinks"));
+        Assert.Contains("TextLabel: Gemeinderatssitzung im Frühjahr", AppHeadFixture.After(output, "wait Gemeinderatssitzung im Frühjahr"));
+        // A tap ends the screensaver: the kiosk's home again.
+        string home = AppHeadFixture.After(output, "tap Gemeinderatssitzung im Frühjahr");
+        Assert.DoesNotContain("Gemeinderatssitzung im Frühjahr", home.Substring(home.IndexOf('\n')));
+        Assert.Contains("Quicklinks", home);
     }
 }

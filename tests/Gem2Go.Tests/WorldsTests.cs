@@ -1,6 +1,10 @@
+using System.Diagnostics;
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using SkiaSharp;
 using Gem2Go.Contracts.Models.Api.AccessControl;
 using Gem2Go.StandIn;
 using QuaroRix.Data;
@@ -234,16 +238,6 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
     }
 
     [Fact]
-    public async Task TalberexProductScreenListsTheProducts()
-    {
-        await Register();
-
-        var products = Open(new talberexProductListView(), Gem2GoFunktion.talberexwelttarife);
-
-        Assert.Equal(new[] { "Altholz", "Bauschutt", "Grünschnitt", "Sperrmüll" }, products.Select(p => p.Title).OrderBy(t => t));
-    }
-
-    [Fact]
     public void TelsarixHistoryScreenMergesTheJournalsOfAllPermissions()
     {
         // As the world's case in MainPage sets it up, and as activation stored the card.
@@ -270,5 +264,195 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
 
         Assert.Equal(new[] { "Sommerpaket", "Sommerpaket" }, bookings.Select(b => b.Title));
         Assert.True(((gemcardBookItem)bookings[0]).Datum > ((gemcardBookItem)bookings[1]).Datum);
+    }
+}
+
+/// <summary>
+/// The launcher (stubs/AndroidLauncher) starts the app on a device that chose Seebach; each world is
+/// opened from its tile on the Erkunden tab (MainPage's world case) and runs its jobs on the stand-in
+/// server. The worlds run side by side, each on its own copy of the device.
+/// </summary>
+public sealed class WorldsAppFixture : IDisposable
+{
+    readonly StandInServer server;
+    readonly string root;
+    public string Talberex { get; }
+    public string Telsarix { get; }
+    public string GemCard { get; }
+    public string Jalravo { get; }
+    public (string Token, string Expiry) BeforeRenewal { get; }
+    public (string Token, string Expiry) AfterRenewal { get; }
+
+    public WorldsAppFixture()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        root = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(root, "stubs", "Server", "data"))) { root = Path.GetDirectoryName(root); }
+        server = new StandInServer(port, Path.Combine(root, "stubs", "Server", "data"), Directory.CreateTempSubdirectory("worlds-app-store").FullName, null);
+        server.Start();
+
+        string device = Directory.CreateTempSubdirectory("worlds-device").FullName;
+        Run(device, "grant", "tap Weiter", "type Seebach", "tap Seebach am Talgrund", "tap Weiter", "tap Weiter", "wait Quicklinks");
+        string binCode = Path.Combine(device, "..", Path.GetFileName(device) + "-bin.png");
+        File.WriteAllBytes(binCode, QrCode("gem2go://jalravowelt_JR-SEEBACH-301"));
+
+        // The worlds run side by side, each on its own copy of the device. After the Talberex login
+        // the app starts again for the world's jobs (an open message sheet would take the first
+        // back), and, twelve days later, with a day and a half left on the token.
+        string talberexDevice = Copy(device), gemCardDevice = Copy(device);
+        Task<string> talberexLogin = Task.Run(() => Run(talberexDevice, "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof", "wait Manuelle Eingabe", "tap Manuelle Eingabe",
+            "tap Bürgernummer *", "type 4711", "tap RFID *", "type 999999", "tap Registrieren", "wait passen nicht zusammen", "tap 999999", "type 100200300", "tap Registrieren", "wait Recyclinghof Auslastung"));
+        Task<string> telsarix = Task.Run(() => Run(Copy(device), "tap Erkunden", "wait Zutritt", "tap Zutritt", "wait Geburtsdatum", "tap Geburtsdatum *", "type 12.04.1985", "tap Pin", "type 4711",
+            "tap Neu registrieren", "wait PIN: 4711", "tap Berechtigungen", "wait Saisonkarte", "back", "wait Verlauf", "tap Verlauf", "wait Menge"));
+        Task<string> gemCard = Task.Run(() => Run(gemCardDevice, "tap Erkunden", "wait Freizeitkarte", "tap Freizeitkarte", "wait Kartennummer *", "tap Kartennummer *", "type GC500100", "tap Pin *", "type 1111",
+                "tap Neu registrieren", "wait Anmeldung fehlgeschlagen", "tap 1111", "type 2468", "tap Neu registrieren", "wait Kartennummer: 500100")
+            + Run(gemCardDevice, "tap Erkunden", "wait Freizeitkarte", "tap Freizeitkarte", "wait Buchungen", "tap Buchungen", "wait Sommerpaket", "back", "wait Eintritte", "tap Eintritte", "wait Talstation"));
+        Task<string> jalravo = Task.Run(() => Run(Copy(device), "grant", "tap Erkunden", "wait Biotonne", "tap Biotonne", "wait QR-Code scannen", "tap QR-Code scannen", "grant", "camera " + binCode,
+            "wait Biotonne Hauptplatz 3", "tap Biotonne Hauptplatz 3", "wait Jalravo Schlecht", "tap Jalravo Schlecht", "wait Sammlungsdetails"));
+
+        talberexLogin.Wait();
+        string profileDevice = Copy(talberexDevice), later = Copy(talberexDevice);
+        SetStored(later, userSetting.SettingType.TalberexApiAuthTokenExpiration, DateTime.UtcNow.AddHours(36).ToString(new CultureInfo("de-DE")));
+        BeforeRenewal = Stored(later);
+        string[] open = { "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof" };
+        Task<string>[] talberexJobs =
+        {
+            Task.Run(() => Run(talberexDevice, open.Concat(new[] { "wait Tarife", "tap Tarife", "wait Talberex Firmenpreis", "back", "wait Buchungen", "tap Buchungen", "wait Talberex Buchungs Nr" }).ToArray())),
+            Task.Run(() => Run(profileDevice, open.Concat(new[] { "wait Kundenprofil", "tap Kundenprofil", "wait Anzeigen", "tap Anzeigen", "wait 250 kg" }).ToArray())),
+            Task.Run(() => Run(later, open.Concat(new[] { "wait Recyclinghof Auslastung" }).ToArray())),
+        };
+        Talberex = talberexLogin.Result + string.Concat(Task.WhenAll(talberexJobs).Result);
+        AfterRenewal = Stored(later);
+        (Telsarix, GemCard, Jalravo) = (telsarix.Result, gemCard.Result, jalravo.Result);
+    }
+
+    /// <summary>Starts the app with the launcher on the device folder, its access-control hosts pointed at the server, and returns what it printed.</summary>
+    string Run(string device, params string[] steps)
+    {
+        var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+        foreach (string a in new[] { "run", "--no-build", "--project", Path.Combine(root, "stubs", "AndroidLauncher", "AndroidLauncher.csproj"), "--", "--data", device }.Concat(steps))
+            start.ArgumentList.Add(a);
+        start.Environment["GEM2GO_SERVER_URL"] = server.BaseUrl;
+        start.Environment["TALBEREX_SERVER_URL"] = server.BaseUrl.TrimEnd('/');
+        start.Environment["TELSARIX_SERVER_URL"] = server.BaseUrl + "telsarix/{0}/api";
+        start.Environment["GEMCARD_SERVER_URL"] = server.BaseUrl + "gemcard/{0}/api/";
+        start.Environment["GEMCARD_API_KEY"] = "gemcard-seebach";
+        using var process = Process.Start(start);
+        var errors = process.StandardError.ReadToEndAsync();
+        string output = process.StandardOutput.ReadToEnd();
+        process.WaitForExit();
+        return output + errors.Result;
+    }
+
+    static string Copy(string device)
+    {
+        string copy = Directory.CreateTempSubdirectory("worlds-device").FullName;
+        foreach (string file in Directory.GetFiles(device, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(copy, Path.GetRelativePath(device, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target);
+        }
+        return copy;
+    }
+
+    static (string, string) Stored(string device)
+    {
+        using var db = new SQLite.SQLiteConnection(Path.Combine(device, "sqlite.db"));
+        string Get(userSetting.SettingType type) => db.ExecuteScalar<string>("select Value from userSetting where Gnr = ? and Setting = ?", 99001, (int)type);
+        return (Get(userSetting.SettingType.TalberexApiAuthToken), Get(userSetting.SettingType.TalberexApiAuthTokenExpiration));
+    }
+
+    static void SetStored(string device, userSetting.SettingType type, string value)
+    {
+        using var db = new SQLite.SQLiteConnection(Path.Combine(device, "sqlite.db"));
+        db.Execute("update userSetting set Value = ? where Gnr = ? and Setting = ?", value, 99001, (int)type);
+    }
+
+    /// <summary>The bin's sticker: a QR code as PNG.</summary>
+    static byte[] QrCode(string text)
+    {
+        var pixels = new ZXing.BarcodeWriterPixelData { Format = ZXing.BarcodeFormat.QR_CODE, Options = new ZXing.Common.EncodingOptions { Width = 300, Height = 300, Margin = 2 } }.Write(text);
+        using var bitmap = new SKBitmap(pixels.Width, pixels.Height, SKColorType.Bgra8888, SKAlphaType.Premul);
+        Marshal.Copy(pixels.Pixels, 0, bitmap.GetPixels(), pixels.Pixels.Length);
+        return bitmap.Encode(SKEncodedImageFormat.Png, 100).ToArray();
+    }
+
+    public void Dispose() => server.Dispose();
+}
+
+public class WorldsFromMainPageTests : IClassFixture<WorldsAppFixture>
+{
+    readonly WorldsAppFixture app;
+
+    public WorldsFromMainPageTests(WorldsAppFixture app) { this.app = app; }
+
+    [Fact]
+    public void TalberexLogsInWithTheCardNumberAfterAWrongOneWasRefusedWithTheServersMessage()
+    {
+        Assert.Contains("Button: Manuelle Eingabe", AppHeadFixture.After(app.Talberex, "wait Manuelle Eingabe"));
+        Assert.Contains("TextLabel: Kundennummer und Karte passen nicht zusammen", AppHeadFixture.After(app.Talberex, "wait passen nicht zusammen"));
+        string dashboard = AppHeadFixture.After(app.Talberex, "wait Recyclinghof Auslastung");
+        Assert.Contains("TextLabel: Bürgerkarte Seebach", dashboard);
+        Assert.Contains("TextLabel: 100200300", dashboard);
+        Assert.Contains("TextLabel: (40 Plätze frei)", dashboard);
+        Assert.DoesNotContain("error on the main thread", app.Talberex);
+    }
+
+    [Fact]
+    public void TalberexListsTheProductsAndAllPagesOfTheTransactions()
+    {
+        string products = AppHeadFixture.After(app.Talberex, "wait Talberex Firmenpreis");
+        Assert.All(new[] { "Altholz", "Bauschutt", "Grünschnitt", "Sperrmüll" }, p => Assert.Contains("TextLabel: " + p + "\n", products));
+        string transactions = AppHeadFixture.After(app.Talberex, "wait Talberex Buchungs Nr");
+        Assert.Equal(13, transactions.Split("Talberex Buchungs Nr:").Length - 1);
+    }
+
+    [Fact]
+    public void TalberexShowsTheProfileWithTheCredits()
+    {
+        string profile = AppHeadFixture.After(app.Talberex, "wait 250 kg");
+        Assert.Contains("TextLabel: Hauptplatz 3", profile);
+        Assert.Contains("TextLabel: 250 kg", profile);
+        Assert.Contains("TextLabel: 6 m³", profile);
+    }
+
+    [Fact]
+    public void TalberexRenewsTheTokenWhenOpenedWithLessThanTwoDaysLeft()
+    {
+        Assert.NotEqual(app.BeforeRenewal.Token, app.AfterRenewal.Token);
+        Assert.True(DateTime.Parse(app.AfterRenewal.Expiry, new CultureInfo("de-DE")) > DateTime.UtcNow.AddDays(2));
+    }
+
+    [Fact]
+    public void TelsarixActivatesTheCardThenShowsItsPermissionsAndJournal()
+    {
+        Assert.Contains("TextLabel: PIN: 4711", AppHeadFixture.After(app.Telsarix, "wait PIN: 4711"));
+        string permissions = AppHeadFixture.After(app.Telsarix, "wait Saisonkarte");
+        Assert.Contains("TextLabel: Freibad Seebach, Saison", permissions);
+        Assert.Contains("TextLabel: Sauna im Gemeindebad", permissions);
+        Assert.Equal(3, AppHeadFixture.After(app.Telsarix, "wait Menge").Split("TextLabel: Eintritt").Length - 1);
+    }
+
+    [Fact]
+    public void GemCardFindsTheCustomerWithThePinThenShowsBookingsAndTransactions()
+    {
+        Assert.Contains("Anmeldung fehlgeschlagen", AppHeadFixture.After(app.GemCard, "wait Anmeldung fehlgeschlagen"));
+        Assert.Contains("TextLabel: Kartennummer: 500100", AppHeadFixture.After(app.GemCard, "wait Kartennummer: 500100"));
+        Assert.Equal(2, AppHeadFixture.After(app.GemCard, "wait Sommerpaket").Split("TextLabel: Sommerpaket").Length - 1);
+        Assert.Contains("TextLabel: Talstation Bergbahn", AppHeadFixture.After(app.GemCard, "wait Talstation"));
+    }
+
+    [Fact]
+    public void JalravoRegistersTheScannedBinThenListsItsScansAndShowsOne()
+    {
+        Assert.Contains("TextLabel: Biotonne Hauptplatz 3", AppHeadFixture.After(app.Jalravo, "wait Biotonne Hauptplatz 3"));
+        string scans = AppHeadFixture.After(app.Jalravo, "wait Jalravo Schlecht");
+        Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(scans, @"TextLabel: \d\d\.\d\d\.\d{4}, \d\d:\d\d").Count);
+        string detail = AppHeadFixture.After(app.Jalravo, "wait Sammlungsdetails");
+        Assert.Contains("TextLabel: 62%", detail);
     }
 }

@@ -36,7 +36,8 @@ namespace QuaroRix.Events
 
         public SwitchTarget Target { get; set; }
         public Gem2GoHttpConnection.Gem2GoFunktion TargetFunktion { get; set; }
-        public Gem2GoHttpConnection.Gem2GoFunktion RedirectFunktion { get; set; }
+        /// <summary>The function a login opens once it succeeds; undefined: none (the login view's own default).</summary>
+        public Gem2GoHttpConnection.Gem2GoFunktion RedirectFunktion { get; set; } = Gem2GoHttpConnection.Gem2GoFunktion.undefined;
         public itemBase SourceItemData { get; set; }
         public itemBase SenderItem { get; set; }
         public IEnumerable<itemBase> SenderItems { get; set; }

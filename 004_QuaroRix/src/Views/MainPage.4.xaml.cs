@@ -108,7 +108,7 @@ namespace QuaroRix.Views
 
 		/// <summary>
 		/// Shows the newest container of the stack: the inner header comes in, the container fades in
-		/// and the one below it slides to the left.
+		/// and the one below it slides to the left. The screen is shown: the next tap is taken.
 		/// </summary>
 		private void moveateActiveViewUpToRenderStack()
 		{
@@ -122,6 +122,7 @@ namespace QuaroRix.Views
 					below.viewMove(MainPageViewContainer.ViewParking.Left, false, true);
 				backButtonBlocked = false;
 			});
+			_userTapped = false;
 		}
 
 		/// <summary>

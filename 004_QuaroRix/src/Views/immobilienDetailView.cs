@@ -21,7 +21,7 @@ namespace QuaroRix.Views
     {
         private Grid detailGrid;
         immobilieListItem itemData { get; set; }
-        public immobilienDetailView(string typId = null) : base(useLayoutScroll: false, isFilterFixed: true)
+        public immobilienDetailView(string typId = null) : base(isFilterFixed: true)
         {
 
         }

@@ -363,11 +363,11 @@ namespace QuaroRix.Views
                     copilotNiveau = (int)_comboSprachNiveau.SelectedItem.Value;
                     SqlDatabase.setSetting(0, Sql.userSetting.SettingType.CopilotNiveau, copilotNiveau);
 
-                    // Next step depends on how the page was opened: from copilotExplanation it
-                    // goes to watching, otherwise to listenLibrary, passing the source item on.
+                    // Next step depends on how the page was opened: the chat it stood in for
+                    // (explanation or knowledge chat) opens now, passing the source item on.
                     OnSwitchContent(this, new Events.LoadContentEventArgs()
                     {
-                        TargetFunktion = (data.Funktion == Gem2GoHttpConnection.Gem2GoFunktion.copilotExplanation ? Gem2GoHttpConnection.Gem2GoFunktion.watching : Gem2GoHttpConnection.Gem2GoFunktion.listenLibrary),
+                        TargetFunktion = (data.Funktion == Gem2GoHttpConnection.Gem2GoFunktion.copilotExplanation ? Gem2GoHttpConnection.Gem2GoFunktion.copilotExplanation : Gem2GoHttpConnection.Gem2GoFunktion.copilotChat),
                         Target = Events.LoadContentEventArgs.SwitchTarget.GenericView,
                         SourceItemData = data.SourceItem
                     });

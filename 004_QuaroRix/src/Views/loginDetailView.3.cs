@@ -107,7 +107,7 @@ public partial class loginDetailView : MasterDetailView
 
                 // A stored club redirect is used only when no redirect was already requested for
                 // this screen.
-                if (redirectfunkion == Gem2GoFunktion.Undefined)
+                if (redirectfunkion == Gem2GoFunktion.undefined)
                 {
                     String strRedeirectFunkion = SqlDatabase.getSetting<String>(connection.Gnr, userSetting.SettingType.UserToClubRedirect);
                     if (!string.IsNullOrEmpty(strRedeirectFunkion))
@@ -115,7 +115,7 @@ public partial class loginDetailView : MasterDetailView
                         App.AppStartParameter appStartParameter = Tools.GetStartParameter(strRedeirectFunkion);
                         // Parameters that resolve to Undefined are ignored, and the normal
                         // post-login path runs.
-                        if (appStartParameter != null && appStartParameter.Funktion != Gem2GoFunktion.Undefined)
+                        if (appStartParameter != null && appStartParameter.Funktion != Gem2GoFunktion.undefined)
                         {
                             redirectfunkion = appStartParameter.Funktion;
                             data.SenderOnr = appStartParameter.SenderOnr;
@@ -126,7 +126,7 @@ public partial class loginDetailView : MasterDetailView
 
                 // This path returns early: no promotion redemption, no success sheet, and the busy
                 // loader is not reset here.
-                if (redirectfunkion != Gem2GoFunktion.Undefined)
+                if (redirectfunkion != Gem2GoFunktion.undefined)
                 {   //Nach dem Anmelden wird zu der Funktion gewechselt
                     LoadContentEventArgs lcd = new()
                     {

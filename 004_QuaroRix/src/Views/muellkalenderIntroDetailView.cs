@@ -24,6 +24,9 @@ namespace QuaroRix.Views
         public muellkalenderIntroDetailView(busyIndicatorView busyLoader) : base(false, null, true, false)
         {
             this.busyLoader = busyLoader;
+            // The base leaves the shared scroll view out of this page (it lays out its own content):
+            // the address form is shown in it.
+            slMain.Children.Add(scrollView);
         }
 
         protected override void loadDetailData(Gem2GoHttpConnection connection, DetailLoadingData data)

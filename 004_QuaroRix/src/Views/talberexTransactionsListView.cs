@@ -79,10 +79,20 @@ namespace QuaroRix.Views
                 }
                 else if (response != null && response.Code == 200)
                 {
+                    // The server answers page by page: the further pages of the range are fetched
+                    // up to its last page.
+                    var transactions = (response.Data ?? Array.Empty<TransactionsData>()).ToList();
+                    _page = 1;
+                    for (var next = response; next?.Data != null && _page < (next.Pagination?.LastPage ?? _page);)
+                    {
+                        next = Tools.TalberexApiInstance.GetTransactionsData(validateResult.AuthToken, rfid, DateFrom, DateUntil, ++_page).Result.Item1;
+                        transactions.AddRange(next?.Data ?? Array.Empty<TransactionsData>());
+                    }
+
                     // Items are sorted by ProductName only, so order among transactions of the
                     // same product follows the response; a null Data is treated as an empty list
                     // rather than failing.
-                    foreach (var item in (response.Data ?? Array.Empty<TransactionsData>()).OrderBy(t => t.ProductName))
+                    foreach (var item in transactions.OrderBy(t => t.ProductName))
                     {
                         var transactionItem = new talberexTransactionItem
                         {

@@ -78,6 +78,13 @@ namespace AndroidHost
 				if (focused == view) focused = null;
 				view.IsFocused = false;
 			},
+			// A scroll view scrolls to the asked offset at once and reports the scroll finished.
+			[nameof (IScrollView.RequestScrollTo)] = (handler, view, args) => {
+				if (view is not IScrollView scroll || args is not ScrollToRequest request) return;
+				scroll.HorizontalOffset = request.HorizontalOffset;
+				scroll.VerticalOffset = request.VerticalOffset;
+				scroll.ScrollFinished ();
+			},
 		};
 
 		static IView focused;
@@ -85,6 +92,28 @@ namespace AndroidHost
 		public HostViewHandler () : base (Mapper, Commands) { }
 
 		protected override global::Android.Views.View CreatePlatformView () => new global::Android.Views.View ((Context) Device.TopActivity ?? Device.Application);
+
+		/// <summary>The native view's measure: a layout measures its children, a text its lines (SkiaSharp's default font), an explicit size wins.</summary>
+		public override Microsoft.Maui.Graphics.Size GetDesiredSize (double widthConstraint, double heightConstraint)
+		{
+			var size = Microsoft.Maui.Graphics.Size.Zero;
+			if (VirtualView is ICrossPlatformLayout layout)
+				size = layout.CrossPlatformMeasure (widthConstraint, heightConstraint);
+			else if (VirtualView is IText text && !string.IsNullOrEmpty (text.Text)) {
+				using var font = new SkiaSharp.SKFont { Size = (float) (text.Font.Size > 0 ? text.Font.Size : 14) };
+				var width = font.MeasureText (text.Text);
+				var lines = double.IsInfinity (widthConstraint) || widthConstraint <= 0 ? 1 : Math.Max (1, Math.Ceiling (width / widthConstraint));
+				size = new Microsoft.Maui.Graphics.Size (Math.Min (width, double.IsInfinity (widthConstraint) ? width : widthConstraint), lines * font.Spacing);
+			}
+			return new Microsoft.Maui.Graphics.Size (VirtualView.Width >= 0 ? VirtualView.Width : size.Width, VirtualView.Height >= 0 ? VirtualView.Height : size.Height);
+		}
+
+		/// <summary>The native view's layout pass: a layout places its children in its frame.</summary>
+		public override void PlatformArrange (Microsoft.Maui.Graphics.Rect frame)
+		{
+			base.PlatformArrange (frame);
+			(VirtualView as ICrossPlatformLayout)?.CrossPlatformArrange (new Microsoft.Maui.Graphics.Rect (Microsoft.Maui.Graphics.Point.Zero, frame.Size));
+		}
 	}
 
 	/// <summary>The handler of an element that is no view (the window, a gesture, a menu item).</summary>

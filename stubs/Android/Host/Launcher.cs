@@ -53,9 +53,20 @@ namespace AndroidHost
 		{
 			for (int i = 0; i < 3; i++) {
 				Device.MainLooper.RunUntilIdle (quietMs);
+				Layout ();
 				if (!Realize ())
 					break;
 			}
+		}
+
+		/// <summary>The window's layout pass: the page in front is measured and placed on the whole screen (in device-independent units).</summary>
+		void Layout ()
+		{
+			if (CurrentPage is not IView page)
+				return;
+			var screen = new Microsoft.Maui.Graphics.Rect (0, 0, Device.WidthPixels / (double) Device.Density, Device.HeightPixels / (double) Device.Density);
+			page.Measure (screen.Width, screen.Height);
+			page.Arrange (screen);
 		}
 
 		/// <summary>The page in front: the top modal page, else the window's page.</summary>
@@ -100,6 +111,9 @@ namespace AndroidHost
 				break;
 			case "photo":
 				if (!Device.AnswerResult (arg.Length == 0 || arg == "cancel" ? null : Path.GetFullPath (arg))) Say ("no photo request");
+				break;
+			case "camera":
+				if (!Camera (arg)) Say ("no camera on screen");
 				break;
 			case "wait":
 				var until = DateTime.UtcNow.AddSeconds (30);
@@ -151,7 +165,7 @@ namespace AndroidHost
 			if (e is VisualElement ve && !ve.IsVisible)
 				return null;
 			// An element moved a whole screen aside (a parked view or sheet) is off the display.
-			if (e is VisualElement moved && (Math.Abs (moved.TranslationX) >= Device.WidthPixels / Device.Density || Math.Abs (moved.TranslationY) >= Device.HeightPixels / Device.Density))
+			if (e is VisualElement moved && (Math.Abs (moved.TranslationX) >= Device.WidthPixels / (double) Device.Density || Math.Abs (moved.TranslationY) >= Device.HeightPixels / (double) Device.Density))
 				return null;
 			var n = new Node { Element = e, Text = TextOf (e) };
 			IEnumerable<Element> children;
@@ -202,6 +216,7 @@ namespace AndroidHost
 			Editor ed => string.IsNullOrEmpty (ed.Text) ? ed.Placeholder : ed.Text,
 			SearchBar sb => string.IsNullOrEmpty (sb.Text) ? sb.Placeholder : sb.Text,
 			Picker p => p.SelectedItem?.ToString () ?? p.Title,
+			DatePicker dp => dp.IsOpen ? dp.Date?.ToString ("dd.MM.yyyy") + " (open: type a date)" : null,
 			Switch s => s.IsToggled ? "[on]" : "[off]",
 			CheckBox c => c.IsChecked ? "[x]" : "[ ]",
 			WebView w => w.Source is UrlWebViewSource u ? "<web " + u.Url + ">" : w.Source is HtmlWebViewSource h ? "<html " + Strip (h.Html) + ">" : null,
@@ -302,6 +317,28 @@ namespace AndroidHost
 			return false;
 		}
 
+		/// <summary>The camera sees the picture in FILE: its grey values go as one frame to the camera view on screen.</summary>
+		public bool Camera (string file)
+		{
+			var page = CurrentPage;
+			if (page == null)
+				return false;
+			var all = new List<(Node node, List<Node> path)> ();
+			Collect (Tree (page), new List<Node> (), all);
+			var camera = all.Select (x => x.node.Element).Select (e => (view: e, deliver: e.GetType ().GetMethod ("DeliverFrame", new [] { typeof (byte []), typeof (int), typeof (int) }))).FirstOrDefault (c => c.deliver != null);
+			if (camera.view == null)
+				return false;
+			using var bitmap = SkiaSharp.SKBitmap.Decode (Path.GetFullPath (file));
+			var grey = new byte [bitmap.Width * bitmap.Height];
+			for (int y = 0; y < bitmap.Height; y++)
+				for (int x = 0; x < bitmap.Width; x++) {
+					var c = bitmap.GetPixel (x, y);
+					grey [y * bitmap.Width + x] = (byte) ((c.Red * 299 + c.Green * 587 + c.Blue * 114) / 1000);
+				}
+			camera.deliver.Invoke (camera.view, new object [] { grey, bitmap.Width, bitmap.Height });
+			return true;
+		}
+
 		/// <summary>The keyboard: types the text key by key into the text field last tapped, else the first one on screen.</summary>
 		public bool Type (string text)
 		{
@@ -310,6 +347,13 @@ namespace AndroidHost
 				return false;
 			var all = new List<(Node node, List<Node> path)> ();
 			Collect (Tree (page), new List<Node> (), all);
+			// An open date picker takes the date (dd.MM.yyyy) and is confirmed with its OK button (the picker's own, where it has one).
+			var picker = all.Select (x => x.node.Element).OfType<DatePicker> ().FirstOrDefault (p => p.IsOpen);
+			if (picker != null && DateTime.TryParseExact (text, "dd.MM.yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date)) {
+				picker.Date = date;
+				if (picker.GetType ().GetMethod ("ConfirmSelection", System.Type.EmptyTypes) is MethodInfo ok) ok.Invoke (picker, null); else picker.IsOpen = false;
+				return true;
+			}
 			var fields = all.Select (x => x.node.Element).OfType<InputView> ().Where (f => f.IsEnabled && !f.IsReadOnly).ToList ();
 			var field = fields.FirstOrDefault (f => f == focused || f.IsFocused) ?? fields.FirstOrDefault ();
 			if (field == null)
@@ -393,7 +437,7 @@ namespace AndroidHost
 			foreach (var step in input) {
 				launcher.Out.WriteLine ("> " + step);
 				if (!launcher.Step (step))
-					launcher.Say ("unknown step (link URL | push ALERT|LINK|FOTO | notification [N] | back | tap TEXT | type TEXT | grant | deny | photo FILE | wait TEXT | screen)");
+					launcher.Say ("unknown step (link URL | push ALERT|LINK|FOTO | notification [N] | back | tap TEXT | type TEXT | grant | deny | photo FILE | camera FILE | wait TEXT | screen)");
 				if (killed)
 					break;
 			}

@@ -77,6 +77,8 @@ namespace Microsoft.Maui
 			Set (essentials, "Microsoft.Maui.Storage.SecureStorage", "SetDefault", new FileSecureStorage ());
 			Set (essentials, "Microsoft.Maui.Devices.DeviceInfo", "SetCurrent", new PhoneInfo ());
 			Set (essentials, "Microsoft.Maui.Networking.Connectivity", "SetCurrent", new Online ());
+			Set (essentials, "Microsoft.Maui.Accessibility.SemanticScreenReader", "SetDefault", new ScreenReader ());
+			Microsoft.Maui.Controls.DependencyService.Register<Microsoft.Maui.Controls.Internals.IFontNamedSizeService, FontNamedSizes> ();
 		}
 
 		static void Set (Assembly assembly, string type, string method, params object [] args)
