@@ -11,6 +11,9 @@ namespace Gem2Go.Tests;
 [Collection(nameof(DataLayerTests))]
 public class AppWideTests
 {
+    // Bound theme values tell their bindings on the host's main thread, as in the app.
+    public AppWideTests() => typeof(AndroidHost.Device).Assembly.GetType("Microsoft.Maui.HostPlatform").GetMethod("Init").Invoke(null, null);
+
     [Fact]
     public void DeepLinkIsReadIntoTheContentItOpens()
     {
