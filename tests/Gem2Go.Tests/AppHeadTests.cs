@@ -36,12 +36,15 @@ public sealed class AppHeadFixture : IDisposable
     public string Run(params string[] steps) => RunOn(DataDir, steps);
 
     /// <summary>A device of its own that starts where the first start left off (a copy of its data folder).</summary>
-    public string NewDevice()
+    public string NewDevice() => CopyDevice(DataDir);
+
+    /// <summary>A copy of a device's data folder.</summary>
+    public static string CopyDevice(string from)
     {
         string device = Directory.CreateTempSubdirectory("apphead-device").FullName;
-        foreach (string file in Directory.GetFiles(DataDir, "*", SearchOption.AllDirectories))
+        foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
         {
-            string to = Path.Combine(device, Path.GetRelativePath(DataDir, file));
+            string to = Path.Combine(device, Path.GetRelativePath(from, file));
             Directory.CreateDirectory(Path.GetDirectoryName(to));
             File.Copy(file, to);
         }
@@ -49,12 +52,15 @@ public sealed class AppHeadFixture : IDisposable
     }
 
     /// <summary>Starts the app with the launcher on the given device folder and returns what it printed.</summary>
-    public string RunOn(string device, params string[] steps)
+    public string RunOn(string device, params string[] steps) => Launch(root, device, new Dictionary<string, string> { ["GEM2GO_SERVER_URL"] = Url }, steps);
+
+    /// <summary>Starts the app with the launcher on the device folder, with these settings, and returns what it printed.</summary>
+    public static string Launch(string root, string device, IDictionary<string, string> settings, string[] steps)
     {
         var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
         foreach (string a in new[] { "run", "--no-build", "--project", Path.Combine(root, "stubs", "AndroidLauncher", "AndroidLauncher.csproj"), "--", "--data", device }.Concat(steps))
             start.ArgumentList.Add(a);
-        start.Environment["GEM2GO_SERVER_URL"] = Url;
+        foreach (var setting in settings) { start.Environment[setting.Key] = setting.Value; }
         using var process = Process.Start(start);
         var errors = process.StandardError.ReadToEndAsync();
         string output = process.StandardOutput.ReadToEnd();

@@ -15,9 +15,8 @@ using Device = AndroidHost.Device;
 
 namespace Gem2Go.Tests;
 
-public class DirectoryTourismTests : IClassFixture<ScreensServerFixture>, IDisposable
+public class DirectoryTourismTests : ScreenSteps, IClassFixture<ScreensServerFixture>, IDisposable
 {
-    readonly Gem2GoHttpConnection seebach;
     readonly (App.PermissionCheck, App.GpsLocationGetter) host = (App.CheckPermission, App.GetGpsLocation);
 
     public DirectoryTourismTests(ScreensServerFixture fixture)
@@ -248,85 +247,5 @@ public class DirectoryTourismTests : IClassFixture<ScreensServerFixture>, IDispo
         Assert.Contains("Ärztenotdienst", Open(new notdienstDetailView(null), Gem2GoFunktion.notdienst, onCall[0]));
         Assert.Contains(jobs[0].Title, Open(new jobsDetailView(null), Gem2GoFunktion.job, jobs[0]));
         Assert.Contains(homes[0].Title, Open(new immobilienDetailView(null), Gem2GoFunktion.immobilie, homes[0]));
-    }
-
-    /// <summary>What the view asks MainPage to do (SwitchContent), in order.</summary>
-    static List<EventArgs> Switched(ViewContainer view)
-    {
-        var switched = new List<EventArgs>();
-        view.SwitchContent += (s, e) => switched.Add(e);
-        return switched;
-    }
-
-    /// <summary>
-    /// As the user does: the list's filter button opens the filter sheet, the combo with the title
-    /// opens its choices, and a tap on the choice selects it.
-    /// </summary>
-    static void ChooseFilter(MasterListView view, string title, string choice)
-    {
-        var sheets = Switched(view);
-        Tap(Find<TorreviaFilterButton>(view).Single(b => Find<Label>(b).Any(l => l.Text == AppResourceTexts.lblFiltern)));
-        var combo = Find<TorreviaFilterCombo>(sheets.OfType<LoadBottomFilterSheetEventArgs>().Last().Content).Single(c => c.titel.Text == title);
-        Tap(combo);
-        var choices = (CollectionView)sheets.OfType<LoadBottomFullscreenSheetEventArgs>().Last().Content;
-        choices.SelectedItem = ((IEnumerable<TorreviaFilterObj>)choices.ItemsSource).Single(o => o.Text == choice);
-        Device.MainLooper.RunUntilIdle(100, 5000);
-    }
-
-    /// <summary>A tap on a list row, as the list's collection view reports it.</summary>
-    static void TapItem(MasterListView view, itemBase item)
-    {
-        Find<CollectionView>(view).First(c => c.ItemsSource is System.Collections.IEnumerable e && e.Cast<object>().Contains(item)).SelectedItem = item;
-        Device.MainLooper.RunUntilIdle(100, 5000);
-    }
-
-    /// <summary>A tap as the host delivers it (the first tap recognizer in the view), then the main thread runs.</summary>
-    static void Tap(View view)
-    {
-        var (target, tap) = Find<View>(view).Select(v => (v, v.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault())).First(t => t.Item2 != null);
-        var send = typeof(TapGestureRecognizer).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).First(m => m.Name == "SendTapped");
-        send.Invoke(tap, send.GetParameters().Select((p, i) => i == 0 ? (object)target : null).ToArray());
-        Device.MainLooper.RunUntilIdle(100, 5000);
-    }
-
-    /// <summary>Loads a list screen as MainPage does and runs the main thread until it is shown.</summary>
-    List<itemBase> Open(MasterListView view, MasterListView.ListLoadingData data)
-    {
-        bool loaded = false;
-        view.ContentLoaded += (s, e) => loaded = true;
-        Device.MainLooper.Prepare();
-        view.LoadListData(seebach, data);
-        Pump(() => loaded);
-        return view.Items.ToList();
-    }
-
-    List<string> Open(MasterDetailView view, Gem2GoFunktion funktion, int onr) =>
-        Open(view, new MasterDetailView.DetailLoadingData { Funktion = funktion, DetailOnr = onr, DetailOnrGnr = onr == 0 ? 0 : 99001 });
-
-    /// <summary>Opens the detail of a tapped list item as MainPage does.</summary>
-    List<string> Open(MasterDetailView view, Gem2GoFunktion funktion, itemBase tapped) =>
-        Open(view, new MasterDetailView.DetailLoadingData { Funktion = funktion, DetailOnr = tapped.objLinkAsInt > 0 ? tapped.objLinkAsInt : tapped.onrAsInt, DetailOnrGnr = tapped.onrGnrAsInt, SourceItem = tapped });
-
-    /// <summary>Loads a detail screen as MainPage does; the texts of the labels it shows.</summary>
-    List<string> Open(MasterDetailView view, MasterDetailView.DetailLoadingData data)
-    {
-        bool loaded = false;
-        view.ContentLoaded += (s, e) => loaded = true;
-        Device.MainLooper.Prepare();
-        view.LoadDetailData(seebach, data);
-        Pump(() => loaded);
-        return Find<Label>(view).Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList();
-    }
-
-    /// <summary>Runs the main thread until done (at most 20 s).</summary>
-    static void Pump(Func<bool> done)
-    {
-        for (var until = DateTime.UtcNow.AddSeconds(20); !done() && DateTime.UtcNow < until;) { Device.MainLooper.RunUntilIdle(50, 500); }
-    }
-
-    static IEnumerable<T> Find<T>(IVisualTreeElement e)
-    {
-        if (e is T t) { yield return t; }
-        foreach (var c in e.GetVisualChildren()) { foreach (var f in Find<T>(c)) { yield return f; } }
     }
 }

@@ -302,19 +302,19 @@ public sealed class WorldsAppFixture : IDisposable
         // The worlds run side by side, each on its own copy of the device. After the Talberex login
         // the app starts again for the world's jobs (an open message sheet would take the first
         // back), and, twelve days later, with a day and a half left on the token.
-        string talberexDevice = Copy(device), gemCardDevice = Copy(device);
+        string talberexDevice = AppHeadFixture.CopyDevice(device), gemCardDevice = AppHeadFixture.CopyDevice(device);
         Task<string> talberexLogin = Task.Run(() => Run(talberexDevice, "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof", "wait Manuelle Eingabe", "tap Manuelle Eingabe",
             "tap Bürgernummer *", "type 4711", "tap RFID *", "type 999999", "tap Registrieren", "wait passen nicht zusammen", "tap 999999", "type 100200300", "tap Registrieren", "wait Recyclinghof Auslastung"));
-        Task<string> telsarix = Task.Run(() => Run(Copy(device), "tap Erkunden", "wait Zutritt", "tap Zutritt", "wait Geburtsdatum", "tap Geburtsdatum *", "type 12.04.1985", "tap Pin", "type 4711",
+        Task<string> telsarix = Task.Run(() => Run(AppHeadFixture.CopyDevice(device), "tap Erkunden", "wait Zutritt", "tap Zutritt", "wait Geburtsdatum", "tap Geburtsdatum *", "type 12.04.1985", "tap Pin", "type 4711",
             "tap Neu registrieren", "wait PIN: 4711", "tap Berechtigungen", "wait Saisonkarte", "back", "wait Verlauf", "tap Verlauf", "wait Menge"));
         Task<string> gemCard = Task.Run(() => Run(gemCardDevice, "tap Erkunden", "wait Freizeitkarte", "tap Freizeitkarte", "wait Kartennummer *", "tap Kartennummer *", "type GC500100", "tap Pin *", "type 1111",
                 "tap Neu registrieren", "wait Anmeldung fehlgeschlagen", "tap 1111", "type 2468", "tap Neu registrieren", "wait Kartennummer: 500100")
             + Run(gemCardDevice, "tap Erkunden", "wait Freizeitkarte", "tap Freizeitkarte", "wait Buchungen", "tap Buchungen", "wait Sommerpaket", "back", "wait Eintritte", "tap Eintritte", "wait Talstation"));
-        Task<string> jalravo = Task.Run(() => Run(Copy(device), "grant", "tap Erkunden", "wait Biotonne", "tap Biotonne", "wait QR-Code scannen", "tap QR-Code scannen", "grant", "camera " + binCode,
+        Task<string> jalravo = Task.Run(() => Run(AppHeadFixture.CopyDevice(device), "grant", "tap Erkunden", "wait Biotonne", "tap Biotonne", "wait QR-Code scannen", "tap QR-Code scannen", "grant", "camera " + binCode,
             "wait Biotonne Hauptplatz 3", "tap Biotonne Hauptplatz 3", "wait Jalravo Schlecht", "tap Jalravo Schlecht", "wait Sammlungsdetails"));
 
         talberexLogin.Wait();
-        string profileDevice = Copy(talberexDevice), later = Copy(talberexDevice);
+        string profileDevice = AppHeadFixture.CopyDevice(talberexDevice), later = AppHeadFixture.CopyDevice(talberexDevice);
         SetStored(later, userSetting.SettingType.TalberexApiAuthTokenExpiration, DateTime.UtcNow.AddHours(36).ToString(new CultureInfo("de-DE")));
         BeforeRenewal = Stored(later);
         string[] open = { "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof" };
@@ -330,34 +330,14 @@ public sealed class WorldsAppFixture : IDisposable
     }
 
     /// <summary>Starts the app with the launcher on the device folder, its access-control hosts pointed at the server, and returns what it printed.</summary>
-    string Run(string device, params string[] steps)
+    string Run(string device, params string[] steps) => AppHeadFixture.Launch(root, device, new Dictionary<string, string>
     {
-        var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-        foreach (string a in new[] { "run", "--no-build", "--project", Path.Combine(root, "stubs", "AndroidLauncher", "AndroidLauncher.csproj"), "--", "--data", device }.Concat(steps))
-            start.ArgumentList.Add(a);
-        start.Environment["GEM2GO_SERVER_URL"] = server.BaseUrl;
-        start.Environment["TALBEREX_SERVER_URL"] = server.BaseUrl.TrimEnd('/');
-        start.Environment["TELSARIX_SERVER_URL"] = server.BaseUrl + "telsarix/{0}/api";
-        start.Environment["GEMCARD_SERVER_URL"] = server.BaseUrl + "gemcard/{0}/api/";
-        start.Environment["GEMCARD_API_KEY"] = "gemcard-seebach";
-        using var process = Process.Start(start);
-        var errors = process.StandardError.ReadToEndAsync();
-        string output = process.StandardOutput.ReadToEnd();
-        process.WaitForExit();
-        return output + errors.Result;
-    }
-
-    static string Copy(string device)
-    {
-        string copy = Directory.CreateTempSubdirectory("worlds-device").FullName;
-        foreach (string file in Directory.GetFiles(device, "*", SearchOption.AllDirectories))
-        {
-            string target = Path.Combine(copy, Path.GetRelativePath(device, file));
-            Directory.CreateDirectory(Path.GetDirectoryName(target));
-            File.Copy(file, target);
-        }
-        return copy;
-    }
+        ["GEM2GO_SERVER_URL"] = server.BaseUrl,
+        ["TALBEREX_SERVER_URL"] = server.BaseUrl.TrimEnd('/'),
+        ["TELSARIX_SERVER_URL"] = server.BaseUrl + "telsarix/{0}/api",
+        ["GEMCARD_SERVER_URL"] = server.BaseUrl + "gemcard/{0}/api/",
+        ["GEMCARD_API_KEY"] = "gemcard-seebach",
+    }, steps);
 
     static (string, string) Stored(string device)
     {
