@@ -96,7 +96,6 @@ public sealed partial class StandInServer : IDisposable
             else if (IsCopilot(path))
             {
                 (status, body) = Copilot(req, path);
-                body = body.Replace("\"@server/", "\"" + req.Url.GetLeftPart(UriPartial.Authority) + "/");
             }
             else if (path.StartsWith("files/") && req.HttpMethod == "GET")
             {
@@ -124,8 +123,7 @@ public sealed partial class StandInServer : IDisposable
                 JsonNode result = GetData(type, query);
                 if (int.TryParse(query["gnr"], out int bonusGnr)) { result = BonusCounts(type ?? "", bonusGnr, query["sessionid"], result); }
                 if (result == null) { status = 404; body = "{\"error\":\"no data\"}"; }
-                // "@server/..." in the data is a link to this server as the request reached it.
-                else { body = result.ToJsonString().Replace("\"@server/", "\"" + req.Url.GetLeftPart(UriPartial.Authority) + "/"); }
+                else { body = result.ToJsonString(); }
             }
             else if (path == "generateAccess.axd")
             {
@@ -161,6 +159,8 @@ public sealed partial class StandInServer : IDisposable
             body = JsonSerializer.Serialize(new { error = ex.Message });
         }
 
+        // "@server/..." in the data is a link to this server as the request reached it.
+        body = body.Replace("\"@server/", "\"" + req.Url.GetLeftPart(UriPartial.Authority) + "/");
         byte[] bytes = Encoding.UTF8.GetBytes(body);
         ctx.Response.StatusCode = status;
         ctx.Response.ContentType = contentType;
