@@ -48,10 +48,9 @@ public sealed class ScreensServerFixture : IDisposable
     public void Dispose() => Server.Dispose();
 }
 
-public class ScreensTests : IClassFixture<ScreensServerFixture>
+public class ScreensTests : ScreenSteps, IClassFixture<ScreensServerFixture>
 {
     readonly ScreensServerFixture fixture;
-    readonly Gem2GoHttpConnection seebach;
 
     public ScreensTests(ScreensServerFixture fixture)
     {
@@ -86,18 +85,6 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         view.LoadDetailData(seebach, new MasterDetailView.DetailLoadingData { Funktion = funktion, DetailOnr = onr, DetailOnrGnr = 99001, SourceItem = source });
         Pump(() => loaded);
         return Texts(view).ToList();
-    }
-
-    /// <summary>Runs the main thread until done (at most 20 s).</summary>
-    static void Pump(Func<bool> done)
-    {
-        for (var until = DateTime.UtcNow.AddSeconds(20); !done() && DateTime.UtcNow < until;) { Device.MainLooper.RunUntilIdle(50, 500); }
-    }
-
-    static IEnumerable<T> All<T>(IVisualTreeElement e)
-    {
-        if (e is T t) { yield return t; }
-        foreach (var c in e.GetVisualChildren()) { foreach (var x in All<T>(c)) { yield return x; } }
     }
 
     /// <summary>A tap on the view, as the device sends it to its tap recognizer.</summary>
@@ -155,13 +142,13 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         App.GetMessageBoxDialog = (title, text, buttons, callback) => shown = text;
         var view = new feedbackDetailView(new busyIndicatorView());
         Open(view, Gem2GoFunktion.feedback, 0);
-        var fields = All<TorreviaMaterialTextField>(view).ToList();
+        var fields = Find<TorreviaMaterialTextField>(view).ToList();
         fields.First(f => f.Placeholder.StartsWith(AppResourceTexts.frmName)).Text = "Anna Berger";
         fields.First(f => f.Placeholder.StartsWith(AppResourceTexts.frmEMail)).Text = "anna@example.org";
         fields.First(f => f.Placeholder.StartsWith(AppResourceTexts.frmBetreff)).Text = "Laterne defekt";
-        All<TorreviaMaterialEditor>(view).First().Text = "Die Laterne am Hauptplatz ist aus.";
+        Find<TorreviaMaterialEditor>(view).First().Text = "Die Laterne am Hauptplatz ist aus.";
 
-        var send = All<TorreviaIconButton>(view).First(b => Texts(b).Contains(AppResourceTexts.frmSend));
+        var send = Find<TorreviaIconButton>(view).First(b => Texts(b).Contains(AppResourceTexts.frmSend));
         Tap(send, send.tgr);
         Pump(() => shown != null);
 
@@ -262,21 +249,21 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         Assert.Contains("Sprechtag des Bürgermeisters", titles);
         Assert.DoesNotContain("Sperrmüll", titles);   // in 40 days: a later month
 
-        var months = All<TorreviaMonthPicker>(view).Single();
+        var months = Find<TorreviaMonthPicker>(view).Single();
         var later = new DateTime(DateTime.Today.AddDays(40).Year, DateTime.Today.AddDays(40).Month, 1);
-        while (months.currentDate < later) { TapOn(All<Label>(months).First(l => l.Text == FontAwesome.FAChevronRight)); }
+        while (months.currentDate < later) { TapOn(Find<Label>(months).First(l => l.Text == FontAwesome.FAChevronRight)); }
         Assert.Equal(new[] { "Sperrmüll" }, view.Items.Select(i => i.Title));
     }
 
     /// <summary>Picks a street and a house number as the user does, then taps the form's button.</summary>
     static LoadContentEventArgs ChooseAddress(MasterDetailView form, int street, int hnr)
     {
-        var combos = All<TorreviaFilterCombo>(form).ToList();
+        var combos = Find<TorreviaFilterCombo>(form).ToList();
         combos[0].SetSelectedValue(street);
         combos[1].SetSelectedValue(hnr);
         LoadContentEventArgs open = null;
         form.SwitchContent += (s, e) => open = e as LoadContentEventArgs;
-        var button = All<TorreviaIconButton>(form).First();
+        var button = Find<TorreviaIconButton>(form).First();
         Tap(button, button.tgr);
         return open;
     }
@@ -306,13 +293,13 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         var asked = new List<EventArgs>();
         calendar.SwitchContent += (s, e) => asked.Add(e);
 
-        TapOn(All<Label>(calendar).First(l => l.Text == FontAwesome.FABell));
+        TapOn(Find<Label>(calendar).First(l => l.Text == FontAwesome.FABell));
         var sheet = (LoadBottomFilterSheetEventArgs)asked.Last();
         // The user turns the notifications on and picks the residual waste alone.
-        var switches = All<TorreviaPushSwitch>(sheet.Content).ToList();
-        All<Switch>(switches.First(p => Texts(p).Contains(AppResourceTexts.lblAppBenachrichtigung))).First().IsToggled = true;
-        All<Switch>(switches.First(p => Texts(p).Contains("Restmüll"))).First().IsToggled = true;
-        var save = All<TorreviaIconButton>(sheet.BottomContent).First();
+        var switches = Find<TorreviaPushSwitch>(sheet.Content).ToList();
+        Find<Switch>(switches.First(p => Texts(p).Contains(AppResourceTexts.lblAppBenachrichtigung))).First().IsToggled = true;
+        Find<Switch>(switches.First(p => Texts(p).Contains("Restmüll"))).First().IsToggled = true;
+        var save = Find<TorreviaIconButton>(sheet.BottomContent).First();
         Tap(save, save.tgr);
 
         var pushes = asked.OfType<ActionLoadEventArgs>().ToList();
@@ -337,7 +324,7 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
     {
         var detail = new kalenderDetailView();
         Open(detail, Gem2GoFunktion.kalender, 7802);
-        var dates = All<TorreviaIconDetailtem>(detail).First(d => Texts(d).Contains("1 " + AppResourceTexts.lblFurtherTermin));
+        var dates = Find<TorreviaIconDetailtem>(detail).First(d => Texts(d).Contains("1 " + AppResourceTexts.lblFurtherTermin));
         LoadContentEventArgs open = null;
         detail.SwitchContent += (s, e) => open = (LoadContentEventArgs)e;
         TapOn(dates);
@@ -350,7 +337,7 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
     /// <summary>A tap on the view's own (or its first child's) tap recognizer.</summary>
     static void TapOn(View v)
     {
-        Tap(v, v.GestureRecognizers.Concat(All<View>(v).SelectMany(c => c.GestureRecognizers)).OfType<TapGestureRecognizer>().First());
+        Tap(v, v.GestureRecognizers.Concat(Find<View>(v).SelectMany(c => c.GestureRecognizers)).OfType<TapGestureRecognizer>().First());
     }
 
     [Fact]
@@ -362,17 +349,17 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         view.SwitchContent += (s, e) => sheet = e;
 
         // The sort sheet: "A - Z" is only staged until Apply.
-        TapOn(All<TorreviaFilterButton>(view).First(b => Texts(b).Contains(AppResourceTexts.lblSortieren)));
+        TapOn(Find<TorreviaFilterButton>(view).First(b => Texts(b).Contains(AppResourceTexts.lblSortieren)));
         var sort = (LoadBottomFullscreenSheetEventArgs)sheet;
-        TapOn(All<TorreviaSortFilterGrid>(sort.Content).First(g => g.TypeOfAction == FilterSortType.Alphabeth));
+        TapOn(Find<TorreviaSortFilterGrid>(sort.Content).First(g => g.TypeOfAction == FilterSortType.Alphabeth));
         Assert.Equal("Sperre der Talstraße", view.Items[0].Title);
-        var apply = All<TorreviaIconButton>(sort.BottomContent).First();
+        var apply = Find<TorreviaIconButton>(sort.BottomContent).First();
         Tap(apply, apply.tgr);
         Assert.Equal(new[] { "Gemeinderatssitzung im Frühjahr", "Neuer Spielplatz am Seeufer eröffnet", "Sperre der Talstraße" }, view.Items.Select(i => i.Title));
 
         // The search keeps the titles that hold the text, in any case.
-        TapOn(All<Label>(view).First(l => l.Text == FontAwesome.FASearch));
-        All<TorreviaSearch>(((LoadBottomFullscreenSheetEventArgs)sheet).Content).First().input.Text = "SPIEL";
+        TapOn(Find<Label>(view).First(l => l.Text == FontAwesome.FASearch));
+        Find<TorreviaSearch>(((LoadBottomFullscreenSheetEventArgs)sheet).Content).First().input.Text = "SPIEL";
         Assert.Equal(new[] { "Neuer Spielplatz am Seeufer eröffnet" }, view.Items.Select(i => i.Title));
     }
 
@@ -382,10 +369,10 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
     /// <summary>Opens the filter sheet, then the combo titled so, and picks the option as the user taps it.</summary>
     static void PickFilter(MasterListView view, Func<EventArgs> lastSheet, string combo, string option)
     {
-        TapOn(All<TorreviaFilterButton>(view).First(b => Texts(b).Contains(AppResourceTexts.lblFiltern)));
-        var filter = All<TorreviaFilterCombo>(SheetContent(lastSheet())).First(c => Texts(c).Contains(combo));
+        TapOn(Find<TorreviaFilterButton>(view).First(b => Texts(b).Contains(AppResourceTexts.lblFiltern)));
+        var filter = Find<TorreviaFilterCombo>(SheetContent(lastSheet())).First(c => Texts(c).Contains(combo));
         TapOn(filter);
-        var options = All<CollectionView>(SheetContent(lastSheet())).First();
+        var options = Find<CollectionView>(SheetContent(lastSheet())).First();
         options.SelectedItem = options.ItemsSource.Cast<TorreviaFilterObj>().First(o => o.Text == option);
     }
 
@@ -408,7 +395,7 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
     {
         var asked = new List<EventArgs>();
         view.SwitchContent += (s, e) => asked.Add(e);
-        var bar = All<CollectionView>(view).First(c => c.ItemsSource is IEnumerable<itemBase> i && i.OfType<ActionBarItem>().Any(a => a.actionType == type));
+        var bar = Find<CollectionView>(view).First(c => c.ItemsSource is IEnumerable<itemBase> i && i.OfType<ActionBarItem>().Any(a => a.actionType == type));
         bar.SelectedItem = ((IEnumerable<itemBase>)bar.ItemsSource).OfType<ActionBarItem>().First(a => a.actionType == type);
         return asked;
     }
@@ -422,7 +409,7 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         Open(view, Gem2GoFunktion.veranstaltung, 6001);
 
         var asked = TapAction(view, ActionType.Calender);
-        var save = All<TorreviaIconButton>(((LoadBottomFilterSheetEventArgs)asked.Last()).BottomContent).First();
+        var save = Find<TorreviaIconButton>(((LoadBottomFilterSheetEventArgs)asked.Last()).BottomContent).First();
         Tap(save, save.tgr);
         var calendar = (CalendarData)((ActionLoadEventArgs)asked.Last()).ActionValue;
         Assert.Equal("Seefest", calendar.Titel);
@@ -451,7 +438,7 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         Open(gallery, Gem2GoFunktion.fotogalerie, 7601);
         LoadContentFotogalerieEventArgs open = null;
         gallery.SwitchContent += (s, e) => open = e as LoadContentFotogalerieEventArgs;
-        var photo = All<View>(gallery).First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.CommandParameter is fotogalerieItem));
+        var photo = Find<View>(gallery).First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.CommandParameter is fotogalerieItem));
         var tap = photo.GestureRecognizers.OfType<TapGestureRecognizer>().First(g => g.CommandParameter is fotogalerieItem);
         Tap(photo, tap);
 
@@ -462,9 +449,9 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         var full = new fotoView(seebach, true) { GalerieItems = open.GalerieItems, ShowFotoBez = open.ShowFotoBez };
         AndroidHost.WindowHandlers.Attach(full, AndroidHost.WindowHandlers.CreateContext(new Microsoft.Extensions.DependencyInjection.ServiceCollection().BuildServiceProvider()));   // the window it is shown in
         full.LoadDetailData((fotogalerieItem)open.SourceItemData);
-        Assert.Contains("seefest-1.jpg", All<CachedImageFF>(full).First().UrlSource);
+        Assert.Contains("seefest-1.jpg", Find<CachedImageFF>(full).First().UrlSource);
         full.switchFoto(true, true, true);
-        Assert.Contains("seefest-2.jpg", All<CachedImageFF>(full).First().UrlSource);
+        Assert.Contains("seefest-2.jpg", Find<CachedImageFF>(full).First().UrlSource);
         Assert.True(turns);
     }
 
@@ -510,8 +497,8 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
             Assert.Contains(File.ReadLines(tracking), l => l.Contains("\"objId\":9101") && l.Contains("\"action\":\"click\""));
             var page = new htmlDetailView();
             Open(page, open.TargetFunktion, 0, open.SourceItemData);
-            Pump(() => All<TorreviaWebView>(page).Any());
-            Assert.Equal("https://127.0.0.1/newsadoo/radweg", ((UrlWebViewSource)All<TorreviaWebView>(page).Single().Source).Url);
+            Pump(() => Find<TorreviaWebView>(page).Any());
+            Assert.Equal("https://127.0.0.1/newsadoo/radweg", ((UrlWebViewSource)Find<TorreviaWebView>(page).Single().Source).Url);
         }
         finally { (Tools.feedItems, Tools.newsadooTracker) = (feed, tracker); }
     }
@@ -521,7 +508,7 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
     {
         var view = new impressumDetailView();
         Open(view, Gem2GoFunktion.impressum, 0);
-        var page = All<TorreviaWebView>(view).Single();
+        var page = Find<TorreviaWebView>(view).Single();
         var asked = new List<EventArgs>();
         view.SwitchContent += (s, e) => asked.Add(e);
 
@@ -542,9 +529,9 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         var asked = new List<EventArgs>();
         view.SwitchContent += (s, e) => asked.Add(e);
 
-        foreach (var row in All<TorreviaIconDetailtem>(view).Where(r => All<View>(r).Any(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.CommandParameter is ActionLoadEventArgs))))
+        foreach (var row in Find<TorreviaIconDetailtem>(view).Where(r => Find<View>(r).Any(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.CommandParameter is ActionLoadEventArgs))))
         {
-            var tap = All<View>(row).SelectMany(v => v.GestureRecognizers.OfType<TapGestureRecognizer>()).First(g => g.CommandParameter is ActionLoadEventArgs);
+            var tap = Find<View>(row).SelectMany(v => v.GestureRecognizers.OfType<TapGestureRecognizer>()).First(g => g.CommandParameter is ActionLoadEventArgs);
             Tap(row, tap);
         }
         var actions = asked.Cast<ActionLoadEventArgs>().Select(a => (a.TypeOfAction, ((ContactData)a.ActionValue).Telefon1 ?? ((ContactData)a.ActionValue).EMail));
@@ -557,7 +544,7 @@ public class ScreensTests : IClassFixture<ScreensServerFixture>
         var view = new videoDetailView();
         Open(view, Gem2GoFunktion.video, 7501);
 
-        var player = All<CommunityToolkit.Maui.Views.MediaElement>(view).Single();
+        var player = Find<CommunityToolkit.Maui.Views.MediaElement>(view).Single();
         Assert.Equal("https://127.0.0.1/video/seebach.mp4", ((CommunityToolkit.Maui.Views.UriMediaSource)player.Source).Uri.ToString());
     }
 
