@@ -10,6 +10,8 @@ namespace QuaroRix
 
         public App()
         {
+            // The colours the XAML screens (Talberex) name as resources.
+            Resources.MergedDictionaries.Add(new Styles.ThemePalette());
             AppMainPage = new MainPage();
         }
 

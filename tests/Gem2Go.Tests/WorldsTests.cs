@@ -304,7 +304,7 @@ public sealed class WorldsAppFixture : IDisposable
         // back), and, twelve days later, with a day and a half left on the token.
         string talberexDevice = AppHeadFixture.CopyDevice(device), gemCardDevice = AppHeadFixture.CopyDevice(device);
         Task<string> talberexLogin = Task.Run(() => Run(talberexDevice, "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof", "wait Manuelle Eingabe", "tap Manuelle Eingabe",
-            "tap Bürgernummer *", "type 4711", "tap RFID *", "type 999999", "tap Registrieren", "wait passen nicht zusammen", "tap 999999", "type 100200300", "tap Registrieren", "wait Recyclinghof Auslastung"));
+            "tap Kundennummer", "type 4711", "tap RFID", "type 999999", "tap Registrieren", "wait passen nicht zusammen", "tap 999999", "type 100200300", "tap Registrieren", "wait Recyclinghof Auslastung"));
         Task<string> telsarix = Task.Run(() => Run(AppHeadFixture.CopyDevice(device), "tap Erkunden", "wait Zutritt", "tap Zutritt", "wait Geburtsdatum", "tap Geburtsdatum *", "type 12.04.1985", "tap Pin", "type 4711",
             "tap Neu registrieren", "wait PIN: 4711", "tap Berechtigungen", "wait Saisonkarte", "back", "wait Verlauf", "tap Verlauf", "wait Menge"));
         Task<string> gemCard = Task.Run(() => Run(gemCardDevice, "tap Erkunden", "wait Freizeitkarte", "tap Freizeitkarte", "wait Kartennummer *", "tap Kartennummer *", "type GC500100", "tap Pin *", "type 1111",
@@ -320,7 +320,7 @@ public sealed class WorldsAppFixture : IDisposable
         string[] open = { "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof" };
         Task<string>[] talberexJobs =
         {
-            Task.Run(() => Run(talberexDevice, open.Concat(new[] { "wait Tarife", "tap Tarife", "wait Talberex Firmenpreis", "back", "wait Buchungen", "tap Buchungen", "wait Talberex Buchungs Nr" }).ToArray())),
+            Task.Run(() => Run(talberexDevice, open.Concat(new[] { "wait Tarife", "tap Tarife", "wait Firmenpreis", "back", "wait Buchungen", "tap Buchungen", "wait 1011" }).ToArray())),
             Task.Run(() => Run(profileDevice, open.Concat(new[] { "wait Kundenprofil", "tap Kundenprofil", "wait Anzeigen", "tap Anzeigen", "wait 250 kg" }).ToArray())),
             Task.Run(() => Run(later, open.Concat(new[] { "wait Recyclinghof Auslastung" }).ToArray())),
         };
@@ -385,10 +385,12 @@ public class WorldsFromMainPageTests : IClassFixture<WorldsAppFixture>
     [Fact]
     public void TalberexListsTheProductsAndAllPagesOfTheTransactions()
     {
-        string products = AppHeadFixture.After(app.Talberex, "wait Talberex Firmenpreis");
+        string products = AppHeadFixture.After(app.Talberex, "wait Firmenpreis");
         Assert.All(new[] { "Altholz", "Bauschutt", "Grünschnitt", "Sperrmüll" }, p => Assert.Contains("TextLabel: " + p + "\n", products));
-        string transactions = AppHeadFixture.After(app.Talberex, "wait Talberex Buchungs Nr");
-        Assert.Equal(13, transactions.Split("Talberex Buchungs Nr:").Length - 1);
+        // The screen's range is the last two months: 11 of the card's 13, five a page, the older two left out.
+        string transactions = AppHeadFixture.After(app.Talberex, "wait 1011");
+        Assert.Equal(11, transactions.Split("TextLabel: Buchungsnummer: ").Length - 1);
+        Assert.DoesNotContain("TextLabel: 1012", transactions);
     }
 
     [Fact]

@@ -345,6 +345,16 @@ public partial class MainPage : ContentPage
     /// Inhalte werden im BottomSheet, side by side angezeigt. Bsp: aktuelles im Kiosk mode Karte daneben die Kacheln 
     /// </summary>
     #region Bottom Sheet View
+    /// <summary>A Talberex detail screen with its view model, which loads it and switches back to the start when the login is gone.</summary>
+    MasterDetailView TalberexDetail(MasterDetailView view, ViewModels.Base.ViewModelBase viewModel, ViewContainer.SwitchGemeinde gemeindeSwitch)
+    {
+        viewModel.GemeindeSwitch += (gnr, afterPrepare, startParameter, reload, isRedirect) => gemeindeSwitch(gnr, true, null);
+        viewModel.SwitchContent += BottomSheet_SwitchContent;
+        view.BindingContext = viewModel;
+        view.ShowBotNavigationBar = true;
+        return view;
+    }
+
     public void BottomSheet_SwitchContent(object sender, EventArgs e)
     {
         // This uses the same exact-type filter as the intro: anything other than
@@ -443,7 +453,8 @@ public partial class MainPage : ContentPage
                     break;
                 case Gem2GoHttpConnection.Gem2GoFunktion.talberexwelt:
                 {
-                    talberexStartView talberexView = new talberexStartView();
+                    Views.Xaml.Talberex.TalberexStartViewXaml talberexView = new Views.Xaml.Talberex.TalberexStartViewXaml(busyIndicator, Tools.TalberexApiInstance);
+                    ((ViewModels.Base.ViewModelBase)talberexView.BindingContext).SwitchContent += BottomSheet_SwitchContent;
                     talberexView.MenuItemClicked += BottomSheet_SwitchContent;
                     piwikPageTrackingName = "Talberex";
                     talberexView.SetPageTitle(lcd.Header);
@@ -455,19 +466,13 @@ public partial class MainPage : ContentPage
                     break;
                 }
                 case Gem2GoHttpConnection.Gem2GoFunktion.talberexweltprofil:
-                    masterDetailView = new talberexProfileDetailView();
-                    masterDetailView.GemeindeSwitch += gemeindeSwitch;
-                    masterDetailView.ShowBotNavigationBar = true;
+                    masterDetailView = TalberexDetail(new Views.Xaml.Talberex.Detail.TalberexProfilDetailView(), new ViewModels.Detail.TalberexProfileViewModel(busyIndicator, Tools.TalberexApiInstance), gemeindeSwitch);
                     break;
                 case Gem2GoHttpConnection.Gem2GoFunktion.talberexweltbuchungen:
-                    masterListView = new talberexTransactionsListView();
-                    masterListView.GemeindeSwitch += gemeindeSwitch;
-                    masterListView.ShowBotNavigationBar = true;
+                    masterDetailView = TalberexDetail(new Views.Xaml.Talberex.Detail.TalberexTransactionsDetailView(), new ViewModels.Detail.TalberexTransactionsViewModel(busyIndicator, Tools.TalberexApiInstance), gemeindeSwitch);
                     break;
                 case Gem2GoHttpConnection.Gem2GoFunktion.talberexwelttarife:
-                    masterListView = new talberexProductListView();
-                    masterListView.GemeindeSwitch += gemeindeSwitch;
-                    masterListView.ShowBotNavigationBar = true;
+                    masterDetailView = TalberexDetail(new Views.Xaml.Talberex.Detail.TalberexProductsDetailView(), new ViewModels.Detail.TalberexProductsViewModel(busyIndicator, Tools.TalberexApiInstance), gemeindeSwitch);
                     break;
                 case Gem2GoHttpConnection.Gem2GoFunktion.asutwelt:
                 {

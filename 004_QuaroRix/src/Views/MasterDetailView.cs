@@ -733,4 +733,19 @@ public abstract partial class MasterDetailView : ViewContainer
             addContainer(type, (View)torreviaItem, true, true, true);
         }
     }
+
+    // A detail view with a view model (IContentViewModel) hands its appearance on to it.
+    public override async Task OnViewAppeared()
+    {
+        await base.OnViewAppeared();
+        if (BindingContext is Gem2Go.Contracts.ViewModels.Base.IContentViewModel viewModel)
+            await viewModel.OnViewAppeared();
+    }
+
+    public override async Task OnViewDisappeared()
+    {
+        if (BindingContext is Gem2Go.Contracts.ViewModels.Base.IContentViewModel viewModel)
+            await viewModel.OnViewDisappeared();
+        await base.OnViewDisappeared();
+    }
 }

@@ -159,6 +159,13 @@ namespace QuaroRix.Views
             });
         }
 
+        // MAUI has no Renderer property: a view gets (and loses) its native view through its handler.
+        protected override void OnHandlerChanged()
+        {
+            base.OnHandlerChanged();
+            OnPropertyChanged(RendererPropertyName);
+        }
+
         /// <summary>
         /// Uses changes of the "Renderer" property as the appear and disappear signals. _didAppear
         /// makes each call alternate: appeared only while visible, then disappeared on the next

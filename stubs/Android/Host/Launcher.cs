@@ -206,6 +206,9 @@ namespace AndroidHost
 				rows.Add ((item, view));
 			}
 			realized [list] = rows;
+			// Every row is on screen, the last ones too: the list asks for more, as the platform's list does when it shows rows within the threshold of the end.
+			if (list.RemainingItemsThreshold >= 0 && rows.Count > 0)
+				list.SendRemainingItemsThresholdReached ();
 			return rows;
 		}
 

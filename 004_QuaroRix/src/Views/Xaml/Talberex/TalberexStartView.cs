@@ -17,6 +17,21 @@ public class TalberexStartView : ViewContainer, IGemeindeStartView
 {
 	private ITalberexStartViewModel ViewModel => BindingContext as ITalberexStartViewModel;
 
+	// The start view hands its appearance on to its view model, which shows the login or the dashboard.
+	public override async Task OnViewAppeared()
+	{
+		await base.OnViewAppeared();
+		if (ViewModel is not null)
+			await ViewModel.OnViewAppeared();
+	}
+
+	public override async Task OnViewDisappeared()
+	{
+		if (ViewModel is not null)
+			await ViewModel.OnViewDisappeared();
+		await base.OnViewDisappeared();
+	}
+
 	public void StopTasks()
 	{
 		Logger.Log("[TalberexStartView] StopTasks not used.");
