@@ -341,10 +341,6 @@ public partial class MainPage : ContentPage
 
 
 
-    /// <summary>
-    /// Inhalte werden im BottomSheet, side by side angezeigt. Bsp: aktuelles im Kiosk mode Karte daneben die Kacheln 
-    /// </summary>
-    #region Bottom Sheet View
     /// <summary>A Talberex detail screen with its view model, which loads it and switches back to the start when the login is gone.</summary>
     MasterDetailView TalberexDetail(MasterDetailView view, ViewModels.Base.ViewModelBase viewModel, ViewContainer.SwitchGemeinde gemeindeSwitch)
     {
@@ -355,6 +351,10 @@ public partial class MainPage : ContentPage
         return view;
     }
 
+    /// <summary>
+    /// Inhalte werden im BottomSheet, side by side angezeigt. Bsp: aktuelles im Kiosk mode Karte daneben die Kacheln 
+    /// </summary>
+    #region Bottom Sheet View
     public void BottomSheet_SwitchContent(object sender, EventArgs e)
     {
         // This uses the same exact-type filter as the intro: anything other than
