@@ -228,7 +228,7 @@ public class DirectoryTourismTests : ScreenSteps, IClassFixture<ScreensServerFix
         Assert.Contains("Alte Mühle", texts);
     }
 
-    /// <summary>Opened from the start page's weather badge (no entry): today's date heads the forecast.</summary>
+    /// <summary>Opened from the start page's weather badge (no entry): the server's first forecast day heads the forecast.</summary>
     [Fact]
     public void WeatherShowsTheForecastFromTheServer()
     {

@@ -91,8 +91,6 @@ namespace QuaroRix.Views
 
         bool _didAppear;
 
-        private const string RendererPropertyName = "Renderer";
-
         public virtual bool OnBackButtonPressed() { return false; }
 
         public virtual mapViewData getOnMapClickData() { return null; }
@@ -159,23 +157,16 @@ namespace QuaroRix.Views
             });
         }
 
-        // MAUI has no Renderer property: a view gets (and loses) its native view through its handler.
-        protected override void OnHandlerChanged()
-        {
-            base.OnHandlerChanged();
-            OnPropertyChanged(RendererPropertyName);
-        }
-
         /// <summary>
-        /// Uses changes of the "Renderer" property as the appear and disappear signals. _didAppear
+        /// Uses changes of the handler (MAUI's native view) as the appear and disappear signals. _didAppear
         /// makes each call alternate: appeared only while visible, then disappeared on the next
         /// change. Exceptions from the overrides are swallowed because this is async void.
         /// </summary>
-        protected override async void OnPropertyChanged(string propertyName = null)
+        protected override async void OnHandlerChanged()
         {
-            base.OnPropertyChanged(propertyName);
+            base.OnHandlerChanged();
 
-            if (propertyName == RendererPropertyName && IsVisible && !_didAppear)
+            if (IsVisible && !_didAppear)
             {
                 _didAppear = true;
                 
@@ -187,7 +178,7 @@ namespace QuaroRix.Views
                 {
                 }
             }
-            else if (propertyName == RendererPropertyName && _didAppear)
+            else if (_didAppear)
             {
                 _didAppear = false;
 
