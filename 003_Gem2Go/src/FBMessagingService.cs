@@ -65,7 +65,7 @@ public partial class FBMessagingService : FirebaseMessagingService
                 var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "sqlite.db");
                 SqlDatabase.openDatabase(path, !File.Exists(path));
             }
-            SqlDatabase.setSetting<string>(0, userSetting.SettingType.DeviceRegistrationId, token);
+            SqlDatabase.setSetting<string>(0, userSetting.SettingType.push_regid, token);
 
             if (changed)
             {

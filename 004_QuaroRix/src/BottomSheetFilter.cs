@@ -185,6 +185,7 @@ public class BottomSheetFilter : ContentView
         {
             // Move the host back into view first, or the animation would run off screen.
             TranslationY = LayoutDimensions.Instance.MainTranslationY;
+            InputTransparent = false;
             if (App.IsAnimationEnabled())
             {
                 await Task.WhenAll(
@@ -237,6 +238,7 @@ public class BottomSheetFilter : ContentView
                 closingSheet = false;
                 // Runs only after the slide-out, so the sheet stays visible while it animates.
                 TranslationY = LayoutDimensions.Instance.MainTranslationY + LayoutDimensions.Instance.appContainerHeight;
+                InputTransparent = true;
             }
         }
         catch (Exception ex)

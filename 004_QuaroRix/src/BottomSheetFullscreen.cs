@@ -226,6 +226,7 @@ namespace QuaroRix
                 // Brings the whole view back from its parked offset first; otherwise the animated
                 // sheet would stay out of sight.
                 TranslationY = LayoutDimensions.Instance.MainTranslationY;
+                InputTransparent = false;
 
                 if (App.IsAnimationEnabled())
                 {
@@ -289,6 +290,7 @@ namespace QuaroRix
                     // Parks the view one container height below its open position, mirroring the
                     // offset set in the constructor.
                     TranslationY = LayoutDimensions.Instance.MainTranslationY + LayoutDimensions.Instance.appContainerHeight;
+                    InputTransparent = true;
                 }
             }
             catch (Exception ex)

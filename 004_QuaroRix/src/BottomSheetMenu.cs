@@ -154,6 +154,7 @@ namespace QuaroRix
                 // The whole view is brought back from its off-screen parking position before the
                 // sheet itself animates in.
                 TranslationY = LayoutDimensions.Instance.MainTranslationY;
+                InputTransparent = false;
 
                 if (App.IsAnimationEnabled())
                 {
@@ -222,6 +223,7 @@ namespace QuaroRix
                     // After hiding, the whole view is moved below the container. OpenSheet moves
                     // it back to MainTranslationY.
                     TranslationY = LayoutDimensions.Instance.MainTranslationY + LayoutDimensions.Instance.appContainerHeight;
+                    InputTransparent = true;
                 }
             }
             catch (Exception ex)

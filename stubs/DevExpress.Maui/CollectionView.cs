@@ -39,6 +39,8 @@ namespace DevExpress.Maui.CollectionView
     {
         public DXCollectionViewGroup(object key, IEnumerable<object> items) : base(items) { Key = key; }
         public object Key { get; }
+        /// <summary>The key, as the group header template binds it.</summary>
+        public object Value => Key;
         public override string ToString() => Key is DateTime d ? d.ToString("d", CultureInfo.CurrentCulture) : Key?.ToString();
     }
 

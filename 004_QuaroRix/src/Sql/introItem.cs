@@ -4,11 +4,12 @@ namespace QuaroRix.Sql
 {
     /// <summary>
     /// Which step of the first start IntroStartView shows (IntroPage), for which municipality
-    /// (GemeindeItem), and whether the step can be left with back.
+    /// (GemeindeItem), and whether the step can be left with back. The welcome page is Default,
+    /// also named Start, the name the back handler reads.
     /// </summary>
     public class introItem : itemBase
     {
-        public enum eIntroPage { Default, Start, Auswahl, Uebersicht, ListView, Panel, Gemeinde, NewGemeinde, Push, Overlay }
+        public enum eIntroPage { Default, Start = Default, Auswahl, Uebersicht, ListView, Panel, Gemeinde, NewGemeinde, Push, Overlay }
 
         private eIntroPage _IntroPage = eIntroPage.Default;
         private gemeindeListItem _GemeindeItem;

@@ -89,7 +89,9 @@ namespace QuaroRix.Sql
             if (source is jsonNotdienstListItem json)
             {
                 Bezeichnung = json.bez;
-                Typ = int.TryParse(json.typid, out int typ) ? typ : 0;
+                // Only a row without a duty time stands for a type (it opens that type's list); a
+                // service keeps Typ 0 and opens its detail.
+                Typ = json.von == DateTime.MinValue && int.TryParse(json.typid, out int typ) ? typ : 0;
                 Von = json.von;
                 Bis = json.bis;
                 Titel = json.titel;

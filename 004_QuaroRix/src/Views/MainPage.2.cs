@@ -2138,6 +2138,7 @@ namespace QuaroRix.Views {
 							// The new screen is stacked (still transparent) and shown once it has loaded.
 							nextViewContainer = new MainPageViewContainer { Content = masterListView, ContentType = MainPageViewContainer.ViewContentType.Content, ParkPosition = MainPageViewContainer.ViewParking.Visible, Opacity = 0 };
 							addViewContainer(nextViewContainer);
+							masterListView.InTreeView = true;
 							masterListView.ContentLoaded += delegate (object sender2, EventArgs e2) {
 								areContentLoaded.Set();
 							};

@@ -352,8 +352,9 @@ namespace QuaroRix.Views
                 {
                     // On kiosk devices (KioskGnr not 0) the number is shown as not tappable.
                     // Dialling is also only attached on phones, so on tablets a number can look
-                    // tappable and still have no action.
-                    var rid = new TorreviaIconDetailtem(FontAwesome.FAPhoneFlip, data.Telefon1, (App.KioskGnr == 0));
+                    // tappable and still have no action. The row takes no tap of its own
+                    // (addTappedEvent false), so a tap on it reaches tgr.
+                    var rid = new TorreviaIconDetailtem(FontAwesome.FAPhoneFlip, data.Telefon1, (App.KioskGnr == 0), addTappedEvent: false);
                     if (DeviceInfo.Idiom == DeviceIdiom.Phone && App.KioskGnr == 0)
                     {
                         var tgr = new TapGestureRecognizer();
@@ -374,7 +375,7 @@ namespace QuaroRix.Views
                 }
                 if (!string.IsNullOrEmpty(data.Telefon2))
                 {
-                    var rid = new TorreviaIconDetailtem(FontAwesome.FAPhoneFlip, data.Telefon2, (App.KioskGnr == 0));
+                    var rid = new TorreviaIconDetailtem(FontAwesome.FAPhoneFlip, data.Telefon2, (App.KioskGnr == 0), addTappedEvent: false);
                     if (DeviceInfo.Idiom == DeviceIdiom.Phone && App.KioskGnr == 0)
                     {
                         var tgr = new TapGestureRecognizer();
@@ -393,7 +394,7 @@ namespace QuaroRix.Views
                 }
                 if (!string.IsNullOrEmpty(data.EMail))
                 {
-                    var rid = new TorreviaIconDetailtem(FontAwesome.FAEnvelope, data.EMail, (App.KioskGnr == 0));
+                    var rid = new TorreviaIconDetailtem(FontAwesome.FAEnvelope, data.EMail, (App.KioskGnr == 0), addTappedEvent: false);
                     // Mail actions do not check the device type, only kiosk mode.
                     if (App.KioskGnr == 0)
                     {
@@ -413,7 +414,7 @@ namespace QuaroRix.Views
                 }
                 if (!string.IsNullOrEmpty(data.EMailPrivat))
                 {
-                    var rid = new TorreviaIconDetailtem(FontAwesome.FAEnvelope, data.EMailPrivat, (App.KioskGnr == 0));
+                    var rid = new TorreviaIconDetailtem(FontAwesome.FAEnvelope, data.EMailPrivat, (App.KioskGnr == 0), addTappedEvent: false);
                     if (App.KioskGnr == 0)
                     {
                         var tgr = new TapGestureRecognizer();
@@ -432,7 +433,7 @@ namespace QuaroRix.Views
                 }
                 if (!string.IsNullOrEmpty(data.PEC))
                 {
-                    var rid = new TorreviaIconDetailtem(FontAwesome.FAEnvelope, data.PEC, (App.KioskGnr == 0));
+                    var rid = new TorreviaIconDetailtem(FontAwesome.FAEnvelope, data.PEC, (App.KioskGnr == 0), addTappedEvent: false);
                     if (App.KioskGnr == 0)
                     {
                         var tgr = new TapGestureRecognizer();
@@ -463,7 +464,7 @@ namespace QuaroRix.Views
                         TypeOfAction = ActionType.Web,
                         ActionValue = data.Web
                     };
-                    var rid = new TorreviaIconDetailtem(FontAwesome.FAGlobe, !string.IsNullOrEmpty(data.WebBez) ? data.WebBez : data.Web, true);
+                    var rid = new TorreviaIconDetailtem(FontAwesome.FAGlobe, !string.IsNullOrEmpty(data.WebBez) ? data.WebBez : data.Web, true, addTappedEvent: false);
                     rid.GestureRecognizers.Add(tgr);
                     addContainer(ContainerType.Content, rid);
                 }

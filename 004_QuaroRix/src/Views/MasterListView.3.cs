@@ -318,6 +318,14 @@ namespace QuaroRix.Views
         private bool SwitchToMap()
         {
             var mvd = GetMapPins();
+            // The first time, MainPage gives the list its map (ListMap) and shows it with the pins.
+            if (Map == null)
+            {
+                if (mvd == null || mvd.Pins == null || !mvd.Pins.Any())
+                    return false;
+                _ = WaitForCellsToRender(mvd);
+                return true;
+            }
             Task.Factory.StartNew(async () =>
             {
                 if (Map.IsInitialized == false)
@@ -328,6 +336,7 @@ namespace QuaroRix.Views
 
                 await MainThread.InvokeOnMainThreadAsync(() =>
                 {
+                    ShowMap();
                     Map.OnSizeAllocated(Map.Width, Map.Height);
                     Map.Process(mvd);
                 });

@@ -84,6 +84,7 @@ namespace Android.Content
 		public const string ActionDial = "android.intent.action.DIAL";
 		public const string ActionGetContent = "android.intent.action.GET_CONTENT";
 		public const string ActionSendto = "android.intent.action.SENDTO";
+		public const string ActionSend = "android.intent.action.SEND";
 		public const string ActionChooser = "android.intent.action.CHOOSER";
 		public const string ActionMain = "android.intent.action.MAIN";
 		public const string CategoryDefault = "android.intent.category.DEFAULT";
@@ -91,6 +92,8 @@ namespace Android.Content
 		public const string ExtraIntent = "android.intent.extra.INTENT";
 		public const string ExtraTitle = "android.intent.extra.TITLE";
 		public const string ExtraLocalOnly = "android.intent.extra.LOCAL_ONLY";
+		public const string ExtraText = "android.intent.extra.TEXT";
+		public const string ExtraSubject = "android.intent.extra.SUBJECT";
 
 		readonly Dictionary<string, object> extras = new Dictionary<string, object> ();
 
@@ -130,7 +133,7 @@ namespace Android.Content
 
 		public override string ToString () => "Intent { " + string.Join (" ", new [] {
 			Action != null ? "act=" + Action : null, Data != null ? "dat=" + Data : null, Type != null ? "typ=" + Type : null,
-			Component != null ? "cmp=" + Component.FullName : null, extras.Count > 0 ? "extras=" + string.Join (",", extras.Keys) : null }.Where (s => s != null)) + " }";
+			Component != null ? "cmp=" + Component.FullName : null, extras.Count > 0 ? "extras={" + string.Join (", ", extras.Select (e => e.Key + "=" + e.Value)) + "}" : null }.Where (s => s != null)) + " }";
 	}
 
 	public partial class ComponentName : Java.Lang.Object

@@ -110,6 +110,19 @@ namespace AndroidHost
 		public static bool IsGranted (string permission) { lock (granted) return granted.Contains (permission); }
 		public static bool WasDenied (string permission) { lock (granted) return deniedOnce.Contains (permission); }
 
+		/// <summary>The user's answers to permission requests, kept in the device folder (a line "granted P" or "denied P" each) as the device keeps them across starts.</summary>
+		static string PermissionsFile => System.IO.Path.Combine (DataDir, "permissions.txt");
+
+		/// <summary>Takes up the answers kept in the device folder (at the start of the app's process).</summary>
+		public static void LoadPermissions ()
+		{
+			if (!System.IO.File.Exists (PermissionsFile))
+				return;
+			lock (granted)
+				foreach (var line in System.IO.File.ReadAllLines (PermissionsFile))
+					(line.StartsWith ("granted ") ? granted : deniedOnce).Add (line.Substring (line.IndexOf (' ') + 1));
+		}
+
 		/// <summary>Answers the oldest permission request: the user grants or denies all it asks for.</summary>
 		public static bool AnswerPermissions (bool grant)
 		{
@@ -117,9 +130,11 @@ namespace AndroidHost
 				return false;
 			var (activity, code, perms) = PendingPermissions [0];
 			PendingPermissions.RemoveAt (0);
-			lock (granted)
+			lock (granted) {
 				foreach (var p in perms)
 					if (grant) granted.Add (p); else deniedOnce.Add (p);
+				System.IO.File.WriteAllLines (PermissionsFile, granted.Select (p => "granted " + p).Concat (deniedOnce.Select (p => "denied " + p)));
+			}
 			activity.OnRequestPermissionsResult (code, perms, perms.Select (p => grant ? Permission.Granted : Permission.Denied).ToArray ());
 			return true;
 		}

@@ -21,6 +21,7 @@ namespace AndroidHost
 		readonly Assembly app;
 		readonly Dictionary<Element, IVisualElementRenderer> renderers = new Dictionary<Element, IVisualElementRenderer> ();
 		readonly Dictionary<ItemsView, List<(object item, View view)>> realized = new Dictionary<ItemsView, List<(object, View)>> ();
+		readonly HashSet<View> groupRows = new HashSet<View> ();   // group headers and footers of grouped lists: not selectable
 		int shownToasts, shownNotifications, shownIntents, shownCalls;
 		InputView focused;   // the text field last tapped: the keyboard types into it
 
@@ -37,6 +38,7 @@ namespace AndroidHost
 			// The app's home folder (files, databases, cache) is its data folder, as on the device.
 			Environment.SetEnvironmentVariable ("HOME", Device.DataDir);
 			Environment.SetEnvironmentVariable ("XDG_CONFIG_HOME", Path.Combine (Device.DataDir, ".config"));
+			Device.LoadPermissions ();
 			Device.MainLooper.Prepare ();
 
 			var appType = app.GetTypes ().First (t => t.GetCustomAttribute<ApplicationAttribute> () != null);
@@ -98,6 +100,10 @@ namespace AndroidHost
 				break;
 			case "back":
 				Device.PressBack ();
+				break;
+			case "nfc":
+				// A tag held to the reader: Android hands it to the activity in front (foreground dispatch), its id as hex digits.
+				Device.DeliverIntent (new Intent ("android.nfc.action.TAG_DISCOVERED") { Component = Device.LauncherActivity }.PutExtra ("android.nfc.extra.ID", arg));
 				break;
 			case "tap":
 				if (!Tap (arg)) Say ("nothing shows \"" + arg + "\"");
@@ -184,26 +190,35 @@ namespace AndroidHost
 			foreach (var c in children) {
 				var cn = Tree (c);
 				if (cn == null) continue;
-				if (e is ItemsView items) { cn.List = items; cn.Item = c.BindingContext; }
+				if (e is ItemsView items && !groupRows.Contains (c)) { cn.List = items; cn.Item = c.BindingContext; }
 				n.Children.Add (cn);
 			}
 			return n;
 		}
 
-		/// <summary>The rows of a list, made from its item template the way the platform's list does.</summary>
+		/// <summary>The rows of a list, made from its item template the way the platform's list does; a grouped list shows each group's header, its items and its footer (where it has those templates).</summary>
 		List<(object item, View view)> Rows (ItemsView list)
 		{
-			var items = (list.ItemsSource as IEnumerable)?.Cast<object> ().ToList () ?? new List<object> ();
-			if (realized.TryGetValue (list, out var rows) && rows.Select (r => r.item).SequenceEqual (items))
+			var grouped = list as GroupableItemsView;
+			var entries = new List<(object item, DataTemplate template, bool group)> ();
+			foreach (var item in (list.ItemsSource as IEnumerable)?.Cast<object> () ?? Enumerable.Empty<object> ()) {
+				if (grouped?.IsGrouped != true) { entries.Add ((item, list.ItemTemplate, false)); continue; }
+				if (grouped.GroupHeaderTemplate != null) entries.Add ((item, grouped.GroupHeaderTemplate, true));
+				foreach (var child in (item as IEnumerable)?.Cast<object> () ?? Enumerable.Empty<object> ())
+					entries.Add ((child, list.ItemTemplate, false));
+				if (grouped.GroupFooterTemplate != null) entries.Add ((item, grouped.GroupFooterTemplate, true));
+			}
+			if (realized.TryGetValue (list, out var rows) && rows.Select (r => r.item).SequenceEqual (entries.Select (x => x.item)))
 				return rows;
 			rows = new List<(object, View)> ();
-			foreach (var item in items) {
-				var template = list.ItemTemplate is DataTemplateSelector sel ? sel.SelectTemplate (item, list) : list.ItemTemplate;
+			foreach (var (item, itemTemplate, group) in entries) {
+				var template = itemTemplate is DataTemplateSelector sel ? sel.SelectTemplate (item, list) : itemTemplate;
 				var content = template?.CreateContent ();
 				var view = content as View ?? (content as ViewCell)?.View ?? new Label { Text = item?.ToString () };
 				view.BindingContext = item;
 				view.Parent = list;
 				rows.Add ((item, view));
+				if (group) groupRows.Add (view);
 			}
 			realized [list] = rows;
 			// Every row is on screen, the last ones too: the list asks for more, as the platform's list does when it shows rows within the threshold of the end.
@@ -219,9 +234,10 @@ namespace AndroidHost
 			Editor ed => string.IsNullOrEmpty (ed.Text) ? ed.Placeholder : ed.Text,
 			SearchBar sb => string.IsNullOrEmpty (sb.Text) ? sb.Placeholder : sb.Text,
 			Picker p => p.SelectedItem?.ToString () ?? p.Title,
-			DatePicker dp => dp.IsOpen ? dp.Date?.ToString ("dd.MM.yyyy") + " (open: type a date)" : null,
+			DatePicker dp => dp.Date?.ToString ("dd.MM.yyyy") + (dp.IsOpen ? " (open: type a date)" : ""),
 			Switch s => s.IsToggled ? "[on]" : "[off]",
 			CheckBox c => c.IsChecked ? "[x]" : "[ ]",
+			Microsoft.Maui.Controls.Maps.Map m => "<map: " + string.Join (", ", m.Pins.Select (p => p.Label)) + ">",
 			WebView w => w.Source is UrlWebViewSource u ? "<web " + u.Url + ">" : w.Source is HtmlWebViewSource h ? "<html " + Strip (h.Html) + ">" : null,
 			Page pg => pg.Title,
 			_ => null,
@@ -234,7 +250,7 @@ namespace AndroidHost
 			return text.Length > 200 ? text.Substring (0, 200) + "..." : text;
 		}
 
-		static bool Tappable (Node n) => n.Element is Button || n.Element is ImageButton || n.List != null
+		static bool Tappable (Node n) => n.Element is Button || n.Element is ImageButton || n.Element is Switch || n.Element is DatePicker || n.List != null
 			|| (n.Element is View v && v.GestureRecognizers.OfType<TapGestureRecognizer> ().Any ());
 
 		/// <summary>The screen as text: one line per element that shows text or can be tapped, indented by nesting.</summary>
@@ -285,9 +301,13 @@ namespace AndroidHost
 			Out.Flush ();
 		}
 
-		/// <summary>Taps what shows the text (a dialog button first): a text field takes the keyboard, a button is clicked, a list row selected, a tap recognizer fired.</summary>
+		/// <summary>Taps what shows the text, the Nth such element with "TEXT #N" (a dialog button first): a text field takes the keyboard, a button is clicked, a switch toggled, a date picker opened, a list row selected, a tap recognizer fired.</summary>
 		public bool Tap (string text)
 		{
+			var nth = System.Text.RegularExpressions.Regex.Match (text, @"^(.*?)\s+#(\d+)$");
+			var index = nth.Success ? int.Parse (nth.Groups [2].Value) - 1 : 0;
+			if (nth.Success)
+				text = nth.Groups [1].Value;
 			foreach (var d in Device.Dialogs.ToArray ())
 				if (d.Press (text))
 					return true;
@@ -296,14 +316,17 @@ namespace AndroidHost
 				return false;
 			var all = new List<(Node node, List<Node> path)> ();
 			Collect (Tree (page), new List<Node> (), all);
-			var hit = all.FirstOrDefault (x => x.node.Text?.Trim () == text);
-			if (hit.node == null)
-				hit = all.FirstOrDefault (x => x.node.Text != null && x.node.Text.Contains (text));
-			if (hit.node == null)
+			var hits = all.Where (x => x.node.Text?.Trim () == text).ToList ();
+			if (hits.Count == 0)
+				hits = all.Where (x => x.node.Text != null && x.node.Text.Contains (text)).ToList ();
+			if (index >= hits.Count)
 				return false;
+			var hit = hits [index];
 			var chain = hit.path.Append (hit.node).Reverse ();
 			foreach (var n in chain) {
 				if (n.Element is InputView input && input.IsEnabled) { focused = input; input.Focus (); return true; }
+				if (n.Element is Switch sw && sw.IsEnabled) { sw.IsToggled = !sw.IsToggled; return true; }
+				if (n.Element is DatePicker dp && dp.IsEnabled) { dp.IsOpen = true; return true; }
 				if (n.Element is Button b && b.IsEnabled) { ((IButtonController) b).SendClicked (); return true; }
 				if (n.Element is ImageButton ib && ib.IsEnabled) { ((IButtonController) ib).SendClicked (); return true; }
 				if (n.Element is View v && v.GestureRecognizers.OfType<TapGestureRecognizer> ().FirstOrDefault () is TapGestureRecognizer tap) {
@@ -440,7 +463,7 @@ namespace AndroidHost
 			foreach (var step in input) {
 				launcher.Out.WriteLine ("> " + step);
 				if (!launcher.Step (step))
-					launcher.Say ("unknown step (link URL | push ALERT|LINK|FOTO | notification [N] | back | tap TEXT | type TEXT | grant | deny | photo FILE | camera FILE | wait TEXT | screen)");
+					launcher.Say ("unknown step (link URL | push ALERT|LINK|FOTO | notification [N] | back | nfc ID | tap TEXT [#N] | type TEXT | grant | deny | photo FILE | camera FILE | wait TEXT | screen)");
 				if (killed)
 					break;
 			}

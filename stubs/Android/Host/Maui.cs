@@ -1,13 +1,17 @@
-// Part of the stand-in of the Android host: MAUI's Android-only types (MauiApplication, MauiAppCompatActivity, Platform.CurrentActivity) and the platform services MAUI gets from Android (main thread, dispatcher, preferences, device info).
+// Part of the stand-in of the Android host: MAUI's Android-only types (MauiApplication, MauiAppCompatActivity, Platform.CurrentActivity) and the platform services MAUI gets from Android (main thread, dispatcher, preferences, device info, and share, launcher and map as the intents they start).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
+using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using AndroidHost;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.ApplicationModel.DataTransfer;
+using Microsoft.Maui.Devices.Sensors;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Dispatching;
 using Microsoft.Maui.Hosting;
@@ -78,6 +82,9 @@ namespace Microsoft.Maui
 			Set (essentials, "Microsoft.Maui.Devices.DeviceInfo", "SetCurrent", new PhoneInfo ());
 			Set (essentials, "Microsoft.Maui.Networking.Connectivity", "SetCurrent", new Online ());
 			Set (essentials, "Microsoft.Maui.Accessibility.SemanticScreenReader", "SetDefault", new ScreenReader ());
+			Set (essentials, "Microsoft.Maui.ApplicationModel.DataTransfer.Share", "SetDefault", new ShareIntent ());
+			Set (essentials, "Microsoft.Maui.ApplicationModel.Launcher", "SetDefault", new ViewIntent ());
+			Set (essentials, "Microsoft.Maui.ApplicationModel.Map", "SetDefault", new MapIntent ());
 			Microsoft.Maui.Controls.DependencyService.Register<Microsoft.Maui.Controls.Internals.IFontNamedSizeService, FontNamedSizes> ();
 		}
 
@@ -199,6 +206,53 @@ namespace Microsoft.Maui
 			public DevicePlatform Platform => DevicePlatform.Android;
 			public DeviceIdiom Idiom => DeviceIdiom.Phone;
 			public DeviceType DeviceType => DeviceType.Physical;
+		}
+
+		/// <summary>Share as on Android: a SEND intent with the text and link, in the system's chooser.</summary>
+		sealed class ShareIntent : IShare
+		{
+			public Task RequestAsync (ShareTextRequest request)
+			{
+				var send = new Intent (Intent.ActionSend).SetType ("text/plain")
+					.PutExtra (Intent.ExtraText, string.Join (System.Environment.NewLine, new [] { request.Text, request.Uri }.Where (s => !string.IsNullOrWhiteSpace (s))));
+				if (!string.IsNullOrWhiteSpace (request.Subject))
+					send.PutExtra (Intent.ExtraSubject, request.Subject);
+				Device.Application.StartActivity (Intent.CreateChooser (send, request.Title ?? "").SetFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask));
+				return Task.CompletedTask;
+			}
+
+			public Task RequestAsync (ShareFileRequest request) => throw new NotSupportedException ("the app shares no files");
+			public Task RequestAsync (ShareMultipleFilesRequest request) => throw new NotSupportedException ("the app shares no files");
+		}
+
+		/// <summary>Launcher as on Android: a VIEW intent with the uri.</summary>
+		sealed class ViewIntent : ILauncher
+		{
+			public Task<bool> OpenAsync (Uri uri)
+			{
+				Device.Application.StartActivity (new Intent (Intent.ActionView, Android.Net.Uri.Parse (uri.OriginalString)).SetFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask));
+				return Task.FromResult (true);
+			}
+
+			public Task<bool> CanOpenAsync (Uri uri) => throw new NotSupportedException ("the app only opens");
+			public Task<bool> TryOpenAsync (Uri uri) => throw new NotSupportedException ("the app only opens");
+			public Task<bool> OpenAsync (OpenFileRequest request) => throw new NotSupportedException ("the app opens no files");
+		}
+
+		/// <summary>Map as on Android: a VIEW intent with a geo: uri, the place's name in brackets.</summary>
+		sealed class MapIntent : IMap
+		{
+			public Task OpenAsync (double latitude, double longitude, MapLaunchOptions options)
+			{
+				var at = latitude.ToString (System.Globalization.CultureInfo.InvariantCulture) + "," + longitude.ToString (System.Globalization.CultureInfo.InvariantCulture);
+				var uri = "geo:" + at + "?q=" + at + (string.IsNullOrWhiteSpace (options?.Name) ? "" : "(" + Uri.EscapeDataString (options.Name) + ")");
+				Device.Application.StartActivity (new Intent (Intent.ActionView, Android.Net.Uri.Parse (uri)).SetFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask));
+				return Task.CompletedTask;
+			}
+
+			public Task OpenAsync (Placemark placemark, MapLaunchOptions options) => throw new NotSupportedException ("the app opens places by location");
+			public Task<bool> TryOpenAsync (double latitude, double longitude, MapLaunchOptions options) => throw new NotSupportedException ("the app opens places by location");
+			public Task<bool> TryOpenAsync (Placemark placemark, MapLaunchOptions options) => throw new NotSupportedException ("the app opens places by location");
 		}
 
 		sealed class Online : IConnectivity

@@ -151,9 +151,9 @@ namespace Android.Provider
 		{
 			public const string AndroidId = "android_id";
 
-			/// <summary>The device's settings: the Android id is derived from the host name, stable across starts.</summary>
+			/// <summary>The device's settings: the Android id (16 hex digits) is derived from the device folder, the same at every start of it.</summary>
 			public static string GetString (ContentResolver resolver, string name)
-				=> name == AndroidId ? ((uint) System.Environment.MachineName.GetHashCode ()).ToString ("x8") + "0000beef" : null;
+				=> name == AndroidId ? System.Convert.ToHexString (System.Security.Cryptography.SHA256.HashData (System.Text.Encoding.UTF8.GetBytes (Device.DataDir))).Substring (0, 16).ToLowerInvariant () : null;
 		}
 	}
 }
