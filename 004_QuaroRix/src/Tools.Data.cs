@@ -32,6 +32,7 @@ namespace QuaroRix.Data
         /// <summary>Entries of the reduced app's feed and the banners (Störer) mixed into the feed.</summary>
         public static List<feedItem> FeedLightItems = new List<feedItem>();
         public static List<feedItem> StoererItems = new List<feedItem>();
+        /// <summary>Groups of the open municipality's menu; their tiles carry the group's onr as GroupId.</summary>
         public static List<menuGroup> instanceMenuGroups;
         public static List<stoererItem> savedStoererItems;
         public static List<pushTags> pushTags;

@@ -15,8 +15,11 @@ namespace Gem2Go.StandIn;
 ///   is the user's own (useronr), else the one without useronr; without a session there is none.
 /// - cashcoupon is refused without a user, outside gueltigAb..gueltigBis, when the user has
 ///   redeemed it anzahlprobenutzer times or all anzahl coupons are gone.
-/// - collectstempelpass (the pass's qrcodeonr) is refused when the pass is full; cashstempelpass
-///   when it is not full yet or the user has cashed it anzahlprobenutzer times. Cashing empties it.
+/// - collectstempelpass (the pass's qrcodeonr) is refused when the pass is full, else answers the
+///   stamps collected; cashstempelpass is refused when it is not full yet or the user has cashed it
+///   anzahlprobenutzer times. Cashing empties it.
+/// - Joining and leaving the programme (joinbonusprogram, leavebonusprogram) is kept per user; the
+///   login answers the user's status.
 /// </summary>
 public sealed partial class StandInServer
 {
@@ -72,6 +75,28 @@ public sealed partial class StandInServer
         if (type == "collectstempelpass") { return stamps >= size ? "Der Stempelpass ist schon voll." : null; }
         if (stamps < size) { return "Es fehlen noch Stempel."; }
         return UsedUp(pass, Done(type, gnr, user, "onr", Str(pass, "onr"))) ? "Du hast diesen Stempelpass bereits eingelöst." : null;
+    }
+
+    /// <summary>
+    /// The user's bonus status: 3902 (member) after joinbonusprogram, 3901 before it and after
+    /// leaving (leavebonusprogram, or joinbonusprogram with rejoin, which the profile sends to leave).
+    /// </summary>
+    int BonusStatus(string gnr, string user)
+    {
+        lock (storeLock)
+        {
+            var changes = new[] { "joinbonusprogram", "leavebonusprogram" }.Select(t => (t, file: Path.Combine(storeDir, t + ".jsonl"))).Where(f => File.Exists(f.file))
+                .SelectMany(f => File.ReadLines(f.file).Select(l => (f.t, r: JsonNode.Parse(l))))
+                .Where(c => Str(c.r, "gnr") == gnr && !string.IsNullOrEmpty(user) && Str(c.r["fields"], "useronr") == user).OrderBy(c => Str(c.r, "time"), StringComparer.Ordinal).ToList();
+            return changes.Count > 0 && changes[^1].t == "joinbonusprogram" && !string.Equals(Str(changes[^1].r["fields"], "rejoin"), "true", StringComparison.OrdinalIgnoreCase) ? 3902 : 3901;
+        }
+    }
+
+    /// <summary>What a collected stamp answers: the stamps on the pass now, of how many.</summary>
+    string StampMessage(int gnr, Dictionary<string, string> form)
+    {
+        JsonObject pass = BonusEntry(gnr, "bonusweltstempelpass", "qrcodeonr", form.GetValueOrDefault("qronr"));
+        return pass == null ? null : $"Stempel gesammelt: {Stamps(gnr, form.GetValueOrDefault("useronr"), pass)} von {Int(pass, "anzahlstempel")}";
     }
 
     JsonObject BonusEntry(int gnr, string file, string key, string value)

@@ -113,6 +113,11 @@ public sealed partial class StandInServer : IDisposable
                     return;
                 }
             }
+            else if (path.StartsWith("meineseite/") && req.HttpMethod == "GET")
+            {
+                (status, body) = MeineSeite(path);
+                contentType = "text/html; charset=utf-8";
+            }
             else if (IsAccessControl(path, query))
             {
                 (status, body) = AccessControl(req, path, query);
@@ -174,12 +179,17 @@ public sealed partial class StandInServer : IDisposable
     /// "gmdconfigx" and entry types read &lt;type&gt;.json; list types ("newslist", "personlistabteilung",
     /// "veranstaltunglistfromkat") read the file of their stem ("news", "person", "veranstaltung").
     /// A detailonr picks one entry. typ, kachelgid and search filter; events that are over are
-    /// dropped and the rest sorted by begin, dated entries newest first.
+    /// dropped and the rest sorted by begin, dated entries newest first (the weather stays in the
+    /// order of its days).
     /// </summary>
     JsonNode GetData(string type, System.Collections.Specialized.NameValueCollection query)
     {
         if (string.IsNullOrEmpty(type) || !int.TryParse(query["gnr"], out int gnr)) { return null; }
         if (type == "getgemeindepush") { return GemeindePush(query); }
+        if (type == "suche") { return Search(gnr, query); }
+        if (type == "getmeineseiteurl") { return MeineSeiteUrl(gnr, query["sessionid"]); }
+        // The competitions the start page lists are the prize draws of gewinnspielfeed.
+        if (type == "getappgewinnspiellist") { type = "gewinnspielfeed"; }
         // "getdomain" asks for the configuration of another municipality (onrgnr), as a list.
         if (type == "getdomain")
         {
@@ -228,17 +238,20 @@ public sealed partial class StandInServer : IDisposable
             DateTime today = DateTime.Today;
             items = items.Where(i => LastDate(i) >= today).OrderBy(i => Date(i, "beginndate"));
         }
-        else if (items.Any(i => Date(i, "datum") != DateTime.MinValue))
+        else if (!type.StartsWith("wetter") && items.Any(i => Date(i, "datum") != DateTime.MinValue))
         {
             items = items.OrderByDescending(i => Date(i, "datum"));
         }
 
-        return new JsonArray(items.Select(i => i.DeepClone()).ToArray());
+        JsonArray answer = new JsonArray(items.Select(i => i.DeepClone()).ToArray());
+        // The bonus world's news open in the news detail: an entry news.json doesn't hold is one of bonusweltnews.
+        return answer.Count == 0 && type == "news" && !string.IsNullOrEmpty(query["detailonr"]) ? GetData("bonusweltnews", query) : answer;
     }
 
     /// <summary>
     /// Text values "@today", "@today+3", "@today-2T18:30" become dates relative to the day the
-    /// request is served, so the shipped data never goes stale.
+    /// request is served, so the shipped data never goes stale. A format after "|" writes the date
+    /// in it, in German ("@today+1|dd.MM.yyyy", "@today+1|dddd" for the weekday).
     /// </summary>
     static JsonNode ResolveDates(JsonNode node)
     {
@@ -251,11 +264,11 @@ public sealed partial class StandInServer : IDisposable
                 foreach (string k in o.Select(p => p.Key).ToList()) { o[k] = ResolveDates(o[k]?.DeepClone()); }
                 return o;
             case JsonValue v when v.TryGetValue(out string s):
-                Match m = Regex.Match(s, @"^@today([+-]\d+)?(?:T(\d\d):(\d\d))?$");
+                Match m = Regex.Match(s, @"^@today([+-]\d+)?(?:T(\d\d):(\d\d))?(?:\|(.+))?$");
                 if (!m.Success) { return v; }
                 DateTime d = DateTime.Today.AddDays(m.Groups[1].Success ? int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) : 0);
                 if (m.Groups[2].Success) { d = d.AddHours(int.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)).AddMinutes(int.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture)); }
-                return JsonValue.Create(d.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
+                return JsonValue.Create(m.Groups[4].Success ? d.ToString(m.Groups[4].Value, CultureInfo.GetCultureInfo("de-DE")) : d.ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture));
             default:
                 return node;
         }
@@ -286,9 +299,10 @@ public sealed partial class StandInServer : IDisposable
     #region sending
     /// <summary>
     /// Keeps the posted fields (files under store/files) as one line of store/&lt;type&gt;.jsonl.
-    /// "login" checks users.json and answers the session in response and the user in onr; the
-    /// bonus world's requests may be refused (Bonus.cs); every other type answers its running
-    /// number in status.
+    /// "login" checks users.json and answers the session in response, the user in onr and the
+    /// user's bonus status; the bonus world's requests may be refused (Bonus.cs); every other type
+    /// answers its running number in status (joining or leaving the bonus world the user's new
+    /// status, a stamp collected its message in response).
     /// </summary>
     JsonArray SetData(string type, System.Collections.Specialized.NameValueCollection query, Dictionary<string, string> form)
     {
@@ -311,7 +325,7 @@ public sealed partial class StandInServer : IDisposable
             if (user == null) { return new JsonArray(new JsonObject { ["status"] = -1, ["success"] = false, ["response"] = "" }); }
             string session = Guid.NewGuid().ToString("N");
             sessionUsers[session] = Str(user, "onr");
-            return new JsonArray(new JsonObject { ["status"] = 1, ["success"] = true, ["response"] = session, ["onr"] = Str(user, "onr") });
+            return new JsonArray(new JsonObject { ["status"] = 1, ["success"] = true, ["response"] = session, ["onr"] = Str(user, "onr"), ["bonusStatusTypId"] = BonusStatus(query["gnr"], Str(user, "onr")) });
         }
 
         // The bonus world's rules (Bonus.cs) may refuse the request; it is kept as refused and the reason answered.
@@ -325,7 +339,10 @@ public sealed partial class StandInServer : IDisposable
 
         if (type == "televoting") { return Televoting(form, record); }
         int number = Store(type, record);
-        return new JsonArray(new JsonObject { ["status"] = number, ["success"] = true, ["response"] = number.ToString(CultureInfo.InvariantCulture) });
+        // Joining or leaving the bonus world answers the user's status; a stamp answers the message shown.
+        if (type == "joinbonusprogram" || type == "leavebonusprogram") { number = BonusStatus(query["gnr"], form.GetValueOrDefault("useronr")); }
+        string message = type == "collectstempelpass" ? StampMessage(bonusGnr, form) : null;
+        return new JsonArray(new JsonObject { ["status"] = number, ["success"] = true, ["response"] = message ?? number.ToString(CultureInfo.InvariantCulture) });
     }
 
     Dictionary<string, string> ReadForm(HttpListenerRequest req)

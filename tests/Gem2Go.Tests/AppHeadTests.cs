@@ -88,7 +88,7 @@ public class AppHeadTests : IClassFixture<AppHeadFixture>
     [Fact]
     public void TheFirstStartAsksForTheMunicipalityFromTheServerThenShowsItsHome()
     {
-        Assert.Contains("Wählen Ihre Gemeinde", AppHeadFixture.After(app.FirstStart, "tap Weiter"));
+        Assert.Contains("Wählen Sie Ihre Gemeinde", AppHeadFixture.After(app.FirstStart, "tap Weiter"));
         Assert.Contains("TextLabel: Seebach am Talgrund", AppHeadFixture.After(app.FirstStart, "type Seebach"));
         string home = AppHeadFixture.After(app.FirstStart, "wait Quicklinks");
         Assert.Contains("Quicklinks", home);

@@ -234,7 +234,7 @@ public class DirectoryTourismTests : ScreenSteps, IClassFixture<ScreensServerFix
     {
         var texts = Open(new wetterDetailView(), Gem2GoFunktion.wetter, 0);
 
-        Assert.Contains("Montag, 14 Dezember", texts);
+        Assert.Contains(DateTime.Today.ToString("dddd, dd MMMM", new System.Globalization.CultureInfo("de-DE")), texts);
     }
 
     [Fact]

@@ -433,7 +433,7 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
     public async Task AMenuGroupListsItsTilesAndOpensOne()
     {
         Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
-        var tiles = Tools.instanceMenuItems.Where(o => o.GroupId == 0).OrderBy(o => o.Position).ToList();   // as MainPage's menulist case
+        var tiles = Tools.instanceMenuItems.Where(o => o.GroupId == Tools.instanceMenuGroups[0].onrAsInt).OrderBy(o => o.Position).ToList();   // as MainPage's menulist case
         var view = new menuListView("Aktuelles");
         var switched = new List<EventArgs>();
         view.SwitchContent += (s, e) => switched.Add(e);

@@ -232,7 +232,7 @@ public class ScreensTests : ScreenSteps, IClassFixture<ScreensServerFixture>
     [InlineData(typeof(gewinnspielDetailView), Gem2GoFunktion.gewinnspielfeed, 8301, "Gewinnspiel zum Seefest", "Beantworten Sie die Frage und gewinnen Sie zwei Karten.")]
     [InlineData(typeof(mitteilungenDetailView), Gem2GoFunktion.notification, 8401, "Wasserleitung: Unterbrechung", "Am Vormittag ist die Wasserversorgung in der Talstraße unterbrochen.")]
     [InlineData(typeof(textDetailView), Gem2GoFunktion.getText, 8601, null, "Die Inhalte dieser App werden von der Gemeinde gepflegt.")]
-    [InlineData(typeof(veranstaltungDetailView), Gem2GoFunktion.veranstaltung, 6001, "Seefest", "Seebach am Talgrund")]
+    [InlineData(typeof(veranstaltungDetailView), Gem2GoFunktion.veranstaltung, 6001, "Seefest", "Seepromenade")]
     public void ContentDetailShowsTheServersEntry(Type view, Gem2GoFunktion funktion, int onr, string title, string text)
     {
         var texts = Open(Create(view), funktion, onr);
@@ -417,7 +417,7 @@ public class ScreensTests : ScreenSteps, IClassFixture<ScreensServerFixture>
     }
 
     [Theory]
-    [InlineData(typeof(presseinfoDetailView), Gem2GoFunktion.presseinfo, 7101, ActionType.File, "https://127.0.0.1/files/oeffnungszeiten.pdf")]
+    [InlineData(typeof(presseinfoDetailView), Gem2GoFunktion.presseinfo, 7101, ActionType.File, "@server/files/99001/oeffnungszeiten.pdf")]
     [InlineData(typeof(glossarDetailView), Gem2GoFunktion.abbreviations, 8002, ActionType.Web, "https://127.0.0.1/glossar/gemeinderat")]
     [InlineData(typeof(beaconDetailView), Gem2GoFunktion.beacon, 8101, ActionType.Web, "https://127.0.0.1/seepromenade")]
     [InlineData(typeof(gewinnspielDetailView), Gem2GoFunktion.gewinnspielfeed, 8301, ActionType.Web, "https://127.0.0.1/teilnahme")]
@@ -428,7 +428,7 @@ public class ScreensTests : ScreenSteps, IClassFixture<ScreensServerFixture>
 
         var open = (ActionLoadEventArgs)TapAction(detail, action).Single();
         Assert.Equal(action, open.TypeOfAction);
-        Assert.Equal(target, open.ActionValue is FileData file ? file.FileUrl : open.ActionValue);
+        Assert.Equal(target.Replace("@server/", fixture.Server.BaseUrl), open.ActionValue is FileData file ? file.FileUrl : open.ActionValue);
     }
 
     [Fact]

@@ -73,7 +73,7 @@ public class TownHallTests : ScreenSteps, IClassFixture<ScreensServerFixture>
         var open = Assert.IsType<LoadContentEventArgs>(switched[1]);
 
         var file = Assert.IsType<ActionLoadEventArgs>(switched[0]);
-        Assert.Equal((ActionType.File, "https://127.0.0.1/files/widmung.pdf"), (file.TypeOfAction, Assert.IsType<FileData>(file.ActionValue).FileUrl));
+        Assert.Equal((ActionType.File, fixture.Server.BaseUrl + "files/99001/widmung.pdf"), (file.TypeOfAction, Assert.IsType<FileData>(file.ActionValue).FileUrl));
         Assert.Contains("Ausschreibung Schneeräumung", Open(new amtstafelDetailView(), open.TargetFunktion, open.SourceItemData));
     }
 
@@ -118,7 +118,7 @@ public class TownHallTests : ScreenSteps, IClassFixture<ScreensServerFixture>
         var list = new beschluesseSolnorenListView();
         var switched = Switched(list);
         var first = Open(list, new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.beschluessesgvlist });
-        ChooseFilter(list, AppResourceTexts.lblImmobilienTyp, "Alle Jahre");
+        ChooseFilter(list, AppResourceTexts.lblYear, "Alle Jahre");
         var all = list.Items.ToList();
         ChooseFilter(list, AppResourceTexts.lblImmobilienArt, "Finanzen");
         var finanzen = list.Items.ToList();
@@ -186,7 +186,7 @@ public class TownHallTests : ScreenSteps, IClassFixture<ScreensServerFixture>
         var web = Assert.IsType<ActionLoadEventArgs>(switched[1]);
         ChooseFilter(list, Find<TorreviaFilterCombo>(list).Select(c => c.titel.Text).FirstOrDefault() ?? AppResourceTexts.lblKategorie, "Tiere");
 
-        Assert.Equal((ActionType.File, "https://127.0.0.1/files/getdocument.ashx?id=8601"), (file.TypeOfAction, Assert.IsType<FileData>(file.ActionValue).FileUrl));
+        Assert.Equal((ActionType.File, fixture.Server.BaseUrl + "files/99001/baubewilligung.pdf"), (file.TypeOfAction, Assert.IsType<FileData>(file.ActionValue).FileUrl));
         Assert.Equal((ActionType.Web, (object)"https://127.0.0.1/formulare/hund"), (web.TypeOfAction, web.ActionValue));
         Assert.Equal(new[] { "Hundeanmeldung online" }, list.Items.Select(i => i.Title));
     }

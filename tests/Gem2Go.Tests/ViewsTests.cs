@@ -112,18 +112,18 @@ public class MainPageJobsTests : IClassFixture<AppHeadFixture>
         string device = app.NewDevice();
         // A bookmark needs a login: the app offers it instead.
         string login = app.RunOn(device, "wait Quicklinks", "tap Zu Favoriten hinzufügen", "tap Ja", "tap Anmelden",
-            "tap Benutzername", "type anna.berger", "tap Passwort", "type falsch", "tap Anmelden", "wait fehlgeschlagen", "tap falsch", "type seebach", "tap Anmelden", "wait Erfolgreich Angemeldet");
+            "tap Benutzername", "type anna.berger", "tap Passwort", "type falsch", "tap Anmelden", "wait fehlgeschlagen", "tap falsch", "type seebach", "tap Anmelden", "wait Sie sind jetzt angemeldet");
 
         Assert.Contains("Dafür müssen Sie angemeldet sein.", AppHeadFixture.After(login, "tap Zu Favoriten hinzufügen"));
         Assert.Contains("TextLabel: Die Anmeldung ist fehlgeschlagen.", AppHeadFixture.After(login, "wait fehlgeschlagen"));
-        Assert.Contains("Quicklinks", AppHeadFixture.After(login, "wait Erfolgreich Angemeldet"));
+        Assert.Contains("Quicklinks", AppHeadFixture.After(login, "wait Sie sind jetzt angemeldet"));
         using (var db = Db(device))
         {
             Assert.Equal("anna.berger", db.ExecuteScalar<string>("select UserName from userLoging where Gnr = 99001 and SessionId <> ''"));
             Assert.Equal(0, db.ExecuteScalar<int>("select count(*) from bookmarkItem"));
         }
 
-        string logout = app.RunOn(device, "wait Quicklinks", "link gem2go://detailview?category=login&gnr=99001", "tap Abmelden", "tap Ja", "wait Erfolgreich Abgemeldet");
+        string logout = app.RunOn(device, "wait Quicklinks", "link gem2go://detailview?category=login&gnr=99001", "tap Abmelden", "tap Ja", "wait Sie wurden abgemeldet");
 
         Assert.Contains("Wollen Sie sich wirklich abmelden?", AppHeadFixture.After(logout, "tap Abmelden"));
         using (var db = Db(device))

@@ -311,7 +311,7 @@ public sealed class WorldsAppFixture : IDisposable
                 "tap Neu registrieren", "wait Anmeldung fehlgeschlagen", "tap 1111", "type 2468", "tap Neu registrieren", "wait Kartennummer: 500100")
             + Run(gemCardDevice, "tap Erkunden", "wait Freizeitkarte", "tap Freizeitkarte", "wait Buchungen", "tap Buchungen", "wait Sommerpaket", "back", "wait Eintritte", "tap Eintritte", "wait Talstation"));
         Task<string> jalravo = Task.Run(() => Run(AppHeadFixture.CopyDevice(device), "grant", "tap Erkunden", "wait Biotonne", "tap Biotonne", "wait QR-Code scannen", "tap QR-Code scannen", "grant", "camera " + binCode,
-            "wait Biotonne Hauptplatz 3", "tap Biotonne Hauptplatz 3", "wait Jalravo Schlecht", "tap Jalravo Schlecht", "wait Sammlungsdetails"));
+            "wait Biotonne Hauptplatz 3", "tap Biotonne Hauptplatz 3", "wait Schlecht", "tap Schlecht", "wait Sammlungsdetails"));
 
         talberexLogin.Wait();
         string profileDevice = AppHeadFixture.CopyDevice(talberexDevice), later = AppHeadFixture.CopyDevice(talberexDevice);
@@ -432,7 +432,7 @@ public class WorldsFromMainPageTests : IClassFixture<WorldsAppFixture>
     public void JalravoRegistersTheScannedBinThenListsItsScansAndShowsOne()
     {
         Assert.Contains("TextLabel: Biotonne Hauptplatz 3", AppHeadFixture.After(app.Jalravo, "wait Biotonne Hauptplatz 3"));
-        string scans = AppHeadFixture.After(app.Jalravo, "wait Jalravo Schlecht");
+        string scans = AppHeadFixture.After(app.Jalravo, "wait Schlecht");
         Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(scans, @"TextLabel: \d\d\.\d\d\.\d{4}, \d\d:\d\d").Count);
         string detail = AppHeadFixture.After(app.Jalravo, "wait Sammlungsdetails");
         Assert.Contains("TextLabel: 62%", detail);

@@ -8,6 +8,7 @@ public partial class TorreviaGemeindeDropdown : ContentView
 {
     CachedImageFF gemeindeWappen;
     AbsoluteLayout alImg;
+    TextLabel gemeindeLabel;
 
     public TorreviaGemeindeDropdown()
     {
@@ -68,13 +69,13 @@ public partial class TorreviaGemeindeDropdown : ContentView
         buttonGrid.Add(alImg, 0, 0);
 
 
-        TextLabel gemeindeLabel = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelInstanceHeader);
+        gemeindeLabel = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelInstanceHeader);
         gemeindeLabel.MaxLines = 1;
         gemeindeLabel.VerticalTextAlignment = TextAlignment.Center;
         gemeindeLabel.VerticalOptions = LayoutOptions.Center;
         gemeindeLabel.LineBreakMode = LineBreakMode.TailTruncation;
-        // The name binds to Tools.currentFav as it is at construction time; replacing that object
-        // does not update this label.
+        // The name binds to Tools.currentFav; InitImageBindingContext takes the object that is
+        // current then.
         gemeindeLabel.BindingContext = Tools.currentFav;
         gemeindeLabel.SetBinding(Label.TextProperty, "Name");
         gemeindeLabel.SetBinding(Label.FontSizeProperty, "CustomFontSize");
@@ -136,11 +137,13 @@ public partial class TorreviaGemeindeDropdown : ContentView
     }
 
     /// <summary>
-    /// Call this after Tools.instanceConfig is replaced, since the bindings keep the old instance.
+    /// Call this after Tools.instanceConfig or Tools.currentFav is replaced, since the bindings keep
+    /// the old instance.
     /// </summary>
     public void InitImageBindingContext()
     {
         alImg.BindingContext = Tools.instanceConfig;
         gemeindeWappen.BindingContext = Tools.instanceConfig;
+        gemeindeLabel.BindingContext = Tools.currentFav;
     }
 }

@@ -11,7 +11,8 @@ namespace QuaroRix.Data
     /// <summary>
     /// Loads the municipalities the app offers (the gemeindeinfo list of the independent gnr) and a
     /// municipality's configuration with its tiles (gmdconfigx), keeps both in SQLite and makes the
-    /// configuration the open one (Tools.instanceConfig, Tools.jsonConfig, Tools.instanceMenuItems).
+    /// configuration the open one (Tools.instanceConfig, Tools.jsonConfig, Tools.instanceMenuItems,
+    /// Tools.instanceMenuGroups).
     /// </summary>
     public class GemeindeData
     {
@@ -77,8 +78,8 @@ namespace QuaroRix.Data
 
         /// <summary>
         /// Loads the configuration of gnr from the server (from the cache only when cacheOnly),
-        /// stores it with its tiles and opens it. Without an answer the stored configuration and
-        /// tiles are opened; false when there is none.
+        /// stores it with its groups and tiles and opens it. Without an answer the stored
+        /// configuration, groups and tiles are opened; false when there is none.
         /// </summary>
         public async Task<bool> LoadGmdConfig(int gnr, bool cacheOnly)
         {
@@ -104,6 +105,7 @@ namespace QuaroRix.Data
                 }
                 Tools.instanceConfig = stored;
                 Tools.instanceMenuItems = SqlDatabase.gemeindeKachelGetList(gnr);
+                Tools.instanceMenuGroups = SqlDatabase.gemeindeKachelGruppeGetList(gnr).OrderBy(g => g.Reihung).ToList();
                 return true;
             }
 
@@ -119,26 +121,36 @@ namespace QuaroRix.Data
             }
 
             List<menuItem> menuItems = new List<menuItem>();
+            List<menuGroup> menuGroups = new List<menuGroup>();
             if (json.gruppen != null)
             {
                 foreach (KachelItemGruppe gruppe in json.gruppen.OrderBy(g => g.reihung))
                 {
+                    // The configuration holds a group's tiles in the group itself: the group is
+                    // numbered by its place (1, 2 ...) and its tiles carry that number.
+                    menuGroup group = new menuGroup();
+                    group.loadFromJson(konfig.Gnr, true, gruppe);
+                    group.onr = (menuGroups.Count + 1).ToString();
+                    menuGroups.Add(group);
                     foreach (KachelGruppeItem kachel in gruppe.funktionen ?? new List<KachelGruppeItem>())
                     {
                         menuItem item = new menuItem();
                         item.loadFromJson(konfig.Gnr, true, kachel);
                         item.GruppeReihung = gruppe.reihung;
-                        item.GroupId = gruppe.onrAsInt;
+                        item.GroupId = group.onrAsInt;
                         menuItems.Add(item);
                     }
                 }
             }
             SqlDatabase.gemeindeKachelGetList(konfig.Gnr).ForEach(m => SqlDatabase.gemeindeKachelDel(m));
             menuItems.ForEach(m => SqlDatabase.gemeindeKachelAdd(m));
+            SqlDatabase.gemeindeKachelGruppeGetList(konfig.Gnr).ForEach(g => SqlDatabase.gemeindeKachelGruppeDel(g));
+            menuGroups.ForEach(g => SqlDatabase.gemeindeKachelGruppeAdd(g));
 
             Tools.jsonConfig = json;
             Tools.instanceConfig = konfig;
             Tools.instanceMenuItems = menuItems;
+            Tools.instanceMenuGroups = menuGroups;
             return true;
         }
     }

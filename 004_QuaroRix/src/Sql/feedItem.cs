@@ -179,6 +179,8 @@ namespace QuaroRix.Sql
                 // The entry's target object is "onr-onrgnr" in eid.
                 if (!string.IsNullOrEmpty(json.eid)) { objLink = json.eid.Split('-')[0]; }
                 Eot = json.eot;
+                // A tap opens the entry by its own type (NEWS the news, VERANSTALTUNG the event ...).
+                KachelFunktion = Tools.GetFunktion(!string.IsNullOrEmpty(json.ot) ? json.ot : json.eot);
                 Bezeichnung = json.name;
                 Text = json.text;
                 Img = json.img;

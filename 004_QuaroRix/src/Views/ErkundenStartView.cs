@@ -606,6 +606,7 @@ namespace QuaroRix.Views
                         startParameter.onrgnr = startParameter.OnrGnr.ToString();
                         OnSwitchContent(this, new LoadContentEventArgs(LoadContentEventArgs.SwitchTarget.GenericView, startParameter)
                         {
+                            TargetFunktion = startParameter.Funktion,
                             Header = kachel != null ? kachel.Text : AppResourceTexts.appTitle
                         });
                         return;

@@ -115,7 +115,7 @@ namespace QuaroRix.Views
 
                 filters.Add(comboBoxArt);
 
-                comboBoxYear = new TorreviaFilterCombo(AppResourceTexts.lblImmobilienTyp, YearFilter);
+                comboBoxYear = new TorreviaFilterCombo(AppResourceTexts.lblYear, YearFilter);
                 comboBoxYear.SwitchContent += (s, e) => { OnSwitchContent(s, e); };
                 comboBoxYear.SelectionChanged += (s, e) =>
                 {
