@@ -9,7 +9,7 @@ using Xunit;
 namespace Gem2Go.Tests;
 
 /// <summary>The stand-in server, and a first start (municipality chosen) whose data folder the other runs start from.</summary>
-public sealed class AppHeadFixture : IDisposable
+public class AppHeadFixture : IDisposable
 {
     readonly StandInServer server;
     readonly string root;
@@ -18,7 +18,10 @@ public sealed class AppHeadFixture : IDisposable
     public string DataDir { get; } = Directory.CreateTempSubdirectory("apphead-device").FullName;
     public string FirstStart { get; }
 
-    public AppHeadFixture()
+    public AppHeadFixture() : this(data => data) { }
+
+    /// <summary>The server serves the folder that data makes of the shipped data folder.</summary>
+    protected AppHeadFixture(Func<string, string> data)
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -26,7 +29,7 @@ public sealed class AppHeadFixture : IDisposable
         probe.Stop();
         root = AppContext.BaseDirectory;
         while (!Directory.Exists(Path.Combine(root, "stubs", "Server", "data"))) { root = Path.GetDirectoryName(root); }
-        server = new StandInServer(port, Path.Combine(root, "stubs", "Server", "data"), StoreDir, null);
+        server = new StandInServer(port, data(Path.Combine(root, "stubs", "Server", "data")), StoreDir, null);
         server.Start();
         Url = $"http://127.0.0.1:{port}/";
         FirstStart = Run("grant", "tap Weiter", "type Seebach", "tap Seebach am Talgrund", "tap Weiter", "tap Weiter", "wait Quicklinks");
