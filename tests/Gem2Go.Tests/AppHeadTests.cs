@@ -12,24 +12,34 @@ namespace Gem2Go.Tests;
 public class AppHeadFixture : IDisposable
 {
     readonly StandInServer server;
-    readonly string root;
     public string Url { get; }
     public string StoreDir { get; } = Directory.CreateTempSubdirectory("apphead-store").FullName;
     public string DataDir { get; } = Directory.CreateTempSubdirectory("apphead-device").FullName;
     public string FirstStart { get; }
+
+    /// <summary>The repository's folder (where stubs/ stands) and the stand-in server's shipped data in it.</summary>
+    public static string Root { get; } = FindRoot(AppContext.BaseDirectory);
+    public static string ServerData => Path.Combine(Root, "stubs", "Server", "data");
+
+    /// <summary>A port that no one on this machine listens on.</summary>
+    public static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
+    static string FindRoot(string dir) => Directory.Exists(Path.Combine(dir, "stubs", "Server", "data")) ? dir : FindRoot(Path.GetDirectoryName(dir));
 
     public AppHeadFixture() : this(data => data) { }
 
     /// <summary>The server serves the folder that data makes of the shipped data folder.</summary>
     protected AppHeadFixture(Func<string, string> data)
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        root = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(root, "stubs", "Server", "data"))) { root = Path.GetDirectoryName(root); }
-        server = new StandInServer(port, data(Path.Combine(root, "stubs", "Server", "data")), StoreDir, null);
+        int port = FreePort();
+        server = new StandInServer(port, data(ServerData), StoreDir, null);
         server.Start();
         Url = $"http://127.0.0.1:{port}/";
         FirstStart = Run("grant", "tap Weiter", "type Seebach", "tap Seebach am Talgrund", "tap Weiter", "tap Weiter", "wait Quicklinks");
@@ -55,13 +65,13 @@ public class AppHeadFixture : IDisposable
     }
 
     /// <summary>Starts the app with the launcher on the given device folder and returns what it printed.</summary>
-    public string RunOn(string device, params string[] steps) => Launch(root, device, new Dictionary<string, string> { ["GEM2GO_SERVER_URL"] = Url }, steps);
+    public string RunOn(string device, params string[] steps) => Launch(device, new Dictionary<string, string> { ["GEM2GO_SERVER_URL"] = Url }, steps);
 
     /// <summary>Starts the app with the launcher on the device folder, with these settings, and returns what it printed.</summary>
-    public static string Launch(string root, string device, IDictionary<string, string> settings, string[] steps)
+    public static string Launch(string device, IDictionary<string, string> settings, string[] steps)
     {
         var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-        foreach (string a in new[] { "run", "--no-build", "--project", Path.Combine(root, "stubs", "AndroidLauncher", "AndroidLauncher.csproj"), "--", "--data", device }.Concat(steps))
+        foreach (string a in new[] { "run", "--no-build", "--project", Path.Combine(Root, "stubs", "AndroidLauncher", "AndroidLauncher.csproj"), "--", "--data", device }.Concat(steps))
             start.ArgumentList.Add(a);
         foreach (var setting in settings) { start.Environment[setting.Key] = setting.Value; }
         using var process = Process.Start(start);

@@ -1,6 +1,4 @@
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using Microsoft.Maui.Networking;
 using QuaroRix.Data;
@@ -166,10 +164,7 @@ public class DataLayerTests : IClassFixture<DataLayerTests.ServerFixture>
 
         public ServerFixture()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = AppHeadFixture.FreePort();
 
             string root = Path.GetFullPath(Path.Combine(SourceDir(), "..", ".."));
             var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };

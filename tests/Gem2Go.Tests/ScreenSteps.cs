@@ -62,11 +62,7 @@ public abstract class ScreenSteps
     /// <summary>Loads a list screen as MainPage does and runs the main thread until it is shown.</summary>
     protected List<itemBase> Open(MasterListView view, MasterListView.ListLoadingData data)
     {
-        bool loaded = false;
-        view.ContentLoaded += (s, e) => loaded = true;
-        Device.MainLooper.Prepare();
-        view.LoadListData(seebach, data);
-        Pump(() => loaded);
+        Load(view, () => view.LoadListData(seebach, data));
         return view.Items.ToList();
     }
 
@@ -80,12 +76,18 @@ public abstract class ScreenSteps
     /// <summary>Loads a detail screen as MainPage does; the texts of the labels it shows.</summary>
     protected List<string> Open(MasterDetailView view, MasterDetailView.DetailLoadingData data)
     {
+        Load(view, () => view.LoadDetailData(seebach, data));
+        return Find<Label>(view).Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList();
+    }
+
+    /// <summary>Starts loading a screen and runs the main thread until it is shown.</summary>
+    static void Load(ViewContainer view, Action load)
+    {
         bool loaded = false;
         view.ContentLoaded += (s, e) => loaded = true;
         Device.MainLooper.Prepare();
-        view.LoadDetailData(seebach, data);
+        load();
         Pump(() => loaded);
-        return Find<Label>(view).Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)).ToList();
     }
 
     /// <summary>Runs the main thread until done (at most 20 s).</summary>

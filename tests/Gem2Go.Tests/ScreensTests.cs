@@ -1,6 +1,4 @@
 // The screens of issue 8 (news, town hall, calendar ...) loading the stand-in content server's data as MainPage opens them.
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
@@ -28,14 +26,9 @@ public sealed class ScreensServerFixture : IDisposable
 
     public ScreensServerFixture()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        int port = AppHeadFixture.FreePort();
 
-        string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", "Server", "data"))) { dir = Path.GetDirectoryName(dir); }
-        Server = new StandInServer(port, Path.Combine(dir, "stubs", "Server", "data"), StoreDir, null);
+        Server = new StandInServer(port, AppHeadFixture.ServerData, StoreDir, null);
         Server.Start();
         // The app opens its SQLite store at start.
         SqlDatabase.openDatabase(Path.Combine(StoreDir, "sqlite.db"));

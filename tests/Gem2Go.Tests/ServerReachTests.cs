@@ -21,9 +21,7 @@ public class ServerReachTests : IClassFixture<AppHeadFixture>
     /// <summary>The tiles of the server's configuration (not the access-control worlds, which need their own servers).</summary>
     static List<string> Tiles()
     {
-        string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", "Server", "data"))) { dir = Path.GetDirectoryName(dir); }
-        var config = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "stubs", "Server", "data", "99001", "gmdconfigx.json")));
+        var config = JsonNode.Parse(File.ReadAllText(Path.Combine(AppHeadFixture.ServerData, "99001", "gmdconfigx.json")));
         string[] worlds = { "talberexwelt", "asutwelt", "gemcardwelt", "jalravowelt" };
         return config["gruppen"].AsArray().SelectMany(g => g["funktionen"].AsArray())
             .Where(t => !worlds.Contains((string)t["funktion"])).Select(t => (string)t["icontext"]).ToList();

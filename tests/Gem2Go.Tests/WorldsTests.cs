@@ -1,7 +1,5 @@
 using System.Diagnostics;
 using System.Globalization;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using SkiaSharp;
@@ -27,14 +25,9 @@ public sealed class AccessControlServerFixture : IDisposable
 
     public AccessControlServerFixture()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        int port = AppHeadFixture.FreePort();
 
-        string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", "Server", "data"))) { dir = Path.GetDirectoryName(dir); }
-        Server = new StandInServer(port, Path.Combine(dir, "stubs", "Server", "data"), Path.Combine(Path.GetTempPath(), "worlds-store-" + port), null);
+        Server = new StandInServer(port, AppHeadFixture.ServerData, Path.Combine(Path.GetTempPath(), "worlds-store-" + port), null);
         Server.Start();
 
         TalberexAccessApi.BaseUrl = Server.BaseUrl.TrimEnd('/');
@@ -275,7 +268,6 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
 public sealed class WorldsAppFixture : IDisposable
 {
     readonly StandInServer server;
-    readonly string root;
     public string Talberex { get; }
     public string Telsarix { get; }
     public string GemCard { get; }
@@ -285,13 +277,8 @@ public sealed class WorldsAppFixture : IDisposable
 
     public WorldsAppFixture()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        root = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(root, "stubs", "Server", "data"))) { root = Path.GetDirectoryName(root); }
-        server = new StandInServer(port, Path.Combine(root, "stubs", "Server", "data"), Directory.CreateTempSubdirectory("worlds-app-store").FullName, null);
+        int port = AppHeadFixture.FreePort();
+        server = new StandInServer(port, AppHeadFixture.ServerData, Directory.CreateTempSubdirectory("worlds-app-store").FullName, null);
         server.Start();
 
         string device = Directory.CreateTempSubdirectory("worlds-device").FullName;
@@ -330,7 +317,7 @@ public sealed class WorldsAppFixture : IDisposable
     }
 
     /// <summary>Starts the app with the launcher on the device folder, its access-control hosts pointed at the server, and returns what it printed.</summary>
-    string Run(string device, params string[] steps) => AppHeadFixture.Launch(root, device, new Dictionary<string, string>
+    string Run(string device, params string[] steps) => AppHeadFixture.Launch(device, new Dictionary<string, string>
     {
         ["GEM2GO_SERVER_URL"] = server.BaseUrl,
         ["TALBEREX_SERVER_URL"] = server.BaseUrl.TrimEnd('/'),

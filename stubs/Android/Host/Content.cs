@@ -93,7 +93,6 @@ namespace Android.Content
 		public const string ExtraTitle = "android.intent.extra.TITLE";
 		public const string ExtraLocalOnly = "android.intent.extra.LOCAL_ONLY";
 		public const string ExtraText = "android.intent.extra.TEXT";
-		public const string ExtraSubject = "android.intent.extra.SUBJECT";
 
 		readonly Dictionary<string, object> extras = new Dictionary<string, object> ();
 

@@ -21,7 +21,7 @@ namespace AndroidHost
 		readonly Assembly app;
 		readonly Dictionary<Element, IVisualElementRenderer> renderers = new Dictionary<Element, IVisualElementRenderer> ();
 		readonly Dictionary<ItemsView, List<(object item, View view)>> realized = new Dictionary<ItemsView, List<(object, View)>> ();
-		readonly HashSet<View> groupRows = new HashSet<View> ();   // group headers and footers of grouped lists: not selectable
+		readonly HashSet<View> groupRows = new HashSet<View> ();   // group headers of grouped lists: not selectable
 		int shownToasts, shownNotifications, shownIntents, shownCalls;
 		InputView focused;   // the text field last tapped: the keyboard types into it
 
@@ -196,7 +196,7 @@ namespace AndroidHost
 			return n;
 		}
 
-		/// <summary>The rows of a list, made from its item template the way the platform's list does; a grouped list shows each group's header, its items and its footer (where it has those templates).</summary>
+		/// <summary>The rows of a list, made from its item template the way the platform's list does; a grouped list shows each group's header (where it has one) and its items.</summary>
 		List<(object item, View view)> Rows (ItemsView list)
 		{
 			var grouped = list as GroupableItemsView;
@@ -206,7 +206,6 @@ namespace AndroidHost
 				if (grouped.GroupHeaderTemplate != null) entries.Add ((item, grouped.GroupHeaderTemplate, true));
 				foreach (var child in (item as IEnumerable)?.Cast<object> () ?? Enumerable.Empty<object> ())
 					entries.Add ((child, list.ItemTemplate, false));
-				if (grouped.GroupFooterTemplate != null) entries.Add ((item, grouped.GroupFooterTemplate, true));
 			}
 			if (realized.TryGetValue (list, out var rows) && rows.Select (r => r.item).SequenceEqual (entries.Select (x => x.item)))
 				return rows;

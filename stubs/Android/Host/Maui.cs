@@ -208,15 +208,12 @@ namespace Microsoft.Maui
 			public DeviceType DeviceType => DeviceType.Physical;
 		}
 
-		/// <summary>Share as on Android: a SEND intent with the text and link, in the system's chooser.</summary>
+		/// <summary>Share as on Android: a SEND intent with the link, in the system's chooser.</summary>
 		sealed class ShareIntent : IShare
 		{
 			public Task RequestAsync (ShareTextRequest request)
 			{
-				var send = new Intent (Intent.ActionSend).SetType ("text/plain")
-					.PutExtra (Intent.ExtraText, string.Join (System.Environment.NewLine, new [] { request.Text, request.Uri }.Where (s => !string.IsNullOrWhiteSpace (s))));
-				if (!string.IsNullOrWhiteSpace (request.Subject))
-					send.PutExtra (Intent.ExtraSubject, request.Subject);
+				var send = new Intent (Intent.ActionSend).SetType ("text/plain").PutExtra (Intent.ExtraText, request.Uri);
 				Device.Application.StartActivity (Intent.CreateChooser (send, request.Title ?? "").SetFlags (ActivityFlags.ClearTop | ActivityFlags.NewTask));
 				return Task.CompletedTask;
 			}
