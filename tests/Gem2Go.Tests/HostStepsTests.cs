@@ -70,7 +70,7 @@ public class HostStepsTests : IClassFixture<AppHeadFixture>
 
         // Card 100200300: its tag id, the bytes as the reader reports them (least significant first).
         string output = AppHeadFixture.Launch(app.NewDevice(), new Dictionary<string, string> { ["GEM2GO_SERVER_URL"] = app.Url, ["TALBEREX_SERVER_URL"] = app.Url.TrimEnd('/') },
-            new[] { "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof", "wait NFC aktiv", "nfc 6CEFF805", "tap Kundennummer", "type 4711", "tap Registrieren", "wait Recyclinghof Auslastung",
+            new[] { "wait Quicklinks", "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof", "wait NFC aktiv", "nfc 6CEFF805", "tap Kundennummer", "type 4711", "tap Registrieren", "wait Recyclinghof Auslastung",
                 "wait Buchungen", "tap Buchungen", "wait 1001", "tap " + DateTime.Today.AddMonths(-2).ToString("dd.MM.yyyy"), "type " + Day(-10), "tap " + Day(0), "type " + Day(-4), "tap Suchen" });
 
         Assert.Contains("Entry: 100200300", AppHeadFixture.After(output, "nfc 6CEFF805"));

@@ -290,21 +290,21 @@ public sealed class WorldsAppFixture : IDisposable
         // the app starts again for the world's jobs (an open message sheet would take the first
         // back), and, twelve days later, with a day and a half left on the token.
         string talberexDevice = AppHeadFixture.CopyDevice(device), gemCardDevice = AppHeadFixture.CopyDevice(device);
-        Task<string> talberexLogin = Task.Run(() => Run(talberexDevice, "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof", "wait Manuelle Eingabe", "tap Manuelle Eingabe",
+        Task<string> talberexLogin = Task.Run(() => Run(talberexDevice, "wait Quicklinks", "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof", "wait Manuelle Eingabe", "tap Manuelle Eingabe",
             "tap Kundennummer", "type 4711", "tap RFID", "type 999999", "tap Registrieren", "wait passen nicht zusammen", "tap 999999", "type 100200300", "tap Registrieren", "wait Recyclinghof Auslastung"));
-        Task<string> telsarix = Task.Run(() => Run(AppHeadFixture.CopyDevice(device), "tap Erkunden", "wait Zutritt", "tap Zutritt", "wait Geburtsdatum", "tap Geburtsdatum *", "type 12.04.1985", "tap Pin", "type 4711",
+        Task<string> telsarix = Task.Run(() => Run(AppHeadFixture.CopyDevice(device), "wait Quicklinks", "tap Erkunden", "wait Zutritt", "tap Zutritt", "wait Geburtsdatum", "tap Geburtsdatum *", "type 12.04.1985", "tap Pin", "type 4711",
             "tap Neu registrieren", "wait PIN: 4711", "tap Berechtigungen", "wait Saisonkarte", "back", "wait Verlauf", "tap Verlauf", "wait Menge"));
-        Task<string> gemCard = Task.Run(() => Run(gemCardDevice, "tap Erkunden", "wait Freizeitkarte", "tap Freizeitkarte", "wait Kartennummer *", "tap Kartennummer *", "type GC500100", "tap Pin *", "type 1111",
+        Task<string> gemCard = Task.Run(() => Run(gemCardDevice, "wait Quicklinks", "tap Erkunden", "wait Freizeitkarte", "tap Freizeitkarte", "wait Kartennummer *", "tap Kartennummer *", "type GC500100", "tap Pin *", "type 1111",
                 "tap Neu registrieren", "wait Anmeldung fehlgeschlagen", "tap 1111", "type 2468", "tap Neu registrieren", "wait Kartennummer: 500100")
-            + Run(gemCardDevice, "tap Erkunden", "wait Freizeitkarte", "tap Freizeitkarte", "wait Buchungen", "tap Buchungen", "wait Sommerpaket", "back", "wait Eintritte", "tap Eintritte", "wait Talstation"));
-        Task<string> jalravo = Task.Run(() => Run(AppHeadFixture.CopyDevice(device), "grant", "tap Erkunden", "wait Biotonne", "tap Biotonne", "wait QR-Code scannen", "tap QR-Code scannen", "grant", "camera " + binCode,
+            + Run(gemCardDevice, "wait Quicklinks", "tap Erkunden", "wait Freizeitkarte", "tap Freizeitkarte", "wait Buchungen", "tap Buchungen", "wait Sommerpaket", "back", "wait Eintritte", "tap Eintritte", "wait Talstation"));
+        Task<string> jalravo = Task.Run(() => Run(AppHeadFixture.CopyDevice(device), "grant", "wait Quicklinks", "tap Erkunden", "wait Biotonne", "tap Biotonne", "wait QR-Code scannen", "tap QR-Code scannen", "grant", "camera " + binCode,
             "wait Biotonne Hauptplatz 3", "tap Biotonne Hauptplatz 3", "wait Schlecht", "tap Schlecht", "wait Sammlungsdetails"));
 
         talberexLogin.Wait();
         string profileDevice = AppHeadFixture.CopyDevice(talberexDevice), later = AppHeadFixture.CopyDevice(talberexDevice);
         SetStored(later, userSetting.SettingType.TalberexApiAuthTokenExpiration, DateTime.UtcNow.AddHours(36).ToString(new CultureInfo("de-DE")));
         BeforeRenewal = Stored(later);
-        string[] open = { "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof" };
+        string[] open = { "wait Quicklinks", "tap Erkunden", "wait Recyclinghof", "tap Recyclinghof" };
         Task<string>[] talberexJobs =
         {
             Task.Run(() => Run(talberexDevice, open.Concat(new[] { "wait Tarife", "tap Tarife", "wait Firmenpreis", "back", "wait Buchungen", "tap Buchungen", "wait 1011" }).ToArray())),
@@ -409,7 +409,7 @@ public class WorldsFromMainPageTests : IClassFixture<WorldsAppFixture>
     [Fact]
     public void GemCardFindsTheCustomerWithThePinThenShowsBookingsAndTransactions()
     {
-        Assert.Contains("Anmeldung fehlgeschlagen", AppHeadFixture.After(app.GemCard, "wait Anmeldung fehlgeschlagen"));
+        Assert.Contains("TextLabel: Anmeldung fehlgeschlagen", AppHeadFixture.After(app.GemCard, "wait Anmeldung fehlgeschlagen"));
         Assert.Contains("TextLabel: Kartennummer: 500100", AppHeadFixture.After(app.GemCard, "wait Kartennummer: 500100"));
         Assert.Equal(2, AppHeadFixture.After(app.GemCard, "wait Sommerpaket").Split("TextLabel: Sommerpaket").Length - 1);
         Assert.Contains("TextLabel: Talstation Bergbahn", AppHeadFixture.After(app.GemCard, "wait Talstation"));
