@@ -58,10 +58,12 @@ public class ServerReachTests : IClassFixture<AppHeadFixture>
     }
 
     [Fact]
-    public void ADocumentOpensAsAPdfWithItsText()
+    public void ADocumentOpensAsAPdfWithTheFullscreenHintThenItsText()
     {
-        string output = app.RunOn(app.NewDevice(), "wait Quicklinks", "tap Erkunden", "tap Rathaus", "tap Dokumente", "tap Ortsplan", "wait Hauptplatz");
+        string output = app.RunOn(app.NewDevice(), "wait Quicklinks", "tap Erkunden", "tap Rathaus", "tap Dokumente", "tap Ortsplan", "wait Vollbild", "tap OK", "wait Hauptplatz");
 
+        // The first document shows its hint once the detail is on the screen's stack.
+        Assert.Contains("TextLabel: Tippen Sie auf", AppHeadFixture.After(output, "wait Vollbild"));
         Assert.Contains("Label: Ortsplan der Gemeinde Seebach am Talgrund. Das Gemeindeamt steht am Hauptplatz 1.", AppHeadFixture.After(output, "wait Hauptplatz"));
     }
 

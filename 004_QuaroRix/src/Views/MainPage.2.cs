@@ -2252,6 +2252,7 @@ namespace QuaroRix.Views {
 							// The new screen is stacked (still transparent) and shown once it has loaded.
 							nextViewContainer = new MainPageViewContainer { Content = masterDetailView, ContentType = MainPageViewContainer.ViewContentType.Content, ParkPosition = MainPageViewContainer.ViewParking.Visible, Opacity = 0 };
 							addViewContainer(nextViewContainer);
+							masterDetailView.InTreeView = true;
 							masterDetailView.ContentLoaded += delegate (object sender2, EventArgs e2) {
 								areContentLoaded.Set();
 							};
