@@ -10,16 +10,15 @@ namespace Gem2Go.StandIn;
 public sealed partial class StandInServer
 {
     /// <summary>
-    /// suche?search=WORD[&amp;kachelids=1,2]: the entries of the tiles' data files (the file of a
-    /// tile's function, "newslist" reads news.json; the tiles of gmdconfigx named in kachelids, all
-    /// without) whose title or text holds the word, each with its tile and a link to its detail
+    /// suche?search=WORD[&amp;kachelids=1,2]: the entries of the tiles' lists (the list of a tile's
+    /// function, "newslist" the news; the tiles of gmdconfigx named in kachelids, all without) that
+    /// GetData's search filter finds, each with its tile and a link to its detail
     /// (detailview?category=&lt;file&gt;&amp;gnr=&amp;onr=).
     /// </summary>
     JsonNode Search(int gnr, NameValueCollection query)
     {
         string word = (query["search"] ?? "").Trim();
-        string dir = Path.Combine(dataDir, gnr.ToString(CultureInfo.InvariantCulture));
-        string config = Path.Combine(dir, "gmdconfigx.json");
+        string config = Path.Combine(dataDir, gnr.ToString(CultureInfo.InvariantCulture), "gmdconfigx.json");
         if (word.Length == 0 || !File.Exists(config)) { return null; }
         string[] wanted = (query["kachelids"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries);
 
@@ -28,13 +27,12 @@ public sealed partial class StandInServer
         foreach (JsonNode tile in (JsonNode.Parse(File.ReadAllText(config))["gruppen"] as JsonArray ?? new JsonArray()).SelectMany(g => g?["funktionen"] as JsonArray ?? new JsonArray()))
         {
             string stem = Regex.Replace((Str(tile, "funktion") ?? "").Split('?')[0], "list.*$", "");
-            string file = Path.Combine(dir, stem + ".json");
-            if ((wanted.Length > 0 && !wanted.Contains(Str(tile, "kachelId"))) || !File.Exists(file) || !searched.Add(stem)) { continue; }
-            if (ResolveDates(JsonNode.Parse(File.ReadAllText(file))) is not JsonArray entries) { continue; }
+            if ((wanted.Length > 0 && !wanted.Contains(Str(tile, "kachelId"))) || !searched.Add(stem)) { continue; }
+            // The tile's list, as GetData serves it with the word as its search filter.
+            if (GetData(stem, System.Web.HttpUtility.ParseQueryString("gnr=" + gnr.ToString(CultureInfo.InvariantCulture) + "&search=" + Uri.EscapeDataString(word))) is not JsonArray entries) { continue; }
             foreach (JsonNode entry in entries.Where(e => e is JsonObject && Str(e, "onr") != null && Str(e, "bez") != null))
             {
                 string text = WebUtility.HtmlDecode(Regex.Replace(Str(entry, "vorschautext") ?? Str(entry, "text") ?? "", "<[^>]+>", " ")).Trim();
-                if (!Str(entry, "bez").Contains(word, StringComparison.OrdinalIgnoreCase) && !text.Contains(word, StringComparison.OrdinalIgnoreCase)) { continue; }
                 hits.Add(new JsonObject
                 {
                     ["onr"] = Str(entry, "onr"),
