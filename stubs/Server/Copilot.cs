@@ -1,6 +1,7 @@
-// Stand-in of the copilot service (appio/api/copilot/chat, appio/api/copilot/explanation/{id}): answers from the municipalities' data files and documents.
+// Stand-in of the copilot service (appio/api/copilot/chat, appio/api/copilot/explanation/{id}, appio/api/copilot/explanation/check): answers from the municipalities' data files and documents.
 using System.Globalization;
 using System.Net;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
@@ -13,8 +14,11 @@ namespace Gem2Go.StandIn;
 /// - chat: the entries of the data files that share the most words with the last question (a word
 ///   in the title counts twice); the answer is their title and the sentences that hold those
 ///   words, each marked [Rn] with its reference (a gem2go:// link to the entry).
-/// - explanation/{id}: the document with onr id (an entry whose datei is a served PDF): without a
-///   question its first sentences, else the sentences that share words with the question.
+/// - explanation/{id}: the document with onr id (an entry whose datei is a served PDF) or with the
+///   id the check gave it: without a question its first sentences, else the sentences that share
+///   words with the question.
+/// - explanation/check ({chat_uuid, doc_download_url}): {message: "ok", fileId} for a PDF this server
+///   serves (files/{gnr}/{name}) with text to explain, else {message} saying why not.
 /// Nothing found or no question: a system answer that says so.
 /// </summary>
 public sealed partial class StandInServer
@@ -34,6 +38,7 @@ public sealed partial class StandInServer
         string question = (request["messages"] as JsonArray ?? new JsonArray())
             .Where(m => m != null && RoleOf(m["role"]) == 0).Select(m => Str(m, "content")).LastOrDefault();
         string[] words = Words(question);
+        if (path == "appio/api/copilot/explanation/check") { return Check(req, Str(request, "doc_download_url")); }
 
         JsonObject answer;
         string[] parts = path.Split('/');
@@ -119,9 +124,10 @@ public sealed partial class StandInServer
     JsonObject Explain(string id, string[] words, bool noQuestion)
     {
         var doc = Entries().FirstOrDefault(e => Str(e.entry, "onr") == id && (Str(e.entry, "datei") ?? "").EndsWith(".pdf", StringComparison.OrdinalIgnoreCase));
-        if (doc.entry == null) { return null; }
-        string file = Path.Combine(dataDir, doc.gnr, Path.GetFileName(Str(doc.entry, "datei")));
-        if (!File.Exists(file)) { return null; }
+        string file = doc.entry != null ? Path.Combine(dataDir, doc.gnr, Path.GetFileName(Str(doc.entry, "datei")))
+            : Directory.GetDirectories(dataDir).SelectMany(d => Directory.GetFiles(d, "*.pdf")).FirstOrDefault(f => DocumentId(f) == id);
+        if (file == null || !File.Exists(file)) { return null; }
+        string title = Str(doc.entry, "bez") ?? Path.GetFileName(file);
 
         string[] sentences = Sentences(PdfText(File.ReadAllBytes(file)));
         string[] chosen = noQuestion ? sentences.Take(3).ToArray() : sentences.Where(s => words.Any(w => Holds(s, w))).Take(3).ToArray();
@@ -129,17 +135,32 @@ public sealed partial class StandInServer
         return new JsonObject
         {
             ["role"] = 1,
-            ["content"] = (noQuestion ? "Kurz erklärt, worum es in **" + Str(doc.entry, "bez") + "** geht: " : "") + string.Join(" ", chosen) + " [R1]",
+            ["content"] = (noQuestion ? "Kurz erklärt, worum es in **" + title + "** geht: " : "") + string.Join(" ", chosen) + " [R1]",
             ["references"] = new JsonArray(new JsonObject
             {
                 ["text"] = "R1",
                 ["sourceId"] = id,
                 ["pageNumber"] = 1,
-                ["backlink"] = Str(doc.entry, "datei"),
-                ["customMetadata"] = new JsonObject { ["title"] = Str(doc.entry, "bez"), ["copilotTypId"] = 0, ["ispdf"] = true }
+                ["backlink"] = Str(doc.entry, "datei") ?? "@server/files/" + Path.GetFileName(Path.GetDirectoryName(file)) + "/" + Path.GetFileName(file),
+                ["customMetadata"] = new JsonObject { ["title"] = title, ["copilotTypId"] = 0, ["ispdf"] = true }
             })
         };
     }
+
+    /// <summary>Whether the copilot can explain the document at url: one this server serves (files/{gnr}/{name}.pdf) whose text has sentences.</summary>
+    (int, string) Check(HttpListenerRequest req, string url)
+    {
+        Match m = Regex.Match(url ?? "", "^" + Regex.Escape(req.Url.GetLeftPart(UriPartial.Authority)) + @"/files/(\d+)/([^/?#]+\.pdf)$", RegexOptions.IgnoreCase);
+        string file = m.Success ? Path.Combine(dataDir, m.Groups[1].Value, m.Groups[2].Value) : null;
+        string message = file == null || !File.Exists(file) ? "Dieses Dokument liegt nicht bei der Gemeinde."
+            : Sentences(PdfText(File.ReadAllBytes(file))).Length == 0 ? "Dieses Dokument enthält keinen Text, den ich erklären kann." : "ok";
+        JsonObject answer = new JsonObject { ["message"] = message, ["fileId"] = message == "ok" ? DocumentId(file) : null };
+        Store("copilot", new JsonObject { ["time"] = DateTime.UtcNow.ToString("O"), ["path"] = "appio/api/copilot/explanation/check", ["document"] = url, ["answer"] = answer.DeepClone() });
+        return (200, answer.ToJsonString());
+    }
+
+    /// <summary>A served document's id for explanation/{id}: a number from its folder (gnr) and name, the same at every start.</summary>
+    static string DocumentId(string file) => (BitConverter.ToInt32(SHA256.HashData(Encoding.UTF8.GetBytes(Path.GetFileName(Path.GetDirectoryName(file)) + "/" + Path.GetFileName(file)))) & int.MaxValue).ToString(CultureInfo.InvariantCulture);
 
     /// <summary>The text a PDF shows with Tj/TJ in uncompressed content streams (WinAnsi bytes: umlauts as in Latin-1), one line each.</summary>
     static string PdfText(byte[] pdf)

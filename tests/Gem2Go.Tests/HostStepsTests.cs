@@ -1,4 +1,4 @@
-// The app's jobs that rest on the host's steps (share, switches, date pickers, grouped lists, the Nth match, NFC, the device kept across starts), run with the launcher from the start.
+// The app's jobs that rest on the host's steps (share, the clipboard, a new push token, switches, date pickers, grouped lists, the Nth match, NFC, the device kept across starts), run with the launcher from the start.
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -19,6 +19,28 @@ public class HostStepsTests : IClassFixture<AppHeadFixture>
         string share = AppHeadFixture.After(output, "tap Teilen");
         Assert.Contains("started: Intent { act=android.intent.action.CHOOSER extras={android.intent.extra.INTENT=Intent { act=android.intent.action.SEND typ=text/plain extras={android.intent.extra.TEXT=" + app.Url + "app/", share);
         Assert.Contains("Sie können höchstens vier Quicklinks wählen.", AppHeadFixture.After(output, "tap Bearbeiten"));
+    }
+
+    [Fact]
+    public void CopyingTheAssistantsAnswerPutsItOnTheClipboardAndShowsTheConfirmation()
+    {
+        string output = app.RunOn(app.NewDevice(), "wait Quicklinks", "tap Erkunden", "wait Service", "tap Service", "wait Seebach-Assistent", "tap Seebach-Assistent",
+            "wait Weiter", "tap Weiter", "wait Antwort kopiert", "tap Antwort kopiert");
+
+        string copy = AppHeadFixture.After(output, "tap Antwort kopiert");
+        Assert.Contains("copied: Hallo, ich bin Seebach-Assistent, der digitale Assistent deiner Gemeinde.", copy);
+        Assert.Contains("TextLabel: In die Zwischenablage kopiert.", copy);
+    }
+
+    [Fact]
+    public void ANewTokenFromFirebaseIsSentToTheServerAtTheNextStart()
+    {
+        string device = app.NewDevice();
+        string token = Guid.NewGuid().ToString("N") + ":APA91b" + Guid.NewGuid().ToString("N");
+        app.RunOn(device, "wait Quicklinks", "token " + token);
+        app.RunOn(device, "wait Quicklinks");
+
+        Assert.Contains("\"regid\":\"" + token + "\"", File.ReadAllText(Path.Combine(app.StoreDir, "push.jsonl")));
     }
 
     [Fact]

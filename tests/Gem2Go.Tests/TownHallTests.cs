@@ -280,6 +280,8 @@ public class TownHallTests : ScreenSteps, IClassFixture<ScreensServerFixture>
     [Fact]
     public void AnInquiryOpensWithItsCategory()
     {
+        string device = Gem2GoHttpConnection.AppUniqueDeviceId;
+        Gem2GoHttpConnection.AppUniqueDeviceId = "5f2c9e7a1b3d4c60";   // the device anfrage.json's requests came from
         var list = new anfrageListView();
         var switched = Switched(list);
         var items = Open(list, new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.anfragelist });
@@ -287,6 +289,7 @@ public class TownHallTests : ScreenSteps, IClassFixture<ScreensServerFixture>
         var open = Assert.IsType<LoadContentEventArgs>(Assert.Single(switched));
         var inquiry = Assert.IsType<anfrageItem>(open.SourceItemData);
         var texts = Open(new anfrageDetailView(new busyIndicatorView(), null), new anfrageDetailView.AnfrageDetailLoadingData { Funktion = open.TargetFunktion, DetailOnr = inquiry.onrAsInt, DetailOnrGnr = inquiry.onrGnrAsInt, SourceItem = inquiry });
+        Gem2GoHttpConnection.AppUniqueDeviceId = device;
 
         Assert.Equal(new[] { "Schlagloch Talstraße", "Straßenlaterne defekt" }, items.Select(i => i.Title));
         Assert.Contains("Straßenbeleuchtung", texts);
@@ -318,7 +321,7 @@ public class TownHallTests : ScreenSteps, IClassFixture<ScreensServerFixture>
 
     /// <summary>
     /// A vote: the chosen answer is sent with the voting, thanked for and counted; a second vote
-    /// from the device is not counted; an ended voting offers no vote.
+    /// from the device is not counted and shows the already-voted text; an ended voting offers no vote.
     /// </summary>
     [Fact]
     public void AVoteIsCountedOnce()
@@ -326,7 +329,7 @@ public class TownHallTests : ScreenSteps, IClassFixture<ScreensServerFixture>
         App.GetMessageBoxDialog ??= (title, text, buttons, callback) => { };
         var votings = Open(new televotingListView(), new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.televotinglist });
         var voted = Vote(votings.Single(v => v.Title == "Name für den neuen Spielplatz"), "Talgarten", "Danke für Ihre Stimme!");
-        Vote(votings.Single(v => v.Title == "Name für den neuen Spielplatz"), "Seepark", "Danke für Ihre Stimme!");
+        var again = Vote(votings.Single(v => v.Title == "Name für den neuen Spielplatz"), "Seepark", "Sie haben bereits abgestimmt.");
         var counted = (televotingItem)Open(new televotingListView(), new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.televotinglist }).Single(v => v.Title == "Name für den neuen Spielplatz");
         var ended = new televotingDetailView(new busyIndicatorView());
         Open(ended, Gem2GoFunktion.televoting, votings.Single(v => v.Title == "Öffnungszeiten Freibad"));
@@ -334,6 +337,8 @@ public class TownHallTests : ScreenSteps, IClassFixture<ScreensServerFixture>
         var sent = System.Text.Json.Nodes.JsonNode.Parse(File.ReadLines(Path.Combine(fixture.StoreDir, "televoting.jsonl")).Single())["fields"];
         Assert.Equal(("8701", "2"), ((string)sent["onr"], (string)sent["keys"]));
         Assert.Contains(Pages(voted), t => t.Contains("Danke für Ihre Stimme!"));
+        Assert.DoesNotContain(Pages(again), t => t.Contains("Danke für Ihre Stimme!"));
+        Assert.Contains(Pages(again), t => t.Contains("Sie haben bereits abgestimmt."));
         Assert.Equal(new[] { 12, 9 }, counted.Werte.Select(w => w.Anzahl));   // 12 and 8 before
         Assert.DoesNotContain(Find<TorreviaIconButton>(ended), b => Find<Label>(b).Any(l => l.Text == AppResourceTexts.lblTvVote));
     }
@@ -352,7 +357,7 @@ public class TownHallTests : ScreenSteps, IClassFixture<ScreensServerFixture>
     /// <summary>The html the view's web views show.</summary>
     static IEnumerable<string> Pages(View view) => Find<TorreviaWebView>(view).Select(w => w.HtmlBodyContent ?? "");
 
-    /// <summary>A new inquiry: a wrong e-mail address is refused in the sheet; a valid form is sent to the server and confirmed.</summary>
+    /// <summary>A new inquiry: a wrong e-mail address is refused in the sheet; a valid form is sent to the server, confirmed and listed among the device's inquiries.</summary>
     [Fact]
     public void AnInquiryIsSentOnlyWithAValidEMail()
     {
@@ -386,6 +391,7 @@ public class TownHallTests : ScreenSteps, IClassFixture<ScreensServerFixture>
         Assert.Equal(AppResourceTexts.dlgSucAnfrageSent, confirmed);
         var sent = System.Text.Json.Nodes.JsonNode.Parse(File.ReadLines(Path.Combine(fixture.StoreDir, "anfrage.jsonl")).Single())["fields"];
         Assert.Equal(("Bank am Seeufer beschädigt", "eva.moser@example.org"), ((string)sent["betreff"], (string)sent["email"]));
+        Assert.Contains("Bank am Seeufer beschädigt", Open(new anfrageListView(), new MasterListView.ListLoadingData { Funktion = Gem2GoFunktion.anfragelist }).Select(i => i.Title));
     }
 
     /// <summary>

@@ -559,7 +559,7 @@ namespace QuaroRix.Data
 
         public async Task<int> setAnfrage(string name, string email, string telefon, string anschrift, string betreff, string text, double latitude, double longitude, Stream[] files, string[] fileNames, int antwortOnr = 0, int typoOnr = 0)
         {
-            return firstStatus(await send(Gem2GoFunktion.anfrage.ToString(), new[] { F("name", name), F("email", email), F("telefon", telefon), F("anschrift", anschrift), F("betreff", betreff), F("text", text), F("lat", latitude), F("lng", longitude), F("antwortonr", antwortOnr), F("typoonr", typoOnr) }, files, fileNames));
+            return firstStatus(await send(Gem2GoFunktion.anfrage.ToString(), new[] { F("name", name), F("email", email), F("telefon", telefon), F("anschrift", anschrift), F("betreff", betreff), F("text", text), F("lat", latitude), F("lng", longitude), F("antwortonr", antwortOnr), F("typoonr", typoOnr), F("deviceid", AppUniqueDeviceId) }, files, fileNames));
         }
 
         public Task<List<jsonStatusResponse>> testPush()

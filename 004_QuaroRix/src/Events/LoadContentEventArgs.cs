@@ -32,6 +32,8 @@ namespace QuaroRix.Events
         {
             Target = target;
             SourceItemData = sourceItemData;
+            // A start parameter (a gem2go link) names the function to open.
+            if (sourceItemData is App.AppStartParameter startParameter) TargetFunktion = startParameter.Funktion;
         }
 
         public SwitchTarget Target { get; set; }

@@ -660,6 +660,36 @@ namespace QuaroRix.Json
             }
         }
 
+        /// <summary>Where the copilot answers whether it can explain a document.</summary>
+        private string _copilotExplanationCheckUrl;
+        [DataMember]
+        public string copilotExplanationCheckUrl
+        {
+            get
+            {
+                return _copilotExplanationCheckUrl;
+            }
+            set
+            {
+                SetProperty(ref _copilotExplanationCheckUrl, value);
+            }
+        }
+
+        /// <summary>The largest document (in KB) offered to the copilot.</summary>
+        private double _copilotMaxFileSize;
+        [DataMember]
+        public double copilotMaxFileSize
+        {
+            get
+            {
+                return _copilotMaxFileSize;
+            }
+            set
+            {
+                SetProperty(ref _copilotMaxFileSize, value);
+            }
+        }
+
         private bool _hasHandyParken;
         [DataMember]
         public bool hasHandyParken

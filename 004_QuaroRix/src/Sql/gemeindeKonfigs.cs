@@ -60,6 +60,8 @@ public class gemeindeKonfig : itemBase
 	private bool _OverrideHasCopilot;
 	private string _CopilotIcon;
 	private string _CopilotFoto;
+	private string _CopilotExplanationCheckUrl;
+	private double _CopilotMaxFileSize;
 	private bool _HasHandyParken;
 	private bool _HasMeinAmt;
 	private bool _HasVereinsmanager;
@@ -380,6 +382,19 @@ public class gemeindeKonfig : itemBase
 		set { SetProperty(ref _CopilotFoto, value); }
 	}
 
+	public string CopilotExplanationCheckUrl
+	{
+		get { return _CopilotExplanationCheckUrl; }
+		set { SetProperty(ref _CopilotExplanationCheckUrl, value); }
+	}
+
+	/// <summary>The largest document in KB that is offered to the copilot.</summary>
+	public double CopilotMaxFileSize
+	{
+		get { return _CopilotMaxFileSize; }
+		set { SetProperty(ref _CopilotMaxFileSize, value); }
+	}
+
 	public bool HasHandyParken
 	{
 		get { return _HasHandyParken; }
@@ -607,6 +622,8 @@ public class gemeindeKonfig : itemBase
 			this.HasCopilotExplanation = _source.hasCopilot || this.OverrideHasCopilot;
 			this.CopilotFoto = _source.copilotFoto;
 			this.CopilotIcon = _source.copilotIcon;
+			this.CopilotExplanationCheckUrl = _source.copilotExplanationCheckUrl;
+			this.CopilotMaxFileSize = _source.copilotMaxFileSize;
 
 			// In kiosk mode (KioskGnr not 0), HandyParken and MeinAmt are always off. Outside
 			// kiosk mode, gnr 3070 gets HandyParken even without the server flag.

@@ -330,6 +330,7 @@ public partial class GemeindeStartView : ViewContainer
                             KategorieText = "Gewinnspiel",
                             IsBusy = false,
                             Ot = "FEEDGEWINNSPIEL",
+                            KachelFunktion = Gem2GoHttpConnection.Gem2GoFunktion.gewinnspielfeed,
                             Kid = 9999,
                             AenderungsDatum = gewinnspiel.datum,
                             HasActionBar = false,

@@ -509,17 +509,40 @@ namespace QuaroRix.Views {
 										buttons = buttons & ~App.MessageBoxButtons.Detail;
 									}
 
-									// When AI explanation is configured, Open leads to the explanation
-									// chat of the file; the dialog opens on the main thread.
+									// When AI explanation is configured, the document is first
+									// checked on the server. The dialog opens only after that
+									// check, on the main thread.
 									if (Tools.instanceConfig.HasCopilot && Tools.instanceConfig.HasCopilotExplanation && currentViewContainer != null && currentViewContainer.Content != null && currentViewContainer.Content.GetType() != typeof(copilotChatDetailView)) {
+										// Check ob das Doc von der KI zusammengefasst werden kann!
 										busyIndicator.setLoading(true);
 										Task.Factory.StartNew(async delegate() {
 											Tools.piwikTracker.trackAction(null, "KI Explanation suggest " + ((FileData)ale.ActionValue).FileUrl, ((FileData)ale.ActionValue).FileUrl);
 
-											// The explanation chat is offered for every file of a municipality
-											// with explanations; it reads the file by its explanation id.
-											string responseText = "ok";
+											string responseText = null;
+											var httpPdfClient = new HttpConnection();
+											byte[] fileBytes = await httpPdfClient.GetByteArray(new Uri(((FileData)ale.ActionValue).FileUrl));
+											// Size gate: a FileSize of "850 KB" parses to 850 and
+											// is compared with CopilotMaxFileSize. A missing size,
+											// or one not ending in " KB", skips the limit.
+											if (fileBytes != null && (string.IsNullOrEmpty(fileData.FileSize) || !fileData.FileSize.EndsWith(" KB") || double.Parse(fileData.FileSize.Substring(0, fileData.FileSize.IndexOf(" KB"))) < Tools.instanceConfig.CopilotMaxFileSize)) {
+												Dictionary<String, String> explanationParams = new Dictionary<string, string>() {
+													{ "chat_uuid", "0" },
+													{ "doc_download_url", ((FileData)ale.ActionValue).FileUrl }
+												};
+												var httpJsonClient = new HttpConnection();
+												httpJsonClient.ShowErrorMessage = false;
+												String explanationResponseString = await httpJsonClient.GetResultFromJsonPost(Tools.instanceConfig.CopilotExplanationCheckUrl, JsonSerializer.Serialize(explanationParams));
+												var copilotExplanationCheckResult = JsonSerializer.Deserialize<CopilotExplanationCheck>(explanationResponseString);
+												// Only a "ok" message enables the ask-AI path. Any
+												// other answer falls back to the normal open dialog.
+												// The answer names the id the explanation chat asks for.
+												if (copilotExplanationCheckResult != null && copilotExplanationCheckResult.Message == "ok") {
+													responseText = "ok";
+													fileData.ExplainFileId = copilotExplanationCheckResult.FileId;
+												}
+											}
 
+											Tools.safePopModalInfoSheetAsync();
 											MainThread.BeginInvokeOnMainThread(delegate() {
 												busyIndicator.setLoading(false);
 												if (!string.IsNullOrEmpty(responseText)) {
@@ -530,13 +553,14 @@ namespace QuaroRix.Views {
 														App.GetMessageBoxDialog.Invoke(AppResourceTexts.dlgDatei, string.IsNullOrEmpty(((FileData)ale.ActionValue).FileSize) ? String.Format(AppResourceTexts.dlgDownloadOpenNoFileSize, filename) : String.Format(AppResourceTexts.dlgDownloadOpen, filename, ((FileData)ale.ActionValue).FileSize), buttons, delegate(object resultSender, App.MessageBoxResult resultArgs) { App.MessageBoxButtons result = resultArgs.ButtonClicked;
 															// Lade Datei in Viewer (abgefragt ob öffnen oder downloaden)
 															if (result == App.MessageBoxButtons.Open) {
-																// Open shows the explanation chat instead of launching
-																// the file.
-																MainPage_SwitchContent(sender, new LoadContentEventArgs() {
-																	Target = LoadContentEventArgs.SwitchTarget.GenericView,
-																	TargetFunktion = Gem2GoHttpConnection.Gem2GoFunktion.copilotExplanation,
-																	SourceItemData = new dateiItem { onr = fileData.ExplainFileId, bez = fileData.FileBez, datei = fileData.FileUrl, senderItem = fileData.SenderItem ?? fileData.Item, senderTargetFunktion = fileData.TargetFunktion }
-																});
+																// With a positive check, Open shows the ask-AI sheet
+																// instead of launching the file.
+																AskKi slideUp = new AskKi() {
+																	HeightRequest = 300,
+																	FileData = fileData
+																};
+																slideUp.SwitchContent += MainPage_SwitchContent;
+																ShowBottomInfoSheetContent(ale, new LoadBottomInfoSheetEventArgsContent { Meldung = AppResourceTexts.lblFragen, Content = slideUp, AutoHide = false });
 															}
 															else if (result == App.MessageBoxButtons.Download) {
 																// Download File
@@ -802,7 +826,11 @@ namespace QuaroRix.Views {
 					else if (lcd.Target == LoadContentEventArgs.SwitchTarget.Logout) {
 						_userTapped = false;
 						Task.Factory.StartNew(async delegate() {
-							MainPage_OnGemeindeSwitch(1687);
+							// The Profil view is left for the home, as a switch from a start view does.
+							await loginDetailView.Logout(instanceHttpConnection, (gnr, redirectToStartPage, bottomInfoSheet) => {
+								LoadStartView();
+								loginDetailView_GemeindeSwitched(gnr, redirectToStartPage, bottomInfoSheet);
+							});
 						});
 						return;
 					}

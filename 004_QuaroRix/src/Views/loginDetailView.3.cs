@@ -532,24 +532,7 @@ public partial class loginDetailView : MasterDetailView
                 busyLoader.setLoading(true);
                 try
                 {
-                    // Benutzer vom Server abmelden
-                    await httpConnection.setLogout(false);
-                    // Benutzer auf Telefon ausloggen
-                    SqlDatabase.userLoginDel(httpConnection.Gnr);
-                    httpConnection.SessionId = null;
-                    httpConnection.UserOnr = int.MinValue;
-                    httpConnection.BonusStatusTypId = 3901;
-                    httpConnection.IsValidToEditBonussystem = false;
-                    Tools.ClearBonusNeighborsGemeinde(httpConnection.Gnr);
-                    // The municipality switch is posted to the main thread because this code runs
-                    // on a worker task.
-                    MainThread.BeginInvokeOnMainThread(() => OnGemeindeSwitch(httpConnection.Gnr, true, new LoadBottomInfoSheetEventArgs
-                    {
-                        Meldung = AppResourceTexts.lblSuccessAbgemeldet,
-                        FAMeldungIcon = FontAwesome.FACheckCircle,
-                        AutoHide = true,
-                        EStatus = LoadBottomInfoSheetEventArgs.Status.Green,
-                    }));
+                    await Logout(httpConnection, OnGemeindeSwitch);
                 }
                 catch (Exception) { busyLoader.setLoading(false); } //Logout failed -> wir bleiben angemeldet
             });
@@ -568,5 +551,31 @@ public partial class loginDetailView : MasterDetailView
 
         infoSheet.Content = sl;
         return infoSheet;
+    }
+
+    /// <summary>
+    /// Logs the user out on the server and on the phone, then opens the municipality's home with
+    /// the logout message; the confirmation's "Ja" and MainPage's Logout switch both run it.
+    /// </summary>
+    internal static async Task Logout(Gem2GoHttpConnection httpConnection, SwitchGemeinde gemeindeSwitch)
+    {
+        // Benutzer vom Server abmelden
+        await httpConnection.setLogout(false);
+        // Benutzer auf Telefon ausloggen
+        SqlDatabase.userLoginDel(httpConnection.Gnr);
+        httpConnection.SessionId = null;
+        httpConnection.UserOnr = int.MinValue;
+        httpConnection.BonusStatusTypId = 3901;
+        httpConnection.IsValidToEditBonussystem = false;
+        Tools.ClearBonusNeighborsGemeinde(httpConnection.Gnr);
+        // The municipality switch is posted to the main thread because this code runs
+        // on a worker task.
+        MainThread.BeginInvokeOnMainThread(() => gemeindeSwitch(httpConnection.Gnr, true, new LoadBottomInfoSheetEventArgs
+        {
+            Meldung = AppResourceTexts.lblSuccessAbgemeldet,
+            FAMeldungIcon = FontAwesome.FACheckCircle,
+            AutoHide = true,
+            EStatus = LoadBottomInfoSheetEventArgs.Status.Green,
+        }));
     }
 }

@@ -550,6 +550,7 @@ namespace QuaroRix.Views
                                 this.busyLoader.setLoading(false);
                             else if (result[0].status == -2) // Anmeldung zuvor
                             {
+                                this.votingStatus = result[0].status;
                                 this._loaderData.PageReload = true;
                                 LoadDetailData(connection, this._loaderData, false);
                             }

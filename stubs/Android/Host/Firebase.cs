@@ -61,6 +61,17 @@ namespace Firebase.Messaging
 			}
 			return Android.Gms.Tasks.Task.FromResult ((Java.Lang.Object) System.IO.File.ReadAllText (file));
 		}
+
+		/// <summary>The push service gives the install a new token: it is kept and handed to the app's service on a background thread, as Firebase does.</summary>
+		public void NewToken (FirebaseMessagingService service, string token)
+		{
+			System.IO.Directory.CreateDirectory (Device.DataDir);
+			System.IO.File.WriteAllText (System.IO.Path.Combine (Device.DataDir, "fcm-token"), token);
+			Device.MainLooper.Begin ();
+			System.Threading.Tasks.Task.Run (() => {
+				try { service.OnNewToken (token); } catch (Exception e) { Device.Log ("push service: " + e); } finally { Device.MainLooper.End (); }
+			});
+		}
 	}
 }
 

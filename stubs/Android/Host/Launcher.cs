@@ -22,7 +22,8 @@ namespace AndroidHost
 		readonly Dictionary<Element, IVisualElementRenderer> renderers = new Dictionary<Element, IVisualElementRenderer> ();
 		readonly Dictionary<ItemsView, List<(object item, View view)>> realized = new Dictionary<ItemsView, List<(object, View)>> ();
 		readonly HashSet<View> groupRows = new HashSet<View> ();   // group headers of grouped lists: not selectable
-		int shownToasts, shownNotifications, shownIntents, shownCalls;
+		readonly Dictionary<ItemsView, View> emptyViews = new Dictionary<ItemsView, View> ();
+		int shownToasts, shownNotifications, shownIntents, shownCalls, shownCopies;
 		InputView focused;   // the text field last tapped: the keyboard types into it
 
 		public TextWriter Out { get; set; } = Console.Out;
@@ -95,6 +96,9 @@ namespace AndroidHost
 			case "push":
 				Push (arg);
 				break;
+			case "token":
+				Firebase.Messaging.FirebaseMessaging.Instance.NewToken (PushService (), arg);
+				break;
 			case "notification":
 				if (!Device.TapNotification (arg.Length > 0 ? int.Parse (arg) : -1)) Say ("no notification");
 				break;
@@ -125,6 +129,7 @@ namespace AndroidHost
 				var until = DateTime.UtcNow.AddSeconds (30);
 				while (!Shows (arg) && DateTime.UtcNow < until)
 					Settle (200);
+				if (!Shows (arg)) Say ("nothing shows \"" + arg + "\" after 30 s");
 				break;
 			case "screen":
 				break;
@@ -143,14 +148,17 @@ namespace AndroidHost
 			var data = new Dictionary<string, string> { ["alert"] = parts [0] };
 			if (parts.Length > 1 && parts [1].Length > 0) data ["link"] = parts [1];
 			if (parts.Length > 2 && parts [2].Length > 0) data ["foto"] = parts [2];
-			var serviceType = app.GetTypes ().First (t => t.GetCustomAttributes<IntentFilterAttribute> ().Any (f => f.Actions.Contains ("com.google.firebase.MESSAGING_EVENT")));
-			var service = (Firebase.Messaging.FirebaseMessagingService) Activator.CreateInstance (serviceType);
+			var service = PushService ();
 			var msg = new Firebase.Messaging.RemoteMessage ("0:" + DateTime.UtcNow.Ticks, data);
 			Device.MainLooper.Begin ();
 			Task.Run (() => {
 				try { service.OnMessageReceived (msg); } catch (Exception e) { Device.Log ("push service: " + e); } finally { Device.MainLooper.End (); }
 			});
 		}
+
+		/// <summary>The app's push service (the one whose intent filter takes Firebase's messaging events), created as Android creates a service.</summary>
+		Firebase.Messaging.FirebaseMessagingService PushService ()
+			=> (Firebase.Messaging.FirebaseMessagingService) Activator.CreateInstance (app.GetTypes ().First (t => t.GetCustomAttributes<IntentFilterAttribute> ().Any (f => f.Actions.Contains ("com.google.firebase.MESSAGING_EVENT"))));
 
 		void Say (string s) => Out.WriteLine ("! " + s);
 
@@ -176,7 +184,7 @@ namespace AndroidHost
 			var n = new Node { Element = e, Text = TextOf (e) };
 			IEnumerable<Element> children;
 			if (e is ItemsView iv)
-				children = Rows (iv).Select (r => (Element) r.view);
+				children = Rows (iv) is var rows && rows.Count == 0 && Empty (iv) is View empty ? new Element [] { empty } : rows.Select (r => (Element) r.view);
 			else if (e is ListView)
 				children = Enumerable.Empty<Element> ();
 			else if (e is NavigationPage np)
@@ -190,7 +198,7 @@ namespace AndroidHost
 			foreach (var c in children) {
 				var cn = Tree (c);
 				if (cn == null) continue;
-				if (e is ItemsView items && !groupRows.Contains (c)) { cn.List = items; cn.Item = c.BindingContext; }
+				if (e is ItemsView items && !groupRows.Contains (c) && c != Empty (items)) { cn.List = items; cn.Item = c.BindingContext; }
 				n.Children.Add (cn);
 			}
 			return n;
@@ -224,6 +232,20 @@ namespace AndroidHost
 			if (list.RemainingItemsThreshold >= 0 && rows.Count > 0)
 				list.SendRemainingItemsThresholdReached ();
 			return rows;
+		}
+
+		/// <summary>What a list with no rows shows, as the platform's list does: its EmptyView (a view, else its text) or the view of its EmptyViewTemplate; null where it has none.</summary>
+		View Empty (ItemsView list)
+		{
+			if (list.EmptyView is View || (list.EmptyView == null && list.EmptyViewTemplate == null))
+				return list.EmptyView as View;
+			if (!emptyViews.TryGetValue (list, out var view)) {
+				view = list.EmptyViewTemplate?.CreateContent () as View ?? new Label { Text = list.EmptyView.ToString () };
+				view.BindingContext = list.EmptyView;
+				view.Parent = list;
+				emptyViews [list] = view;
+			}
+			return view;
 		}
 
 		static string TextOf (Element e) => e switch {
@@ -289,6 +311,8 @@ namespace AndroidHost
 			shownNotifications = Device.Notifications.Count;
 			foreach (var i in Device.StartedIntents.Skip (shownIntents).ToArray ()) Out.WriteLine ("started: " + i);
 			shownIntents = Device.StartedIntents.Count;
+			foreach (var c in Device.Copied.Skip (shownCopies).ToArray ()) Out.WriteLine ("copied: " + c?.TrimEnd ().Replace ("\n", " / "));
+			shownCopies = Device.Copied.Count;
 			// What the app asked of the Java libraries it binds (the SDKs draw nothing here).
 			var calls = Android.Runtime.StandInVm.Calls;
 			foreach (var c in calls.Skip (shownCalls).Where (c => c.Kind != "new" && !new [] { "android/", "androidx/", "java/", "javax/", "kotlin/", "com/google/" }.Any (c.Class.StartsWith)))
@@ -328,6 +352,12 @@ namespace AndroidHost
 				if (n.Element is DatePicker dp && dp.IsEnabled) { dp.IsOpen = true; return true; }
 				if (n.Element is Button b && b.IsEnabled) { ((IButtonController) b).SendClicked (); return true; }
 				if (n.Element is ImageButton ib && ib.IsEnabled) { ((IButtonController) ib).SendClicked (); return true; }
+				// A link in a web page: the page asks its view whether to follow it, as Android's WebView does on a tap.
+				if (n.Element is WebView w && w.Source is HtmlWebViewSource html && System.Text.RegularExpressions.Regex.Matches (html.Html ?? "", "<a\\s[^>]*href=[\"']([^\"']+)[\"'][^>]*>(.*?)</a>", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase).FirstOrDefault (a => Strip (a.Groups [2].Value) == text) is System.Text.RegularExpressions.Match link) {
+					var url = System.Net.WebUtility.HtmlDecode (link.Groups [1].Value);
+					((IWebViewController) w).SendNavigating (new WebNavigatingEventArgs (WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url));
+					return true;
+				}
 				if (n.Element is View v && v.GestureRecognizers.OfType<TapGestureRecognizer> ().FirstOrDefault () is TapGestureRecognizer tap) {
 					var send = typeof (TapGestureRecognizer).GetMethods (BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).First (m => m.Name == "SendTapped");
 					send.Invoke (tap, send.GetParameters ().Select ((p, i) => i == 0 ? (object) v : null).ToArray ());
@@ -462,7 +492,7 @@ namespace AndroidHost
 			foreach (var step in input) {
 				launcher.Out.WriteLine ("> " + step);
 				if (!launcher.Step (step))
-					launcher.Say ("unknown step (link URL | push ALERT|LINK|FOTO | notification [N] | back | nfc ID | tap TEXT [#N] | type TEXT | grant | deny | photo FILE | camera FILE | wait TEXT | screen)");
+					launcher.Say ("unknown step (link URL | push ALERT|LINK|FOTO | token ID | notification [N] | back | nfc ID | tap TEXT [#N] | type TEXT | grant | deny | photo FILE | camera FILE | wait TEXT | screen)");
 				if (killed)
 					break;
 			}

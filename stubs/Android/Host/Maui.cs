@@ -1,4 +1,4 @@
-// Part of the stand-in of the Android host: MAUI's Android-only types (MauiApplication, MauiAppCompatActivity, Platform.CurrentActivity) and the platform services MAUI gets from Android (main thread, dispatcher, preferences, device info, and share, launcher and map as the intents they start).
+// Part of the stand-in of the Android host: MAUI's Android-only types (MauiApplication, MauiAppCompatActivity, Platform.CurrentActivity) and the platform services MAUI gets from Android (main thread, dispatcher, preferences, device info, share, launcher and map as the intents they start, and the clipboard).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,6 +85,7 @@ namespace Microsoft.Maui
 			Set (essentials, "Microsoft.Maui.ApplicationModel.DataTransfer.Share", "SetDefault", new ShareIntent ());
 			Set (essentials, "Microsoft.Maui.ApplicationModel.Launcher", "SetDefault", new ViewIntent ());
 			Set (essentials, "Microsoft.Maui.ApplicationModel.Map", "SetDefault", new MapIntent ());
+			Set (essentials, "Microsoft.Maui.ApplicationModel.DataTransfer.Clipboard", "SetDefault", new DeviceClipboard ());
 			Microsoft.Maui.Controls.DependencyService.Register<Microsoft.Maui.Controls.Internals.IFontNamedSizeService, FontNamedSizes> ();
 		}
 
@@ -252,12 +253,30 @@ namespace Microsoft.Maui
 			public Task<bool> TryOpenAsync (Placemark placemark, MapLaunchOptions options) => throw new NotSupportedException ("the app opens places by location");
 		}
 
+		/// <summary>The clipboard as on Android: the system keeps the text last copied.</summary>
+		sealed class DeviceClipboard : IClipboard
+		{
+			public bool HasText => Device.Copied.Count > 0;
+			public Task SetTextAsync (string text) { lock (Device.Copied) Device.Copied.Add (text); return Task.CompletedTask; }
+			public Task<string> GetTextAsync () => Task.FromResult (Device.Copied.LastOrDefault ());
+			public event EventHandler<EventArgs> ClipboardContentChanged { add { } remove { } }
+		}
+
 		sealed class Online : IConnectivity
 		{
 			public IEnumerable<ConnectionProfile> ConnectionProfiles => new [] { ConnectionProfile.WiFi };
 			public NetworkAccess NetworkAccess => NetworkAccess.Internet;
 			public event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged { add { } remove { } }
 		}
+	}
+}
+
+namespace AndroidHost
+{
+	public static partial class Device
+	{
+		/// <summary>The texts copied to the clipboard, the last one on it.</summary>
+		public static readonly List<string> Copied = new List<string> ();
 	}
 }
 
