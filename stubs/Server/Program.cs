@@ -210,6 +210,7 @@ public sealed partial class StandInServer : IDisposable
         items = TownHallFilter(type, query, items, ref detail);
         items = CalendarFilter(type, query, items);
         items = InquiryFilter(type, gnr, query, items);
+        items = NotificationFilter(type, query, items);
         if (!string.IsNullOrEmpty(detail))
         {
             items = items.Where(i => Str(i, "onr") == detail && (string.IsNullOrEmpty(query["onrgnr"]) || query["onrgnr"] == "0" || Str(i, "onrgnr") == null || Str(i, "onrgnr") == query["onrgnr"]));

@@ -1,4 +1,4 @@
-// Stand-in of the push categories a municipality offers (getgemeindepush): computed from the tiles of its configuration.
+// Stand-in of push: the categories a municipality offers (getgemeindepush) from the tiles of its configuration, and notices answered read as the asking device marked them (pushgelesen).
 using System.Collections.Specialized;
 using System.Globalization;
 using System.Text.Json.Nodes;
@@ -39,5 +39,20 @@ public sealed partial class StandInServer
             }
         }
         return new JsonArray(new JsonObject { ["gnr"] = gnr, ["kacheldetail"] = tiles });
+    }
+
+    /// <summary>
+    /// notification answers gelesen on each notice whose msgid the device in deviceId marked read
+    /// (store/pushgelesen.jsonl, its fields msgid and deviceid).
+    /// </summary>
+    IEnumerable<JsonNode> NotificationFilter(string type, NameValueCollection query, IEnumerable<JsonNode> items)
+    {
+        if (type != "notification") { return items; }
+        string file = Path.Combine(storeDir, "pushgelesen.jsonl");
+        List<string> lines;
+        lock (storeLock) { lines = File.Exists(file) ? File.ReadLines(file).ToList() : new List<string>(); }
+        HashSet<string> read = lines.Select(line => JsonNode.Parse(line)["fields"]).Where(f => Str(f, "deviceid") == query["deviceId"])
+            .Select(f => Str(f, "msgid")).ToHashSet(StringComparer.OrdinalIgnoreCase);
+        return items.Select(i => { i["gelesen"] = read.Contains(Str(i, "msgid") ?? ""); return i; });
     }
 }
