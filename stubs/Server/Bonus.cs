@@ -83,13 +83,9 @@ public sealed partial class StandInServer
     /// </summary>
     int BonusStatus(string gnr, string user)
     {
-        lock (storeLock)
-        {
-            var changes = new[] { "joinbonusprogram", "leavebonusprogram" }.Select(t => (t, file: Path.Combine(storeDir, t + ".jsonl"))).Where(f => File.Exists(f.file))
-                .SelectMany(f => File.ReadLines(f.file).Select(l => (f.t, r: JsonNode.Parse(l))))
-                .Where(c => Str(c.r, "gnr") == gnr && !string.IsNullOrEmpty(user) && Str(c.r["fields"], "useronr") == user).OrderBy(c => Str(c.r, "time"), StringComparer.Ordinal).ToList();
-            return changes.Count > 0 && changes[^1].t == "joinbonusprogram" && !string.Equals(Str(changes[^1].r["fields"], "rejoin"), "true", StringComparison.OrdinalIgnoreCase) ? 3902 : 3901;
-        }
+        var changes = new[] { "joinbonusprogram", "leavebonusprogram" }.SelectMany(t => Stored(t).Select(r => (t, r)))
+            .Where(c => Str(c.r, "gnr") == gnr && !string.IsNullOrEmpty(user) && Str(c.r["fields"], "useronr") == user).OrderBy(c => Str(c.r, "time"), StringComparer.Ordinal).ToList();
+        return changes.Count > 0 && changes[^1].t == "joinbonusprogram" && !string.Equals(Str(changes[^1].r["fields"], "rejoin"), "true", StringComparison.OrdinalIgnoreCase) ? 3902 : 3901;
     }
 
     /// <summary>What a collected stamp answers: the stamps on the pass now, of how many.</summary>
@@ -123,12 +119,7 @@ public sealed partial class StandInServer
     /// <summary>The kept (not refused) requests of the type for the entry, by the user or by anyone (user null).</summary>
     int Done(string type, int gnr, string user, string key, string value)
     {
-        string file = Path.Combine(storeDir, type + ".jsonl");
-        lock (storeLock)
-        {
-            if (!File.Exists(file)) { return 0; }
-            return File.ReadLines(file).Select(l => JsonNode.Parse(l)).Count(r => r["success"]?.GetValue<bool>() != false
-                && Str(r, "gnr") == gnr.ToString(CultureInfo.InvariantCulture) && Str(r["fields"], key) == value && (user == null || Str(r["fields"], "useronr") == user));
-        }
+        return Stored(type).Count(r => r["success"]?.GetValue<bool>() != false
+            && Str(r, "gnr") == gnr.ToString(CultureInfo.InvariantCulture) && Str(r["fields"], key) == value && (user == null || Str(r["fields"], "useronr") == user));
     }
 }

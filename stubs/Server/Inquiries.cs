@@ -16,11 +16,7 @@ public sealed partial class StandInServer
     {
         if (type != "anfragelist" && type != "anfrage") { return items; }
         string device = query["deviceId"];
-        string file = Path.Combine(storeDir, "anfrage.jsonl");
-        List<string> lines;
-        lock (storeLock) { lines = File.Exists(file) ? File.ReadLines(file).ToList() : new List<string>(); }
-
-        IEnumerable<JsonNode> posted = lines.Select((line, i) => (Record: JsonNode.Parse(line), Number: i + 1))
+        IEnumerable<JsonNode> posted = Stored("anfrage").Select((record, i) => (Record: record, Number: i + 1))
             .Where(r => Str(r.Record, "gnr") == gnr.ToString(CultureInfo.InvariantCulture) && Str(r.Record["fields"], "deviceid") == device)
             .Select(r => (JsonNode)new JsonObject
             {

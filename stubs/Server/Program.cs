@@ -401,6 +401,13 @@ public sealed partial class StandInServer : IDisposable
         }
     }
 
+    /// <summary>The records of store/&lt;name&gt;.jsonl in the order they came; none before the first.</summary>
+    List<JsonNode> Stored(string name)
+    {
+        string file = Path.Combine(storeDir, name + ".jsonl");
+        lock (storeLock) { return File.Exists(file) ? File.ReadLines(file).Select(l => JsonNode.Parse(l)).ToList() : new List<JsonNode>(); }
+    }
+
     static JsonObject ToJson(System.Collections.Specialized.NameValueCollection query)
     {
         return new JsonObject(query.AllKeys.Where(k => k != null).Select(k => KeyValuePair.Create(k, (JsonNode)JsonValue.Create(query[k]))));

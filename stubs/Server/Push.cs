@@ -48,10 +48,7 @@ public sealed partial class StandInServer
     IEnumerable<JsonNode> NotificationFilter(string type, NameValueCollection query, IEnumerable<JsonNode> items)
     {
         if (type != "notification") { return items; }
-        string file = Path.Combine(storeDir, "pushgelesen.jsonl");
-        List<string> lines;
-        lock (storeLock) { lines = File.Exists(file) ? File.ReadLines(file).ToList() : new List<string>(); }
-        HashSet<string> read = lines.Select(line => JsonNode.Parse(line)["fields"]).Where(f => Str(f, "deviceid") == query["deviceId"])
+        HashSet<string> read = Stored("pushgelesen").Select(r => r["fields"]).Where(f => Str(f, "deviceid") == query["deviceId"])
             .Select(f => Str(f, "msgid")).ToHashSet(StringComparer.OrdinalIgnoreCase);
         return items.Select(i => { i["gelesen"] = read.Contains(Str(i, "msgid") ?? ""); return i; });
     }

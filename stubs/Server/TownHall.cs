@@ -52,11 +52,7 @@ public sealed partial class StandInServer
     /// <summary>The stored votes (store/televoting.jsonl) that chose answers.</summary>
     IEnumerable<JsonNode> Votes()
     {
-        string file = Path.Combine(storeDir, "televoting.jsonl");
-        lock (storeLock)
-        {
-            return File.Exists(file) ? File.ReadAllLines(file).Select(l => JsonNode.Parse(l)).Where(v => !string.IsNullOrEmpty(Str(v["fields"], "keys"))).ToList() : new List<JsonNode>();
-        }
+        return Stored("televoting").Where(v => !string.IsNullOrEmpty(Str(v["fields"], "keys"))).ToList();
     }
 
     /// <summary>A voting's answers count the stored votes for them on top of the counts in its file.</summary>
