@@ -183,7 +183,8 @@ namespace Gem2Go
             {
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
-                    InitViews();
+                    if (attachedView.IsAttachedToWindow)
+                        InitViews();
                 });
             });
         }
