@@ -123,7 +123,7 @@ namespace QuaroRix.BelraZo
                                     }
                                     else
                                     {
-                                        alCopyRight.IsVisible = false;
+                                        alCopyRight.IsVisible = lblFotoCopyRight != null && !string.IsNullOrEmpty(fotoInfo[0].copyright);
                                     }
                                 }
                                 else
