@@ -183,13 +183,12 @@ namespace QuaroRix.BelraZo
                     if (DeviceInfo.Platform == DevicePlatform.iOS)
                     {
                         // On iOS the pan recognizer is present only while zoomed in. Add does not
-                        // check for duplicates, so repeated pinches that end above 1 can add pan
-                        // more than once.
+                        // check for duplicates, so pan is added only when it is not present yet.
                         if (Scale <= 1)
                         {
                             this.GestureRecognizers.Remove(pan);
                         }
-                        else
+                        else if (!this.GestureRecognizers.Contains(pan))
                         {
                             this.GestureRecognizers.Add(pan);
                         }
@@ -274,6 +273,11 @@ namespace QuaroRix.BelraZo
                 {
                     this.Source = null;
                 }
+            }
+            else if (e.PropertyName == CachedImageFF.AltTextProperty.PropertyName)
+            {
+                AutomationProperties.SetIsInAccessibleTree(this, !string.IsNullOrEmpty(AltText));
+                SemanticProperties.SetDescription(this, AltText);
             }
             else if (e.PropertyName == CachedImageFF.ItemProperty.PropertyName)
             {
