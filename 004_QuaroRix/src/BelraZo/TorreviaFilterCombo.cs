@@ -51,7 +51,7 @@ namespace QuaroRix.BelraZo
                 // column gaps and the padding. For example, grid 300, spacing 12, arrow font 16
                 // (column 24), title 100, no padding gives 300 - 24 - 24 - 100 = 152. This runs
                 // again each time the title's width changes.
-                double size = filterGrid.Width - 2 * filterGrid.ColumnSpacing - arrowRight.FontSize * 1.5 - titel.Width - filterGrid.Padding.HorizontalThickness;
+                double size = Math.Max(0, filterGrid.Width - 2 * filterGrid.ColumnSpacing - arrowRight.FontSize * 1.5 - titel.Width - filterGrid.Padding.HorizontalThickness);
                 filterGrid.ColumnDefinitions[1].Width = size;
             };
 
@@ -394,6 +394,7 @@ namespace QuaroRix.BelraZo
                     }
                     else
                     {
+                        _selectedObjs.Clear();
                         lbl.Text = _placeHolder;
                     }
                 }
