@@ -130,7 +130,7 @@ namespace QuaroRix.BelraZo
                     // event. Near midnight the day difference can therefore differ by one from
                     // local time.
                     var td = new DateTime(_pushTagSerie.PushDate.Year, _pushTagSerie.PushDate.Month, _pushTagSerie.PushDate.Day);
-                    var od = new DateTime(_pushTagSerie.ObjektAktionsDatum.ToLocalTime().Year, _pushTagSerie.ObjektAktionsDatum.ToLocalTime().Month, _pushTagSerie.ObjektAktionsDatum.ToLocalTime().Day);
+                    var od = new DateTime(calendarData.SelectedDatum.dtVon.Year, calendarData.SelectedDatum.dtVon.Month, calendarData.SelectedDatum.dtVon.Day);
 
                     pushDate = d.AddDays(td.Subtract(od).Days);
 
