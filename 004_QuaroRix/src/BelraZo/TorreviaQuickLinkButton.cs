@@ -57,9 +57,9 @@ namespace QuaroRix.BelraZo
                 LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.Spacing3) * 2);
             // The label column gets a fixed width: the remaining space after padding, both icon
             // columns and the two column gaps. Example: textWidth 200, padding 24, icons 24 and
-            // 17.6, spacing 4 leaves 200 - 24 - 24 - 17.6 - 8 = 126.4. A small textWidth can make
-            // this negative.
-            grd.ColumnDefinitions[1].Width = (textWidth - grd.Padding.HorizontalThickness - grd.ColumnDefinitions[0].Width.Value - grd.ColumnDefinitions[2].Width.Value
+            // 17.6, spacing 4 leaves 200 - 24 - 24 - 17.6 - 8 = 126.4. A small textWidth gives
+            // the label column zero width.
+            grd.ColumnDefinitions[1].Width = Math.Max(0, textWidth - grd.Padding.HorizontalThickness - grd.ColumnDefinitions[0].Width.Value - grd.ColumnDefinitions[2].Width.Value
                 - 2 * grd.ColumnSpacing);
 
 
