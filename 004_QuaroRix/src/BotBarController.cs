@@ -337,9 +337,11 @@ namespace QuaroRix
             slErkunden = new VerticalStackLayout() { Spacing = 3 };
             // The explore and notifications icons are built here but not added to the grid.
             imgErkunden = new BelraZo.IconImage(FontAwesome.FASearch, LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightBottomBar, BelraZo.IconImage.TapImageType.Erkunden);
+            lblErkunden = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelBotBar);
 
             slMitteilungen = new VerticalStackLayout() { Spacing = 3 };
             imgMitteilungen = new BelraZo.IconImage(FontAwesome.FABell, LayoutSettings.IconTextLabelLayout.IconTextLabelFontAwesomeLightBottomBar, BelraZo.IconImage.TapImageType.Mitteilungen);
+            lblMitteilungen = LayoutSettings.getLayoutLabel(LayoutSettings.LabelLayout.LabelBotBar);
 
             if (additionalMenuItem != null)
             {

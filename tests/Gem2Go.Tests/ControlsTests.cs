@@ -134,4 +134,15 @@ public class ControlsTests
         Assert.Equal(2, map.Pins.Count);
         Assert.NotNull(clicked);
     }
+
+    [Fact]
+    public void KioskLandscapeBarMarksTheTappedTab()
+    {
+        var bar = new QuaroRix.BotBarController();
+        bar.GetViewKioskLandscape();
+
+        bar.SetBarButtons(IconImage.TapImageType.Profil);
+        Assert.Equal(QuaroRix.Texts.AppResourceTexts.txtAusgewaehlt, SemanticProperties.GetHint(bar.slProfil));
+        Assert.Equal("", SemanticProperties.GetHint(bar.slHome));
+    }
 }
