@@ -347,10 +347,14 @@ public class BottomSheetFilter : ContentView
             iconClose.Text = FontAwesome.FATimes;
 
             var tgr = new TapGestureRecognizer();
-            tgr.Tapped += (s, e) =>
+            tgr.Tapped += async (s, e) =>
             {
                 // Closing through the icon also drops the built content.
-                CloseSheet(true);
+                await CloseSheet(true);
+                if (OnPanClosed != null)
+                {
+                    OnPanClosed();
+                }
             };
 
             iconClose.GestureRecognizers.Add(tgr);
