@@ -252,6 +252,11 @@ namespace QuaroRix.Converters
 
                     if (targetType == typeof(ImageSource))
                     {
+                        if (String.IsNullOrEmpty((string)value))
+                        {
+                            return null;
+                        }
+
                         // new Uri throws if the rewritten or unchanged string is not an absolute
                         // URI.
                         return ImageSource.FromUri(new Uri(getResizedImageUrl((string)value, PreferedWidth, PreferedHeight)));
