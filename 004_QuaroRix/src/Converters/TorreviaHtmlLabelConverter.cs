@@ -151,8 +151,8 @@ namespace QuaroRix.Converters
             var rEmail = RegexEmail.Matches(rawText);
             var rTel = RegexTel.Matches(rawText);
 
-            // All match kinds are merged and ordered by start index. Overlapping matches are not
-            // removed, for example an e-mail address inside a URL.
+            // All match kinds are merged and ordered by start index. Overlapping matches, for
+            // example an e-mail address inside a URL, are skipped in the loop below.
             var orderedMatches = m == null ? rUrl.OfType<Match>().Concat(rEmail.OfType<Match>()).Concat(rTel.OfType<Match>()).Where(m => m.Success).OrderBy(x => x.Index) : rUrl.OfType<Match>().Concat(rEmail.OfType<Match>()).Concat(rTel.OfType<Match>()).Concat(m.OfType<Match>()).Where(m => m.Success).OrderBy(x => x.Index);
    
 
@@ -162,8 +162,11 @@ namespace QuaroRix.Converters
 
             foreach (Match match in orderedMatches)
             {
-                // If a match starts before the end of the previous one, length is negative and
-                // Substring throws.
+                // A match that starts before the end of the previous one is skipped.
+                if (match.Index < last)
+                {
+                    continue;
+                }
                 var length = match.Index - last;
                 // Plain gaps, including empty ones between adjacent matches, become sections
                 // without an Action, so they are not tappable.
