@@ -883,16 +883,14 @@ namespace QuaroRix.Data
                     return await getRouteJson<T>(url, ++errors);
                 }
 
-                // The cache fallback here reads the file as a list and returns its first element,
-                // unlike the single-object reads above. A file holding a single object fails to
-                // parse as a list and yields null; an empty list throws out of this catch.
+                // The cache fallback here reads the file as a single object, like the reads above.
                 if (EnableCaching || EnableOfflineMode)
                 {
-                    List<T> cachedList = await GetCachedFile<T>(fileName);
+                    T _cachedEntry = await GetCachedFileSimple<T>(fileName);
 
-                    if (cachedList != null)
+                    if (_cachedEntry != null)
                     {
-                        return cachedList[0];
+                        return _cachedEntry;
                     }
                 }
 
