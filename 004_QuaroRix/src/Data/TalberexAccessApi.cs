@@ -483,8 +483,8 @@ public async Task<ValidateUserResult> ValidateUser(TalberexAuthCredentials authC
 
     // sobald clientId 0 ist vom rfId kommend => else bedeuted es ist 0 weil die pararemeter rf_card_id ist
     var isQrcode = (authCredentials.ClientIdInt == 0);
-    var (authData, authError) = await Authenticate(authCredentials.ClientIdInt, authCredentials.RfId, authCredentials.DeviceId,
-        authCredentials.DeviceName, isQrcode, false);
+    var (authData, authError) = await Authenticate(isQrcode ? (long?)null : authCredentials.ClientIdInt, authCredentials.RfId, authCredentials.DeviceId,
+        authCredentials.DeviceName, isQrcode, authCredentials.IsPCard);
 
     result.AuthError = authError;
     if (authData != null && authData.Code == 200)
