@@ -73,7 +73,7 @@ namespace QuaroRix.Data
         public int Gnr { get; set; }
 
         /// <summary>
-        /// Read-only composite key, e.g. Onr 12 and Gnr 3 give "12-3".
+        /// Computed composite key, e.g. Onr 12 and Gnr 3 give "12-3". The empty setter only lets serializers write the member.
         /// </summary>
         [DataMember]
         public string OnrGnr
@@ -82,6 +82,7 @@ namespace QuaroRix.Data
             {
                 return Onr.ToString() + "-" + Gnr.ToString();
             }
+            set { }
         }
     }
 }
