@@ -1189,9 +1189,9 @@ namespace QuaroRix.Json
                     // Regex.Match never returns null. A string without "typ=<digits>" still has
                     // two groups, with group 1 empty, so the IsNullOrEmpty check is what sends
                     // non-matches to 0. Only the first occurrence counts: "a?typ=12&typ=3" gives
-                    // 12. "subtyp=7" also matches and gives 7. funktion must not be null, because
-                    // Regex.Match throws on null input.
-                    var match = Regex.Match(funktion, "typ=(\\d+)");
+                    // 12. "subtyp=7" also matches and gives 7. A null funktion is read as empty,
+                    // because Regex.Match throws on null input.
+                    var match = Regex.Match(funktion ?? string.Empty, "typ=(\\d+)");
                     if (match != null)
                     {
                         if (match.Groups.Count > 1)
