@@ -127,6 +127,13 @@ public class AppWideTests
     }
 
     [Fact]
+    public void YearlyKioskPlaylistPlaysOnlyInItsSeason()
+    {
+        Assert.True(new jsonKioskPlaylist { repeatyearly = true, datumvon = DateTime.Today, datumbis = DateTime.Today.AddDays(1) }.isInTime);
+        Assert.False(new jsonKioskPlaylist { repeatyearly = true, datumvon = DateTime.Today.AddDays(1), datumbis = DateTime.Today.AddDays(2) }.isInTime);
+    }
+
+    [Fact]
     public void MunicipalityColoursReachTheTheme()
     {
         gemeindeKonfig open = Tools.instanceConfig;

@@ -146,10 +146,13 @@ public class jsonKioskPlaylist : jsonDataItem
 
                 // Handles ranges that wrap across New Year. Example: 1 Dec to 15 Jan, today 10
                 // Jan. The start moves back to Dec 1999, so 10 Jan 2000 falls inside the range.
-                if (currentDateLocal < yearAgoLocal)
-                    yearAgoLocal = yearAgoLocal.AddYears(-1);
-                if (currentDateLocal > yearTomorrowLocal)
-                    yearTomorrowLocal = yearTomorrowLocal.AddYears(1);
+                if (yearAgoLocal > yearTomorrowLocal)
+                {
+                    if (currentDateLocal <= yearTomorrowLocal)
+                        yearAgoLocal = yearAgoLocal.AddYears(-1);
+                    else
+                        yearTomorrowLocal = yearTomorrowLocal.AddYears(1);
+                }
 
                 if (currentDateLocal < yearAgoLocal || currentDateLocal > yearTomorrowLocal)
                     dateMatch = false;
