@@ -25,6 +25,11 @@ namespace QuaroRix
                 OnPropertyChanged(nameof(appContainerHeightCurrentWithFaktor));
                 OnPropertyChanged(nameof(appSideContainerWidthCurrentWithKioskSidePadding));
                 OnPropertyChanged(nameof(appSideNavContainerWidthCurrentWithKioskSidePadding));
+                OnPropertyChanged(nameof(appContainerWidth));
+                OnPropertyChanged(nameof(appContainerHeight));
+                OnPropertyChanged(nameof(MainTranslationX));
+                OnPropertyChanged(nameof(MainTranslationY));
+                OnPropertyChanged(nameof(kioskLandscapeSidePadding));
             }
         }
 
@@ -41,6 +46,14 @@ namespace QuaroRix
                 // earlier appContainerWidthCurrent override is replaced.
                 SetProperty(ref _appContainerWidthCurrent, value, nameof(appContainerWidthCurrent));
                 SetProperty(ref _appContainerWidthWithoutFaktor, value, nameof(appContainerWidthWithoutFaktor));
+                OnPropertyChanged(nameof(appContainerWidthCurrentWithFaktor));
+                OnPropertyChanged(nameof(MainTranslationX));
+                OnPropertyChanged(nameof(appContainerOutOfBounds));
+                OnPropertyChanged(nameof(appContainerWidthFromOrientation));
+                OnPropertyChanged(nameof(kioskLandscapeSidePadding));
+                OnPropertyChanged(nameof(kioskLandscapeSidePaddingWithoutFaktor));
+                OnPropertyChanged(nameof(appSideContainerWidthCurrentWithKioskSidePadding));
+                OnPropertyChanged(nameof(appSideNavContainerWidthCurrentWithKioskSidePadding));
             }
         }
 
@@ -107,7 +120,14 @@ namespace QuaroRix
             // The fallback reads the backing field without its own fallback, so this can return 0
             // when neither value has been set.
             get => _appContainerWidthFromOrientation > 0 ? _appContainerWidthFromOrientation : _appContainerWidthCurrent;
-            set => SetProperty(ref _appContainerWidthFromOrientation, value);
+            set
+            {
+                SetProperty(ref _appContainerWidthFromOrientation, value);
+                OnPropertyChanged(nameof(kioskLandscapeSidePadding));
+                OnPropertyChanged(nameof(kioskLandscapeSidePaddingWithoutFaktor));
+                OnPropertyChanged(nameof(appSideContainerWidthCurrentWithKioskSidePadding));
+                OnPropertyChanged(nameof(appSideNavContainerWidthCurrentWithKioskSidePadding));
+            }
         }
 
         private double _appContainerHeight = 1;
@@ -119,6 +139,9 @@ namespace QuaroRix
                 SetProperty(ref _appContainerHeight, value);
                 SetProperty(ref _appContainerHeightCurrent, value, nameof(appContainerHeightCurrent));
                 SetProperty(ref _appContainerHeightWithoutFaktor, value, nameof(appContainerHeightWithoutFaktor));
+                OnPropertyChanged(nameof(appContainerHeightCurrentWithFaktor));
+                OnPropertyChanged(nameof(MainTranslationY));
+                OnPropertyChanged(nameof(appContainerOutOfBounds));
             }
         }
 
@@ -190,6 +213,11 @@ namespace QuaroRix
             set
             {
                 SetProperty(ref _isKioskLandscape, value);
+                OnPropertyChanged(nameof(kioskLandscapeSidePadding));
+                OnPropertyChanged(nameof(kioskLandscapeSidePaddingWithoutFaktor));
+                OnPropertyChanged(nameof(appSideContainerWidthCurrentWithKioskSidePadding));
+                OnPropertyChanged(nameof(appSideNavContainerWidthCurrentWithKioskSidePadding));
+                OnPropertyChanged(nameof(isLandscape));
             }
 
         }
