@@ -219,6 +219,10 @@ namespace QuaroRix.Sql
                     // duplicates are kept.
                     foreach (jsonFuehrungsPersonListItem fuehrungsPersonListItem in json.personen)
                     {
+                        if (fuehrungsPersonListItem.person == null)
+                        {
+                            continue;
+                        }
                         foreach (jsonPersonListItem item in fuehrungsPersonListItem.person)
                         {
                             var person = new personItem();
