@@ -595,11 +595,12 @@ public class gemeindeKonfig : itemBase
 			// example, "a.jpg", "", "b.jpg" gives "a.jpg#b.jpg".
 			if (_source.startseitenBilder != null)
 			{
+				this.StartseitenBilder = null;
 				foreach (var bi in _source.startseitenBilder)
 					if (!string.IsNullOrEmpty(bi.foto))
 						this.StartseitenBilder += bi.foto + "#";
 				// This runs only if at least one name was appended. With no names,
-				// StartseitenBilder stays as it was.
+				// StartseitenBilder stays null.
 				if (!string.IsNullOrEmpty(this.StartseitenBilder))
 					this.StartseitenBilder = this.StartseitenBilder.TrimEnd('#');
 			}//if
