@@ -163,8 +163,8 @@ namespace QuaroRix.Sql
                 DateiExtension = zustaendigeit.dateiextension;
 
                 Personen = null;
-                // Each group's person list is walked without a null check, so a group with a null
-                // person array throws here. The funding and object groups are null-checked.
+                // Groups with a null person array are skipped, as are the funding and object
+                // groups with null inner lists.
                 if (zustaendigeit.personen != null && zustaendigeit.personen.Count > 0)
                 {
                     // Persons from all groups go into one list. If every group is empty, an empty
@@ -172,6 +172,8 @@ namespace QuaroRix.Sql
                     Personen = new List<personItem>();
                     foreach (jsonFuehrungsPersonListItem fuehrungsPersonenItem in zustaendigeit.personen)
                     {
+                        if (fuehrungsPersonenItem.person == null)
+                            continue;
                         foreach (jsonPersonListItem personItem in fuehrungsPersonenItem.person)
                         {
                             personItem item = new personItem();
