@@ -146,7 +146,7 @@ public partial class TorreviaTemplates
                 // clamped here.
                 grid.ColumnDefinitions[1].Width = (int)(maxWidth - grid.Padding.HorizontalThickness - grid.ColumnDefinitions[0].Width.Value - grid.ColumnDefinitions[2].Width.Value - 2 * grid.ColumnSpacing);
             }
-            else grid.ColumnDefinitions[1].Width = 0;
+            else grid.ColumnDefinitions[1].Width = GridLength.Star;
             buttonIcon.SetBinding(Microsoft.Maui.Controls.Label.TextProperty, "Image");
             buttonIcon.HorizontalTextAlignment = TextAlignment.Start;
             grid.Add(buttonIcon, 0, 0);
