@@ -19,11 +19,13 @@ public partial class TorreviaTemplates
 	{
 		return new DataTemplate(() =>
 		{
-			// Konverter nur einmalig initialisieren
-			if (_imageSrcConverterBenefits == null)
+			// Konverter nur bei fehlender oder abweichender Größe initialisieren
+			if (_imageSrcConverterBenefits == null
+				|| _imageSrcConverterBenefits.PreferedWidth != imgWidth
+				|| _imageSrcConverterBenefits.PreferedHeight != imgHeight)
 			{
-				// The converter is created on the first card only and then kept, so the width and
-				// height of that first call apply to every later template that uses this field.
+				// The converter is kept and reused while the width and height stay the same; a
+				// template with another size gets a new converter for its cards.
 				_imageSrcConverterBenefits = new ImageSourceValueConverter
 				{
 					UseExaktSize = true,
