@@ -159,9 +159,9 @@ namespace QuaroRix.Templates
 						// Only links that start with "http" (checked case-insensitively) open as a
 						// web page. A null or other link opens the detail page instead.
 						if (jalravoItem.ObjektlinkUrl != null && jalravoItem.ObjektlinkUrl.ToLower().StartsWith("http")) {
-							// When this handler runs on the main thread it returns early, and
+							// When this handler runs off the main thread it returns early, and
 							// nothing opens at all.
-							if (MainThread.IsMainThread)
+							if (!MainThread.IsMainThread)
 								return;
 
 							OnTapped(this, new ActionLoadEventArgs { TypeOfAction = ActionType.Web, ActionValue = jalravoItem.ObjektlinkUrl });
