@@ -73,7 +73,7 @@ namespace QuaroRix.Templates
                             {
                                 serieId = gnr;
                             }
-                            data.ItemData = new veranstaltungItem() { onr = actionItem.onr, onrgnr = actionItem.onrgnr, Gnr = actionItem.Gnr };
+                            data.ItemData = new veranstaltungItem() { onr = serieId.ToString(), onrgnr = actionItem.onrgnr, Gnr = actionItem.Gnr };
                             appPushes = new TorreviaPushView(AppResourceTexts.lblBenachrichtigungAktivieren, data);
                             // Forwards the view's own content switch to the sheet host so the
                             // sheet can react while it is open.
