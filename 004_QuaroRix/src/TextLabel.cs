@@ -34,22 +34,22 @@ namespace QuaroRix
             get { return (bool)GetValue(EnableHtmlLinkClickProperty); }
             set { SetValue(EnableHtmlLinkClickProperty, value); }
         }
-        public readonly BindableProperty EnableHtmlLinkClickProperty =
+        public static readonly BindableProperty EnableHtmlLinkClickProperty =
             BindableProperty.Create(nameof(EnableHtmlLinkClick), typeof(bool), typeof(TextLabel), false,
             BindingMode.OneWay);
 
-        public readonly BindableProperty SelectableProperty =
+        public static readonly BindableProperty SelectableProperty =
             BindableProperty.Create(nameof(Selectable), typeof(bool), typeof(TextLabel), false,
             BindingMode.OneWay);
      
-        public readonly BindableProperty EnableFontPaddingProperty =
+        public static readonly BindableProperty EnableFontPaddingProperty =
             BindableProperty.Create(nameof(EnableFontPadding), typeof(bool), typeof(TextLabel), false
                 , defaultBindingMode: BindingMode.OneWay);
 
-        public readonly BindableProperty SemanticHeaderProperty =
+        public static readonly BindableProperty SemanticHeaderProperty =
             BindableProperty.Create(nameof(SemanticHeader), typeof(SemanticHeadingLevel), typeof(TextLabel), SemanticHeadingLevel.None,
             BindingMode.OneWay);
-        public readonly BindableProperty SemanticDescriptionProperty =
+        public static readonly BindableProperty SemanticDescriptionProperty =
             BindableProperty.Create(nameof(SemanticDescription), typeof(string), typeof(TextLabel), null,
             BindingMode.OneWay);
 
