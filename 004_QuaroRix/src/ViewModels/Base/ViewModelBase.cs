@@ -68,7 +68,7 @@ public abstract class ViewModelBase : TalberexBaseViewModel, IContentViewModel
                                             AppStartParameter? appStartParameter = null, bool reload = false,
                                             bool isRedirect = false)
     {
-        this.GemeindeSwitch?.Invoke(gnr, afterPrepare, appStartParameter, reload, false);
+        this.GemeindeSwitch?.Invoke(gnr, afterPrepare, appStartParameter, reload, isRedirect);
     }
 
     public event SwitchContentDelegate? SwitchContent;
