@@ -82,13 +82,13 @@ public sealed class DashboardViewModel : ViewModelBase, IDashboardViewModel
         // The day labels come from the property names, so renaming a property changes the
         // displayed text.
         StringBuilder sb = new();
-        times.Sonntag.ForEach(item => sb.AppendLine($"{nameof(Times.Sonntag)}: {item}"));
-        times.Montag.ForEach(item => sb.AppendLine($"{nameof(Times.Montag)}: {item}"));
-        times.Dienstag.ForEach(item => sb.AppendLine($"{nameof(Times.Dienstag)}: {item}"));
-        times.Mittwoch.ForEach(item => sb.AppendLine($"{nameof(Times.Mittwoch)}: {item}"));
-        times.Donnerstag.ForEach(item => sb.AppendLine($"{nameof(Times.Donnerstag)}: {item}"));
-        times.Freitag.ForEach(item => sb.AppendLine($"{nameof(Times.Freitag)}: {item}"));
-        times.Samstag.ForEach(item => sb.AppendLine($"{nameof(Times.Samstag)}: {item}"));
+        times.Sonntag?.ForEach(item => sb.AppendLine($"{nameof(Times.Sonntag)}: {item}"));
+        times.Montag?.ForEach(item => sb.AppendLine($"{nameof(Times.Montag)}: {item}"));
+        times.Dienstag?.ForEach(item => sb.AppendLine($"{nameof(Times.Dienstag)}: {item}"));
+        times.Mittwoch?.ForEach(item => sb.AppendLine($"{nameof(Times.Mittwoch)}: {item}"));
+        times.Donnerstag?.ForEach(item => sb.AppendLine($"{nameof(Times.Donnerstag)}: {item}"));
+        times.Freitag?.ForEach(item => sb.AppendLine($"{nameof(Times.Freitag)}: {item}"));
+        times.Samstag?.ForEach(item => sb.AppendLine($"{nameof(Times.Samstag)}: {item}"));
 
         return sb.ToString();
     }
@@ -113,8 +113,10 @@ public sealed class DashboardViewModel : ViewModelBase, IDashboardViewModel
         {
             await base.OnViewAppeared();
 
-            // _cts is created once per instance. After OnViewDisappeared cancels it, any token
-            // taken here is already cancelled, and the loop stops on its first check.
+            // After OnViewDisappeared cancels _cts, a new source is created here so the loop can
+            // run again.
+            if (_cts.IsCancellationRequested)
+                _cts = new CancellationTokenSource();
             CancellationToken cancellationToken = _cts.Token;
 
             // The loop runs off the UI thread. The plain property setters below raise change
@@ -159,8 +161,9 @@ public sealed class DashboardViewModel : ViewModelBase, IDashboardViewModel
                     if (infoError is not null)
                     {
                         Log.Invoke($"Talberex Api - GetCardData Error - Code: {infoError.Code}, Message: {infoError.Message}");
-                        // Continuing skips the decrement and the delay. countDown stays at
-                        // interval, so the next pass calls GetCardData again straight away.
+                        // Waits one second, then continues without the decrement. countDown
+                        // stays at interval, so the next pass calls GetCardData again.
+                        await Task.Delay(1000, cancellationToken);
                         continue;
                     }
 
@@ -402,7 +405,7 @@ public sealed class DashboardViewModel : ViewModelBase, IDashboardViewModel
     private double _qrCountDownValue;
     private Task _runTask;
 
-    private readonly CancellationTokenSource _cts = new();
+    private CancellationTokenSource _cts = new();
     private readonly ITalberexStartViewModel _talberexStartViewModel;
     private bool _HasCapacity = true;
 
