@@ -114,6 +114,7 @@ public sealed class TalberexProfileViewModel : ViewModelBase, ITalberexProfileVi
                     c.ProductTokens = c.Products.Split(',', StringSplitOptions.RemoveEmptyEntries)
                         .Select(t => new ProduktToken(t)).ToArray();
 
+                this.Credits.Clear();
                 this.Credits.AddRange(this.CustomerData.Credit);
             }
         }
