@@ -202,7 +202,7 @@ public sealed class TalberexStartViewModel : ViewModelBase, ITalberexStartViewMo
 
                             // The dashboard view is created only once, so a repeated appearance
                             // reuses the existing view instead of rebuilding it.
-                            if (ContentView == null)
+                            if (ContentView is not TalberexDashboardView)
                             {
                                 ContentView = new TalberexDashboardView
                                 {
