@@ -344,6 +344,8 @@ namespace QuaroRix.Views
                                 MainThread.BeginInvokeOnMainThread(() =>
                                 {
                                     dbg();
+                                    loading.IsVisible = false;
+                                    loading.IsRunning = false;
                                 });
 
                             }
