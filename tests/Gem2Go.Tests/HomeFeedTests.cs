@@ -59,6 +59,19 @@ public class HomeFeedTests : IClassFixture<HomeFeedFixture>
     }
 
     [Fact]
+    public void AWasteFilterChangeReplacesTheHomeCarouselWithTheFilteredDates()
+    {
+        string output = app.RunOn(app.NewDevice(), "wait Quicklinks", "tap Hier einrichten", "tap Straße wählen", "tap Talstraße", "tap Keine Auswahl", "tap 1", "tap Weiter",
+            "tap Filtern", "tap [on] #2", "back", "back", "wait Müll im Blick");
+
+        // Restmüll is filtered out: home shows one carousel with the Biotonne date alone.
+        string home = AppHeadFixture.After(output, "wait Müll im Blick");
+        Assert.Single(home.Split('\n'), l => l.Trim() == "TextLabel: Müll im Blick");
+        Assert.Contains("TextLabel: Biotonne", home);
+        Assert.DoesNotContain("TextLabel: Restmüll", home);
+    }
+
+    [Fact]
     public void AfterASwitchOfMunicipalityTheHeaderNamesTheNewOne()
     {
         string output = app.RunOn(app.NewDevice(), "wait Quicklinks", "tap Seebach am Talgrund", "tap Gemeinde hinzufügen", "type Bergdorf", "tap Bergdorf am Hang", "tap Weiter", "tap Weiter", "wait Bergdorf am Hang");

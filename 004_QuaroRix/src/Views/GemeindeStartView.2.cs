@@ -75,7 +75,10 @@ public partial class GemeindeStartView : ViewContainer
                     loadMuellkalenderStrassen.Add(Task.Run(async () =>
                     {
                         var fromSql = Tools.SaveAbfallkalenderAbosToSQL(userMuellSettingItem, strassenListe, true);
-                        sqlkalenderItems.AddRange(fromSql);
+                        lock (sqlkalenderItems)
+                        {
+                            sqlkalenderItems.AddRange(fromSql);
+                        }
                     }));
                 }
                 // This blocks until every subscription has been saved and returned its dates,
@@ -225,13 +228,15 @@ public partial class GemeindeStartView : ViewContainer
             }
 
             // The layout is changed on the main thread because this method awaits and may continue
-            // elsewhere. An empty stack is still added when there are no items.
+            // elsewhere. An empty stack is still added when there are no items. A refresh (no
+            // layout given) replaces the carousel in the stored layout.
             MainThread.BeginInvokeOnMainThread(() =>
             {
                 // most Important
                 if (slCarousel != null)
                 {
-                    sl.Add(slCarousel);
+                    slMostImportant?.Clear();
+                    slMostImportant?.Add(slCarousel);
                 }
             });
         }
