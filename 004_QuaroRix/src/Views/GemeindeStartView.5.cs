@@ -83,7 +83,7 @@ public partial class GemeindeStartView : ViewContainer
                     if(group.Key > 0)
                     {
                         var menuItem = Tools.instanceMenuItems
-                            .Where(w => w.KachelId == group.Key)
+                            ?.Where(w => w.KachelId == group.Key)
                             .FirstOrDefault();
                         if(menuItem != null) 
                         {
