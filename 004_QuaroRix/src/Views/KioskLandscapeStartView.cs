@@ -322,7 +322,7 @@ namespace QuaroRix.Views
                 // called when the menu list is loaded.
                 if (Tools.instanceMenuItems != null)
                 {
-                    InitQuickLinks();
+                    MainThread.BeginInvokeOnMainThread(InitQuickLinks);
                 }
                 startseitenItems.Add(groupQuickLinks);
 
@@ -462,7 +462,10 @@ namespace QuaroRix.Views
                 if (storedQuicklinks.Any(a => a.KachelId == quickLinkToAdd.KachelId))
                     storedQuicklinks.FirstOrDefault(a => a.KachelId == quickLinkToAdd.KachelId).Position = 0;
                 else
+                {
+                    quickLinkToAdd.Position = 0;
                     storedQuicklinks.Insert(0, quickLinkToAdd);
+                }
 
                 int i = 1;
                 // OrderBy reads the whole list before the first item is returned, so adding to
