@@ -135,10 +135,10 @@ public partial class kioskView : ViewContainer
                                  }
                              }
                          }
-                         else if (line.curView.GetType() == typeof(StackLayout))
+                         else if (line.curView.GetType() == typeof(StackLayout) || line.curView.GetType() == typeof(VerticalStackLayout))
                          {
-                             StackLayout curSl = (StackLayout)line.curView;
-                             // The ticker view is a StackLayout whose first child is an
+                             Layout curSl = (Layout)line.curView;
+                             // The ticker view is a VerticalStackLayout whose first child is an
                              // AbsoluteLayout. Its last child is the StackLayout that holds the
                              // ticker.
                              if (curSl != null && curSl.Children != null && curSl.Children.First().GetType() == typeof(AbsoluteLayout))
