@@ -614,6 +614,7 @@ namespace QuaroRix.Views
                 }
                 else
                 {
+                    quickLinkToAdd.Position = 0;
                     storedQuicklinks.Insert(0, quickLinkToAdd);
                 }
 
@@ -629,8 +630,8 @@ namespace QuaroRix.Views
                     pos++;
                 }
 
-                // Rebuilds topQuickLinks from the rows just written.
-                InitQuickLinks();
+                // Rebuilds topQuickLinks from the rows just written and refreshes the visible list.
+                InitQuickLinks(true);
             }
         }
 
