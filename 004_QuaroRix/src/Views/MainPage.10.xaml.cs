@@ -122,7 +122,7 @@ public partial class MainPage : ContentPage
             }
             else if (eb.ButtonClicked == App.MessageBoxButtons.Open)
             {
-                OpenPDFViewer(e);
+                System.Diagnostics.Process.Start(filename, fileData.FileUrl);
             }
             else if (eb.ButtonClicked == App.MessageBoxButtons.Detail)
             {
@@ -327,7 +327,7 @@ public partial class MainPage : ContentPage
                             bottomSheetExternal.contentDescription = AppResourceTexts.txtNewsletterSubTitle.Replace("%n", pushTag.Bez);
                             bottomSheetExternal.AddButton(1, AppResourceTexts.btnChangeNewsletter, SheetBottomExternal.ButtonRault.Positive);
                             bottomSheetExternal.AddButton(0, AppResourceTexts.btnNotNow, SheetBottomExternal.ButtonRault.Normal);
-                            bottomSheetExternal.AdvancedCallback += delegate (int cb)
+                            bottomSheetExternal.AdvancedCallback = delegate (int cb)
                             {
                                 bottomSheetPresented = false;
                                 _userTapped = false;
