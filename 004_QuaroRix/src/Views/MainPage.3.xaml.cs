@@ -266,7 +266,7 @@ namespace QuaroRix.Views
                         // The fade is 250 ms. Parking the other containers happens in the
                         // continuation, after the fade, so the previous section stays visible
                         // behind the one fading in.
-                        nextViewContainer.FadeTo(1, (uint)(App.IsAnimationEnabled() ? 250 : 0)).ContinueWith((t) =>
+                        nextViewContainer.FadeTo(1, (uint)(App.IsAnimationEnabled() ? 250 : 0)).ContinueWith((t) => Dispatcher.Dispatch(() =>
                         {
                             if (nextViewContainer.ParkPosition == MainPageViewContainer.ViewParking.Visible)
                             {
@@ -279,7 +279,7 @@ namespace QuaroRix.Views
                                 }
                             }
                             backButtonBlocked = false;
-                        });
+                        }));
                     }
                     else
                     {
