@@ -571,7 +571,8 @@ public partial class MainPage : ContentPage
 
         // A new event is created on every resume in kiosk mode. StopTasks sets it to null, and
         // that is what allows this block to run again.
-        Tools.areIdleTimer = new AutoResetEvent(false);
+        var idleTimerEvent = new AutoResetEvent(false);
+        Tools.areIdleTimer = idleTimerEvent;
 
             this.taskIdleTimer = Task.Factory.StartNew(() =>
             {
@@ -614,7 +615,7 @@ public partial class MainPage : ContentPage
                 // This is cleared before the loop starts so that an earlier StopTasks does not end
                 // the new loop at once.
                 Tools.KioskEndTask = false;
-                while (!App.appIsSleeping && !Tools.KioskEndTask)
+                while (!App.appIsSleeping && !Tools.KioskEndTask && Tools.areIdleTimer == idleTimerEvent)
                 {
                     if (Tools.idleTimeout > 0)
                     {
@@ -798,12 +799,15 @@ public partial class MainPage : ContentPage
                         // Set() from StopTasks or a tap wakes the wait early, so the loop
                         // re-checks KioskEndTask and appIsSleeping without waiting the full
                         // second.
-                        Tools.areIdleTimer.WaitOne(1000);
-                        Tools.areIdleTimer.Reset();
+                        idleTimerEvent.WaitOne(1000);
+                        idleTimerEvent.Reset();
                     }
                 }
 
-                Tools.KioskEndTask = true;
+                if (Tools.areIdleTimer == idleTimerEvent)
+                {
+                    Tools.KioskEndTask = true;
+                }
                 return;
 
             });
