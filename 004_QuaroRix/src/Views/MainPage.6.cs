@@ -80,6 +80,7 @@ namespace QuaroRix.Views
                             TargetFunktion = targetFunktion,
                             SourceItemData = sourceItemData
                         });
+                        return;
                     }
                     else if (menuItem.KachelFunktion == Gem2GoFunktion.gemcardshop)
                     {
