@@ -533,9 +533,14 @@ namespace QuaroRix.Views
                     {
                         MainThread.BeginInvokeOnMainThread(new Action(dateiData.gsb));
                     }
+                    else
+                    {
+                        gnx._userTapped = false;
+                    }
                 }
                 catch (Exception ex)
                 {
+                    gnx._userTapped = false;
                     Logger.Log(ex.ToString());
                     MainThread.BeginInvokeOnMainThread(() =>
                     {
