@@ -145,4 +145,18 @@ public class ControlsTests
         Assert.Equal(QuaroRix.Texts.AppResourceTexts.txtAusgewaehlt, SemanticProperties.GetHint(bar.slProfil));
         Assert.Equal("", SemanticProperties.GetHint(bar.slHome));
     }
+
+    [Fact]
+    public void SectionShownAgainBeforeItsParkingHideRanStaysShown()
+    {
+        typeof(AndroidHost.Device).Assembly.GetType("Microsoft.Maui.HostPlatform").GetMethod("Init").Invoke(null, null);
+        AndroidHost.Device.MainLooper.Prepare();
+        var section = new QuaroRix.Views.MainPageViewContainer();
+        section.viewMove(QuaroRix.Views.MainPageViewContainer.ViewParking.Left, false, true);
+        section.viewMove(QuaroRix.Views.MainPageViewContainer.ViewParking.Visible, false, true);
+        AndroidHost.Device.MainLooper.RunUntilIdle(100, 5000);
+
+        Assert.True(section.IsVisible);
+        Assert.Equal(0, section.TranslationY);
+    }
 }

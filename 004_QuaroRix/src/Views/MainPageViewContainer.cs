@@ -194,6 +194,10 @@ namespace QuaroRix.Views
                 {
                     MainThread.BeginInvokeOnMainThread(() =>
                     {
+                        if (ParkPosition == ViewParking.Visible)
+                        {
+                            return;
+                        }
                         IsVisible = false;
                         // Y is set again after hiding, since a later move may already have reset
                         // it while this callback was queued.
@@ -219,8 +223,8 @@ namespace QuaroRix.Views
         protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
-            // Only applied once a platform view exists; a value set earlier is not applied here
-            // until RemoveAccessibility changes again.
+            // Only applied once a platform view exists; a value set earlier is applied in
+            // OnHandlerChanged.
             if (propertyName == nameof(RemoveAccessibility) && Handler != null && Handler.MauiContext != null)
             {
                 // NoHideDescendants hides this view and all its children from the screen reader;
@@ -229,6 +233,13 @@ namespace QuaroRix.Views
                     ? Android.Views.ImportantForAccessibility.NoHideDescendants
                     : Android.Views.ImportantForAccessibility.Auto;
             }
+        }
+
+        protected override void OnHandlerChanged()
+        {
+            base.OnHandlerChanged();
+            if (RemoveAccessibility && Handler != null && Handler.MauiContext != null)
+                ((Android.Views.View)this.ToPlatform(Handler.MauiContext)).ImportantForAccessibility = Android.Views.ImportantForAccessibility.NoHideDescendants;
         }
     }
 }
