@@ -212,6 +212,12 @@ public class OverlayKioskLinker : AbsoluteLayout
                         App.GetMessageBoxDialog(AppResourceTexts.dlgTitleError,
                             AppResourceTexts.lblKioskLinkEmailNotSent, App.MessageBoxButtons.Ok));
             }
+            else
+            {
+                MainThread.BeginInvokeOnMainThread(() =>
+                    App.GetMessageBoxDialog(AppResourceTexts.dlgTitleError,
+                        errortext.Trim(), App.MessageBoxButtons.Ok));
+            }
         };
         slEntryEmail.Children.Add(sendButton);
 
