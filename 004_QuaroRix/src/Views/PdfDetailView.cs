@@ -341,9 +341,9 @@ namespace QuaroRix.Views
                             // An extra fixed 350 ms settle time after the height check, before the
                             // stream is handed to the viewer.
                             await Task.Delay(350);
-                            // This runs on a background task rather than the main thread. A load
+                            // The load itself is marshalled to the main thread. A load
                             // failure is only logged, so the screen stays with an empty viewer.
-                            pdfView.LoadDocument(pdfStream, null, FlattenOptions.All);
+                            await MainThread.InvokeOnMainThreadAsync(() => pdfView.LoadDocument(pdfStream, null, FlattenOptions.All));
                         }
                         catch (Exception ex) { Logger.Log(string.Format("PdfDetailView: LoadDocumentAsync: {0}", ex.Message)); }
                     });
