@@ -124,9 +124,19 @@ namespace QuaroRix.Views
                 {
                     this.itemData = data as Sql.dateiItem;
 
-                    var pdfStream = (await this.instanceHttpConnection.getStreamFromUrl(this.itemData.datei));
-                    // The stream is rewound because the viewer reads from its current position.
-                    pdfStream.Seek(0, SeekOrigin.Begin);
+                    Stream pdfStream = null;
+                    try
+                    {
+                        pdfStream = (await this.instanceHttpConnection.getStreamFromUrl(this.itemData.datei));
+                        // The stream is rewound because the viewer reads from its current position.
+                        pdfStream.Seek(0, SeekOrigin.Begin);
+                    }
+                    catch (Exception ex)
+                    {
+                        Data.Logger.Log("PdfDetailView: getStreamFromUrl: " + ex.Message);
+                        OnContentLoaded(null);
+                        return;
+                    }
 
                     MainThread.BeginInvokeOnMainThread(() =>
                     {
@@ -165,7 +175,7 @@ namespace QuaroRix.Views
                             {
                                 await Task.Delay(350);
 
-                                this.pdfView.LoadDocument(pdfStream, null, FlattenOptions.FormFields);
+                                await MainThread.InvokeOnMainThreadAsync(() => this.pdfView.LoadDocument(pdfStream, null, FlattenOptions.FormFields));
                             }
                             catch (Exception ex)
                             {
