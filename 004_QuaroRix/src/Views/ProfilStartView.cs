@@ -188,13 +188,13 @@ public class ProfilStartView : ViewContainer
         this.connection = connection;
         templates.connection = connection;
 
-        startseitenItems.Clear();
-
-        // Runs the load off the UI thread. startseitenItems is cleared above, before the task
-        // starts, so items from an earlier load never leak into this one. Everything that touches
-        // bound collections is marshalled back through BeginInvokeOnMainThread below.
+        // Runs the load off the UI thread. The header items are collected in a local list and
+        // startseitenItems is cleared and refilled on the main thread, so items from an earlier
+        // load never leak into this one. Everything that touches bound collections is marshalled
+        // back through BeginInvokeOnMainThread below.
         Task.Factory.StartNew(async () =>
         {
+            List<itemBase> loadedItems = new List<itemBase>();
             if (String.IsNullOrEmpty(connection.SessionId))//không login
             {
                 bookmarkedFeedItems = new List<feedItem>();
@@ -209,17 +209,19 @@ public class ProfilStartView : ViewContainer
                     Tools.LoginItem.UserName = userLogin.UserName;
                     //load benutezer mới nhất
                     Tools.LoadBenutzer(connection);
-                    startseitenItems.Add(Tools.LoginItem);
-                    startseitenItems.Add(new ActionBarItem());
+                    loadedItems.Add(Tools.LoginItem);
+                    loadedItems.Add(new ActionBarItem());
                 }
                 // Only bookmarked entries count, excluding NOENTRY placeholders and duplicates.
                 bookmarkedFeedItems = Tools.feedItems.Where(a => a.IsBookmarked && a.Ot != "NOENTRY" && !a.IsDublicate).ToList();
             }
 
-            InitGroups();
-
             Microsoft.Maui.ApplicationModel.MainThread.BeginInvokeOnMainThread(() =>
                 {
+                    startseitenItems.Clear();
+                    startseitenItems.AddRange(loadedItems);
+                    InitGroups();
+
                     // Clearing the cached template layouts only on a full load makes the next
                     // template realization rebuild them. Reloads triggered from AddRemoveItem pass
                     // false and keep the existing layouts.
