@@ -207,7 +207,7 @@ namespace QuaroRix.Views
         /// </summary>
         public VerticalStackLayout GetMap(mapViewDataPin mapPin, Gem2GoHttpConnection connection, ViewContainer Caller, mapViewData mapData = null)
         {    
-            var hasBaseMap = Tools.instanceConfig.HasBaseMap;
+            var hasBaseMap = Tools.instanceConfig != null ? Tools.instanceConfig.HasBaseMap : false;
 
             AbsoluteLayout container = new AbsoluteLayout();
 
