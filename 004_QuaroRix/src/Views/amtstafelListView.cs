@@ -84,8 +84,9 @@ namespace QuaroRix.Views
         protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
         {
             templates.connection = connection;
-            // Each call adds another handler, so loading the list twice on the same instance fires
-            // OnSwitchContent twice per click.
+            // The handler is removed before it is added, so reloading the list on the same instance
+            // keeps a single OnSwitchContent call per click.
+            templates.Clicked -= OnSwitchContent;
             templates.Clicked += OnSwitchContent;
             List<jsonAmtstafelListItem> list = connection
                 .getDataList<jsonAmtstafelListItem>(data.Funktion.ToString(), new KeyValuePair<string, string>("kachelgid", data.KachelGuid.ToString())).Result;
