@@ -617,7 +617,7 @@ namespace QuaroRix.Views
                                     // A visible category combo overrides the typo-mode id. With no
                                     // combo, the value computed above is sent. A null photo list
                                     // sends null arrays instead of empty ones.
-                                    int newAnfrageOnr = await httpConnection.setAnfrage(senderName, senderMail, senderTel, senderAddress, subject, message, anfrageLat, anfrageLng, fotoFiles ==null ? null : fotoFiles.Select(f=>f.msFileData).ToArray(), fotoFiles ==null ? null : fotoFiles.Select(f => f.FileName).ToArray(), antwortOnr:0, typoOnr:comboKategorie!=null? comboKategorie.SelectedItem.ValueAsInt: onr);
+                                    int newAnfrageOnr = await httpConnection.setAnfrage(senderName, senderMail, senderTel, senderAddress, subject, message, anfrageLat, anfrageLng, fotoFiles ==null ? null : fotoFiles.Select(f=>f.msFileData).ToArray(), fotoFiles ==null ? null : fotoFiles.Select(f => f.FileName).ToArray(), antwortOnr:srcAnfrage != null ? srcAnfrage.antwortOnr : 0, typoOnr:comboKategorie!=null? comboKategorie.SelectedItem.ValueAsInt: onr);
                                     // The form is cleared before the success dialog. Contact
                                     // fields are reloaded from the settings just saved, and
                                     // subject and text are emptied.
@@ -737,6 +737,7 @@ namespace QuaroRix.Views
                 {
                     slFiles.Children.Clear();
                     slFiles.IsVisible = false;
+                    fotoFiles?.Clear();
                 }
             });
         }
