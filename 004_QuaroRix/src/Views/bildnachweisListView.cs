@@ -18,11 +18,11 @@ namespace QuaroRix.Views
         public bildnachweisListView()
             : base(false, false)
         {
-            // Grouping uses the GroupText field of each item, with alphabetical intervals.
+            // Grouping uses the GroupText field of each item, one group per distinct value.
             collectionViewList.GroupDescription = new GroupDescription()
             {
                 FieldName = "GroupText",
-                GroupInterval = DataGroupInterval.Alphabetical
+                GroupInterval = DataGroupInterval.Value
             };
         }
 
