@@ -139,7 +139,6 @@ public class bonusweltCouponDetailView : MasterDetailView
                         bonusCoupon.Distance = $"{AppResourceTexts.lblDistance} ~{distance:F1}km";
                     }
                 }
-                bonusCoupon.Distance = $"{AppResourceTexts.lblDistance} ~{1:F1}km";
 
                 // Without a GPS fix, or when no shop had a usable distance, the first shop in the
                 // list stands in for the nearest one. Each field is filled separately, so a name
