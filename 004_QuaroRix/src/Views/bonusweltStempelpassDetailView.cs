@@ -183,8 +183,6 @@ namespace QuaroRix.Views
                         }
                     }
 
-                    pb.Distance = string.Format(AppResourceTexts.lblDistance + " ~{0:F1}km", 1);
-
                     // Without a location, or when no distance could be measured, the first shop in
                     // the server list is used. Each field is filled separately, based on its own
                     // sentinel.
