@@ -39,11 +39,11 @@ namespace QuaroRix.Views
 
 		/// <summary>
 		/// Blocks on the card service call via .Result, so this must run off the UI thread; only
-		/// the final list update is marshalled to the main thread.
+		/// the control and list updates are marshalled to the main thread.
 		/// </summary>
 		protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
         {
-            collectionViewList.SelectionMode = SelectionMode.None;
+            MainThread.BeginInvokeOnMainThread(() => collectionViewList.SelectionMode = SelectionMode.None);
             // Only the first page of up to 100 bookings is requested; older entries beyond that
             // are not shown.
             var bookings = Tools.GemCardApiInstance.getJson<List<Json.jsonGemcardBooking>>($"secure/customers/{customerId}/identifications/{identificationId}/bookings?page=0&size=100", 0).Result;
@@ -110,7 +110,7 @@ namespace QuaroRix.Views
 
         protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
         {
-            collectionViewList.SelectionMode = SelectionMode.None;
+            MainThread.BeginInvokeOnMainThread(() => collectionViewList.SelectionMode = SelectionMode.None);
             // Only the first 100 transactions are loaded, then sorted newest first below.
             var histories = Tools.GemCardApiInstance.getJson<List<Json.jsonGemcardHistory>>($"secure/customers/{customerId}/identifications/{identificationId}/transactions?page=0&size=100", 0).Result;
             if (histories != null && histories.Count > 0)
