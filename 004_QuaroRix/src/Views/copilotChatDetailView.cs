@@ -112,7 +112,7 @@ namespace QuaroRix.Views
             
             var header = Tools.Gem2GoCopilotText;
 
-            if (data.SourceItem != null && data.SourceItem.GetType() == typeof(dateiItem))
+            if (data != null && data.SourceItem != null && data.SourceItem.GetType() == typeof(dateiItem))
             {
                 header = ((dateiItem)data.SourceItem).Title;
                 this.senderTargetFunktion = ((dateiItem)data.SourceItem).senderTargetFunktion;
