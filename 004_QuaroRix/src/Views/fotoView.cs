@@ -313,9 +313,23 @@ public class fotoView : ViewContainer
         }
     }
 
-    public void LoadDetailData(fotogalerieItem fotoItem)
+    public async void LoadDetailData(fotogalerieItem fotoItem)
     {
         CurrentItem = fotoItem;
+
+        List<jsonFotoInfo> fotoInfo = null;
+        if (fotoItem.Foto.ToLower().Contains("getimage"))
+        {
+            try
+            {
+                fotoInfo = await Task.Run(() => instanceHttpConnection.getDataList<jsonFotoInfo>("fotoinfo", new KeyValuePair<string, string>("fotourl", Uri.EscapeDataString(fotoItem.Foto))));
+            }
+            catch (Exception ex)
+            {
+                Logger.Log.Invoke(ex.Message);
+            }
+            if (CurrentItem != fotoItem) return;
+        }
 
         if (alImgView.Children.Count > 0)
         {
@@ -327,16 +341,6 @@ public class fotoView : ViewContainer
                         alImgView.Children.RemoveAt(1);
                 });
             });
-        }
-
-        List<jsonFotoInfo> fotoInfo = null;
-        if (fotoItem.Foto.ToLower().Contains("getimage"))
-        {
-            var t = Task.Factory.StartNew(() =>
-            {
-                return instanceHttpConnection.getDataList<jsonFotoInfo>("fotoinfo", new KeyValuePair<string, string>("fotourl", Uri.EscapeDataString(fotoItem.Foto))).Result;
-            });
-            fotoInfo = t.Result;
         }
 
         bool enableZoom = fotoInfo != null && fotoInfo.Any() && fotoInfo[0].typid == 2;
