@@ -344,6 +344,12 @@ public class fotogalerieDetailView : MasterDetailView
 
     private void ScrollView_Scrolled(object sender, ScrolledEventArgs e)
     {
+        // Without usable photos no grid was built, so there is nothing to fill.
+        if (this.fotoContainer == null)
+        {
+            return;
+        }
+
         // Bottom edge of the visible area measured from the top of the grid layout, in
         // device-independent units.
         int screenheight = (int)(e.ScrollY + this.fotoContainer.Bounds.Top + LayoutDimensions.Instance.appContainerHeightCurrentWithFaktor);
