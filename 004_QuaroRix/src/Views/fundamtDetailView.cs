@@ -28,7 +28,7 @@ public class fundamtDetailView : MasterDetailView
             {
                 List<jsonFundamt> jsonFundamte = connection.getDataList<jsonFundamt>(data.Funktion.ToString(), new KeyValuePair<string, string>("detailonr", data.DetailOnr.ToString()), new KeyValuePair<string, string>("onrgnr", data.DetailOnrGnr.ToString())).Result;
 
-                if(jsonFundamte != null && jsonFundamte.Count > 0)
+                if(jsonFundamte != null && jsonFundamte.Count > 0 && jsonFundamte[0].fundamt != null)
                 {
                     List<fundamtItem> items = new List<fundamtItem>();
                     // Every entry gets the type list and notice text of the first response
@@ -41,9 +41,10 @@ public class fundamtDetailView : MasterDetailView
                         item.Meldungstext = jsonFundamte[0].meldungstext;
                         items.Add(item);
                     }
-                    // Left unset when the response is null or empty, so the block below then draws
-                    // nothing.
-                    data.SourceItem = items[0];
+                    // Left unset when the response or its entry list is null or empty, so the block
+                    // below then draws nothing.
+                    if(items.Count > 0)
+                        data.SourceItem = items[0];
                 }
             }
         }
