@@ -134,6 +134,7 @@ public class fundamtListView : MasterListView
             {
                 fundamtItems = new List<fundamtItem>();
 
+                if (fundamt[0].fundamt != null)
                 foreach (var item in fundamt[0].fundamt)
                 {
                     var ankling = new fundamtItem();
@@ -426,8 +427,9 @@ public class fundamtListView : MasterListView
 
                 if (fundamt != null)
                 {
-                    // Results are shown newest first by datum. fundamt[0].fundamt must be non-null
-                    // here.
+                    // Results are shown newest first by datum. A null fundamt[0].fundamt adds no
+                    // results.
+                    if (fundamt[0].fundamt != null)
                     foreach (var item in fundamt[0].fundamt.OrderByDescending(o => o.datum))
                     {
                         var ankling = new fundamtItem();
