@@ -129,13 +129,12 @@ namespace QuaroRix.Views
                                         // still found.
                                         string loginSession = System.Web.HttpUtility.ParseQueryString(url).Get("loginsession");
                                         // Only the first character of pid is passed on. If pid is
-                                        // missing, Substring throws; the catch then logs it, and
-                                        // the unchanged https URL is cancelled without in-app
-                                        // navigation.
-                                        string pid = System.Web.HttpUtility.ParseQueryString(url).Get("pid").Substring(0, 1);
+                                        // missing or empty, the pid parameter is left out, as on
+                                        // the TorreviaWebView path.
+                                        string pid = System.Web.HttpUtility.ParseQueryString(url).Get("pid");
                                         if (!string.IsNullOrEmpty(loginSession))
                                         {
-                                            url = "gem2go://detailview?category=login&loginsession=" + loginSession + "&pid=" + pid + "&gnr=" + connection.Gnr.ToString();
+                                            url = "gem2go://detailview?category=login&loginsession=" + loginSession + (string.IsNullOrEmpty(pid) ? "" : "&pid=" + pid.Substring(0, 1)) + "&gnr=" + connection.Gnr.ToString();
                                         }
                                     }
                                     catch (System.Exception ex)
