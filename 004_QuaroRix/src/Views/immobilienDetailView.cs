@@ -76,8 +76,11 @@ namespace QuaroRix.Views
                             d.loadTypen(li);
                             ilD.Add(d);
                         }
-                        // If the first result's immobilien list is empty, ilD[0] throws.
-                        data.SourceItem = ilD[0];
+                        // If the first result's immobilien list is empty, no item is set.
+                        if (ilD.Count > 0)
+                        {
+                            data.SourceItem = ilD[0];
+                        }
                     }
                 }
             }
