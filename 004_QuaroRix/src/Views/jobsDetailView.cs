@@ -45,7 +45,7 @@ namespace QuaroRix.Views
                     {
                         var jobs = new List<jobListItem>();
                         // Every job in the first result is converted, but only the first one is
-                        // shown. If the response holds an empty jobs list, jobs[0] throws.
+                        // shown. If the response holds an empty jobs list, nothing is shown.
                         foreach (jsonJobListItem job in r[0].jobs)
                         {
                             var obj = new jobListItem();
@@ -56,7 +56,7 @@ namespace QuaroRix.Views
                             obj.loadJobTypen(r[0]);
                             jobs.Add(obj);
                         }
-                        data.SourceItem = jobs[0];
+                        if (jobs.Count > 0) data.SourceItem = jobs[0];
                     }
                 }
 
