@@ -301,6 +301,40 @@ public class ScreensTests : ScreenSteps, IClassFixture<ScreensServerFixture>
     }
 
     [Fact]
+    public void WasteRemindersTurnedOffDropTheDatedRemindersToo()
+    {
+        if (Tools.instanceConfig == null) { new GemeindeData(App.IndependentGnr).LoadGmdConfig(99001, false).Wait(); }   // as the start has it
+        var dated = new pushTags { Gnr = 99001, Onr = 7811, OnrGnr = 99001, Bez = "Restmüll", ObjektAktionsDatum = DateTime.Today.AddDays(3) };
+        SqlDatabase.gemeindePushTagAdd(dated);
+        try
+        {
+            var intro = new muellkalenderIntroDetailView(new busyIndicatorView());
+            Open(intro, Gem2GoFunktion.muellkalenderintro, 0);
+            var calendar = new kalenderListView(new busyIndicatorView());
+            Open(calendar, ChooseAddress(intro, 7901, 79011).TargetFunktion);   // Talstraße 1
+            var asked = new List<EventArgs>();
+            calendar.SwitchContent += (s, e) => asked.Add(e);
+
+            TapOn(Find<Label>(calendar).First(l => l.Text == FontAwesome.FABell));
+            var sheet = (LoadBottomFilterSheetEventArgs)asked.Last();
+            // The residual waste stays picked, but the notifications are turned off.
+            var switches = Find<TorreviaPushSwitch>(sheet.Content).ToList();
+            Find<Switch>(switches.First(p => Texts(p).Contains("Restmüll"))).First().IsToggled = true;
+            Find<Switch>(switches.First(p => Texts(p).Contains(AppResourceTexts.lblAppBenachrichtigung))).First().IsToggled = false;
+            var save = Find<TorreviaIconButton>(sheet.BottomContent).First();
+            Tap(save, save.tgr);
+
+            var pushes = asked.OfType<ActionLoadEventArgs>().ToList();
+            Assert.DoesNotContain(pushes, a => a.TypeOfAction == ActionType.PushTagAdd);
+            Assert.Contains(pushes, a => a.TypeOfAction == ActionType.PushTagDel && ((pushTags)a.ActionValue).Onr == 7811 && ((pushTags)a.ActionValue).ObjektAktionsDatum != DateTime.MinValue);
+        }
+        finally
+        {
+            SqlDatabase.gemeindePushTagDel(dated);
+        }
+    }
+
+    [Fact]
     public void StreetPushChoiceIsKeptAndOpensTheStreetsPushSettings()
     {
         var view = new strassenPushDetailView(new busyIndicatorView());

@@ -431,7 +431,7 @@ namespace QuaroRix.Views
                     comboKalFilter.SelectionChanged += (s, e) =>
                     {
                         selGnrs = comboKalFilter.SelectedItems != null ? comboKalFilter.SelectedItems.Select(a => (int)a.Value).ToList() : null;
-                        SqlDatabase.setSetting<int>(connection.Gnr, userSetting.SettingType.VaGmdFilter, selGnrs != null ? selGnrs.FirstOrDefault() : 0);
+                        SqlDatabase.setSetting<int>(connection.Gnr, userSetting.SettingType.KalenderGmdFilter, selGnrs != null ? selGnrs.FirstOrDefault() : 0);
 
                         OriginalList.Clear();
                         OriginalList.AddRange(FilterKalList());
@@ -741,11 +741,12 @@ namespace QuaroRix.Views
                     if (value > 0)
                     {
                         // Only tags without a concrete collection date (template tags) are
-                        // collected here for add or delete; dated tags of a switched-off type are
-                        // queued for deletion separately.
+                        // collected here for add or delete; dated tags of a switched-off type, or
+                        // of every type while notifications are off, are queued for deletion
+                        // separately.
                         dtPushTags.AddRange(pushList.Where(x => x.Onr == value && x.OnrGnr == Tools.instanceConfig.Gnr && x.ObjektAktionsDatum == DateTime.MinValue).ToList());
 
-                        if (!muellPush.IsToggled)
+                        if (!muellPush.IsToggled || !sAppPush)
                         {
                             dtDelPushTags.AddRange(pushList.Where(x => x.Onr == value && x.OnrGnr == Tools.instanceConfig.Gnr && x.ObjektAktionsDatum != DateTime.MinValue).ToList());
                         }
