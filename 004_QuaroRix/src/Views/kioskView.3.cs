@@ -107,7 +107,7 @@ namespace QuaroRix.Views
                     }
 
                     // Items without foto, videourl or weburl are dropped only below, after Take,
-                    // so the final list can be shorter than nrofentries or even empty.
+                    // so the filtered list can be shorter than nrofentries or even empty.
                     if (KioskItemList != null && KioskItemList.Any())
                     {
                         List<Sql.kioskItem> newKioskItemList = new List<Sql.kioskItem>();
@@ -133,6 +133,11 @@ namespace QuaroRix.Views
                             // ticker items.
                             kioskItem.ShowImage = line.currentTimelineItem.showImage;
                             newKioskItemList.Add(kioskItem);
+                        }
+                        if (!newKioskItemList.Any())
+                        {
+                            newKioskItemList.Add(new Sql.kioskItem() { });
+                            line.nextTimer = 1;
                         }
                         line.KioskItems = newKioskItemList;
                         line.CurrentKioskItem = line.KioskItems.FirstOrDefault();
