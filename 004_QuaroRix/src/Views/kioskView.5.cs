@@ -132,7 +132,7 @@ public partial class kioskView : ViewContainer
         slDetailText.Children.Add(lblTextPreview);
 
         // FontScaling only on smaller screens
-        var ratio = al.Width / (al.Width > 0 ? al.Width : LayoutDimensions.Instance.appContainerWidthFromOrientation);
+        var ratio = al.Width > 0 ? al.Width / LayoutDimensions.Instance.appContainerWidthFromOrientation : 1;
         if(ratio < 0.5)
         {
             // The factor f is only applied when it is below 1, so fonts are scaled down and never
