@@ -252,7 +252,7 @@ public partial class kioskView : ViewContainer
                 {
                     if (!LoadOverlay())
                     {
-						Logger.Log("Time Overlay: " + kiosk.nextOverlayTimeout.ToString());
+						Logger.Log("Time Overlay: " + kiosk?.nextOverlayTimeout.ToString());
 						foreach (KioskLine line in lines)
 						{
 							Logger.Log("Time: " + line.nextTimer.ToString());
