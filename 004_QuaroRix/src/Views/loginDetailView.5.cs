@@ -327,6 +327,9 @@ namespace QuaroRix.Views
             // The bottom padding adds FeedSpacing16 and Spacing4 to give the combo extra room
             // above the name rows.
             comboAnredeChange = new TorreviaFilterCombo(AppResourceTexts.frmAnrede, comboEntryList, null, false, true, true, TorreviaFilterCombo.Mode.DropDown) { Padding = new Thickness(0, LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing12), 0, LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.FeedSpacing16) + LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.Spacing4)) };
+            // The salutation chosen before; the combo marks the new entry as the only selected
+            // one before it raises SelectionChanged, so the list cannot tell the old one.
+            int comboEntryValue = 523;
             comboAnredeChange.SelectionChanged += (s, e) =>
             {
                 object selected = (e.SelectedObject as Helpers.TorreviaFilterObj)?.Value;
@@ -334,12 +337,6 @@ namespace QuaroRix.Views
                 // fields as they are.
                 if (selected != null && selected.GetType() == typeof(int))
                 {
-                    var comboEntry = comboEntryList.FirstOrDefault(n => n.IsSelected = true);
-
-                    int comboEntryValue;
-                    if ((int?)comboEntry?.Value != null)
-                        comboEntryValue = (int)comboEntry.Value;
-                    else comboEntryValue = 0;
                     {
                         // Each branch reacts only when the chosen value differs from
                         // comboEntryValue. Re-selecting the current value changes no field.
@@ -410,6 +407,7 @@ namespace QuaroRix.Views
                                 comboAnredeChange.FontSize = entryVTitel.FontSize;
                         }
                     }
+                    comboEntryValue = (int)selected;
                 }
             };
 
