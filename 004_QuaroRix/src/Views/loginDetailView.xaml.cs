@@ -268,7 +268,7 @@ namespace QuaroRix.Views
 
             try
             {
-                await ProcessLoginRequest(connection, data, "demo.user", "<password>", socialMediaToken, cpr);
+                await ProcessLoginRequest(connection, data, entryUserName.Text, entryPasswort.Text, socialMediaToken, cpr);
             }
             catch (Exception ex)
             {
