@@ -211,7 +211,7 @@ public class newsDetailView : MasterDetailView
                                 return false;
                             }
 
-                            if (u.Host == new Uri(tmpItemData.ExternalLink).Host)
+                            if (u.IsAbsoluteUri && u.Host == new Uri(tmpItemData.ExternalLink).Host)
                             {
                                 OnSwitchContent(this, new LoadContentEventArgs
                                 {
