@@ -136,7 +136,7 @@ public class newsFromGsListView : MasterListView
                                 pushTags.Any(a => a.TypoOnr ==
                                                     pushListInteressenVereine.FirstOrDefault(f =>
                                                         f.isStandard).onr))
-                                selFilterValObj.Add(count);
+                                selFilterValObj.Add(0);
                             // Moved past the standard entry whether or not it was preselected.
                             count++;
                         }
@@ -164,7 +164,7 @@ public class newsFromGsListView : MasterListView
                                     if (pushTags is not null &&
                                         pushTags.Any(a => a.TypoOnr ==
                                                           interesse.onr))
-                                        selFilterValObj.Add(count);
+                                        selFilterValObj.Add(interesse.onrAsInt);
                                 }
 
                                 // Advances even for interests not added to filterObj; the Where
@@ -231,7 +231,7 @@ public class newsFromGsListView : MasterListView
                     {
                         OriginalList.Clear();
                         // Values stored here are the combo Value fields (interest ids, 0 for
-                        // standard), replacing the preselection positions collected during load.
+                        // standard), replacing the preselection collected during load.
                         selFilterValObj = comboNewsInteresseFilter.SelectedItems != null
                             ? comboNewsInteresseFilter.SelectedItems.Select(b => (int) b.Value).ToList()
                             : null;
@@ -247,6 +247,8 @@ public class newsFromGsListView : MasterListView
                 // remembered filters.
                 if (filters.Any())
                 {
+                    if (selFilterValObj is not null && !selFilterValObj.Any())
+                        selFilterValObj = null;
                     OriginalList.Clear();
                     OriginalList.AddRange(newsItems.Where(w => (selFilterVal is null || selFilterVal.Any(a => a == w.onrGnrAsInt)) && (selFilterValObj is null ||(selFilterValObj.Any(a=>a==0) && (w.Interessen== null || !w.Interessen.Any())) ||  (w.Interessen is not null && w.Interessen.Any(a=>selFilterValObj.Any(x=>x==a)))) ));
                 }
