@@ -1337,7 +1337,7 @@ namespace QuaroRix.Views
                 return null;
             }
 
-            // 7) Termin (Kachel-/Feature-Tag: Typo leer, FTID 0, TypoOnr null, usw.)
+            // 7) Termin (alle Felder wie im Original-Tag: TypoOnr, Adresse, FTID)
             if (item.sourceType == PushSourceType.Termin)
             {
                 foreach (var x in updatedAllTags)
@@ -1345,11 +1345,11 @@ namespace QuaroRix.Views
                     if (x.Gnr == targetGnr &&
                         x.Onr == original.Onr &&
                         x.OnrGnr == original.OnrGnr &&
-                        string.IsNullOrEmpty(x.TypoOnr) &&
-                        string.IsNullOrEmpty(x.HnrId) &&
-                        string.IsNullOrEmpty(x.StrassenName) &&
-                        string.IsNullOrEmpty(x.Hausnummer) &&
-                        x.FunktionTypId == 0)
+                        x.TypoOnr == original.TypoOnr &&
+                        x.HnrId == original.HnrId &&
+                        x.StrassenName == original.StrassenName &&
+                        x.Hausnummer == original.Hausnummer &&
+                        x.FunktionTypId == original.FunktionTypId)
                     {
                         return x;
                     }
