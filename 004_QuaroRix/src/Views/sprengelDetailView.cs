@@ -367,7 +367,7 @@ namespace QuaroRix.Views
                     Task.Run(() => { MainThread.BeginInvokeOnMainThread(() => { sBeteiligungView.Content = slDataBeteiligung; }); });
 
                     //Wahlergebnisse:
-                    bool votedLoaded = itemData.Ergebniss.Count > 0 ? false : true;
+                    bool votedLoaded = itemData.Ergebniss != null && itemData.Ergebniss.Count > 0 ? false : true;
 
                     if (itemData.Ergebniss != null && itemData.Ergebniss.Count > 0)
                     {
