@@ -431,7 +431,7 @@ namespace QuaroRix.Views
                         Logger.Log.Invoke($"Reauth result: Code={authResp?.Code}, Error={authErr?.Message}");
 
                         // A transport or API error sends the user to login. A non-200 response
-                        // below only logs and returns, leaving the current content in place.
+                        // below is logged and also sends the user to login.
                         if (authErr != null)
                         {
                             MainThread.BeginInvokeOnMainThread(ShowLogin);
@@ -492,6 +492,7 @@ namespace QuaroRix.Views
                         }
                          
                         Logger.Log.Invoke($"Auth failed: {authResp?.Code} – {authResp?.Message}");
+                        MainThread.BeginInvokeOnMainThread(ShowLogin);
                         return;
                         
                     }
@@ -724,9 +725,8 @@ namespace QuaroRix.Views
         }
         
         /// <summary>
-        /// Needs _lastCardData and _lastValidData to be set; without them it throws. Because this
-        /// is async void, that exception is not seen by the caller's catch block. NFC listening is
-        /// stopped first so that tags are ignored on the dashboard.
+        /// Needs _lastCardData and _lastValidData to be set; without them it shows the login view
+        /// instead. NFC listening is stopped first so that tags are ignored on the dashboard.
         /// </summary>
         private async void ShowDashboard()
         {
@@ -734,12 +734,16 @@ namespace QuaroRix.Views
             
             if (_lastCardData == null)
             {
-                throw new InvalidOperationException("Card data is missing");
+                Logger.Log.Invoke("Card data is missing");
+                ShowLogin();
+                return;
             }
             
             if (_lastValidData == null)
             {
-                throw new InvalidOperationException("ValidData is missing");
+                Logger.Log.Invoke("ValidData is missing");
+                ShowLogin();
+                return;
             }
             
             var card = _lastCardData;
@@ -1060,7 +1064,7 @@ namespace QuaroRix.Views
         {
             Logger.Log.Invoke("👷 Building DashboardView in C#");
             
-            var cardHeader1 = string.IsNullOrEmpty(appInfo.Text) ? "Bürgerkarte" : appInfo.Text;
+            var cardHeader1 = string.IsNullOrEmpty(appInfo?.Text) ? "Bürgerkarte" : appInfo.Text;
 
             // For this Gnr the header is replaced only when the Gnr also appears in
             // Tools.gemeinden.
@@ -1237,7 +1241,7 @@ namespace QuaroRix.Views
 
             //capacity card
             
-            if (appInfo.ShowCapacity && CapacityItems is { Count: > 0 })
+            if (appInfo?.ShowCapacity == true && CapacityItems is { Count: > 0 })
             {
                 capBorder = new SelveRo
                 {
@@ -1899,8 +1903,8 @@ namespace QuaroRix.Views
                     var resText = res.Text;
                     
                     // A PCard deep link, only for these Gnr values. It needs both onr and gnr,
-                    // which are joined as "{onr}{gnr}". Unlike the normal path, it neither fills
-                    // _rfEntry nor shows the fields.
+                    // which are joined as "{onr}{gnr}". The RFID field is shown and filled with
+                    // that value plus PCardCode.
                     if (resText.StartsWith("gem2go://") && resText.Contains(("pcard")))
                     {
                         if (Tools.instanceConfig.Gnr == 1967 || Tools.instanceConfig.Gnr == 3070)
@@ -1913,6 +1917,9 @@ namespace QuaroRix.Views
                                 {
                                     _isMobile = false;
                                     RfIdCardId = ClientId = $"{onr}{gnr}";
+                                    IsClientIdVisible = false;
+                                    IsRfIdCardIdVisible = true;
+                                    _rfEntry.Text = RfIdCardId + TalberexAccessApi.PCardCode;
                                     return; // stop everything
                                 }
                             }
