@@ -23,8 +23,8 @@ namespace QuaroRix.Views
         public talberexTransactionsListView()
             : base(true, false, null, MasterListView.eListImageTyp.Standard)
         {
-            // Screenshots are allowed while this list is shown and blocked again when leaving
-            // through the back button.
+            // Screenshots are allowed while this list is shown and blocked again when the view
+            // disappears or is left through the back button.
             App.AllowScreenshot?.Invoke(true);
         }
 
@@ -32,6 +32,12 @@ namespace QuaroRix.Views
         {
             App.AllowScreenshot?.Invoke(false);
             return base.OnBackButtonPressed();
+        }
+
+        public override async Task OnViewDisappeared()
+        {
+            App.AllowScreenshot?.Invoke(false);
+            await base.OnViewDisappeared();
         }
 
         protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
