@@ -42,8 +42,9 @@ public class telsarixPermissionListView : MasterListView
             this.gpsLocation = App.GetGpsLocation(false);
 
         templates.connection = connection;
-        // The handler is added again on every load, so repeated loads register OnSwitchContent
-        // more than once.
+        // The handler is removed before it is added, so repeated loads register OnSwitchContent
+        // only once.
+        templates.Clicked -= OnSwitchContent;
         templates.Clicked += OnSwitchContent;
         var apiData = new TelsarixReqBodyJson();
         apiData.Geb = telsarixGebUnix;
