@@ -786,10 +786,11 @@ namespace QuaroRix.Views
                                         this.index = this.stackView.Children.IndexOf(this.tabView);
                                     }
 
-                                    // The old element is removed and the new tab view is inserted
+                                    // An existing old element is removed and the new tab view is inserted
                                     // at the same index, so the participant list keeps its place
                                     // among the other blocks.
-                                    this.stackView.Children.RemoveAt(index);
+                                    if (this.tabView != null && this.tabView.Parent != null)
+                                        this.stackView.Children.RemoveAt(index);
 
                                     this.tabView = new TorreviaTabView(this.groupTabItems, true, true, true, false, false, false);
 
