@@ -1,5 +1,6 @@
 // The town-hall screens of issue 8 (departments, boards, notice board, fees, elections ...) as MainPage opens them.
 using System.Reflection;
+using Gem2Go.StandIn;
 using Microsoft.Maui.Controls;
 using QuaroRix;
 using QuaroRix.Data;
@@ -274,6 +275,23 @@ public class TownHallTests : ScreenSteps, IClassFixture<ScreensServerFixture>
 
         Assert.Equal(Gem2GoFunktion.sprengel, open.TargetFunktion);
         Assert.Contains("Sprengel 1 Ortsmitte", Open(new sprengelDetailView(), open.TargetFunktion, open.SourceItemData));
+    }
+
+    /// <summary>An election not counted yet (no results) opens with its turnout.</summary>
+    [Fact]
+    public void AnElectionWithoutResultsOpens()
+    {
+        string data = Directory.CreateTempSubdirectory("wahl-data").FullName;
+        Directory.CreateDirectory(Path.Combine(data, "99001"));
+        File.WriteAllText(Path.Combine(data, "99001", "wahl.json"), """[{"onr": "9003", "onrgnr": "99001", "bez": "Bürgermeisterwahl", "datum": "@today+30", "berechtigt": 1780, "ergebniss": []}]""");
+        using var server = new StandInServer(AppHeadFixture.FreePort(), data, Directory.CreateTempSubdirectory("wahl-store").FullName, null);
+        server.Start();
+        seebach = new Gem2GoHttpConnection(99001, 0) { BaseUrl = server.BaseUrl };
+
+        var texts = Open(new wahlDetailView(), Gem2GoFunktion.wahl, 9003);
+
+        Assert.Contains("Bürgermeisterwahl", texts);
+        Assert.Contains("Wahlbeteiligung", texts);
     }
 
     /// <summary>My inquiries: the list shows the device's inquiries, one opens with its category (MainPage's anfrage case).</summary>

@@ -250,8 +250,8 @@ namespace QuaroRix.Views
                 // the results, it does not wait for any row measurement.
                 Task.Run(() => MainThread.BeginInvokeOnMainThread(() => sBeteiligungView.Content = slDataBeteiligung));
                 // With no results there are no height callbacks to wait for, so the flag starts
-                // true. Count is read before the null test below, so a null Ergebniss throws here.
-                votedLoaded = itemData.Ergebniss.Count > 0 ? false : true;
+                // true. A null Ergebniss counts as no results.
+                votedLoaded = itemData.Ergebniss != null && itemData.Ergebniss.Count > 0 ? false : true;
 
                 if (itemData.Ergebniss != null && itemData.Ergebniss.Count > 0)
                 {
