@@ -59,6 +59,7 @@ public class fundamtListView : MasterListView
 
         if (Tools.instanceConfig.NewFundamt)
         {
+            templates.Clicked -= OnSwitchContent;
             templates.Clicked += OnSwitchContent;
 
             // getSetting returns int.MinValue when nothing is stored, so 30 is the default radius.

@@ -51,9 +51,10 @@ namespace QuaroRix.Views
 
         protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
         {
-            // The click handler is attached each time data loads. Loading more than once would
-            // register OnSwitchContent several times.
+            // The click handler is removed before it is attached, so loading more than once keeps
+            // a single OnSwitchContent call per click.
             templates.connection = connection;
+            templates.Clicked -= OnSwitchContent;
             templates.Clicked += OnSwitchContent;
             // This blocks on the request, so it must run off the UI thread.
             var r = connection.getDataList<jsonJobs>(data.Funktion.ToString()).Result;

@@ -48,6 +48,7 @@ namespace QuaroRix.Views
             this.connection = connection;
             templates.connection = connection;
 
+            templates.Clicked -= OnSwitchContent;
             templates.Clicked += OnSwitchContent;
 
             List<int> muellKalendertypOnrs = null;

@@ -41,6 +41,7 @@ public class kalenderTermineView : MasterListView
     protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
     {
         templates.connection = connection;
+        templates.Clicked -= OnSwitchContent;
         templates.Clicked += OnSwitchContent;
         this.connection = connection;
         DateTime dtMonth = DateTime.Now;

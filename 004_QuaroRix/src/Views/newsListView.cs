@@ -61,8 +61,9 @@ public class newsListView : MasterListView
 
     protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
     {
-        // A new Clicked subscription is added on every load, so repeated loads add handlers.
+        // The Clicked subscription is removed before it is added, so repeated loads keep one handler.
         templates.connection = connection;
+        templates.Clicked -= OnSwitchContent;
         templates.Clicked += OnSwitchContent;
         this.connection = connection;
         var result =

@@ -51,6 +51,7 @@ public class routeListView : MasterListView
     protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
     {
         templates.connection = connection;
+        templates.Clicked -= OnSwitchContent;
         templates.Clicked += OnSwitchContent;
 
         var selector = new RoutesDataTemplateSelector(connection);

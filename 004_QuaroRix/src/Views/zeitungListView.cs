@@ -36,8 +36,9 @@ public class zeitungListView : MasterListView
     protected override void loadListData(Gem2GoHttpConnection connection, ListLoadingData data)
     {
         templates.connection = connection;
-        // Handler is attached on each load; loading the same instance twice would subscribe
-        // OnSwitchContent twice.
+        // Handler is removed before it is attached, so loading the same instance twice keeps
+        // OnSwitchContent subscribed once.
+        templates.Clicked -= OnSwitchContent;
         templates.Clicked += OnSwitchContent;
         var tmpZeitungen = connection.getDataList<jsonZeitungListItem>
             (data.Funktion.ToString(), new("kachelgid", data.KachelGuid.ToString()), new("typ", data.TypoId.ToString())).Result;
