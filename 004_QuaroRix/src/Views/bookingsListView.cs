@@ -21,8 +21,8 @@ namespace QuaroRix.Views
 
         public gemCardBookingsListView() : base(true, true, null, MasterListView.eListImageTyp.Standard)
         {
-            // Allow screenshots on open; OnBackButtonPressed blocks them again when the user
-            // leaves.
+            // Allow screenshots on open; OnBackButtonPressed and OnViewDisappeared block them
+            // again when the user leaves.
             App.AllowScreenshot?.Invoke(true);
             if (imgBack != null)
                 imgBack.IsVisible = false;
@@ -84,6 +84,12 @@ namespace QuaroRix.Views
             App.AllowScreenshot?.Invoke(false);
             return base.OnBackButtonPressed();
         }
+
+        public override async Task OnViewDisappeared()
+        {
+            App.AllowScreenshot?.Invoke(false);
+            await base.OnViewDisappeared();
+        }
     }
 
     /// <summary>
@@ -140,6 +146,12 @@ namespace QuaroRix.Views
         {
             App.AllowScreenshot?.Invoke(false);
             return base.OnBackButtonPressed();
+        }
+
+        public override async Task OnViewDisappeared()
+        {
+            App.AllowScreenshot?.Invoke(false);
+            await base.OnViewDisappeared();
         }
     }
 }

@@ -7,7 +7,7 @@ namespace QuaroRix.Views
 {
     /// <summary>
     /// Product price list loaded from the access-control service; tapping an item does nothing and
-    /// screenshots stay allowed until back is pressed.
+    /// screenshots stay allowed until the list is left.
     /// </summary>
     public class talberexProductListView : MasterListView
     {
@@ -25,6 +25,12 @@ namespace QuaroRix.Views
             // leak into the view shown next.
             App.AllowScreenshot?.Invoke(false);
             return base.OnBackButtonPressed();
+        }
+
+        public override async Task OnViewDisappeared()
+        {
+            App.AllowScreenshot?.Invoke(false);
+            await base.OnViewDisappeared();
         }
 
         protected override void loadListData(Data.Gem2GoHttpConnection connection, ListLoadingData data)

@@ -14,7 +14,7 @@ public class telsarixHistoryListView: MasterListView
     public telsarixHistoryListView() : base()
     {
         // Screenshots are turned on while this view is open and turned off again in
-        // OnBackButtonPressed.
+        // OnBackButtonPressed and OnViewDisappeared.
         App.AllowScreenshot?.Invoke(true);
         //einen zurück Button ausblenden
         if (imgBack != null)
@@ -88,6 +88,12 @@ public class telsarixHistoryListView: MasterListView
     {
         App.AllowScreenshot?.Invoke(false);
         return base.OnBackButtonPressed();
+    }
+
+    public override async Task OnViewDisappeared()
+    {
+        App.AllowScreenshot?.Invoke(false);
+        await base.OnViewDisappeared();
     }
 
     protected override DataTemplate GetTemplate()

@@ -79,6 +79,12 @@ public class telsarixPermissionListView : MasterListView
         return base.OnBackButtonPressed();
     }
 
+    public override async Task OnViewDisappeared()
+    {
+        App.AllowScreenshot?.Invoke(false);
+        await base.OnViewDisappeared();
+    }
+
     protected override DataTemplate GetTemplate()
     {
         return templates.TelsarixListTemplate(true);
