@@ -390,9 +390,10 @@ namespace QuaroRix
                 closeIcon.VerticalOptions = LayoutOptions.Center;
                 closeIcon.HorizontalOptions = LayoutOptions.Center;
                 TapGestureRecognizer closeTapGestureEvent = new TapGestureRecognizer();
-                closeTapGestureEvent.Tapped += (s, e) =>
+                closeTapGestureEvent.Tapped += async (s, e) =>
                 {
-                    CloseSheet(true);
+                    await CloseSheet(true);
+                    OnPanClosed?.Invoke();
                 };
 
                 closeContainer.Add(closeIcon, 0, 0);

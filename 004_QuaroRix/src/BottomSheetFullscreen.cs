@@ -425,10 +425,12 @@ namespace QuaroRix
                 // The screen-reader label joins the close text with the button suffix.
                 SemanticProperties.SetDescription(clear, AppResourceTexts.sprclosewindow + AppResourceTexts.lblSchaltfläche);
                 var tapClear = new TapGestureRecognizer();
-                tapClear.Tapped += (s, e) =>
+                tapClear.Tapped += async (s, e) =>
                 {
-                    // This close clears the content and does not raise OnPanClosed.
-                    _ = CloseSheet(true);
+                    // This close also clears the content.
+                    await CloseSheet(true);
+                    if (this.OnPanClosed is not null)
+                        this.OnPanClosed();
                 };
                 clear.GestureRecognizers.Add(tapClear);
                 layoutHeader.Add(clear, 0, 0);
