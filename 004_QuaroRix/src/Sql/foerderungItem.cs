@@ -79,6 +79,8 @@ namespace QuaroRix.Sql
                     this.personen = new List<personItem>();
                     foreach (jsonFuehrungsPersonListItem fItem in jsonSource.personen)
                     {
+                        if (fItem.person == null)
+                            continue;
                         foreach (jsonPersonListItem pItem in fItem.person)
                         {
                             personItem newFuehrungsperson = new personItem();

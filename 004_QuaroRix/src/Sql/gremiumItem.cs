@@ -250,6 +250,8 @@ namespace QuaroRix.Sql
                     obmann = new List<personItem>();
                     foreach (var f in item.obmann)
                     {
+                        if (f.person == null)
+                            continue;
                         foreach (var p in f.person)
                         {
                             var neuPerson = new personItem();
@@ -269,6 +271,8 @@ namespace QuaroRix.Sql
                     obmannStv = new List<personItem>();
                     foreach (var f in item.obmannstv)
                     {
+                        if (f.person == null)
+                            continue;
                         foreach (var p in f.person)
                         {
                             var neuPerson = new personItem();
@@ -284,6 +288,8 @@ namespace QuaroRix.Sql
                     schriftfuehrer = new List<personItem>();
                     foreach (var f in item.schriftfuehrer)
                     {
+                        if (f.person == null)
+                            continue;
                         foreach (var p in f.person)
                         {
                             var neuPerson = new personItem();
