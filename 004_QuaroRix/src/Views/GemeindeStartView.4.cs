@@ -347,7 +347,7 @@ namespace QuaroRix.Views
                         {
                             App.IsLoading.Invoke(IsLoadingEventType.IsLoadingFinish, null);
                             if (result.IsCompletedSuccessfully)
-                                ehy();
+                                ReloadCurrentGemeinde();
                         }));
                         }
                     });
@@ -553,7 +553,7 @@ namespace QuaroRix.Views
         }
 
         
-        private void ehy()
+        private void ReloadCurrentGemeinde()
         {
             OnGemeindeSwitch(Tools.currentFav.Gnr, false, new LoadBottomInfoSheetEventArgs());
         }

@@ -28,7 +28,7 @@ namespace QuaroRix.Views
             List<TorreviaPushSwitch> pushSwitches;
             if (gsItemData.pushListInteressenVereine != null)
             {
-                List<pushTags> localPushTags = Data.SqlDatabase.gemeindePushList(gxo.Gnr);
+                List<pushTags> localPushTags = Data.SqlDatabase.gemeindePushList(connection.Gnr);
 
                 List<pushTags> pushTagsToAdd = new();
                 foreach (pushInteressenItem pushInteressenItem in gsItemData.pushListInteressenVereine.OrderBy(o => o.Bezeichnung))
@@ -41,7 +41,7 @@ namespace QuaroRix.Views
                     {
                         pSel = new pushTags()
                         {
-                            Gnr = gxo.Gnr,
+                            Gnr = connection.Gnr,
                             TypoOnr = pushInteressenItem.onr,
                             Onr = pushInteressenItem.GsOnr,
                         };
@@ -108,7 +108,7 @@ namespace QuaroRix.Views
                     // starts.
                     OnSwitchContent(s, new LoadBottomFilterSheetEventArgs());
 
-                    if (!string.IsNullOrEmpty(gxo.SessionId))
+                    if (!string.IsNullOrEmpty(connection.SessionId))
                     {
                         // Server calls run off the UI thread so the closed sheet does not wait on
                         // the network. A failed call is swallowed so the remaining tags are still
@@ -124,9 +124,9 @@ namespace QuaroRix.Views
                                 {
                                     // The session is checked again inside the loop. Tags without a
                                     // TypoOnr exist only locally and are never sent.
-                                    if (!string.IsNullOrEmpty(gxo.SessionId) && !string.IsNullOrEmpty(pushItem.TypoOnr))
+                                    if (!string.IsNullOrEmpty(connection.SessionId) && !string.IsNullOrEmpty(pushItem.TypoOnr))
                                     {
-                                        await gxo.setInteresse(pushItem.TypoOnr, toggle);
+                                        await connection.setInteresse(pushItem.TypoOnr, toggle);
                                     }
                                 }
                                 catch (Exception ex)
@@ -162,7 +162,7 @@ namespace QuaroRix.Views
         protected void ShowBonusPushAbo(gelbeseiteItem gsItemData, bool firstStart = false)
         {
             List<int> gnrsToSync = new List<int>();
-            List<pushTags> localPushTags = Data.SqlDatabase.gemeindePushList(gxo.Gnr);
+            List<pushTags> localPushTags = Data.SqlDatabase.gemeindePushList(connection.Gnr);
 
             // Tags stored under another municipality that point to this entry through OnrGnr and
             // Onr. They decide whether the switches are bound to that municipality's tags instead
@@ -190,9 +190,9 @@ namespace QuaroRix.Views
                 {
                     localPushTagsToTemplate = localPushTags;
                     pushTagsToAdd.Clear();
-                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.Feed_Gutscheine, Bez = AppResourceTexts.lblPushCoupons });
-                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.NEWS_LATEST, Bez = AppResourceTexts.lblPushNews });
-                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.VERANSTALTUNGEN, Bez = AppResourceTexts.lblPushVeranstaltungen });
+                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = connection.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.Feed_Gutscheine, Bez = AppResourceTexts.lblPushCoupons });
+                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = connection.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.NEWS_LATEST, Bez = AppResourceTexts.lblPushNews });
+                    pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = connection.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.VERANSTALTUNGEN, Bez = AppResourceTexts.lblPushVeranstaltungen });
                 }
                 else if (!gnrsToSync.Contains(referencedGnr))
                 {
@@ -204,10 +204,10 @@ namespace QuaroRix.Views
             }
             else
             {
-                localPushTagsToTemplate = Data.SqlDatabase.gemeindePushList(gxo.Gnr);
-                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.Feed_Gutscheine, Bez = AppResourceTexts.lblPushCoupons });
-                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.NEWS_LATEST, Bez = AppResourceTexts.lblPushNews });
-                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = gxo.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.VERANSTALTUNGEN, Bez = AppResourceTexts.lblPushVeranstaltungen });
+                localPushTagsToTemplate = Data.SqlDatabase.gemeindePushList(connection.Gnr);
+                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = connection.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.Feed_Gutscheine, Bez = AppResourceTexts.lblPushCoupons });
+                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = connection.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.NEWS_LATEST, Bez = AppResourceTexts.lblPushNews });
+                pushTagsToAdd.Add(new pushTags() { Onr = gsItemData.onrAsInt, Gnr = connection.Gnr, OnrGnr = gsItemData.onrGnrAsInt, FunktionTypId = (int)GEM2GO_FUNKTION_TYP_ID.VERANSTALTUNGEN, Bez = AppResourceTexts.lblPushVeranstaltungen });
             }
 
             List<pushTags> pushTagsToUi = new List<pushTags>();
@@ -242,7 +242,7 @@ namespace QuaroRix.Views
                     {
                         pSel = new pushTags()
                         {
-                            Gnr = gxo.Gnr,
+                            Gnr = connection.Gnr,
                             TypoOnr = pushInteressenItem.onr,
                             Onr = pushInteressenItem.GsOnr,
                         };
@@ -305,7 +305,7 @@ namespace QuaroRix.Views
 
                 OnSwitchContent(s, new LoadBottomFilterSheetEventArgs());
 
-                if (!string.IsNullOrEmpty(gxo.SessionId))
+                if (!string.IsNullOrEmpty(connection.SessionId))
                 {
                     Task.Factory.StartNew(async () =>
                     {
@@ -319,9 +319,9 @@ namespace QuaroRix.Views
                                 // As with the club switches, only tags that carry a TypoOnr reach
                                 // the server. The standard coupon, news and event tags are built
                                 // without one, so they are saved only locally.
-                                if (!string.IsNullOrEmpty(gxo.SessionId) && !string.IsNullOrEmpty(pushItem.TypoOnr))
+                                if (!string.IsNullOrEmpty(connection.SessionId) && !string.IsNullOrEmpty(pushItem.TypoOnr))
                                 {
-                                    await gxo.setInteresse(pushItem.TypoOnr, toggle);
+                                    await connection.setInteresse(pushItem.TypoOnr, toggle);
                                 }
                             }
                             catch (Exception ex)
@@ -352,12 +352,12 @@ namespace QuaroRix.Views
         public virtual string getShareLink()
         {
             // Share Link with current loaded onr / gemeinde
-            if (!App.IsShell(gxo.Gnr) && _loaderData.DetailOnrGnr > 0 && _loaderData.DetailOnrGnr != gxo.Gnr)
+            if (!App.IsShell(connection.Gnr) && _loaderData.DetailOnrGnr > 0 && _loaderData.DetailOnrGnr != connection.Gnr)
             {
                 // we get loaded data from another zentero app we have to grap root domain
                 Task<string> getRootDomain = Task<string>.Factory.StartNew(() =>
                     {
-                        List<jsonGmdKonfig> resGmdKonfig = gxo.getDataList<jsonGmdKonfig>("getdomain", new KeyValuePair<string, string>("onrgnr", _loaderData.DetailOnrGnr.ToString())).Result;
+                        List<jsonGmdKonfig> resGmdKonfig = connection.getDataList<jsonGmdKonfig>("getdomain", new KeyValuePair<string, string>("onrgnr", _loaderData.DetailOnrGnr.ToString())).Result;
 
                         if (resGmdKonfig != null && resGmdKonfig.Count == 1 && !string.IsNullOrEmpty(resGmdKonfig[0].domain))
                         {
@@ -370,13 +370,13 @@ namespace QuaroRix.Views
                 // municipality's app; it falls back to Tools.instanceRootDomain when the lookup
                 // returns no single row with a domain. Blocking on .Result ties up the calling
                 // thread until the lookup finishes.
-                return getRootDomain.Result + "app/" + _loaderData.Funktion.ToString() + "/" + _loaderData.DetailOnr.ToString() + "/" + ((_loaderData.DetailOnrGnr > 0) ? _loaderData.DetailOnrGnr : gxo.Gnr).ToString() + "/" + gxo.SprachId.ToString();
+                return getRootDomain.Result + "app/" + _loaderData.Funktion.ToString() + "/" + _loaderData.DetailOnr.ToString() + "/" + ((_loaderData.DetailOnrGnr > 0) ? _loaderData.DetailOnrGnr : connection.Gnr).ToString() + "/" + connection.SprachId.ToString();
             }
             // The link has the form root + "app/{Funktion}/{DetailOnr}/{gnr}/{SprachId}", where
-            // gnr is DetailOnrGnr when that is above zero, otherwise gxo.Gnr. For example,
+            // gnr is DetailOnrGnr when that is above zero, otherwise connection.Gnr. For example,
             // Funktion 5, DetailOnr 120, DetailOnrGnr 0, Gnr 42 and SprachId 1 give root +
             // "app/5/120/42/1".
-            return Tools.instanceRootDomain + "app/" + _loaderData.Funktion.ToString() + "/" + _loaderData.DetailOnr.ToString() + "/" + ((_loaderData.DetailOnrGnr > 0) ? _loaderData.DetailOnrGnr : gxo.Gnr).ToString() + "/" + gxo.SprachId.ToString();
+            return Tools.instanceRootDomain + "app/" + _loaderData.Funktion.ToString() + "/" + _loaderData.DetailOnr.ToString() + "/" + ((_loaderData.DetailOnrGnr > 0) ? _loaderData.DetailOnrGnr : connection.Gnr).ToString() + "/" + connection.SprachId.ToString();
         }
         #endregion
 

@@ -154,7 +154,7 @@ namespace QuaroRix.Views
                             iConvert.PreferedWidth = (int)(LayoutDimensions.Instance.appContainerWidthCurrentWithFaktor - LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft) - LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight));
                             iConvert.PreferedHeight = (int)(iConvert.PreferedWidth * 0.583);
 
-                            MapView mapview = new MapView(gxo, null, Tools.instanceConfig.HasWikitude, Tools.instanceConfig.HasBaseMap, true, false, iConvert.PreferedHeight);
+                            MapView mapview = new MapView(connection, null, Tools.instanceConfig.HasWikitude, Tools.instanceConfig.HasBaseMap, true, false, iConvert.PreferedHeight);
                             mapview.Item = data.RouteItem;
 
                             mapViewData onMapClickData = getOnMapClickData();

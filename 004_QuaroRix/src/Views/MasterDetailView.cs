@@ -39,7 +39,7 @@ public abstract partial class MasterDetailView : ViewContainer
     protected string additionalTitle;
     private string _trackingTitle;
     private VerticalStackLayout slContacts;
-    protected ImageSourceValueConverter gxn = new ImageSourceValueConverter();
+    protected ImageSourceValueConverter headerImageConverter = new ImageSourceValueConverter();
 
     /// <summary>
     /// Builds the page: the top bar (back button, title, right action) unless useNavigationBar is
@@ -316,7 +316,7 @@ public abstract partial class MasterDetailView : ViewContainer
             // Same 0.583 ratio as the slider so a single image and a slider header have matching
             // height.
             imgStart.HeightRequest = (int) (imgStart.WidthRequest * 0.583);
-            imgStart.UrlSource = gxn.getResizedImageUrl(detailImg, (int)imgStart.WidthRequest, (int)imgStart.HeightRequest, useCentering: false); 
+            imgStart.UrlSource = headerImageConverter.getResizedImageUrl(detailImg, (int)imgStart.WidthRequest, (int)imgStart.HeightRequest, useCentering: false); 
             imgStart.Aspect = Aspect.AspectFill;
                       
             string AltText = null;
@@ -335,7 +335,7 @@ public abstract partial class MasterDetailView : ViewContainer
             // the wrapper, not the image, is the container and carries the tap gesture.
             MainThread.BeginInvokeOnMainThread(() =>
             {//the blurrecached image makes focus problems for ios voic over so we embedd it in another view MainThread.BeginInvokeOnMainThread
-                sl.Children.Add(new BlurredCachedImage(imgStart, 14 * LayoutDimensions.Instance.reduzeFaktor, true, gxo));
+                sl.Children.Add(new BlurredCachedImage(imgStart, 14 * LayoutDimensions.Instance.reduzeFaktor, true, connection));
             });
             
             this.addContainer(ContainerType.Content, sl, false);
@@ -383,7 +383,7 @@ public abstract partial class MasterDetailView : ViewContainer
                 }
             };
             //erstellt einen seperaten StackLayout f√ºr jeden Slider-Eintrag
-            return new StackLayout { Children = { new BlurredCachedImage(image, 0, false, gxo) } };
+            return new StackLayout { Children = { new BlurredCachedImage(image, 0, false, connection) } };
         });
     }
 
@@ -402,7 +402,7 @@ public abstract partial class MasterDetailView : ViewContainer
     /// The connection the last LoadDetailData was given; the push, share, map and login helpers
     /// of this base use it.
     /// </summary>
-    private Gem2GoHttpConnection gxo;
+    private Gem2GoHttpConnection connection;
 
     /// <summary>
     /// Called every time to load the all details
@@ -410,7 +410,7 @@ public abstract partial class MasterDetailView : ViewContainer
     public void LoadDetailData(Gem2GoHttpConnection connection, DetailLoadingData data, bool isRefresh = false)
     {
 
-        this.gxo = connection;
+        this.connection = connection;
         Logger.Log("LoadDtailData(" + this.GetType().ToString() + ")");
         this._loaderData = data;
         // On a reload or refresh all previously built containers, actions and the scroll content

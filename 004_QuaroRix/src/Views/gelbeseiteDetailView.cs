@@ -53,7 +53,7 @@ namespace QuaroRix.Views
         {
             this.busyLoader = busyLoader;
             this.itemData = new Sql.gelbeseiteItem();
-            gxn = new ImageSourceValueConverter
+            headerImageConverter = new ImageSourceValueConverter
             {
                 PreferedWidth = (int)LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ListImage),
                 PreferedHeight = (int)LayoutSettings.getLayoutHeight(LayoutSettings.LayoutHeight.ListImage)

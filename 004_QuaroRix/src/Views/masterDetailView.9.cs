@@ -87,7 +87,7 @@ public abstract partial class MasterDetailView : ViewContainer
                     // A stamp pass or coupon needs both a session and a VALID Bonuswelt status; a
                     // missing session asks for sign-in, otherwise the prompt asks to accept the
                     // participation terms.
-                    if (string.IsNullOrEmpty(gxo.SessionId) || gxo.BonusweltUserStatus != eBonusweltUserStatus.VALID)
+                    if (string.IsNullOrEmpty(connection.SessionId) || connection.BonusweltUserStatus != eBonusweltUserStatus.VALID)
                     {
 	                    // KioskGnr 0 means a normal device. Any positive value takes the kiosk
 	                    // path, where only collecting stamps and redeeming coupons get the QR
@@ -95,7 +95,7 @@ public abstract partial class MasterDetailView : ViewContainer
 	                    if (App.KioskGnr == 0)
 	                    {
 		                    App.GetMessageBoxDialog(AppResourceTexts.dlgTitleNote,
-                            string.IsNullOrEmpty(gxo.SessionId) ? AppResourceTexts.txtLoginMeinNetzwerk : AppResourceTexts.txtAcceptTeilnahmeBedingung,
+                            string.IsNullOrEmpty(connection.SessionId) ? AppResourceTexts.txtLoginMeinNetzwerk : AppResourceTexts.txtAcceptTeilnahmeBedingung,
                             DeviceExtensions.OnPlatform(App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Cancel | App.MessageBoxButtons.Ok), delegate (object sb, App.MessageBoxResult eb)
                             {
                                 if (eb.ButtonClicked == DeviceExtensions.OnPlatform(App.MessageBoxButtons.Yes, App.MessageBoxButtons.Yes, App.MessageBoxButtons.Ok))
@@ -229,13 +229,13 @@ public abstract partial class MasterDetailView : ViewContainer
 					// The preference key includes Gnr and stores Gnr as its value, so a match
 					// means this Gnr was already reported. Int32.MinValue as the default never
 					// matches a real number, so a first report always passes.
-					if (gxo != null && Preferences.Get("notavailable_" + gxo.Gnr, Int32.MinValue) != gxo.Gnr)
+					if (connection != null && Preferences.Get("notavailable_" + connection.Gnr, Int32.MinValue) != connection.Gnr)
 					{
 						// The flag is saved only when the server call succeeds, so a failed report
 						// can be sent again. The success message appears in either case.
-						if (await gxo.setNotavailable())
+						if (await connection.setNotavailable())
 						{
-							Preferences.Set("notavailable_" + gxo.Gnr, gxo.Gnr);
+							Preferences.Set("notavailable_" + connection.Gnr, connection.Gnr);
 						}
 
 						App.GetMessageBoxDialog(AppResourceTexts.dlgTitleNote, AppResourceTexts.dlgSucNotAvailable, App.MessageBoxButtons.Ok, null);

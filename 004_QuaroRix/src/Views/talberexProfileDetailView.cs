@@ -284,31 +284,31 @@ namespace QuaroRix.Views
 
             // Grid.Add takes the column before the row.
             informationGrid.Add(
-                dlc("Straße: "), 0, 0);
+                CreateWhiteLabel("Straße: "), 0, 0);
             informationGrid.Add(
-                dlc(null, bindingPath: $"{nameof(CustomerData)}.{nameof(CustomerData.AddressWithNumber)}"), 1, 0);
+                CreateWhiteLabel(null, bindingPath: $"{nameof(CustomerData)}.{nameof(CustomerData.AddressWithNumber)}"), 1, 0);
 
             informationGrid.Add(
-                dlc("Gemeinde: "), 0, 1);
+                CreateWhiteLabel("Gemeinde: "), 0, 1);
             informationGrid.Add(
-                dlc(null, bindingPath: $"{nameof(CustomerData)}.{nameof(CustomerData.Community)}"), 1, 1);
+                CreateWhiteLabel(null, bindingPath: $"{nameof(CustomerData)}.{nameof(CustomerData.Community)}"), 1, 1);
 
             informationGrid.Add(
-                dlc("Stadt: "), 0, 2);
+                CreateWhiteLabel("Stadt: "), 0, 2);
             informationGrid.Add(
-                dlc(null, bindingPath: $"{nameof(CustomerData)}.{nameof(CustomerData.AddressCity)}"), 1, 2);
+                CreateWhiteLabel(null, bindingPath: $"{nameof(CustomerData)}.{nameof(CustomerData.AddressCity)}"), 1, 2);
 
             informationGrid.Add(
-                dlc("PLZ: "), 0, 3);
+                CreateWhiteLabel("PLZ: "), 0, 3);
             informationGrid.Add(
-                dlc(null, bindingPath: $"{nameof(CustomerData)}.{nameof(CustomerData.AddressZipString)}"), 1, 3);
+                CreateWhiteLabel(null, bindingPath: $"{nameof(CustomerData)}.{nameof(CustomerData.AddressZipString)}"), 1, 3);
 
             informationGrid.Add(
-                dlc("Land: "), 0, 4);
+                CreateWhiteLabel("Land: "), 0, 4);
             informationGrid.Add(
-                dlc(null, bindingPath: $"{nameof(CustomerData)}.{nameof(CustomerData.AddressCountry)}"), 1, 4);
+                CreateWhiteLabel(null, bindingPath: $"{nameof(CustomerData)}.{nameof(CustomerData.AddressCountry)}"), 1, 4);
 
-            var guthabenLbl = dlc(text: "Guthaben: ");
+            var guthabenLbl = CreateWhiteLabel(text: "Guthaben: ");
             guthabenLbl.VerticalOptions = LayoutOptions.Center;
             guthabenLbl.VerticalTextAlignment = TextAlignment.Center;
 
@@ -410,7 +410,7 @@ namespace QuaroRix.Views
                 creditsBorderGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
                 creditsBorderGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(2, GridUnitType.Star) });
 
-                var creditBoxLbl = dlc(null, "ValueWithUnit");
+                var creditBoxLbl = CreateWhiteLabel(null, "ValueWithUnit");
                 creditBoxLbl.VerticalTextAlignment = TextAlignment.Center;
                 creditBoxLbl.FontAttributes = FontAttributes.Bold;
 
@@ -545,7 +545,7 @@ namespace QuaroRix.Views
         /// empty path adds no binding. When both are given, the binding supplies the text from then
         /// on.
         /// </summary>
-        internal static TextLabel dlc(string? text = null, string? bindingPath = null)
+        internal static TextLabel CreateWhiteLabel(string? text = null, string? bindingPath = null)
         {
             TextLabel lb;
 
