@@ -16,7 +16,7 @@ namespace QuaroRix.Views
         #region LoginVars
         /// <summary>
         /// The step of the form; back returns one step (see OnBackButtonPressed). The same enum
-        /// stands in loginDetailView.6.cs, which stays out with its closure class abt.
+        /// stands in loginDetailView.Abt.cs, which stays out with its closure class abt.
         /// </summary>
         public enum LoginState { Start, Login, Register, ForgotPassword }
         LoginState loginState = LoginState.Start;
