@@ -1,4 +1,4 @@
-// The back key as the launcher delivers it (issue 17): after a closed sheet, and on the intro's welcome page.
+// The back key as the launcher delivers it: after a closed sheet, and on the intro's welcome page.
 using Xunit;
 
 namespace Gem2Go.Tests;

@@ -1,4 +1,4 @@
-// Issue 19: a detail's phone and mail rows start the dialer and the mail app; a push token the service gets is the one registered after a restart.
+// A detail's phone and mail rows start the dialer and the mail app; a push token the service gets is the one registered after a restart.
 using Gem2Go;
 using QuaroRix.Data;
 using Xunit;

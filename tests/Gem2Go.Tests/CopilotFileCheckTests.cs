@@ -1,4 +1,4 @@
-// Issue 28, run from the start with the launcher: opening a file in a municipality with the copilot checks it on the server, shows the "Fragen" sheet, and its choice opens the file's explanation chat.
+// Run from the start with the launcher: opening a file in a municipality with the copilot checks it on the server, shows the "Fragen" sheet, and its choice opens the file's explanation chat.
 using System.Text.Json.Nodes;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The directory and tourism screens of issue 9 (business directory, POIs, routes, sights, weather, map) as MainPage opens them.
+// The directory and tourism screens (business directory, POIs, routes, sights, weather, map) as MainPage opens them.
 using System.Reflection;
 using Microsoft.Maui.Controls;
 using QuaroRix;

@@ -1,4 +1,4 @@
-// Issue 18, run from the start with the launcher: Erkunden's tile groups, home's feed entries and the header after a switch of municipality.
+// Run from the start with the launcher: Erkunden's tile groups, home's feed entries and the header after a switch of municipality.
 using System.Text.Json.Nodes;
 using Xunit;
 

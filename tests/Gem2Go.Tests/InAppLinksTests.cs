@@ -1,4 +1,4 @@
-// Issue 26, run from the start with the launcher: a gem2go link reached inside the app (a scanned QR code) opens its entry.
+// Run from the start with the launcher: a gem2go link reached inside the app (a scanned QR code) opens its entry.
 using System.Runtime.InteropServices;
 using SkiaSharp;
 using Xunit;

@@ -1,4 +1,4 @@
-// Issue 27: Profil's "Abmelden" ends the session as the login view's logout does.
+// Profil's "Abmelden" ends the session as the login view's logout does.
 using Xunit;
 
 namespace Gem2Go.Tests;

@@ -1,4 +1,4 @@
-// Issue 23: an on-call entry opens its detail; a list's map icon shows the map with the list's pins.
+// An on-call entry opens its detail; a list's map icon shows the map with the list's pins.
 using QuaroRix;
 using Xunit;
 

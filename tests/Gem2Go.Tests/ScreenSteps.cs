@@ -1,4 +1,4 @@
-// The town-hall screens of issue 8 (departments, boards, notice board, fees, elections ...) as MainPage opens them.
+// The steps the screen tests share: what MainPage and the user do on the stand-in server's Seebach.
 using System.Reflection;
 using Microsoft.Maui.Controls;
 using QuaroRix;

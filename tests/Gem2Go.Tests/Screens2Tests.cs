@@ -14,7 +14,7 @@ using static QuaroRix.Data.Gem2GoHttpConnection;
 namespace Gem2Go.Tests;
 
 /// <summary>
-/// The screens of issue 9 (emergency numbers, on-call services, settings ...) as MainPage opens
+/// The screens (emergency numbers, on-call services, settings ...) as MainPage opens
 /// them, and the rules their actions (push subscriptions, bonus world) rest on, against the
 /// stand-in content server (stubs/Server).
 /// </summary>

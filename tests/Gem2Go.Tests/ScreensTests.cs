@@ -1,4 +1,4 @@
-// The screens of issue 8 (news, town hall, calendar ...) loading the stand-in content server's data as MainPage opens them.
+// The screens (news, town hall, calendar ...) loading the stand-in content server's data as MainPage opens them.
 using System.Reflection;
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;

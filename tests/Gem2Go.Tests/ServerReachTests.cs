@@ -1,4 +1,4 @@
-// Issue 22: the stand-in server's Seebach reached as a new user does (every tile, search, documents, competitions) and the answers it gives (Meine Seite, bonus membership and stamps).
+// The stand-in server's Seebach reached as a new user does (every tile, search, documents, competitions) and the answers it gives (Meine Seite, bonus membership and stamps).
 using System.Text.Json.Nodes;
 using QuaroRix;
 using QuaroRix.Data;

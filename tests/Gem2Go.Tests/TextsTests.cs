@@ -1,4 +1,4 @@
-// The app's texts as a new user sees them on the screens from the first start on (issue 21).
+// The app's texts as a new user sees them on the screens from the first start on.
 using System.Text.RegularExpressions;
 using QuaroRix.Texts;
 using Xunit;

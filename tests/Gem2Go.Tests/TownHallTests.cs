@@ -1,4 +1,4 @@
-// The town-hall screens of issue 8 (departments, boards, notice board, fees, elections ...) as MainPage opens them.
+// The town-hall screens (departments, boards, notice board, fees, elections ...) as MainPage opens them.
 using System.Reflection;
 using Gem2Go.StandIn;
 using Microsoft.Maui.Controls;
