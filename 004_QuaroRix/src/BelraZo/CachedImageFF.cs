@@ -120,7 +120,7 @@ namespace QuaroRix.BelraZo
             else
             {
                 AnchorX = AnchorY = 0.5;
-                this.ScaleTo(4, (uint)(App.IsAnimationEnabled() ? 250 : 0), Easing.CubicInOut);
+                this.ScaleTo(MAX_SCALE, (uint)(App.IsAnimationEnabled() ? 250 : 0), Easing.CubicInOut);
 
                 if (DeviceInfo.Platform == DevicePlatform.iOS)
                 {

@@ -78,8 +78,7 @@ namespace QuaroRix.Sql
                     ((VerticalStackLayout)_blurredImage.Parent).Children.Clear();
                 }
 
-                VerticalStackLayout x = new VerticalStackLayout() { Children = { _blurredImage } };
-                return x;
+                return new VerticalStackLayout() { Children = { _blurredImage } };
 
             }
         }

@@ -216,8 +216,7 @@ namespace QuaroRix.Sql
                 // method has already returned null above.
                 if (ProduktKategorieList.Count() <= 1)
                     return ProduktKategorieList.FirstOrDefault().Bez;
-                string RetData = string.Join(", ", ProduktKategorieList.OrderBy(o => o.Reihung).Select(s => s.Bez));
-                return RetData;
+                return string.Join(", ", ProduktKategorieList.OrderBy(o => o.Reihung).Select(s => s.Bez));
             }
         }
         /// <summary>

@@ -153,7 +153,7 @@ namespace QuaroRix.Templates
 
                 // The logo and the letter badge share cell 0,0 of the header grid. Their HasPLogo
                 // and HasPLetter bindings decide which one shows.
-                CachedImageFF media = (CachedImageFF)new CachedImageFF()
+                CachedImageFF media = new CachedImageFF()
                                         {
                                             Aspect = Microsoft.Maui.Aspect.AspectFill,
                                             WidthRequest = (double)imageSrcConverterFeedLogo.PreferedWidth,
@@ -239,7 +239,7 @@ namespace QuaroRix.Templates
                                                                                                                         .Apply((e) => e.LineHeight = 1.24)
                                                                                                                         ;
                 SelveRo borderMap = new SelveRo() { Padding = 0 }
-                .Apply((e) => e.Radius = (CornerRadius)((double)14 * LayoutDimensions.Instance.reduzeFaktor));
+                .Apply((e) => e.Radius = (CornerRadius)(14 * LayoutDimensions.Instance.reduzeFaktor));
 
                 // The map view is built once per route and kept on the item as mv; Loaded marks
                 // that it exists. Later template builds reuse it instead of creating a new map, so

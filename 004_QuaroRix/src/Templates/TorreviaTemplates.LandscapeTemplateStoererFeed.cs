@@ -67,7 +67,7 @@ public partial class TorreviaTemplates
 
             // The radius scales with the device reduction factor, so corners shrink in proportion
             // to the rest of the layout; with a factor of 0.5 the radius is 7.
-            border.Radius = (double)14 * LayoutDimensions.Instance.reduzeFaktor;
+            border.Radius = 14 * LayoutDimensions.Instance.reduzeFaktor;
 
             Grid grid = new Grid
             {

@@ -521,7 +521,7 @@ namespace QuaroRix.Views
 
 			VerticalStackLayout stBusinessContainer = new VerticalStackLayout()
 			{
-				Padding = new Thickness(LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft), 0, LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight), (int)0)
+				Padding = new Thickness(LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingLeft), 0, LayoutSettings.getLayoutWidth(LayoutSettings.LayoutWidth.ContentSpacingRight), 0)
 			};
 			stBusinessContainer.Children.Add(expander);
 			stMain.Children.Add(stBusinessContainer);

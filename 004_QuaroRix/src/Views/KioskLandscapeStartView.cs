@@ -774,8 +774,7 @@ namespace QuaroRix.Views
         /// </summary>
         public double GetBottomSpacerSize()
         {
-            double ret = 0;
-            return ret;
+            return 0;
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace QuaroRix.Views
     {
         #region Fields
 
-        public static OfflineDownloader offlineDownloader= (OfflineDownloader) null;
+        public static OfflineDownloader offlineDownloader= null;
 
         #endregion Fields
         #region Methods

@@ -321,7 +321,7 @@ public partial class kioskView : ViewContainer
 						{
 							try
 							{
-								overlayImage.TranslateTo(0, 0, (uint)(1000), Easing.Linear);
+								overlayImage.TranslateTo(0, 0, 1000, Easing.Linear);
 
 							}
 							catch (Exception ex)
