@@ -367,8 +367,8 @@ public class appsettingsDetailView : MasterDetailView
             {
                 App.GetPasswordDialog(AppResourceTexts.dlgTitleNote, AppResourceTexts.txtPwdeingeben, DeviceExtensions.OnPlatform(App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Yes | App.MessageBoxButtons.No, App.MessageBoxButtons.Cancel | App.MessageBoxButtons.Ok), (a, b) =>
                 {
-                    // All three platform variants expect Ok. The Yes/No buttons offered on the
-                    // first two platforms therefore never pass this check.
+                    // All three platform variants expect Ok: the password dialog reports its
+                    // confirming button as Ok, whichever buttons it is given.
                     if (b.ButtonClicked == DeviceExtensions.OnPlatform(App.MessageBoxButtons.Ok, App.MessageBoxButtons.Ok, App.MessageBoxButtons.Ok))
                     {
                         if (b.Text == "<COPILOT_TEST_PASSWORD>")

@@ -118,12 +118,8 @@ public class newsFromGsListView : MasterListView
                     var filterList = newsTags.GroupBy(x => new { onrAsInt = x });
                     if (pushListInteressenVereine is not null && filterList is not null)
                     {
-                        // count is the position in filterObj, not the interest id, so it must
-                        // advance exactly once per added entry to stay aligned with the combo.
-                        var count = 0;
                         filterObj = new();
-                        // The standard interest always goes first with Value 0; with it present,
-                        // positions start at 1 for the rest.
+                        // The standard interest always goes first with Value 0.
                         if (pushListInteressenVereine.Any(a => a.isStandard))
                         {
                             filterObj.Add(new TorreviaFilterObj()
@@ -137,8 +133,6 @@ public class newsFromGsListView : MasterListView
                                                     pushListInteressenVereine.FirstOrDefault(f =>
                                                         f.isStandard).onr))
                                 selFilterValObj.Add(0);
-                            // Moved past the standard entry whether or not it was preselected.
-                            count++;
                         }
 
                         var interests = pushListInteressenVereine.Where(w =>
@@ -166,11 +160,6 @@ public class newsFromGsListView : MasterListView
                                                           interesse.onr))
                                         selFilterValObj.Add(interesse.onrAsInt);
                                 }
-
-                                // Advances even for interests not added to filterObj; the Where
-                                // above already keeps only matching ones, so every entry here is
-                                // added and the index stays aligned.
-                                count++;
                             }
                         }
                     }
