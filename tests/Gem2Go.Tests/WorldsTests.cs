@@ -365,7 +365,8 @@ public class WorldsFromMainPageTests : IClassFixture<WorldsAppFixture>
         string dashboard = AppHeadFixture.After(app.Talberex, "wait Recyclinghof Auslastung");
         Assert.Contains("TextLabel: Bürgerkarte Seebach", dashboard);
         Assert.Contains("TextLabel: 100200300", dashboard);
-        Assert.Contains("TextLabel: (40 Plätze frei)", dashboard);
+        // 40 places, 14 of them used while the site is open; the stand-in server counts none used when closed.
+        Assert.Matches(@"TextLabel: \((26|40) Plätze frei\)", dashboard);
         Assert.DoesNotContain("error on the main thread", app.Talberex);
     }
 
