@@ -85,6 +85,7 @@ namespace Gem2Go
         LocationManager locationManager;
         App.GpsLocation location = null;
         int GpsListenerCnt = 0;
+        bool gpsPolling = false;
         private Gem2Go.Platforms.Android.TelteviaReceiver _receiver;
         App.FotoLauncherCallback photoCallback = null;
         App.PermissionCheckCallback permCallback = null;
@@ -449,6 +450,8 @@ namespace Gem2Go
                             {
                                 MemoryStream memoryStream = new MemoryStream();
                                 Android.Graphics.Bitmap bitmap = BitmapFactory.DecodeFile(filePath);
+                                if (bitmap == null)
+                                    return null;
                                 double ratio = (double)bitmap.Width / bitmap.Height;
                                 int target = 500;
                                 int max = Math.Max(bitmap.Width, bitmap.Height);
@@ -472,9 +475,10 @@ namespace Gem2Go
                         return fotoData;
                     };
 
-                    if (photoCallback != null)
+                    App.FotoData pickedFoto = getPhotoData(data.Data);
+                    if (photoCallback != null && pickedFoto != null)
                     {
-                        photoCallback(new App.FotoData[] { getPhotoData(data.Data) });
+                        photoCallback(new App.FotoData[] { pickedFoto });
                     }
 
                     break;
@@ -874,14 +878,15 @@ namespace Gem2Go
 
             App.AddGpsListener = () =>
             {
-                // The counter is reference-counted. Only the first listener starts the polling
-                // loop, and the loop runs until RemoveGpsListener brings the count back to zero.
-                // If the permission check fails on the first add, no loop starts but the count
-                // stays raised.
+                // The counter is reference-counted. An add starts the polling loop when none runs,
+                // and the loop runs until RemoveGpsListener brings the count back to zero. If the
+                // permission check fails, no loop starts but the count stays raised, so a later
+                // add starts it.
                 GpsListenerCnt++;
 
-                if (GpsListenerCnt == 1 && CheckPermission(new App.AppPermission[] { App.AppPermission.Location }, true))
+                if (!gpsPolling && CheckPermission(new App.AppPermission[] { App.AppPermission.Location }, true))
                 {
+                    gpsPolling = true;
                     Task.Factory.StartNew(async () =>
                     {
                         PendingIntent pendingIntent = PendingIntent.GetActivity(this, 0, new Intent(), PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
@@ -922,6 +927,8 @@ namespace Gem2Go
                             location = locationObj == null ? null : new App.GpsLocation() { lat = locationObj.Latitude, lng = locationObj.Longitude, accuracy = accurracy };
                             await Task.Delay(TimeSpan.FromSeconds(5));
                         }
+                        locationManager.RemoveUpdates(pendingIntent);
+                        gpsPolling = false;
 
                     });
                 }
@@ -1060,8 +1067,7 @@ namespace Gem2Go
                     }
                     catch (System.Exception ex)
                     {
-                        // The error path formats statusContactSaveOk with the exception message.
-                        Toast.MakeText(ApplicationContext, string.Format(AppResourceTexts.statusContactSaveOk, ex.Message), ToastLength.Long).Show();
+                        Toast.MakeText(ApplicationContext, AppResourceTexts.dlgTitleError + ": " + ex.Message, ToastLength.Long).Show();
                     }
                 }
             };
@@ -1083,16 +1089,16 @@ namespace Gem2Go
                             long endTimeMS = 0;
                             if (!curDate.isGanztaegig)
                             {
-                                // Timed events use UTC milliseconds since 1970. All-day events use
-                                // dtVon for both start and end, without a UTC conversion, so start
-                                // equals end.
+                                // Timed events use UTC milliseconds since 1970. All-day events run
+                                // from midnight of their first day to midnight after their last day,
+                                // without a UTC conversion.
                                 startTimeMS = (long)(curDate.dtVon.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc))).TotalMilliseconds;
                                 endTimeMS = (long)(curDate.dtBis.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc))).TotalMilliseconds;
                             }
                             else
                             {
                                 startTimeMS = (long)(curDate.dtVon.Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc))).TotalMilliseconds;
-                                endTimeMS = (long)(curDate.dtVon.Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc))).TotalMilliseconds;
+                                endTimeMS = (long)(curDate.dtBis.AddMinutes(1).Date.Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc))).TotalMilliseconds;
                             }
 
                             long lastEventId = 0;

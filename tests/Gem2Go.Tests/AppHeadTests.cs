@@ -166,4 +166,17 @@ public class AppHeadTests : IClassFixture<AppHeadFixture>
         Assert.Contains("java: at.teltevia.sdk.telteviasdk.public.FennoFenSdk$Companion.initialize", link);
         Assert.Contains("java: at.teltevia.sdk.telteviasdk.public.FennoFenSdk$Companion.handleDeepLinkIfNeeded", link);
     }
+
+    [Fact]
+    public void APickedFileThatCannotBeDecodedAddsNoPhotoAndTheFormStays()
+    {
+        string photo = Path.Combine(app.DataDir, "..", Guid.NewGuid().ToString("N") + ".jpg");
+        File.WriteAllBytes(photo, new byte[0]);
+
+        string output = app.RunOn(app.NewDevice(), "grant", "wait Quicklinks", "link gem2go://detailview?category=feedback&gnr=99001",
+            "tap Foto auswählen", "grant", "tap Foto auswählen", "photo " + photo, "screen");
+
+        Assert.DoesNotContain("Unhandled exception", output);
+        Assert.Contains("Foto auswählen", AppHeadFixture.After(output, "screen"));
+    }
 }

@@ -160,5 +160,7 @@ namespace Android.Locations
 		public Location GetLastKnownLocation (string provider) => provider == "gps" && !GpsEnabled ? null : Fix;
 
 		public void RequestLocationUpdates (string provider, long minTimeMs, float minDistanceM, Android.App.PendingIntent intent) { }
+
+		public void RemoveUpdates (Android.App.PendingIntent intent) { }
 	}
 }
