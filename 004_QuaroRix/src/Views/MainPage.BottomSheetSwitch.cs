@@ -301,12 +301,12 @@ public partial class MainPage : ContentPage
 
                        if (App.IsAnimationEnabled())
                        {
-                           nextViewContainer.FadeTo(1, App.IsAnimationEnabled() ? (uint)250 : 0).ContinueWith(t =>
+                           nextViewContainer.FadeTo(1, App.IsAnimationEnabled() ? (uint)250 : 0).ContinueWith(t => Dispatcher.Dispatch(() =>
                            {
                                // The previous view is parked to the left only when the new one is
                                // still the top of the stack. A faster later step may already have
                                // replaced it.
-                               if (nextViewContainer.ParkPosition == MainPageViewContainer.ViewParking.Visible && nextViewContainer == introViewContainers.Last() && currentViewContainer != null)
+                               if (nextViewContainer.ParkPosition == MainPageViewContainer.ViewParking.Visible && nextViewContainer == introViewContainers.LastOrDefault() && currentViewContainer != null)
                                {
                                    currentViewContainer.viewMove(MainPageViewContainer.ViewParking.Left);
                                }
@@ -314,7 +314,7 @@ public partial class MainPage : ContentPage
 
                                tools.printViewContainerInfo("add/clean", introViewContainers);
 
-                           });
+                           }));
 
                        }
                        else
@@ -387,6 +387,7 @@ public partial class MainPage : ContentPage
                 // Hanlde MapView
                 if (currentViewContainer == null || !(currentViewContainer is MasterListView))
                 {
+                    busyIndicator.setLoading(false);
                     _userTapped = false;
                     return;
                 }

@@ -2411,7 +2411,7 @@ namespace QuaroRix.Views {
 						});
 						return;
 					}
-					else {
+					else if (nextViewContainer != null) {
 						// Inneren header einblenden
 						backButtonBlocked = true;
 						innerLayout.viewMove(MainPageViewContainer.ViewParking.Visible, false, true);
