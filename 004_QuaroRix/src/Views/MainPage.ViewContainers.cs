@@ -712,8 +712,9 @@ namespace QuaroRix.Views
 
                     // The waiting request passes its parameter only while retryLoadUrl is still
                     // 30, meaning no start-parameter switch has yet decremented it. Otherwise it
-                    // reloads without parameters.
-                    this.loadFromUrl(param != null && this.retryLoadUrl == 30 ? param : null);
+                    // reloads without parameters. It asks again on the main thread, so it waits
+                    // once more if another request has started the next load meanwhile.
+                    MainThread.BeginInvokeOnMainThread(() => this.loadContentFromUrl(param != null && this.retryLoadUrl == 30 ? param : null));
                 });
             }
         }
@@ -764,9 +765,21 @@ namespace QuaroRix.Views
 
                     retryLoadUrl--;
 
-                    this.SwitchByStartParam(param);
-
-                    this.isUrlLoading = false;
+                    MainThread.BeginInvokeOnMainThread(() =>
+                    {
+                        try
+                        {
+                            this.SwitchByStartParam(param);
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Log("Exception: " + ex.ToString());
+                        }
+                        finally
+                        {
+                            this.isUrlLoading = false;
+                        }
+                    });
                 });
             }
 
@@ -814,14 +827,17 @@ namespace QuaroRix.Views
         }
 
         /// <summary>
-        /// Each call removes the top container and recurses while the list is not empty.
+        /// Each call removes the top container and recurses while one was removed; a root tab on
+        /// top, which removeViewContainer keeps, ends it.
         /// </summary>
         private void clearViewContainers()
         {
             if (this.viewContainers != null && this.viewContainers.Any())
             {
+                int count = this.viewContainers.Count;
                 this.removeViewContainer(null);
-                this.clearViewContainers();
+                if (this.viewContainers.Count < count)
+                    this.clearViewContainers();
             }
         }
 		#endregion
