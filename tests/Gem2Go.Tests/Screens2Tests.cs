@@ -188,6 +188,22 @@ public class Screens2Tests : IClassFixture<DataLayerTests.ServerFixture>
         Assert.Equal(ThemeColor.ThemeMode.Dark, ThemeColor.Instance.eThemeMode);
     }
 
+    /// <summary>The test-system switch (shown after many taps on the version) is kept and leaves the response cache as it was.</summary>
+    [Fact]
+    public async Task TheTestSystemSwitchLeavesTheCacheAsItWas()
+    {
+        Assert.True(await new GemeindeData(App.IndependentGnr).LoadGmdConfig(Gnr, false));
+        App.SDKVersion = () => Device.SdkInt;   // filled by MainActivity on the device
+        var view = new appsettingsDetailView(new busyIndicatorView());
+        Open(view, Gem2GoFunktion.appsettings, 0);
+        bool caching = HttpRequest.EnableCaching;
+
+        Find<TorreviaPushSwitch>(view).Single(p => Find<Label>(p).Any(l => l.Text == "Verbindung über Testsystem")).SetToggled(!caching);
+
+        Assert.Equal(!caching, SqlDatabase.getSetting(0, userSetting.SettingType.UseTestserverUrl, caching));
+        Assert.Equal(caching, HttpRequest.EnableCaching);
+    }
+
     /// <summary>A switched-on interest asks MainPage to subscribe its tag (kept and posted there).</summary>
     [Fact]
     public async Task SwitchingOnAnInterestSubscribesItsTag()

@@ -361,6 +361,28 @@ public class ScreensTests : ScreenSteps, IClassFixture<ScreensServerFixture>
         Assert.Equal(new[] { 9, 14 }, termine.Select(t => t.BeginnDate.Hour).Order());
     }
 
+    /// <summary>An event's dates, listed with the club interest it came with, each carry their own date in that interest.</summary>
+    [Fact]
+    public void EventDatesListedWithAClubInterestKeepTheirOwnDates()
+    {
+        var start = new DateTime(2026, 5, 4, 18, 0, 0, DateTimeKind.Local);
+        var evt = new veranstaltungItem { onr = "6001", onrgnr = "99001", vereinsInteresseItem = new vereinsInteresseItem { onr = "31", onrgnr = "99001" },
+            Dates = [new() { datumvon = start, datumbis = start.AddHours(4) }, new() { datumvon = start.AddDays(7), datumbis = start.AddDays(7).AddHours(4) }] };
+
+        var termine = Open(new kalenderTermineView(new busyIndicatorView()), Gem2GoFunktion.kalenderTermine, evt).Cast<veranstaltungItem>().ToList();
+
+        Assert.Equal(2, termine.Count);
+        Assert.All(termine, t => Assert.Equal(t.BeginnDate.ToString(), t.vereinsInteresseItem.Datum));
+    }
+
+    [Fact]
+    public void OfficeHoursListShowsEachUnderItsHeader()
+    {
+        var items = Open(new sprechzeitenListView(), Gem2GoFunktion.sprechzeiten);
+
+        Assert.Equal(new[] { "Parteienverkehr" }, items.Select(i => i.Title));
+    }
+
     /// <summary>A tap on the view's own (or its first child's) tap recognizer.</summary>
     static void TapOn(View v)
     {

@@ -515,7 +515,6 @@ public class appsettingsDetailView : MasterDetailView
         swEnableTestUrl.Toogled += (s, e) =>
         {
             SqlDatabase.setSetting(0, userSetting.SettingType.UseTestserverUrl, swEnableTestUrl.IsToggled);
-            HttpRequest.EnableCaching = swEnableTestUrl.IsToggled;
         };
         addContainer(ContainerType.Content, swEnableTestUrl);
         ((VerticalStackLayout)swEnableTestUrl.Parent).IsVisible = false;

@@ -135,7 +135,10 @@ public class kalenderTermineView : MasterListView
                         clone.AdrPlz = vItem.AdrPlz;
                         clone.Color = vItem.Color;
                         clone.BeginnDate = datum.dtVon;
-                        clone.vereinsInteresseItem = vItem.vereinsInteresseItem;
+                        var interesse = vItem.vereinsInteresseItem;
+                        clone.vereinsInteresseItem = interesse is null ? null : new vereinsInteresseItem() { onr = interesse.onr, onrgnr = interesse.onrgnr, Gnr = interesse.Gnr,
+                            Bezeichnung = interesse.Bezeichnung, Members = interesse.Members, HasInteresse = interesse.HasInteresse, VeranstaltungsCount = interesse.VeranstaltungsCount,
+                            NewsCount = interesse.NewsCount, GelbeseiteName = interesse.GelbeseiteName };
                         if (clone.ShowTime == true)
                         {
                             if (datum.isGanztaegig == true)

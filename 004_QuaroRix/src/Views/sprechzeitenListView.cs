@@ -27,7 +27,7 @@ namespace QuaroRix.Views
             {
                 foreach (var itemData in itemListData)
                 {
-                    var newItem = new gelbeseiteItem();
+                    var newItem = new sprechzeitenItem();
                     // Each entry is loaded in list mode before it is collected.
                     newItem.loadFromJson(connection.Gnr, true, itemData);
                     OriginalList.Add(newItem);
