@@ -159,4 +159,17 @@ public class ControlsTests
         Assert.True(section.IsVisible);
         Assert.Equal(0, section.TranslationY);
     }
+
+    [Fact]
+    public void FilterComboWithNoChoicesTakesAValueAndShowsItsPlaceholder()
+    {
+        var combo = new TorreviaFilterCombo("Kategorie", new List<TorreviaFilterObj>(), "Bitte wählen");
+        int changes = 0;
+        combo.SelectionChanged += (s, e) => { changes++; Assert.Null(e.SelectedObject); };
+
+        combo.SetSelectedValue(0);
+
+        Assert.Equal(1, changes);
+        Assert.Equal("Bitte wählen", combo.SelectedItem.Text);
+    }
 }

@@ -83,3 +83,29 @@ public class HomeFeedTests : IClassFixture<HomeFeedFixture>
         Assert.DoesNotContain("Seebach am Talgrund", home);
     }
 }
+
+[Collection(nameof(DataLayerTests))]
+public class HomeRefreshTests
+{
+    [Fact]
+    public void PullingTheHomeListInLandscapeTakesTheTopBarOutOnTheMainThread()
+    {
+        typeof(AndroidHost.Device).Assembly.GetType("Microsoft.Maui.HostPlatform").GetMethod("Init").Invoke(null, null);
+        AndroidHost.Device.MainLooper.Prepare();
+        var home = new QuaroRix.Views.GemeindeStartView();
+        bool? onMainThread = null;
+        home.alTopBar.ParentChanged += (s, e) => onMainThread = AndroidHost.Device.MainLooper.IsCurrent;
+        try
+        {
+            QuaroRix.LayoutDimensions.Instance.isLandscape = true;
+            home.collectionViewList.PerformPullToRefresh();
+            for (var until = DateTime.UtcNow.AddSeconds(5); onMainThread == null && DateTime.UtcNow < until;) { AndroidHost.Device.MainLooper.RunUntilIdle(50, 500); }
+        }
+        finally
+        {
+            QuaroRix.LayoutDimensions.Instance.isLandscape = false;
+        }
+
+        Assert.True(onMainThread);
+    }
+}

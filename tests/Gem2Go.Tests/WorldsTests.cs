@@ -219,6 +219,24 @@ public class WorldsTests : IClassFixture<AccessControlServerFixture>
         Assert.Contains(worst.Measurement.SmartscanAnalysis.JalravoFractionPixelItems, f => f.Name == "Kunststoff" && !f.IsAllowed);
     }
 
+    [Fact]
+    public void JalravoWithStoredBinsGivesTheMainThreadBackWhileTheBinsLoad()
+    {
+        SqlDatabase.setSetting(99001, userSetting.SettingType.JalravoRegids, "301;302");
+        Gem2GoHttpConnection.AppUniqueDeviceId ??= DeviceId;
+        var slow = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);   // a server that drops the requests after three seconds
+        slow.Start();
+        _ = Task.Delay(3000).ContinueWith(_ => slow.Stop());
+        var connection = new Gem2GoHttpConnection(99001, 0, null, false) { BaseUrl = $"http://127.0.0.1:{((System.Net.IPEndPoint)slow.LocalEndpoint).Port}/" };
+        Device.MainLooper.Prepare();
+
+        var watch = Stopwatch.StartNew();
+        new JalravoStartView(new busyIndicatorView()).LoadData(connection, Tools.instanceConfig);
+        watch.Stop();
+
+        Assert.True(watch.Elapsed < TimeSpan.FromSeconds(3), $"LoadData held the main thread for {watch.Elapsed}");
+    }
+
     /// <summary>Loads a world's list screen as MainPage does and runs the main thread until it is shown.</summary>
     List<itemBase> Open(MasterListView view, Gem2GoFunktion funktion)
     {

@@ -412,9 +412,9 @@ namespace QuaroRix.BelraZo
         {
             if (_objects != null)
             {
-                if (!_isMultiselect)
+                if (!_isMultiselect && _objects.Count > 0)
                 {
-                    // An unknown value falls back to the first item. An empty list throws here.
+                    // An unknown value falls back to the first item.
                     if (!_objects.Any(a => a.Value.Equals(value)))
                     {
                         value = _objects.FirstOrDefault().Value;
@@ -430,8 +430,8 @@ namespace QuaroRix.BelraZo
                 }
                 else
                 {
-                    // In multi-select mode the passed value is ignored, and this clears every
-                    // selection.
+                    // In multi-select mode, or with an empty list, the passed value is ignored,
+                    // and this clears every selection.
                     _selectedObjs.Clear();
                     _objects.ForEach(f => f.IsSelected = false);
 
@@ -441,8 +441,8 @@ namespace QuaroRix.BelraZo
                     }
                 }
 
-                // This always fires, even when the selection did not change. In multi-select mode
-                // the selected object is null.
+                // This always fires, even when the selection did not change. In multi-select mode,
+                // or with an empty list, the selected object is null.
                 OnSelectionChanged(new ObjectEventArgs { SelectedObject = selectedObj });
             }
         }

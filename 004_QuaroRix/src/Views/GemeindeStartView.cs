@@ -153,13 +153,13 @@ namespace QuaroRix.Views
 
             this.collectionViewList.IsPullToRefreshEnabled = true;
             // Both pull-to-refresh paths force a network reload (fromCache false). The short delay
-            // lets the refresh gesture finish before loading starts on a background task.
+            // lets the refresh gesture finish before LoadData starts on the main thread.
             this.collectionViewList.PullToRefresh += (s, e) =>
             {
                 Task.Factory.StartNew(async () =>
                 {
                     await Task.Delay(25);
-                    LoadData(this.connection, false, true, null, null, true);
+                    MainThread.BeginInvokeOnMainThread(() => LoadData(this.connection, false, true, null, null, true));
                 });
             };
             // OneTime works because the collection instance never changes; later updates go
@@ -242,7 +242,7 @@ namespace QuaroRix.Views
                 Task.Factory.StartNew(async () =>
                 {
                     await Task.Delay(25);
-                    LoadData(this.connection, false, true, null, null, true);
+                    MainThread.BeginInvokeOnMainThread(() => LoadData(this.connection, false, true, null, null, true));
                 });
             };
 

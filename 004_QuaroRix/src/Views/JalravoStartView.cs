@@ -141,7 +141,15 @@ namespace QuaroRix.Views
 
             if ( regIds.Any() )
             {
-                mainGrid.Add( HomeScreen( regIds ), 0, 0 );
+                // HomeScreen waits for the bins' requests, so it runs on a pool thread and its
+                // grid is added on the main thread. A view sized before the grid came sets the
+                // list's height again.
+                var grid = mainGrid;
+                Task.Run( () =>
+                {
+                    var homeScreen = HomeScreen( regIds );
+                    MainThread.BeginInvokeOnMainThread( () => { grid.Add( homeScreen, 0, 0 ); if ( curHeight > 0 ) _ = WaitForSizeAndSetHeight(); } );
+                } );
             }
             else
             {
