@@ -2416,19 +2416,19 @@ namespace QuaroRix.Views {
 						backButtonBlocked = true;
 						innerLayout.viewMove(MainPageViewContainer.ViewParking.Visible, false, true);
 						if (App.IsAnimationEnabled()) {
-							nextViewContainer.FadeTo(1, (uint)(App.IsAnimationEnabled() ? 250 : 0), easing: null).ContinueWith(delegate (Task<bool> t) {
+							nextViewContainer.FadeTo(1, (uint)(App.IsAnimationEnabled() ? 250 : 0), easing: null).ContinueWith(delegate (Task<bool> t) { Dispatcher.Dispatch(() => {
 								// The previous view slides left only when the new container is
 								// still the visible top of the stack after the fade.
-								if (nextViewContainer.ParkPosition == MainPageViewContainer.ViewParking.Visible && nextViewContainer == this.viewContainers.Last()) {
+								if (nextViewContainer.ParkPosition == MainPageViewContainer.ViewParking.Visible && nextViewContainer == this.viewContainers.LastOrDefault() && currentViewContainer != null) {
 									currentViewContainer.viewMove(MainPageViewContainer.ViewParking.Left, false, true);
 								}
 								backButtonBlocked = false;
 								tools.printViewContainerInfo("add/clean", viewContainers);
-							});
+							}); });
 						}
 						else {
 							nextViewContainer.Opacity = 1;
-							if (nextViewContainer.ParkPosition == MainPageViewContainer.ViewParking.Visible && nextViewContainer == this.viewContainers.Last()) {
+							if (nextViewContainer.ParkPosition == MainPageViewContainer.ViewParking.Visible && nextViewContainer == this.viewContainers.Last() && currentViewContainer != null) {
 								currentViewContainer.viewMove(MainPageViewContainer.ViewParking.Left, false, true);
 							}
 							backButtonBlocked = false;

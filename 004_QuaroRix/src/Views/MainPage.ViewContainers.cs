@@ -116,12 +116,12 @@ namespace QuaroRix.Views
 			MainPageViewContainer below = this.viewContainers.Count > 1 ? this.viewContainers[this.viewContainers.Count - 2] : null;
 			backButtonBlocked = true;
 			this.innerLayout.viewMove(MainPageViewContainer.ViewParking.Visible, false, true);
-			next.FadeTo(1, (uint)(App.IsAnimationEnabled() ? 250 : 0)).ContinueWith(t =>
+			next.FadeTo(1, (uint)(App.IsAnimationEnabled() ? 250 : 0)).ContinueWith(t => Dispatcher.Dispatch(() =>
 			{
-				if (below != null && next.ParkPosition == MainPageViewContainer.ViewParking.Visible && next == this.viewContainers.Last())
+				if (below != null && next.ParkPosition == MainPageViewContainer.ViewParking.Visible && next == this.viewContainers.LastOrDefault())
 					below.viewMove(MainPageViewContainer.ViewParking.Left, false, true);
 				backButtonBlocked = false;
-			});
+			}));
 			_userTapped = false;
 		}
 
